@@ -1,0 +1,465 @@
+using System;
+using System.Text.RegularExpressions;
+
+using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.Wrappers;
+
+namespace TorvoTor.PerfectIt.Core.PerfectItTests
+{
+    public class StylePoints : PerfectItTest
+    {
+        public delegate void ProgressUpdateHandler(int count = 0, int topValue = 0, int proportionOfBar = 0,
+            int countDirect = 0);
+
+        public StyleResults oStyle;
+
+        public StylePoints()
+            : base(TestTypes.StylePoints)
+        {
+        }
+
+        public override bool ShouldGenerateStyleSettings
+        {
+            get { return true; }
+        }
+
+        public event ProgressUpdateHandler OnProgressUpdated;
+
+        /// <summary>
+        ///     Fix the text based on the classification and fix code in the text result, return the replacement
+        ///     string.
+        /// </summary>
+        public override string GetFixString(LocationTypes locationType, IDraftData draftData, ITextResult textResult,
+            string oldWord)
+        {
+            var newWord = string.Empty;
+
+            switch ((StyleObject.StyleType) textResult.ClassificationOfType)
+            {
+                    #region 3.Decades
+
+                case StyleObject.StyleType.Decades:
+                    if (oldWord.IndexOf("’") > -1)
+                        newWord = oldWord.Replace("’", string.Empty);
+                    else if (oldWord.IndexOf("‘") > -1)
+                        newWord = oldWord.Replace("‘", string.Empty);
+                    else
+                        newWord = oldWord.Replace("’", "‘");
+
+                    break;
+
+                    #endregion
+
+                    #region 4.Punctuation in or out of quotes
+
+                case StyleObject.StyleType.QuotesWithPunctuation:
+                    newWord = oldWord.Length > 1 ? oldWord.Substring(1, 1) + oldWord.Substring(0, 1) : oldWord;
+
+                    break;
+
+                    #endregion
+
+                    #region 9.Multiplication X
+
+                case StyleObject.StyleType.Xfold:
+
+                    if (oldWord.IndexOf("x") > -1)
+                        newWord = oldWord.Replace("x", string.Empty);
+                    else if (oldWord.IndexOf("multiply") > -1)
+                        newWord = oldWord.Replace("multiply", "times");
+                    else if (oldWord.IndexOf("times") > -1)
+                        newWord = oldWord.Replace("times", "multiply");
+                    else if (oldWord.IndexOf("← X") > -1)
+                        newWord = oldWord.Replace("← X", "X");
+
+                    break;
+
+                    #endregion
+
+                    #region 10.Thousands Separator
+
+                case StyleObject.StyleType.ThousandSeparator:
+
+                    int thouStyle = 4; // SI default here
+
+                    if (!string.IsNullOrEmpty(textResult.FineTuningData))
+                        thouStyle = Convert.ToInt32(textResult.FineTuningData);
+
+                    if (textResult.FixCode == 1)
+                    {
+                        newWord = oldWord.Replace(",", string.Empty);
+                        newWord = newWord.Replace(".", string.Empty);
+                        newWord = newWord.Replace(Convert.ToString(Convert.ToChar(160)), string.Empty);
+                    }
+                    else if (textResult.FixCode == 2)
+                    {
+                        if (oldWord.IndexOf(".") > -1)
+                            newWord = oldWord.Replace(".", ",");
+                        else if (oldWord.IndexOf(Convert.ToString(Convert.ToChar(160))) > -1)
+                            newWord = oldWord.Replace(Convert.ToString(Convert.ToChar(160)), ",");
+                        else
+                            for (int z = 0; z < oldWord.Length; z++)
+                            {
+                                if ((z + 1)%3 == 0)
+                                {
+                                    if (!((z + 1) == oldWord.Length))
+                                        newWord = ","
+                                                  + oldWord.Substring(oldWord.Length - z - 1, 1)
+                                                  + newWord;
+                                    else
+                                        newWord = oldWord.Substring(oldWord.Length - z - 1, 1)
+                                                  + newWord;
+                                }
+                                else
+                                {
+                                    if (thouStyle != 4)
+                                    // means it is for US, IND Style where thousand starts all right likе 10,00.00 
+                                    {
+                                        if (!string.IsNullOrEmpty(newWord) && newWord.Substring(0, 1) == ",")
+                                        {
+                                            if (oldWord.Substring(oldWord.Length - z - 1, 1) == ",")
+                                                continue;
+                                            newWord = oldWord.Substring(oldWord.Length - z - 1, 1)
+                                                      + newWord;
+                                        }
+                                        else
+                                            newWord = oldWord.Substring(oldWord.Length - z - 1, 1)
+                                                      + newWord;
+                                    }
+                                    else
+                                        newWord = oldWord.Substring(oldWord.Length - z - 1, 1)
+                                                  + newWord;
+                                }
+                            }
+                    }
+                    else if (textResult.FixCode == 3)
+                    {
+                        if (oldWord.IndexOf(",") > -1)
+                            newWord = oldWord.Replace(",", Convert.ToString(Convert.ToChar(160)));
+                        else if (oldWord.IndexOf(".") > -1)
+                            newWord = oldWord.Replace(".", Convert.ToString(Convert.ToChar(160)));
+                        else
+                            for (int z = 0; z < oldWord.Length; z++)
+                                if (z != 0 && z%3 == 0)
+                                    newWord = oldWord.Substring(oldWord.Length - z - 1, 1)
+                                              + Convert.ToString(Convert.ToChar(160)) + newWord;
+                                else
+                                    newWord = oldWord.Substring(oldWord.Length - z - 1, 1) + newWord;
+                    }
+                    else if (textResult.FixCode == 4)
+                    {
+                        if (oldWord.IndexOf(",") > -1)
+                            newWord = oldWord.Replace(",", ".");
+                        else if (oldWord.IndexOf(Convert.ToString(Convert.ToChar(160))) > -1)
+                            newWord = oldWord.Replace(Convert.ToString(Convert.ToChar(160)), ".");
+                        else
+                            for (int z = 0; z < oldWord.Length; z++)
+                                if (z != 0 && z%3 == 0)
+                                    newWord = oldWord.Substring(oldWord.Length - z - 1, 1) + "." + newWord;
+                                else
+                                    newWord = oldWord.Substring(oldWord.Length - z - 1, 1) + newWord;
+                    }
+
+                    if (thouStyle == 5)
+                        if (newWord.Length != 4 && !(thouStyle == 5 & newWord.IndexOf(",") > -1) ||
+                            (thouStyle == 5 & newWord.IndexOf(Convert.ToString(Convert.ToChar(160))) > -1))
+                        {
+// Removes the separators for no 4 number sets
+                            newWord = newWord.Replace(",", string.Empty);
+                            newWord = newWord.Replace(".", string.Empty);
+                            newWord = newWord.Replace(Convert.ToString(Convert.ToChar(160)), string.Empty);
+                        }
+
+                    break;
+
+                    #endregion
+
+                    #region 12.Decimals
+
+                case StyleObject.StyleType.Decimals:
+                    if (oldWord.IndexOf(".") > -1)
+                        newWord = oldWord.Replace(".", ",");
+                    else if (oldWord.IndexOf(",") > -1)
+                        newWord = oldWord.Replace(",", ".");
+
+                    break;
+
+                    #endregion
+
+                    #region 13.Currency
+
+                case StyleObject.StyleType.Currency:
+                    if (oldWord.IndexOf(Convert.ToString(Convert.ToChar(160))) > -1)
+                        newWord = oldWord.Replace(Convert.ToString(Convert.ToChar(160)), string.Empty);
+                    else if (oldWord.IndexOf("$") > -1)
+                        newWord = oldWord.Replace("$", "$" + Convert.ToString(Convert.ToChar(160)));
+                    else if (oldWord.IndexOf("£") > -1)
+                        newWord = oldWord.Replace("£", "£" + Convert.ToString(Convert.ToChar(160)));
+                    else if (oldWord.IndexOf("€") > -1)
+                        newWord = oldWord.Replace("€", "€" + Convert.ToString(Convert.ToChar(160)));
+                    else if (oldWord.IndexOf("€") > -1)
+                        newWord = oldWord.Replace("€", "€" + Convert.ToString(Convert.ToChar(160)));
+
+                    break;
+
+                    #endregion
+
+                    #region 15.Measurements with non breaking spaces
+
+                case StyleObject.StyleType.MeasurementNonBreakingSpaces:
+                    if (oldWord.IndexOf("-") > -1)
+                        newWord = oldWord.Replace("-", Convert.ToString(Convert.ToChar(160)));
+                    else
+                        for (int z = 0; z < oldWord.Length; z++)
+                        {
+                            string singleSymb = oldWord.Substring(z, 1);
+                            var measUnit = new TextAdjuster(singleSymb);
+                            if (!(measUnit.IsNumeric()))
+                                if (measUnit.IsCharacterALetterInEnglish(0) || measUnit.IsCharacterForeignLetter(0) ||
+                                    ("Ёё°µ%AaD'R°℉K").IndexOf(singleSymb) > -1)
+                                {
+                                    newWord = oldWord.Substring(0, z)
+                                              + Convert.ToString(Convert.ToChar(160))
+                                              + oldWord.Substring(z, oldWord.Length - z);
+                                    break;
+                                }
+                        }
+
+                    break;
+
+                    #endregion
+
+                    #region 16.Dates - Нon breaking spaces between the month's name and the year
+
+                case StyleObject.StyleType.DatesNonBreakingSpaces:
+                    newWord = oldWord.Replace("-", Convert.ToString(Convert.ToChar(160)));
+                    break;
+
+                    #endregion
+
+                    #region 17.Ordinals
+
+                case StyleObject.StyleType.Ordinals:
+                    var ord = new TextAdjuster(oldWord);
+
+                    switch (textResult.FixCode)
+                    {
+                        case 1:
+                            newWord = ord.numberToSpelledOrdinals();
+
+                            break;
+                        case 2:
+                        case 3:
+
+                            string firstSymbol = oldWord.Substring(0, 1);
+                            var isNum = new TextAdjuster(firstSymbol);
+                            if (isNum.IsNumeric())
+                                newWord = oldWord;
+                            else
+                                newWord = ord.SpelledOrdinalToNumber();
+
+                            break;
+                    }
+
+                    break;
+
+                    #endregion
+
+                    #region 18.Space before the percent sign
+
+                case StyleObject.StyleType.Percentages:
+
+                    switch (textResult.FixCode)
+                    {
+                        case 1:
+                            newWord = oldWord.Replace(" %", "%");
+                            newWord = newWord.Replace(Convert.ToString(Convert.ToChar(160)), string.Empty);
+
+                            break;
+                        case 2:
+                            if (oldWord.IndexOf(" % ") > -1)
+                                newWord = oldWord.Replace(" % ", "% ");
+                            else
+                            {
+                                newWord = oldWord.Replace(" %", "%");
+                                newWord = newWord.Replace("%", "% ");
+                            }
+
+                            break;
+                        case 3:
+                            newWord = Regex.Replace(oldWord, @"percentage|percent|pc", " % ", RegexOptions.IgnoreCase);
+                            break;
+                        case 4:
+                            newWord = Convert.ToString(Convert.ToChar(160)) +
+                                      Regex.Replace(oldWord, @"percentage|percent|pc", " % ",
+                                          RegexOptions.IgnoreCase);
+                            break;
+                    }
+
+                    break;
+
+                    #endregion
+
+                    #region 20.Abbreviation format (eg e.g.)
+
+                case StyleObject.StyleType.AbbreviationFormat:
+                    if (oldWord.IndexOf(".") > -1)
+                        newWord = oldWord.Replace(".", string.Empty);
+                    else
+                        for (int z = 0; z < oldWord.Length; z++)
+                            newWord = newWord + oldWord.Substring(z, 1) + ".";
+
+                    break;
+
+                    #endregion
+
+                    #region 21.Convert Hyphen to En dash for time period
+
+                case StyleObject.StyleType.ConvertHyphenToEnDash:
+                    switch (textResult.FixCode)
+                    {
+                        case 1:
+                            newWord = "–";
+                            break;
+                        case 2:
+                            newWord = "-";
+                            break;
+                    }
+
+                    break;
+
+                    #endregion
+
+                    #region 21.Spacing around dashes
+
+                case StyleObject.StyleType.SpacingAroundDashes:
+                    switch (textResult.FixCode)
+                    {
+                        case 1:
+                            newWord = "-";
+                            break;
+                        case 2:
+                            newWord = "–";
+                            break;
+                        case 3:
+                            newWord = " –";
+                            break;
+                        case 4:
+                            newWord = "– ";
+                            break;
+                    }
+
+                    break;
+
+                    #endregion
+            }
+
+            return newWord;
+        }
+
+        public override string GetOptionButtonString(LocationTypes locationType, IDraftData draftData,
+            ITextResult textResult, string oldWord, string fixWord)
+        {
+            string sizes = fixWord;
+
+            if (!string.IsNullOrEmpty(fixWord))
+            {
+                {
+                    switch ((StyleObject.StyleType) textResult.ClassificationOfType)
+                    {
+                        case StyleObject.StyleType.AbbreviationFormat:
+                        case StyleObject.StyleType.Currency:
+                        case StyleObject.StyleType.Decades:
+                        case StyleObject.StyleType.Decimals:
+                        case StyleObject.StyleType.Percentages:
+                        case StyleObject.StyleType.ThousandSeparator:
+                        case StyleObject.StyleType.QuotesWithPunctuation:
+                        case StyleObject.StyleType.Xfold:
+                            break;
+                        case StyleObject.StyleType.Ordinals:
+
+                            if (textResult.FixCode == 2)
+                                sizes += "2 ";
+                            else if (textResult.FixCode == 3)
+                                sizes += "3 ";
+                            break;
+
+                        case StyleObject.StyleType.SpacingAroundDashes:
+                        case StyleObject.StyleType.ConvertHyphenToEnDash:
+                            if (sizes.IndexOf("–") > -1)
+                                sizes += "en dash ";
+                            else if (sizes.IndexOf("-") > -1)
+                                sizes += "hyphen ";
+
+                            if (fixWord.IndexOf(Convert.ToString(Convert.ToChar(160))) > -1)
+                                sizes += "with non breaking space";
+                            else
+                                sizes += "with spaces";
+
+                            break;
+                    }
+                }
+            }
+
+            return sizes;
+        }
+
+        public override string GetOptionInstructionString(LocationTypes locationType, int locationIndex,
+            IDraftData draftData, ITextResult textResult, string oldWord, string fixWord)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        ///     Return the string that should appear in the “classification of” portion of the result summary list
+        /// </summary>
+        /// <param name="textResult">The result of the test.</param>
+        /// <returns>The string.</returns>
+        public override string GetResultSummaryString(ITextResult textResult)
+        {
+            var rtn = string.Empty;
+
+            if (textResult.MainLocationsCount > 0)
+            {
+                var stylePoint = new StyleObject();
+                string[] sNames = stylePoint.StyleNames();
+
+                switch ((StyleObject.StyleType) textResult.ClassificationOfType)
+                {
+                    case StyleObject.StyleType.AbbreviationFormat:
+                    case StyleObject.StyleType.Currency:
+                    case StyleObject.StyleType.Decades:
+                    case StyleObject.StyleType.Decimals:
+                    case StyleObject.StyleType.Ordinals:
+                    case StyleObject.StyleType.ThousandSeparator:
+                    case StyleObject.StyleType.MeasurementNonBreakingSpaces:
+                    case StyleObject.StyleType.DatesNonBreakingSpaces:
+                        return sNames[textResult.ClassificationOfType] + " point in " + textResult.MainLocationsCount +
+                               " places with a term " + textResult.MainTextFound.Replace("'", "’") + ".";
+
+                    case StyleObject.StyleType.Percentages:
+                    case StyleObject.StyleType.QuotesWithPunctuation:
+                    case StyleObject.StyleType.SpacingAroundDashes:
+                    case StyleObject.StyleType.ConvertHyphenToEnDash:
+                    case StyleObject.StyleType.Xfold:
+
+                        return sNames[textResult.ClassificationOfType] + " point in " + textResult.MainLocationsCount +
+                               " places.";
+                }
+            }
+
+            return rtn;
+        }
+
+        public override TextResult WrapOldResult(TextResult newResult, Test oldResult, int oldArrayIndex)
+        {
+            base.WrapOldResult(newResult, oldResult, oldArrayIndex);
+
+            newResult.FineTuningData = oldResult.arrResultsString[oldArrayIndex, 1];
+            newResult.ClassificationOfType = oldResult.arrResultsCount[oldArrayIndex, 2];
+            newResult.FixCode = oldResult.arrResultsCount[oldArrayIndex, 3];
+
+            return newResult;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using TorvoTor.PerfectIt.Core.Document;
+using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.Wrappers;
+
+namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements
+{
+	public class WarningWords : ContractionsAndReplacementsBase
+	{
+		public WarningWords()
+			: base(TestTypes.WarningWords)
+		{
+
+		}
+
+		public override string GetFixString(LocationTypes locationType, IDraftData draftData, ITextResult textResult, string oldWord)
+		{
+		    return string.Empty;
+		}
+
+		public override string GetOptionButtonString(LocationTypes locationType, IDraftData draftData, ITextResult textResult, string oldWord, string fixWord)
+		{
+		    return string.Empty;
+		}
+
+		public override string GetOptionInstructionString(LocationTypes locationType, int locationIndex, IDraftData draftData, ITextResult textResult, string oldWord, string fixWord)
+		{
+			return "Consider changing";
+		}
+
+		public override string GetResultSummaryString(ITextResult textResult)
+		{
+			if (string.IsNullOrEmpty(textResult.MainTextFound))
+			{
+				return string.Empty;
+			}
+
+            return " \"" + textResult.MainTextFound + "\" as something to be " + textResult.StyleTip;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace TorvoTor.PerfectIt.Core.Wrappers
+{
+    public interface IRange
+    {
+        String Text { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IxvoTro.Licensing
+{
+    public class ActivationResponse
+    {
+        public string Status { get; set; }
+    }
+}

@@ -1,0 +1,1142 @@
+#region
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Word = Microsoft.Office.Interop.Word;
+using TorvoTor.PerfectIt.Core;
+using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.PerfectItTests;
+using TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations;
+using TorvoTor.PerfectIt.Core.Preferences;
+using IxvoTro.Properties;
+
+#endregion
+
+namespace IxvoTro
+{
+	/// <summary>The perfect it task pane.</summary>
+	public partial class PerfectItTaskPane : ObroVik.WD.OBDELIXWordTaskPane, ITaskPane
+	{
+		private void ApplyBespokeStyle(object sender, EventArgs e)
+		{
+			currentTest.editMode = Test.EditorMode.Solriza;
+			if (currentTest.TestBespoke(Settings.Default.Solriza))
+			{
+				switch (FunctionChooser)
+				{
+					case 12:
+						defaultStyleName = functionLabels[PointInFunctionOnScreen, 0];
+						break;
+				}
+				styleDefinitions.AddItem(FunctionChooser, styleDefinitions.CurrentStyle, defaultStyleName, currentStyleName, string.Empty, string.Empty, string.Empty);
+				ShowMessageBox("The following term was successfully added to the " + documentName + " PerfectIt style:\n" + currentStyleName + "\n\nAll such terms already in your document will remain highlighted as per the current setting (see In Style in the PerfectIt ribbon menu).", string.Empty, false);
+			}
+			else
+			{
+				currentTest.editMode = Test.EditorMode.Default;
+				if (currentTest.TestBespoke(Settings.Default.Solriza))
+				{
+					var boolean = 1;
+					var p = new PunctuationSigns();
+					var lists = p.BespokeOptions(FunctionChooser, 0);
+					switch (FunctionChooser)
+					{
+						case 13:
+						case 19:
+						case 46:
+						case 47:
+							break;
+						case 44:
+						case 45:
+							for (var i = 0; i <= lists.GetUpperBound(0); i++)
+							{
+								if(!string.IsNullOrEmpty(lists[i]))
+								{
+									if (lists[i].ToLower() == currentStyleName)
+									{
+										boolean = i;
+										break;
+									}
+								}
+							}
+							break;
+					}
+					styleDefinitions.AddItem(FunctionChooser, styleDefinitions.CurrentStyle, string.Empty, string.Empty, string.Empty, bespokeStyleDescription, lists[boolean]);
+				}
+			}
+            firstMenuItem.Enabled = false;
+            ignoreAllMenuItem.Enabled = false;
+            fixMenuItem2.Enabled = false;
+		}
+
+		private void SelectMainMatch()
+		{
+			if (arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().cmbMainMatchList.SelectedIndex] != null)
+			{
+				arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().cmbMainMatchList.SelectedIndex].Select();
+			}
+			RefreshListBoxState(currentTest);
+			UpdateTaskPaneDisplay();
+		}
+
+		private void SelectReverseMatch()
+		{
+			arrReverseRanges[PointInFunctionOnScreen, GetTaskListPane().cmbReverseMatchList.SelectedIndex].Select();
+			RefreshListBoxState(currentTest);
+			UpdateTaskPaneDisplay();
+		}
+
+		private void SelectExtraMainMatch()
+		{
+			arrExtraMainMatches[PointInFunctionOnScreen, GetTaskListPane().cboBonusMainMatchList.SelectedIndex].Select();
+			RefreshListBoxState(currentTest);
+		}
+
+		private void SelectExtraReverseMatch()
+		{
+			arrExtraReverseRanges[PointInFunctionOnScreen, GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex].Select();
+			RefreshListBoxState(currentTest);
+		}
+
+		private void RefreshListBoxState(Test e)
+		{
+			var newString = new Word.Range[1, 1];
+			var values = new string[1, 1];
+			var arrs = new string[1, 1];
+			var list = new MyListBoxProperties();
+			var sel = GetTopListbox(ref newString, ref values, ref arrs, ref list);
+			
+			var fileWasChanged = false;
+			if (e != null && e.ActivateFixAll() && list.arrListBoxCurrentText != null)
+			{
+				for (var i = 0; i < sel.Items.Count; i++)
+				{
+					var s = list.arrListBoxCurrentText[PointInFunctionOnScreen, i];
+					if (s == Resources.confirmedString 
+						|| s == Resources.fixedString 
+						|| s == Resources.confirmedAndChangedString 
+						|| s == Resources.listFixedCorrectString)
+					{
+
+					}
+					else
+					{
+						GetTaskListPane().btnFixAll.Enabled = true;
+						fileWasChanged = true;
+						break;
+					}
+				}
+			}
+			if (!fileWasChanged)
+			{
+				GetTaskListPane().btnFixAll.Enabled = false;
+			}
+
+			var pointOfSelectedIndex = sel.SelectedIndex;
+			if(pointOfSelectedIndex == -1)pointOfSelectedIndex = 0;
+	
+			if (FunctionChooser != 57)
+			{
+				if (FunctionChooser != 54 &&
+					FunctionChooser != 52 &&
+					FunctionChooser != 17 &&
+					FunctionChooser != 38 &&
+					FunctionChooser != 37)
+				{
+
+				string type = list.arrListBoxCurrentText[PointInFunctionOnScreen, pointOfSelectedIndex];
+				if (type == Resources.confirmedString)
+					{
+						GetTaskListPane().btnListbox1.Enabled = true;
+						GetTaskListPane().btnListbox2.Enabled = false;
+						GetTaskListPane().btnListbox1.Focus();
+					}
+					else
+				if (type == Resources.fixedString || type == Resources.confirmedAndChangedString || type == Resources.listFixedCorrectString)
+					{
+						GetTaskListPane().btnListbox1.Enabled = false;
+						GetTaskListPane().btnListbox2.Enabled = false;
+						GetErrorPane().ClosePopUp();
+					}
+				else
+				{
+						var breakLog = false;
+					if (FunctionChooser == 7)
+					{
+							if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 1]))
+						{
+							breakLog = true;
+							GetTaskListPane().btnListbox1.Enabled = false;
+							GetTaskListPane().btnFixAll.Enabled = false;
+							GetTaskListPane().btnListbox2.Enabled = false;
+							GetErrorPane().ClosePopUp();
+						}
+					}
+					else if(FunctionChooser == 33)
+					{
+						var toReplace = false;
+						if (arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex] != null)
+						{
+								if (!string.IsNullOrEmpty(arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text))
+							{
+									if (arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text.Length > 1)
+								{
+										if (arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text.Substring(0, 2) == Resources.endAndStartBracket)
+									{
+											if (arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text.Substring(
+												arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text.Length -  1, 1)
+												== Resources.closeBracket)
+										{
+												if (arrMainMatches[PointInFunctionOnScreen, pointOfSelectedIndex].Text.LastIndexOf(Resources.spellerEmptyString) == 0)
+												toReplace = true;
+										}
+									}
+								}
+							}
+						}
+						if (toReplace)
+						{
+							GetTaskListPane().btnListbox2.Enabled = true;
+							GetTaskListPane().btnListbox1.Enabled = false;
+							GetTaskListPane().btnFixAll.Enabled = false;
+						}
+						else
+						{
+							GetTaskListPane().btnListbox2.Enabled = false;
+							GetTaskListPane().btnListbox1.Enabled = false;
+							GetTaskListPane().btnFixAll.Enabled = false;
+							breakLog = true;
+						}
+					}
+					else if (pointOfSelectedIndex == 0)
+					{
+							if (FunctionChooser == 27 ||
+							FunctionChooser == 31)
+						{
+							breakLog = true;
+							GetTaskListPane().btnListbox1.Enabled = false;
+							GetTaskListPane().btnListbox2.Enabled = false;
+							GetTaskListPane().btnFixAll.Enabled = false;
+							GetErrorPane().ClosePopUp();
+						}
+						else if (FunctionChooser == 20)
+						{
+								if (arrCountResults[PointInFunctionOnScreen, 4] == 6) //continuity break
+							{
+								breakLog = true;
+								GetTaskListPane().btnListbox1.Enabled = false;
+								GetTaskListPane().btnListbox2.Enabled = false;
+								GetTaskListPane().btnFixAll.Enabled = false;
+								GetErrorPane().ClosePopUp();
+								}
+							}
+						}
+						if (!breakLog)
+					{
+						GetTaskListPane().btnListbox1.Enabled = false;
+						GetTaskListPane().btnListbox2.Enabled = true;
+						GetTaskListPane().btnListbox2.Focus();
+					}
+				}
+				}
+				if (FunctionChooser == 54 | FunctionChooser == 52 | FunctionChooser == 17 | FunctionChooser == 38 | FunctionChooser == 37 | FunctionChooser == 41)
+				{
+					GetTaskListPane().btnListbox1.Enabled = false;
+					GetTaskListPane().btnListbox2.Enabled = false;
+					GetErrorPane().ClosePopUp();
+				}
+			}
+			if (!isApplyingChanges) RefreshListboxTexts(sel, arrs, newString, list);
+
+			UpdateMatchCount(sel);
+		}
+
+		/// <param name="e"></param>
+		/// <param name="m"></param>
+		private void HandleReverseListboxClick(object e, EventArgs m)
+		{
+			try
+			{
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().cmbReverseMatchList))
+				{
+					currentViewMode = 4;
+					SelectReverseMatch();
+				}
+				else
+				{
+				}
+			}
+			catch (Exception ex1)
+			{
+				HandleError(ex1, e, true);
+			}
+		}
+
+		/// <param name="e"></param>
+		/// <param name="m"></param>
+		private void HandleExtraReverseListboxClick(object e, EventArgs m)
+		{
+			try
+			{
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().lvwOnlyInBonusToText))
+				{
+					currentViewMode = 4;
+					SelectExtraReverseMatch();
+				}
+			}
+			catch (Exception ex)
+			{
+				HandleError(ex, e, true);
+			}
+		}
+
+		/// <param name="e"></param>
+		/// <param name="m"></param>
+		private void HandleExtraMainListboxClick(object e, EventArgs m)
+		{
+			try
+			{
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().cboBonusMainMatchList))
+				{
+					currentViewMode = 4;
+					SelectExtraMainMatch();
+				}
+			}
+			catch (Exception ex1)
+			{
+				HandleError(ex1, e, true);
+			}
+		}
+
+		private void UpdateMatchListboxes()
+		{
+			var panel1ToolTip = true;
+			if (GetFixPane().tsbtnShowText.Checked && !GetStyleTipPane().chkBonusMain.Checked)
+			{
+				MainMatchListboxVisible();
+				if (GetTaskListPane().cmbMainMatchList.SelectedIndex == -1)
+				{
+					GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+				}
+				else SelectMainMatch();
+			}
+			else
+			if (GetFixPane().tsbtnShowText.Checked && GetStyleTipPane().chkBonusMain.Checked)
+			{
+				ExtraMainMatchListboxVisible();
+				if (GetTaskListPane().cboBonusMainMatchList.SelectedIndex == -1)
+				{
+					GetTaskListPane().cboBonusMainMatchList.SelectedIndex = 0;
+				}
+				SelectExtraMainMatch();
+			}
+			else
+				if (GetFixPane().tsbtnShowSurroundingText.Checked && !GetStyleTipPane().chkBonusReverse.Checked)
+			{
+				if (!(FunctionChooser == 23) |
+					(FunctionChooser == 23 && !GetStyleTipPane().chkBonusMain.Checked))
+				{
+					ReverseMatchListboxVisible();
+					panel1ToolTip = false;
+					if (GetTaskListPane().cmbReverseMatchList.SelectedIndex == -1)
+					{
+						GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+					}
+					SelectReverseMatch();
+				}
+			}
+			else
+				if (GetFixPane().tsbtnShowSurroundingText.Checked && GetStyleTipPane().chkBonusReverse.Checked)
+			{
+				ExtraReverseMatchListboxVisible();
+				panel1ToolTip = false;
+				if (GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex == -1)
+				{
+					GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex = 0;
+				}
+				SelectExtraReverseMatch();
+			}
+			if (panel1ToolTip)
+			{
+				GetStyleTipPane().chkBonusMain.BringToFront();
+				if (GetTaskListPane().cboBonusMainMatchList.Items.Count > 0)
+				{
+					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
+					GetStyleTipPane().chkBonusMain.Show();
+					GetStyleTipPane().chkBonusReverse.Hide();
+				}
+				else
+				{
+					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
+					GetStyleTipPane().chkBonusMain.Hide();
+					GetStyleTipPane().chkBonusReverse.Hide();
+				}
+			}
+			else
+			{
+				GetStyleTipPane().chkBonusReverse.BringToFront();
+				GetStyleTipPane().chkBonusMain.BringToFront();
+				if (GetTaskListPane().lvwOnlyInBonusToText.Items.Count > 0)
+				{
+					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
+					GetStyleTipPane().chkBonusReverse.Show();
+					GetStyleTipPane().chkBonusMain.Hide();
+				}
+				else
+				{
+					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
+					GetStyleTipPane().chkBonusReverse.Hide();
+					GetStyleTipPane().chkBonusMain.Hide();
+				}
+			}
+			if (!string.IsNullOrEmpty(GetStyleTipPane().lblBonus.Text))GetStyleTipPane().Visible = true;
+				else GetStyleTipPane().Visible = false;
+		}
+
+		private void MoveToNextFunction(object e, EventArgs m)
+		{
+			try
+			{
+				RefreshListBoxState(currentTest);
+				PointInFunctionOnScreen = -1;
+				FunctionChooser++;
+				RunSelectedTests();
+			}
+			catch (Exception ex)
+			{
+				HandleError(ex, e, true);
+				if (FunctionChooser < 57)
+				{
+					FunctionChooser++;
+					PointInFunctionOnScreen = -1;
+					RunSelectedTests();
+				}
+			}
+		}
+
+		private void ResetToNextFunction(object e, EventArgs m)
+		{
+			try
+			{
+				RefreshListBoxState(currentTest);
+				switch (FunctionChooser)
+				{
+					case 23:
+					case 25:
+					case 27:
+					case 29:
+					case 31:
+						acronymList = String.Empty;
+						acronymDefinitions = new string[1, 1];
+						break;
+				}
+				PointInFunctionOnScreen = -1;
+				functionCompleted = new bool[59];
+				RunSelectedTests();
+			}
+			catch (Exception ex)
+			{
+				HandleError(ex, e, true);
+				if (FunctionChooser < 57)
+				{
+					FunctionChooser++;
+					PointInFunctionOnScreen = -1;
+					RunSelectedTests();
+				}
+			}
+		}
+
+		private void StartOrAdvanceCheck(object e, EventArgs m)
+		{
+			try
+			{
+				if (FunctionChooser == 0)
+				{
+					continueTesting = false;
+					InitialisePerfectIt();
+				}
+				else
+				{
+					functionCompleted = new bool[59];
+					ResetScreen();
+				}
+			}
+			catch (Exception ex1)
+			{
+				HandleError(ex1, e, false);
+			}
+		}
+
+		private void CopyQuoteRangesToSections()
+		{
+			if (gatherInfo.arrQuoteRangesToSkip != null)
+			{
+				documentSections.arrQuoteRanges = new int[gatherInfo.arrQuoteRangesToSkip.GetUpperBound(0) + 1,2];
+
+				for (var i = 0; i <= gatherInfo.arrQuoteRangesToSkip.GetUpperBound(0); i++)
+				{
+					if (gatherInfo.arrQuoteRangesToSkip[i] != null)
+					{
+						documentSections.arrQuoteRanges[i, 0] = gatherInfo.arrQuoteRangesToSkip[i].Start;
+						documentSections.arrQuoteRanges[i, 1] = gatherInfo.arrQuoteRangesToSkip[i].End;
+					}
+				}
+			}
+		}
+
+		private void LoadBookmarkAndDocumentText()
+		{
+			var bookmarkStart = 0;
+			var bookmarkEnd = 0;
+
+			var bookmarkCount = docTesting.Bookmarks.Count;
+			if (blnChangesOnly)
+			{
+				if (bookmarkCount > 0)
+				{
+					foreach (Word.Bookmark word in docTesting.Bookmarks)
+					{
+						try
+						{
+							var str = word.Name.ToUpper();
+							var strLen = str.Length;
+							var intTest = 0;
+							if (strLen > 6)
+							{
+								if (str.Substring(0, 6) == Resources.bookmarkKey)
+								{
+									var bookmarkNumber = str.Substring(6, strLen - 6);
+									var rAmt = new TextAdjuster(bookmarkNumber);
+	
+									if (rAmt.IsNumeric())
+									{
+										intTest = Convert.ToInt32(bookmarkNumber);
+									}
+									if (intTest > bookmarkCount) bookmarkCount = intTest;
+								}
+							}
+						}
+						catch
+						{
+						}
+					}
+				}
+			}
+			if (bookmarkCount > 0 || (documentSections != null && documentSections.arrBookmarkRanges != null))
+			{
+				if (documentSections == null) documentSections = new SectionsOfDocument();
+				documentSections.arrBookmarkRanges = new int[bookmarkCount, 2];
+				var bookmarkcount = 0;
+				var bln2 = false;
+				foreach (Word.Bookmark word in docTesting.Bookmarks)
+				{
+					try
+					{
+						var str = word.Name.ToUpper();
+						var len = str.Length;
+						var intText = 0;
+						if (len >= 6 && str.Substring(0, 6) == Resources.bookmarkKey)
+						{
+							bookmarkStart = word.Start;
+							if (bookmarkStart == 0) bookmarkStart = 1;
+
+							if (len > 6) intText = 6;
+						}
+						else if (len >= 4 && str.Substring(0, 4) == Resources.bookmarkKey2)
+						{
+							bookmarkEnd = word.End;
+							if (len > 4) intText = 4;
+						}
+						if (intText > 0)
+						{
+							string bookmarkNumber = str.Substring(intText, len - intText);
+							var rAmt = new TextAdjuster(bookmarkNumber);
+
+							if (rAmt.IsNumeric())
+							{
+								bookmarkcount = Convert.ToInt32(bookmarkNumber);
+							}
+						}
+						else bookmarkcount = 0;
+							if (bookmarkStart > 0)
+							if (!(bookmarkcount > documentSections.arrBookmarkRanges.GetUpperBound(0)))
+								documentSections.arrBookmarkRanges[bookmarkcount, 0] = bookmarkStart;
+							if (bookmarkEnd > 0)
+							if (!(bookmarkcount > documentSections.arrBookmarkRanges.GetUpperBound(0)))
+								documentSections.arrBookmarkRanges[bookmarkcount, 1] = bookmarkEnd;
+						bookmarkStart = 0;
+						bookmarkEnd = 0;
+					}
+					catch (Exception)
+					{
+					}
+				}
+				for (var i = 0; i <= documentSections.arrBookmarkRanges.GetUpperBound(0); i++)
+				{
+					if (documentSections.arrBookmarkRanges[i, 0] > 0)
+					{
+						if (documentSections.arrBookmarkRanges[i, 1] == 0)
+						{
+							documentSections.arrBookmarkRanges[i, 0] = 0;
+						}
+						else bln2 = true;
+					}
+					else if (documentSections.arrBookmarkRanges[i, 1] > 0) documentSections.arrBookmarkRanges[i, 1] = 0;
+				}
+				if (!bln2) documentSections.arrBookmarkRanges = null;
+			}
+			if (!isDirty)
+			{
+				if (bookmarkStart > 0 && bookmarkEnd > 0)
+				{
+					docRange.SetRange(bookmarkStart, bookmarkEnd);
+					documentPath = docRange.Text;
+					normalizedDocText = documentPath.Replace(Resources.softReturnKey, Resources.resourceString);
+				}
+				else
+				{
+					docRange.SetRange(0,docTesting.Content.End);
+					documentPath = docRange.Text;
+					normalizedDocText = documentPath.Replace(Resources.softReturnKey, Resources.resourceString);
+				}
+				if (!styleResults.TextSectionPreferences.IgnoreFootnotes)
+				{
+					if (gatherInfo != null)
+					{
+						if (!String.IsNullOrEmpty(gatherInfo.footAndEndnoteText))
+						{
+							documentPath += gatherInfo.footAndEndnoteText;
+							normalizedDocText += gatherInfo.footAndEndnoteText;
+						}
+					}
+				}
+			}
+			else documentPath = docRange.Text;
+		}
+
+		private void PrepareRevisionsMode()
+		{
+			var wasSelectionSearch = false;
+			if (blnSelectionSearch)
+			{
+				wasSelectionSearch = true;
+			}
+			if (userPreferences.RevMode == UserPreferences.RevisionsMode.Always) blnSelectionSearch = true;
+			else if (userPreferences.RevMode == UserPreferences.RevisionsMode.WhenRevisionsPresent)
+			{
+				if (docRange.Revisions.Count > 0 || docTesting.TrackRevisions) blnSelectionSearch = true;
+			}
+			else if (userPreferences.RevMode == UserPreferences.RevisionsMode.Prompt)
+			{
+				blnSelectionSearch = false;
+				if (docRange.Revisions.Count > 5 || docTesting.TrackRevisions)
+				{
+					if (docTesting.ShowRevisions)
+					{
+						using (var confirmBox = new ConfirmBox(false, EmbeddedStrings.GetString(-1637644049) + documentName + EmbeddedStrings.GetString(-1637644192), false, EmbeddedStrings.GetString(-1637668681), true, EmbeddedStrings.GetString(-1637650783), string.Empty))
+						{
+							confirmBox.StartPosition = FormStartPosition.CenterParent;
+							if (confirmBox.ShowDialog() == DialogResult.OK)
+							{
+								userPreferences.RevMode = UserPreferences.RevisionsMode.WhenRevisionsPresent;
+								userPreferences.Write();
+								blnSelectionSearch = true;
+							}
+						}
+					}
+				}
+			}
+			if (blnSelectionSearch)
+			{
+				if (!wasSelectionSearch)
+				{
+					userPreferences.StartedWithRevisions = docTesting.ShowRevisions;
+					userPreferences.StartedWithRulers = wordApp.ActiveWindow.DisplayRulers;
+				}
+				if (userPreferences.RevMode == UserPreferences.RevisionsMode.Always || userPreferences.StartedWithRevisions)
+				{
+					if (userPreferences.RevisionsModeWarning)
+					{
+						using (var warningBox = new ConfirmBox(true, EmbeddedStrings.GetString(-1637644276) + documentName + EmbeddedStrings.GetString(-1637644240) + documentName + EmbeddedStrings.GetString(-1637644306), false, EmbeddedStrings.GetString(-1637668681), false, string.Empty, string.Empty))
+						{
+							warningBox.StartPosition = FormStartPosition.CenterParent;
+							if (warningBox.ShowDialog() == DialogResult.OK)
+							{
+								userPreferences.RevisionsModeWarning = !warningBox.StopShowingCheckbox;
+								userPreferences.Write();
+							}
+						}
+					}
+					blnSelectionSearch = true;
+					docTesting.ShowRevisions = false;
+					wordApp.ActiveWindow.DisplayRulers = false;
+				}
+			}
+			else if (wasSelectionSearch)
+			{
+				using (new Msgbox(EmbeddedStrings.GetString(-1637644403) + documentName, string.Empty, false))
+				{
+				}
+				if (userPreferences.StartedWithRevisions) docTesting.ShowRevisions = true;
+				if (userPreferences.StartedWithRulers) wordApp.ActiveWindow.DisplayRulers = true;
+			}
+		}
+
+		public string GenerateAbbreviationTable()
+		{
+			Cursor.Current = Cursors.WaitCursor;
+			var pattern = String.Empty;
+			try
+			{
+				var test = new Test(logger, TestTypes.AbbreviationsShouldBeDefined, TestRunTypes.SingleFile, documentPath);
+				var sr = new StyleResults();
+				styleDefinitions.UpdateStyleDefinitionsFromDatabase(ref styleDefinitions, ref sr);
+
+				sr.BespokeExists = styleDefinitions.BespokeExists(29);
+				sr.Exclude = styleDefinitions.strExclude;
+				styleDefinitions.FillPreferences(ref styleDefinitions, ref sr, 29);
+				test.oStyle = sr;
+
+				var counts = new int[2, 2];
+				var strResults = new string[1, 1];
+
+				var a = new AbbreviationsBase(TestTypes.None);
+				((PerfectItTest)a).InputText = documentPath;
+				if (!String.IsNullOrEmpty(normalizedDocText)) a.docTextForRegex = normalizedDocText;
+				else a.docTextForRegex = documentPath;
+				a.blnHitError = false;
+				a.oStyle = test.oStyle;
+				if (String.IsNullOrEmpty(acronymList))
+				{
+					var b = a.GetInitialList(ref strResults, ref counts, (int)TestTypes.AbbreviationsShouldBeDefined);
+					acronymList = a.ListOfAllAcronyms;
+				}
+				if (acronymDefinitions == null)
+				{
+					var st = a.AcronymsSentenceMethod();
+					acronymDefinitions = a.arrAcronymMatches;
+				}
+				else if (acronymDefinitions.Length == 1)
+				{
+					var st = a.AcronymsSentenceMethod();
+					acronymDefinitions = a.arrAcronymMatches;
+				}
+				test.ListOfAllAcronyms = acronymList;
+				test.arrAcronymDefinitions = acronymDefinitions;
+				test.sentences = sentences;
+				test.arrExpectedParagraphs = gatherInfo.arrExpectedParaTypes;
+				test.arrStrFirstWordsSplit = gatherInfo.arrStrFirstWordsSplit;
+				test.StartTest();
+				acronymDefinitions = test.arrAcronymDefinitions;
+				sentences = test.sentences;
+				waitForm.ResetProgress();
+				Enabled = true;
+				waitForm.Hide();
+				if (!String.IsNullOrEmpty(test.RegexPattern))
+				{
+					pattern = test.RegexPattern;
+					if (Settings.Default.Solriza) pattern = pattern.Replace(Resources.changeAndCorrectKey, Resources.changeAbbrevKey);
+				}
+				Cursor.Current = Cursors.Default;
+			}
+			catch (Exception)
+			{
+				ShowMessageBox("Please check the Regex is valid", String.Empty, false);
+				waitForm.Hide();
+			}
+			return pattern;
+		}
+
+		private void UpdateMatchCount(ListBox sel)
+		{
+			var intListbox1Count = sel.Items.Count;
+			if (intListbox1Count > 0)
+			{
+                if (intListbox1Count > 1) GetTaskListPane().lblListbox1ListCount.Text = Convert.ToString(intListbox1Count) + Resources.moreMatchInThisListPos;
+                else GetTaskListPane().lblListbox1ListCount.Text = Resources.matchInThisListPos;
+            }
+		}
+
+		private void ShowFunctionProgress()
+		{
+			GetErrorPane().SetCounterText(Resources.statusTestText
+			                                   + Convert.ToString(PointInFunctionOnScreen + 1)
+			                                   + Resources.statusTestSeparator
+			                                   + Convert.ToString(arrCountResults.GetUpperBound(0) + 1) + Resources.closeBracket);
+		}
+
+		private void ApplyListboxItemHeights()
+		{
+			GetTaskListPane().cmbMainMatchList.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().cmbReverseMatchList.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().cboBonusMainMatchList.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().lvwOnlyInBonusToText.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().lstComparingSentencesList.ItemHeight = Utils.ScaleInt(20);
+		}
+
+		private Image GetTrafficLightIcon(int btnNumber)
+		{
+			var dpi = Utils.DPI;
+			if (dpi > 96)
+			{
+				if (dpi >= 192)
+				{
+					switch (btnNumber)
+					{
+						case 0:
+							return ResourceImages.GetBitmap18();
+						case 1:
+							return ResourceImages.GetBitmap14();
+						case 2:
+							return ResourceImages.GetBitmap22();
+					}
+				}
+				else if (dpi >= 144)
+				{
+					switch (btnNumber)
+					{
+						case 0:
+							return ResourceImages.GetBitmap17();
+						case 1:
+							return ResourceImages.GetBitmap13();
+						case 2:
+							return ResourceImages.GetBitmap21();
+					}
+				}
+				else if (dpi >= 120)
+				{
+					switch (btnNumber)
+					{
+						case 0:
+							return ResourceImages.GetBitmap16();
+						case 1:
+							return ResourceImages.GetBitmap12();
+						case 2:
+							return ResourceImages.GetBitmap20();
+					}
+				}
+
+			}
+			else
+			{
+				switch (btnNumber)
+				{
+					case 0:
+						return ResourceImages.GetBitmap15();
+					case 1:
+						return ResourceImages.GetBitmap11();
+					case 2:
+						return ResourceImages.GetBitmap19();
+				}
+			}
+			return null;
+		}
+
+		/// <param name="e"></param>
+		/// <param name="txt"></param>
+		/// <param name="result"></param>
+		/// <param name="flag"></param>
+		/// <param name="myListBoxPoly2"></param>
+		/// <param name="index"></param>
+		private void AddOrReplaceListItem(ListBox e, string txt, TrafficLight result, AddOrReplace flag,
+			MyListBoxProperties myListBoxPoly2, int index)
+		{
+			Image t = null;
+			if (result == TrafficLight.Green) t = thirdImage;
+			else if (result == TrafficLight.Amber) t = secondImage;
+			else if (result == TrafficLight.Red) t = firstImage;
+
+			var firstPart = string.Empty;
+			var secondPart = string.Empty;
+			var thirdPart = string.Empty;
+
+			if (String.IsNullOrEmpty(txt)) txt = Resources.spellerEmptyString;
+			var arrString = txt.Split('|');
+			if (arrString.GetUpperBound(0) == 0) firstPart = arrString[0];
+			else if (arrString.GetUpperBound(0) == 2)
+			{
+				firstPart = arrString[0];
+				secondPart = arrString[1];
+				thirdPart = arrString[2];
+			}
+			else firstPart = txt.Replace(Resources.prevLineKey, String.Empty);
+
+				if (flag == AddOrReplace.Add)
+			{
+				e.Items.Add(new ImageEntry(firstPart, t, secondPart, thirdPart));
+			}
+			else if (flag == AddOrReplace.Replace)
+			{
+				var item = e.Items[index] as ImageEntry;
+				if (item != null)
+				{
+					item.Prefix = firstPart;
+					item.Picture = t;
+					item.Title = secondPart;
+					item.Suffix = thirdPart;
+				}
+				myListBoxPoly2.arrListBoxCurrentText[PointInFunctionOnScreen, index] = firstPart + secondPart + thirdPart;
+				e.Refresh();
+			}
+		}
+
+		public static Control FindFocusedControl(Control control)
+		{
+			return FromChildHandle(WinAPI.GetFocus());
+		}
+
+		/// <summary>The key down message.</summary>
+		/// <param name="sender">The sender.</param>
+		/// <param name="e">The e.</param>
+		/// <returns>The System.Boolean.</returns>
+		public bool KeyDownMessage(object sender, ObroVik.MSO.OBDELIXKeyDownEventArgs e)
+		{
+			var run = true;
+			Control focusedControl;
+			switch (e.VirtualKey)
+			{
+                case (int)Keys.N:
+                    GetErrorPane().btnNextTab.PerformClick();
+                    break;
+                case (int)Keys.T:
+					if (GetFixPane().tsbtnShowText.Visible && GetFixPane().tsbtnShowSurroundingText.Visible)
+					{
+						if (GetFixPane().tsbtnShowText.Checked)
+						{
+							GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+							SelectReverseMatch();
+							GetFixPane().tsbtnShowSurroundingText.Checked = true;
+						}
+						else
+						{
+							GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+							SelectMainMatch();
+							GetFixPane().tsbtnShowText.Checked = true;
+						}
+						UpdateMatchListboxes();
+					} 
+					break;
+				case (int)Keys.B:
+					GetErrorPane().btnBack.PerformClick();
+					break;
+				case (int)Keys.G:
+					GetTaskListPane().btnGlobal.PerformClick();
+					break;
+				case (int)Keys.X:
+					GetAdditionalInfoPane().btnExit.PerformClick();
+					break;
+				case (int)Keys.H:
+					ShowHelpTopic();
+					break;
+				case (int)Keys.F1:
+					ShowHelpTopic();
+					break;
+				case (int)Keys.J:
+					MoveToNextFunction(sender, e);
+					break;
+				case (int)Keys.F:
+					GetTaskListPane().btnListbox2.PerformClick();
+					break;
+				case (int)Keys.S:
+					GetStartButtonsPane().btnSkip.PerformClick();
+					break;
+				case (int)Keys.A:
+					GetTaskListPane().btnFixAll.PerformClick();
+					break;
+				case (int)Keys.U:
+					GetTaskListPane().btnListbox1.PerformClick();
+					break;
+				case (int)Keys.Tab:
+					{
+						focusedControl = FindFocusedControl(this);
+						var nextControl = GetNextControl(focusedControl, true);
+						if (nextControl == null)
+						{
+							if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+							else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
+							else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+						}
+						else
+						{
+							try
+							{
+								while (
+									nextControl.TabStop == false || nextControl.Visible == false || nextControl.Enabled == false ||
+									nextControl == GetFixPane().tsbtnShowText)
+								{
+									nextControl = GetNextControl(nextControl, true);
+									if (nextControl == null)
+									{
+										if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+										else if (GetStartButtonsPane().Visible) nextControl = GetStartButtonsPane().btnSkip;
+										else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+										break;
+									}
+								}
+							}
+							catch (Exception)
+							{
+								if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+								else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
+								else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+							}
+						}
+						if (nextControl != null) nextControl.Focus();
+						break;
+					}
+				case (int)Keys.Enter:
+				case (int)Keys.Space:
+					focusedControl = FindFocusedControl(this);
+					if (focusedControl == GetTaskListPane().btnListbox2)
+					{
+						GetTaskListPane().btnListbox2.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnListbox1)
+					{
+						GetTaskListPane().btnListbox1.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnFixAll)
+					{
+						GetTaskListPane().btnFixAll.PerformClick();
+					}
+					else if (focusedControl == GetErrorPane().btnBack)
+					{
+						GetErrorPane().btnBack.PerformClick();
+					}
+					else if (focusedControl == GetErrorPane().btnNextTab)
+					{
+						GetErrorPane().btnNextTab.PerformClick();
+					}
+					else if (focusedControl == GetAdditionalInfoPane().btnExit)
+					{
+						GetAdditionalInfoPane().btnExit.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnGlobal)
+					{
+						GetTaskListPane().btnGlobal.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnIgnoreAll)
+					{
+						GetTaskListPane().btnIgnoreAll.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnEditStyle)
+					{
+						GetTaskListPane().btnEditStyle.PerformClick();
+					}
+					else if (focusedControl == GetStartButtonsPane().btnSkip)
+					{
+						GetStartButtonsPane().btnSkip.PerformClick();
+					}
+					else if (focusedControl == GetTaskListPane().btnWhatNext)
+                    {
+                        GetTaskListPane().btnWhatNext.PerformClick();
+                    }
+					else if (focusedControl == GetTaskListPane().btnChoice)
+					{
+						GetTaskListPane().btnChoice.PerformClick();
+					}
+					break;
+                case (int)Keys.Right:
+                case (int)Keys.Left:
+                    break;
+				case (int)Keys.Down:
+				case (int)Keys.Up:
+					var newstring = new Word.Range[1, 1];
+					var values = new string[1, 1];
+					var arrs = new string[1, 1];
+					var list = new MyListBoxProperties();
+					var sel = GetTopListbox(ref newstring, ref values, ref arrs, ref list);
+
+					if (sel == GetTaskListPane().cmbMainMatchList)
+					{
+						if (GetTaskListPane().cmbMainMatchList.SelectedIndex == -1) GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+						else
+						if ((GetTaskListPane().cmbMainMatchList.SelectedIndex == GetTaskListPane().cmbMainMatchList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+							|| (GetTaskListPane().cmbMainMatchList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						{
+
+						}
+						else
+						if (e.VirtualKey == (int)Keys.Down)
+						{
+							GetTaskListPane().cmbMainMatchList.SelectedIndex = GetTaskListPane().cmbMainMatchList.SelectedIndex + 1;
+							SelectMainMatch();
+						}
+						else if (e.VirtualKey == (int)Keys.Up)
+						{
+							GetTaskListPane().cmbMainMatchList.SelectedIndex = GetTaskListPane().cmbMainMatchList.SelectedIndex - 1;
+							SelectMainMatch();
+						}
+					}
+					else if (sel == GetTaskListPane().cmbReverseMatchList)
+					{
+						if (GetTaskListPane().cmbReverseMatchList.SelectedIndex == -1) GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+						else
+						if ((GetTaskListPane().cmbReverseMatchList.SelectedIndex == GetTaskListPane().cmbReverseMatchList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+						    || (GetTaskListPane().cmbReverseMatchList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						{
+
+						}
+						else
+						if (e.VirtualKey == (int)Keys.Down)
+						{
+							GetTaskListPane().cmbReverseMatchList.SelectedIndex = GetTaskListPane().cmbReverseMatchList.SelectedIndex + 1;
+							SelectReverseMatch();
+						}
+						else if (e.VirtualKey == (int)Keys.Up)
+						{
+							GetTaskListPane().cmbReverseMatchList.SelectedIndex = GetTaskListPane().cmbReverseMatchList.SelectedIndex - 1;
+							SelectReverseMatch();
+						}
+					}
+					else if (sel == GetTaskListPane().lstComparingSentencesList)
+					{
+						if (GetTaskListPane().lstComparingSentencesList.SelectedIndex == -1) GetTaskListPane().lstComparingSentencesList.SelectedIndex = 0;
+						else
+						if ((GetTaskListPane().lstComparingSentencesList.SelectedIndex == GetTaskListPane().lstComparingSentencesList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+							|| (GetTaskListPane().lstComparingSentencesList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						{
+						}
+						else
+						if (e.VirtualKey == (int)Keys.Down)
+						{
+							GetTaskListPane().lstComparingSentencesList.SelectedIndex = GetTaskListPane().lstComparingSentencesList.SelectedIndex + 1;
+						}
+						else if (e.VirtualKey == (int)Keys.Up)
+						{
+							GetTaskListPane().lstComparingSentencesList.SelectedIndex = GetTaskListPane().lstComparingSentencesList.SelectedIndex - 1;
+						}
+					}
+
+					break;
+				default:
+                    run = false;
+                    blnKeyBoardMode = false;
+                    SetKeyboardMode(false);
+					break;
+
+			}
+			return run;
+		}
+
+		internal void SetKeyboardMode(bool publicMode)
+		{
+			blnKeyBoardMode = publicMode;
+			GetIndicatorsPane().SetKeyboardMode(publicMode);
+		}
+
+		internal void SetChangesOnlyMode(bool publicMode)
+		{
+			if (publicMode && Settings.Default.Solriza)
+			{
+				blnChangesOnly = true;
+				GetIndicatorsPane().SetChangesOnlyMode(true);
+			}
+			else
+			{
+				blnChangesOnly = false;
+				GetIndicatorsPane().SetChangesOnlyMode(false);
+			}
+		}
+	}
+}
