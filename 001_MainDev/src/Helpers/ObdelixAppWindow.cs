@@ -15,7 +15,7 @@ namespace ObroVik.Extensions
 
         #region Fields
         private OBDELIXForm fOwner = null;
-        private Controls.OBDELIXContainerControl fPane = null;
+        private OBDELIXContainerControl fPane = null;
         private ObdelixContainer fContainer = null;
         private List<ClipWindow> clipWindows = new List<ClipWindow>();
         internal WindowsAPI.WINDOWPOS MainPos = new WindowsAPI.WINDOWPOS();
@@ -31,7 +31,7 @@ namespace ObroVik.Extensions
         private Int32[] RefreshItems = new Int32[] { 12, 14, 16, 33, 15, 17, 19, 32, 4, 1, 2, 3, 11, 5, 6, 7, 8, 9, 21, 22, 41, 51, 110};
 
         #region Methods
-        public ObdelixAppWindow(OBDELIXForm owner, Controls.OBDELIXContainerControl pane)
+        public ObdelixAppWindow(OBDELIXForm owner, OBDELIXContainerControl pane)
         {
             fOwner = owner;
             fPane = pane;

@@ -836,7 +836,7 @@ namespace IxvoTro
             this.btnFix = new System.Windows.Forms.Button();
             this.grpStyles = new System.Windows.Forms.GroupBox();
             this.lblStyle = new System.Windows.Forms.Label();
-            this.cboStyles = new ImagedComboBox.ExComboBox();
+            this.cboStyles = new ExComboBox();
             this.dgStyles = new System.Windows.Forms.DataGridView();
             this.btnEdit = new System.Windows.Forms.Button();
             this.lblBlurb = new System.Windows.Forms.Label();
@@ -1042,7 +1042,7 @@ namespace IxvoTro
         private System.Windows.Forms.CheckBox chkTrackTime;
         private Button btnEdit;
         private Label lblStyle;
-        private ImagedComboBox.ExComboBox cboStyles;
+        private ExComboBox cboStyles;
         private DataGridView dgStyles;
         private Label lblBlurb;
         private GroupBox gpStyleSheets;

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using ObroVik.MV;
+using ObroVik.Extensions;
 using System.Threading;
 
 namespace ObroVik.Extensions
@@ -54,7 +54,7 @@ namespace ObroVik.Extensions
         /// </summary>
         internal void ContainerHideFloating()
         {
-            ObroVik.MV.SubclassMessages.msgContainerHideFloating.SendMessage(ContainerHandle, FormHandle, IntPtr.Zero);
+            ObroVik.Extensions.SubclassMessages.msgContainerHideFloating.SendMessage(ContainerHandle, FormHandle, IntPtr.Zero);
         }
 
         #region свойства-обертки для работы с данными
@@ -111,7 +111,7 @@ namespace ObroVik.Extensions
                 {
                     fMouseLeave = value;
                     if(fMouseLeave)
-                    WindowsAPI.PostMessage(fParent.FormHandle, (int)ObroVik.MV.SubclassMessages.msgObdelixMouseLeave, IntPtr.Zero, IntPtr.Zero);
+                    WindowsAPI.PostMessage(fParent.FormHandle, (int)ObroVik.Extensions.SubclassMessages.msgObdelixMouseLeave, IntPtr.Zero, IntPtr.Zero);
                 }
             }
         }

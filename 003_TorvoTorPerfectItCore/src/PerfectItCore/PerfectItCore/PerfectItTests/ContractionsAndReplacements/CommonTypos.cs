@@ -5,6 +5,54 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements {
 	public class CommonTypos : ContractionsAndReplacementsBase {
 		public CommonTypos() : base(TestTypes.CommonTypos) { }
 
+		// the typos looked for, with their corrections; a typo also matches with letters after it ("recieved")
+		protected override string[,] DefaultReplacements => TypoList;
+
+		protected override bool MatchesWordStart => true;
+
+		private static readonly string[,] TypoList = new string[,] {
+			{ "teh", "the" },
+			{ "adn", "and" },
+			{ "recieve", "receive" },
+			{ "seperate", "separate" },
+			{ "occured", "occurred" },
+			{ "occurence", "occurrence" },
+			{ "untill", "until" },
+			{ "definately", "definitely" },
+			{ "accomodate", "accommodate" },
+			{ "acheive", "achieve" },
+			{ "adress", "address" },
+			{ "begining", "beginning" },
+			{ "beleive", "believe" },
+			{ "collegue", "colleague" },
+			{ "commitee", "committee" },
+			{ "enviroment", "environment" },
+			{ "existance", "existence" },
+			{ "goverment", "government" },
+			{ "independant", "independent" },
+			{ "neccessary", "necessary" },
+			{ "noticable", "noticeable" },
+			{ "persue", "pursue" },
+			{ "posession", "possession" },
+			{ "prefered", "preferred" },
+			{ "publically", "publicly" },
+			{ "reccomend", "recommend" },
+			{ "refered", "referred" },
+			{ "relevent", "relevant" },
+			{ "sucess", "success" },
+			{ "supercede", "supersede" },
+			{ "tommorow", "tomorrow" },
+			{ "wierd", "weird" },
+			{ "arguement", "argument" },
+			{ "concensus", "consensus" },
+			{ "embarass", "embarrass" },
+			{ "harrass", "harass" },
+			{ "millenium", "millennium" },
+			{ "mispell", "misspell" },
+			{ "occassion", "occasion" },
+			{ "reciept", "receipt" },
+		};
+
 		public override string GetFixString(Wrappers.LocationTypes locationType, Wrappers.IDraftData draftData, Wrappers.ITextResult textResult, string oldWord) {
 			string returnValue = string.Copy(locationType.IsMain ? textResult.ReverseTextFound : textResult.MainTextFound);
 			if(oldWord.Length > textResult.MainTextFound.Length) {

@@ -1,6 +1,6 @@
 using System;
 using System.Security.Permissions;
-using ObroVik.MV;
+using ObroVik.Extensions;
 using ObroVik.WD;
 
 namespace ObroVik.Extensions

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using ObroVik.MV;
+using ObroVik.Extensions;
 using System.Windows.Forms;
 
 namespace ObroVik.Extensions

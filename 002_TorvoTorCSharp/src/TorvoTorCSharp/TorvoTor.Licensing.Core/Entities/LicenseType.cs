@@ -1,0 +1,9 @@
+namespace TorvoTor.Licensing.Core.Entities
+{
+  public enum LicenseType
+  {
+    Standard,
+    BuisnessStyleSupport,
+    Demo
+  }
+}

@@ -1,0 +1,8 @@
+namespace TorvoTor.Licensing.Core.Entities
+{
+  public enum LicenseVersion
+  {
+    PerpetualLicenseKey,
+    TimedLicenseKey
+  }
+}

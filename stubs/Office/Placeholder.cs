@@ -1,0 +1,1 @@
+namespace Microsoft.Office.Core { public class DocumentProperties {} public class DocumentProperty {} }

@@ -1,0 +1,50 @@
+// Stand-in for System.Data.SqlServerCe.SqlCeDataAdapter (SQL Server Compact 4.0): the framework's
+// DbDataAdapter filling tables through SqlCeCommand and writing changed rows back with the insert,
+// update and delete commands the caller sets.
+using System;
+using System.Data;
+using System.Data.Common;
+
+namespace System.Data.SqlServerCe
+{
+    public sealed class SqlCeDataAdapter : DbDataAdapter
+    {
+        public SqlCeDataAdapter()
+        {
+        }
+
+        public SqlCeDataAdapter(SqlCeCommand selectCommand)
+        {
+            SelectCommand = selectCommand;
+        }
+
+        public SqlCeDataAdapter(string selectCommandText, SqlCeConnection selectConnection)
+        {
+            SelectCommand = new SqlCeCommand(selectCommandText, selectConnection);
+        }
+
+        public new SqlCeCommand SelectCommand
+        {
+            get { return (SqlCeCommand)base.SelectCommand; }
+            set { base.SelectCommand = value; }
+        }
+
+        public new SqlCeCommand InsertCommand
+        {
+            get { return (SqlCeCommand)base.InsertCommand; }
+            set { base.InsertCommand = value; }
+        }
+
+        public new SqlCeCommand UpdateCommand
+        {
+            get { return (SqlCeCommand)base.UpdateCommand; }
+            set { base.UpdateCommand = value; }
+        }
+
+        public new SqlCeCommand DeleteCommand
+        {
+            get { return (SqlCeCommand)base.DeleteCommand; }
+            set { base.DeleteCommand = value; }
+        }
+    }
+}
