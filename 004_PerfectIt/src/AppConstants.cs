@@ -5,6 +5,6 @@ namespace IxvoTro
     {
         public const string PerfectItLocalFolderName = "Example Software Labs";
         public const string PerfectItPiDatabaseFileName = "PiDatabase.txt";
-        public const string PerfectItReferenceListFileName = "PiReferences.json";
+        public const string PerfectItReferenceListFileName = "MultiDocSettings.json";
     }
 }

@@ -7,6 +7,8 @@ namespace IxvoTro
     // the add-in's window calls; the window functions hand on to the framework's WindowsAPI (WinAPI.Windows.cs)
     internal static partial class WinAPI
     {
+        internal const uint WM_LBUTTONDOWN = 0x0201;
+
         // tree view messages and flags
         internal const uint TV_FIRST = 0x1100;
         internal const uint TVM_GETITEM = TV_FIRST + 62;

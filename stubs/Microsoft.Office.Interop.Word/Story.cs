@@ -15,9 +15,13 @@ namespace Microsoft.Office.Interop.Word
         public bool Italic, Bold, Superscript, Subscript, AllCaps, SmallCaps, Hidden, StrikeThrough, NoProofing;
         public WdUnderline Underline = WdUnderline.wdUnderlineNone;
         public WdColorIndex Highlight = WdColorIndex.wdNoHighlight;
+        public WdColorIndex ColorIndex = WdColorIndex.wdAuto;
+        public string FontName = "Calibri";
+        public float FontSize = 11;
         public string StyleName = "Normal";
         public WdListType ListType = WdListType.wdListNoNumbering;
         public int ListLevel;
+        public int NumId;
         public RevisionMark Revision;
 
         public CharFormat With(Action<CharFormat> change)

@@ -81,6 +81,8 @@ namespace System.Data.SqlServerCe
         {
             if (connection == null || connection.Inner == null || connection.State != ConnectionState.Open)
                 throw new InvalidOperationException("ExecuteReader requires an open and available Connection. The connection's current state is closed.");
+            if ((CommandText ?? string.Empty).IndexOf("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) > -1)
+                connection.RefreshInformationSchema();
             SqliteCommand inner = new SqliteCommand(CommandText, connection.Inner);
             if (DbTransaction != null)
                 inner.Transaction = (SqliteTransaction)DbTransaction;

@@ -85,6 +85,11 @@ namespace System.Data.SqlServerCe
                 // an SQLite file is only read when first used: make a file that is not a database fail here
                 using (SqliteCommand probe = new SqliteCommand("SELECT count(*) FROM sqlite_master", Inner))
                     probe.ExecuteScalar();
+                // SQL Compact lists its tables and columns in INFORMATION_SCHEMA: an in-memory copy beside the file
+                using (SqliteCommand schema = new SqliteCommand("ATTACH DATABASE ':memory:' AS INFORMATION_SCHEMA; " +
+                    "CREATE TABLE INFORMATION_SCHEMA.TABLES (TABLE_NAME nvarchar(128), TABLE_TYPE nvarchar(30)); " +
+                    "CREATE TABLE INFORMATION_SCHEMA.COLUMNS (TABLE_NAME nvarchar(128), COLUMN_NAME nvarchar(128), DATA_TYPE nvarchar(30), ORDINAL_POSITION int)", Inner))
+                    schema.ExecuteNonQuery();
             }
             catch (SqliteException ex)
             {
@@ -94,6 +99,15 @@ namespace System.Data.SqlServerCe
                     throw new SqlCeInvalidDatabaseFormatException("The database file is not a valid database of this version. [ Data Source = " + dataSource + " ]", ex);
                 throw new SqlCeException(ex.Message, ex);
             }
+        }
+
+        // fill INFORMATION_SCHEMA from SQLite's own catalogue before a command reads it
+        internal void RefreshInformationSchema()
+        {
+            using (SqliteCommand refresh = new SqliteCommand("DELETE FROM INFORMATION_SCHEMA.TABLES; DELETE FROM INFORMATION_SCHEMA.COLUMNS; " +
+                "INSERT INTO INFORMATION_SCHEMA.TABLES SELECT name, 'TABLE' FROM main.sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite_%'; " +
+                "INSERT INTO INFORMATION_SCHEMA.COLUMNS SELECT m.name, p.name, lower(p.type), p.cid + 1 FROM main.sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table' AND m.name NOT LIKE 'sqlite_%'", Inner))
+                refresh.ExecuteNonQuery();
         }
 
         public override void Close()

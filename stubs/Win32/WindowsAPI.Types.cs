@@ -8,7 +8,7 @@ namespace ObroVik
     public static partial class WindowsAPI
     {
         public delegate IntPtr WindowProc(IntPtr hwnd, int uMsg, IntPtr wParam, IntPtr lParam);
-        public delegate IntPtr HookProc(int code, IntPtr wParam, IntPtr lParam);
+        public delegate int HookProc(int code, nint wParam, nint lParam);
         public delegate IntPtr CustomWindowProc(IntPtr hwnd, int uMsg, IntPtr wParam, IntPtr lParam, ref bool handled);
 
         [StructLayout(LayoutKind.Sequential)]
@@ -75,7 +75,7 @@ namespace ObroVik
         public struct MSG
         {
             public IntPtr hwnd;
-            public int message;
+            public uint message;
             public IntPtr wParam;
             public IntPtr lParam;
             public int time;
@@ -86,7 +86,7 @@ namespace ObroVik
         public class MSGClass
         {
             public IntPtr hwnd;
-            public int message;
+            public uint message;
             public IntPtr wParam;
             public IntPtr lParam;
             public int time;
@@ -105,7 +105,7 @@ namespace ObroVik
         [StructLayout(LayoutKind.Sequential)]
         public struct CWPRETSTRUCT
         {
-            public IntPtr result;
+            public nint result;
             public IntPtr lParam;
             public IntPtr wParam;
             public int message;

@@ -409,8 +409,16 @@ namespace ObroVik
 
         private const int WM_WINDOWPOSCHANGED = 0x0047;
 
+        // a window placed by SetWindowPos keeps its place: a docked control becomes one anchored to all sides
         private static void ApplyWindowPos(Control c, WINDOWPOS pos)
         {
+            if (c.Dock != DockStyle.None && (pos.flags & (SWP_NOMOVE | SWP_NOSIZE)) != (SWP_NOMOVE | SWP_NOSIZE))
+            {
+                Rectangle docked = c.Bounds;
+                c.Dock = DockStyle.None;
+                c.Bounds = docked;
+                c.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
+            }
             Rectangle b = c.Bounds;
             if ((pos.flags & SWP_NOMOVE) == 0)
                 b.Location = new Point(pos.x, pos.y);
@@ -695,13 +703,13 @@ namespace ObroVik
             }
         }
 
-        public static bool PeekMessageA(out MSG msg, HandleRef hwnd, int filterMin, int filterMax, int remove)
+        public static bool PeekMessageA(out MSG msg, HandleRef hwnd, uint filterMin, uint filterMax, uint remove)
         {
             msg = new MSG();
             return false;
         }
 
-        public static bool PeekMessageW(out MSG msg, HandleRef hwnd, int filterMin, int filterMax, int remove)
+        public static bool PeekMessageW(out MSG msg, HandleRef hwnd, uint filterMin, uint filterMax, uint remove)
         {
             msg = new MSG();
             return false;
@@ -710,7 +718,7 @@ namespace ObroVik
         public static bool PreProcessMessages(IntPtr hwnd, uint filterMin, uint filterMax)
         {
             MSG msg;
-            return PeekMessageA(out msg, new HandleRef(null, hwnd), (int)filterMin, (int)filterMax, 0);
+            return PeekMessageA(out msg, new HandleRef(null, hwnd), filterMin, filterMax, 0);
         }
 
         public static bool TranslateMessage(ref MSG msg)
@@ -720,12 +728,12 @@ namespace ObroVik
 
         public static IntPtr DispatchMessageA(ref MSG msg)
         {
-            return SendMessage(msg.hwnd, msg.message, msg.wParam, msg.lParam);
+            return SendMessage(msg.hwnd, (int)msg.message, msg.wParam, msg.lParam);
         }
 
         public static IntPtr DispatchMessageW(ref MSG msg)
         {
-            return SendMessage(msg.hwnd, msg.message, msg.wParam, msg.lParam);
+            return SendMessage(msg.hwnd, (int)msg.message, msg.wParam, msg.lParam);
         }
         #endregion
 
@@ -740,9 +748,9 @@ namespace ObroVik
             return hook != IntPtr.Zero;
         }
 
-        public static IntPtr CallNextHookEx(IntPtr hook, int code, IntPtr wParam, IntPtr lParam)
+        public static int CallNextHookEx(IntPtr hook, int code, IntPtr wParam, IntPtr lParam)
         {
-            return IntPtr.Zero;
+            return 0;
         }
         #endregion
 

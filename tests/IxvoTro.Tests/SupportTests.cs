@@ -55,7 +55,7 @@ public class SupportTests
     }
 }
 
-// the placeholder pictures load from the add-in's resources in the sizes the ribbon and the lists use
+// the placeholder pictures load from the add-in's resources (under Mono) in the sizes the ribbon, lists and forms use
 public class ResourceImageTests
 {
     [Fact]
@@ -66,5 +66,29 @@ public class ResourceImageTests
         Assert.Equal(16, ResourceImages.GetBitmap11().Width);
         Assert.Equal(32, ResourceImages.GetBitmap63().Height);
         Assert.NotNull(new System.Drawing.Icon(ResourceImages.GetIcon01(), new System.Drawing.Size(16, 16)));
+    }
+
+    [Theory]
+    [InlineData("IxvoTro.AddinModule", "ToolbarImages.ImageStream", 11, 16)]
+    [InlineData("IxvoTro.AddinModule", "RibbonImages.ImageStream", 11, 32)]
+    [InlineData("IxvoTro.Cleanup", "imageList1.ImageStream", 18, 16)]
+    public void FormImageListsLoad(string form, string key, int count, int size)
+    {
+        var resources = new System.Resources.ResourceManager(form, typeof(ReportDisplay).Assembly);
+        var list = new System.Windows.Forms.ImageList();
+
+        list.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject(key);
+
+        Assert.Equal(count, list.Images.Count);
+        Assert.Equal(size, list.ImageSize.Width);
+    }
+
+    [Fact]
+    public void FormsFindTheirIcon()
+    {
+        using (var about = new AboutForm("Ann", "Trial", System.DateTime.MinValue))
+            Assert.NotNull(about.Icon);
+        using (var view = new IxvoTro.MultiDoc.MultiDocSettingsView(new IxvoTro.MultiDoc.MultiDocSettingsModel(), new IxvoTro.MultiDoc.MultiDocController(new IxvoTro.MultiDoc.MultiDocSettingsModel())))
+            Assert.NotNull(view.Icon);
     }
 }

@@ -115,7 +115,7 @@ namespace ObroVik.WD
             {
                 if (WndObj != null)
                 {
-                    Marshal.ReleaseComObject(WndObj);
+                    Globals.ReleaseComObject(WndObj);
                     WndObj = null;
                 }
             }
@@ -142,7 +142,7 @@ namespace ObroVik.WD
             {
                 if (DocsObj != null)
                 {
-                    Marshal.ReleaseComObject(DocsObj);
+                    Globals.ReleaseComObject(DocsObj);
                     DocsObj = null;
                 }
             }

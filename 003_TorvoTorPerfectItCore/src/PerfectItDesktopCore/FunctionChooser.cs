@@ -10,6 +10,48 @@ namespace TorvoTor.PerfectIt.Core
     ///</summary>
     public class FunctionChooser
     {
+        // The tests as Fix knows them: the GlobalVar.Test* numbers, and the clean-up tasks after them.
+        public const int HyphenationSpaces = GlobalVar.TestHyphenationSpaces;
+        public const int HyphenationWords = GlobalVar.TestHyphenationWords;
+        public const int EnDashHyphens = GlobalVar.TestEnDashHyphens;
+        public const int EnDashSpaces = GlobalVar.TestEnDashSpaces;
+        public const int PrefSpellingAlternative = GlobalVar.TestConfusedWords;
+        public const int Wildcards = GlobalVar.TestWildcards;
+        public const int PreferredSpelling = GlobalVar.TestPreferredSpelling;
+        public const int IntlSpelling = GlobalVar.TestIntlSpelling;
+        public const int ReferenceManager = GlobalVar.TestAccents;
+        public const int NumbersAsWords = GlobalVar.TestNumCharacters;
+        public const int StyleVariance = GlobalVar.TestStylePoints;
+        public const int CommonTypos = GlobalVar.TestCommonTypos;
+        public const int StyleSheetFindReplace = GlobalVar.TestWarningWords;
+        public const int Contractions = GlobalVar.TestContractions;
+        public const int CompoundWords = GlobalVar.TestCompoundWords;
+        public const int AbbrevInTwoForms = GlobalVar.TestAbbrevInTwoForms;
+        public const int AcronymForms = GlobalVar.TestDefinedPhraseInTwoForms;
+        public const int AcronymDefinitions = GlobalVar.TestAbbrevWithTwoDefinitions;
+        public const int AcronymsNotDefined = GlobalVar.TestAbbrevWithoutDefinitions;
+        public const int AcronymsUsedOnce = GlobalVar.TestAbbrevUsedOnlyOnce;
+        public const int CapOfPhrases = GlobalVar.TestCapOfPhrases;
+        public const int HeadingCaps = GlobalVar.TestCapOfHeadings;
+        public const int OxfordComma = GlobalVar.TestOxfordComma;
+        public const int ParaPlus = GlobalVar.TestOpenBrackets;
+        public const int BulletPunctuation = GlobalVar.TestBulletPuncWithinAList;
+        public const int HeadingPunctuation = GlobalVar.TestPuncWithinANoList;
+        public const int BulletCaps = GlobalVar.TestBulletCapWithinAList;
+        public const int TableCaps = GlobalVar.TestCapWithinANoList;
+        public const int BulletEndPunctuation = GlobalVar.TestTblPunc;
+        public const int TableHeadingCaps = GlobalVar.TestCapInTbls;
+        public const int ProofingMarks = GlobalVar.TestEditorialComments;
+        public const int Footnotes = GlobalVar.TestHighestNumber + 1;
+        public const int FootProofing = GlobalVar.TestHighestNumber + 2;
+        public const int TOCSpacing = GlobalVar.TestHighestNumber + 3;
+        public const int OversizedImageControl = GlobalVar.TestHighestNumber + 4;
+        public const int HeaderOddSpacing = GlobalVar.TestHighestNumber + 5;
+        public const int TableAutofit = GlobalVar.TestHighestNumber + 6;
+        public const int TableCaptionFont = GlobalVar.TestHighestNumber + 7;
+        public const int TitlePageOddSpacing = GlobalVar.TestHighestNumber + 8;
+        public const int UnicodeZeroWidthSpace = GlobalVar.TestHighestNumber + 9;
+
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private PerfectItTest _currentTest;
         public PerfectItTest CurrentTest { get { return _currentTest; } }
@@ -24,6 +66,11 @@ namespace TorvoTor.PerfectIt.Core
         public static implicit operator int(FunctionChooser value)
         {
             return value.CurrentTest?.TestType.Id ?? TestTypes.None.Id;
+        }
+
+        public static explicit operator TestTypes(FunctionChooser value)
+        {
+            return (TestTypes)(int)value;
         }
     }
 

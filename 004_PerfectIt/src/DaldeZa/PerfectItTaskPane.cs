@@ -244,10 +244,10 @@ namespace IxvoTro
                 {
                     if (wordApp.Windows.Count > 0)
                     {
-                        if (this.Item.Position == ObroVik.WD.OBDELIXWordTaskPanePosition.atpRight) savedUsableHeight = wordApp.ActiveWindow.UsableHeight;
+                        if (this.Item.Position == ObroVik.WD.OBDELIXWordTaskPanePosition.Right) savedUsableHeight = wordApp.ActiveWindow.UsableHeight;
                         else
                         {
-                            if (wordApp.ActiveWindow.UsableHeight < 100) this.RegionState = ObroVik.WD.OBDELIXRegionState.arsCollapsed;
+                            if (wordApp.ActiveWindow.UsableHeight < 100) this.RegionState = ObroVik.WD.OBDELIXRegionState.Minimized;
                         }
                     }
                 }

@@ -12,6 +12,7 @@ using TorvoTor.PerfectIt.Core.Configuration;
 using TorvoTor.PerfectIt.Core.Preferences;
 
 using IBApp = IxvoTro.Properties.Settings;
+using Resources = IxvoTro.Properties.Resources;
 
 namespace IxvoTro
 {

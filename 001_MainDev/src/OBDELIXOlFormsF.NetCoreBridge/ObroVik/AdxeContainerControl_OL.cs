@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using ObdelixOlItemType = ObroVik.Extensions.OBDELIXOlItemType;
 
 namespace ObroVik.Extensions
 {

@@ -4,7 +4,6 @@ using NetSpell.SpellChecker;
 
 using TorvoTor.PerfectIt.Core.Configuration;
 using TorvoTor.PerfectIt.Core.PerfectItTests;
-using TorvoTor.PerfectIt.Core.Resources;
 
 namespace TorvoTor.PerfectIt.Core.Wrappers
 {

@@ -159,11 +159,11 @@ namespace ObroVik.Extensions
 								IntPtr hWnd = WindowsAPI.GetAncestor(msg.hWnd, WindowsAPI.GetAncestorFlags.GetRoot);
 								if (flag1 && flag3)
                                 {
-                                    bool flag = SubclassMessages.msgHostVisibleChanging.PostMessage(this.fParent.ReceiverHandle, (IntPtr)1, hWnd);
+                                    SubclassMessages.msgHostVisibleChanging.PostMessage(this.fParent.ReceiverHandle, (IntPtr)1, hWnd);
                                 }
                                 if (flag2 && className == "XLMAIN")
                                 {
-                                    bool flag = SubclassMessages.msgHostVisibleChanging.SendMessage(this.fParent.ReceiverHandle, IntPtr.Zero, hWnd);
+                                    SubclassMessages.msgHostVisibleChanging.SendMessage(this.fParent.ReceiverHandle, IntPtr.Zero, hWnd);
                                 }
                             }
 						}

@@ -52,7 +52,7 @@ namespace ObroVik.Extensions
 			{
 				if(this.selfReleasing)
 				{
-					Marshal.ReleaseComObject(this.comObject);
+					ObroVik.WD.Globals.ReleaseComObject(this.comObject);
 				}
 
 				this.comObject = null;

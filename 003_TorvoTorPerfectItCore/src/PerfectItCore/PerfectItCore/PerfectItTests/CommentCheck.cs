@@ -91,7 +91,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				{
 					OnProgressUpdated?.Invoke(1);
 					string searchAndDestroySearchArray = match.Value.ToString();
-					if( searchAndDestroySearchArray .IndexOf("W") == 0 )
+					if( searchAndDestroySearchArray .IndexOf("F") == 0 )
 						fioriStartExclamation++;
 					else if( searchAndDestroySearchArray .IndexOf("I") == 0 )
 						fioriStartSearchAndDestrouSearchArray ++;
@@ -299,6 +299,18 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 			return string.Empty;
 		}
 
+
+		// words that, just before a match, show it is part of the text and not an editorial comment
+		public string WeasalPhrases() {
+			string[] arrPhrases = { "some", "many", "most", "often", "usually", "arguably", "clearly", "obviously", "apparently",
+				"reportedly", "allegedly", "supposedly", "probably", "possibly", "perhaps", "very", "quite", "rather", "fairly",
+				"somewhat", "generally", "widely", "several", "various", "numerous", "certain" };
+			string strPhrases = string.Empty;
+			foreach(string strPhrase in arrPhrases) {
+				strPhrases += AppModel.NullChar + strPhrase;
+			}
+			return strPhrases + AppModel.NullChar;
+		}
 
 		public bool IsItInAnotherBookmark(ref int[,] arrTopAndBottom, int lngLow, int lngHigh, bool blnGrowArray) {
 			bool IsNotUnique = false;

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 using TorvoTor.PerfectIt.Core.Configuration;
 using TorvoTor.PerfectIt.Core.Wrappers;
@@ -30,17 +33,222 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		public event ProgressUpdateHandler OnProgressUpdated;
 		#endregion public events
 
+		#region detection
+		// compounds written open, hyphenated or closed: compass points (1), numbers (2), fractions (3)
+		private static readonly string[][] CompassParts = { new[] { "north", "south" }, new[] { "east", "west" } };
+		private static readonly string[][] NumberParts = { new[] { "twenty", "thirty", "forty", "fifty", "sixty", "seventy", "eighty", "ninety" }, new[] { "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" } };
+		private static readonly string[][] FractionParts = { new[] { "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" }, new[] { "half", "halves", "third", "thirds", "quarter", "quarters", "fifth", "fifths", "sixth", "sixths", "seventh", "sevenths", "eighth", "eighths", "ninth", "ninths", "tenth", "tenths" } };
+
+		// prefixes (4); the style sheet adds its own (PrefixesToAdd)
+		private static readonly string[] DefaultPrefixes = { "anti", "co", "counter", "extra", "inter", "intra", "macro", "micro", "mid", "multi", "non", "over", "post", "pre", "pseudo", "re", "semi", "sub", "super", "trans", "ultra", "under" };
+
+		private const string Open = " ", Hyphenated = "-", Closed = "";
+
+		/// <summary>
+		/// Finds compounds written in more than one way (open, hyphenated, closed) and prefixes attached in more than
+		/// one way across the words that use them, or against the style sheet's preference for the word or prefix.
+		/// arrString rows: [0] main form, [1] reverse form, [3] main examples and [4] reverse examples ("|"-separated),
+		/// [5] the style sheet's comment, [7] the prefix (classification 4). arrInt rows: [0] main count, [1] reverse
+		/// count, [2] classification (1 compass, 2 number, 3 fraction, 4 prefix), [3] the style sheet's preferred form
+		/// (1 open, 2 hyphenated, 3 closed; 0 for none). The main form is the more common one (with a preference, the
+		/// forms against it). Returns the forms found as a "|"-ended list for the search.
+		/// </summary>
+		public string GetInitialList(ref string[,] arrString, ref int[,] arrInt) {
+			string text = InputText ?? string.Empty;
+			Dictionary<string, string[]> preferences = Preferences();
+			List<CompoundGroup> groups = new List<CompoundGroup>();
+
+			OnProgressUpdated?.Invoke(0, 4, 50, 0);
+			FindFixedCompounds(text, CompassParts, 1, preferences, groups);
+			OnProgressUpdated?.Invoke(1, 0, 0, 0);
+			FindFixedCompounds(text, NumberParts, 2, preferences, groups);
+			OnProgressUpdated?.Invoke(1, 0, 0, 0);
+			FindFixedCompounds(text, FractionParts, 3, preferences, groups);
+			OnProgressUpdated?.Invoke(1, 0, 0, 0);
+			FindPrefixes(text, preferences, groups);
+			OnProgressUpdated?.Invoke(1, 0, 0, 0);
+
+			if(groups.Count == 0) {
+				OnProgressUpdated?.Invoke(0, 0, 0, 50);
+				arrString = null;
+				arrInt = null;
+				return string.Empty;
+			}
+
+			arrString = new string[groups.Count, 8];
+			arrInt = new int[groups.Count, 4];
+			List<string> forms = new List<string>();
+			for(int i = 0; i < groups.Count; i++) {
+				CompoundGroup group = groups[i];
+				arrString[i, 0] = group.MainExamples[0];
+				arrString[i, 1] = group.ReverseExamples.Count > 0 ? group.ReverseExamples[0] : group.PreferredForm;
+				arrString[i, 3] = string.Join("|", group.MainExamples);
+				arrString[i, 4] = string.Join("|", group.ReverseExamples);
+				arrString[i, 5] = group.Comment;
+				arrString[i, 7] = group.Prefix;
+				arrInt[i, 0] = group.MainCount;
+				arrInt[i, 1] = group.ReverseCount;
+				arrInt[i, 2] = group.Classification;
+				arrInt[i, 3] = group.FixCode;
+				forms.AddRange(group.MainExamples);
+				forms.AddRange(group.ReverseExamples);
+			}
+
+			string pattern = string.Empty;
+			foreach(string form in forms.Distinct().OrderByDescending(f => f.Length)) pattern += FormPattern(form) + "|";
+			return pattern;
+		}
+
+		private class CompoundGroup {
+			public int Classification, MainCount, ReverseCount, FixCode;
+			public List<string> MainExamples = new List<string>(), ReverseExamples = new List<string>();
+			public string Prefix, Comment, PreferredForm;
+		}
+
+		// the style sheet's preferred form per word or prefix: Settings rows [1] 1 open / 2 hyphenated / 3 closed, [2] the word
+		private Dictionary<string, string[]> Preferences() {
+			Dictionary<string, string[]> result = new Dictionary<string, string[]>();
+			if(oStyle?.Settings == null || oStyle.Settings.GetUpperBound(1) < 2) return result;
+			for(int i = 0; i <= oStyle.Settings.GetUpperBound(0); i++) {
+				string word = oStyle.Settings[i, 2];
+				if(string.IsNullOrEmpty(word) || !int.TryParse(oStyle.Settings[i, 1], out int code) || code < 1 || code > 3) continue;
+				word = word.Trim().ToLower().Replace(" ", string.Empty).Replace("-", string.Empty);
+				string comment = oStyle.Settings.GetUpperBound(1) >= 3 ? oStyle.Settings[i, 3] : null;
+				result[word] = new[] { Convert.ToString(code), comment };
+			}
+			return result;
+		}
+
+		private static string Joiner(int fixCode) => fixCode == 1 ? Open : fixCode == 2 ? Hyphenated : Closed;
+
+		private static int JoinerCode(string joiner) => joiner == Open ? 1 : joiner == Hyphenated ? 2 : 3;
+
+		private static string FormPattern(string form) => Regex.Escape(form).Replace(@"\ ", "[ \u00A0]");
+
+		private static void FindFixedCompounds(string text, string[][] parts, int classification, Dictionary<string, string[]> preferences, List<CompoundGroup> groups) {
+			Regex finder = new Regex(@"(?<![\p{L}\-])(" + string.Join("|", parts[0]) + @")([ \u00A0\-]?)(" + string.Join("|", parts[1]) + @")(?![\p{L}]|-\p{L})", RegexOptions.IgnoreCase);
+
+			// per compound (both parts): the forms found, by joiner
+			Dictionary<string, Dictionary<string, int>> found = new Dictionary<string, Dictionary<string, int>>();
+			List<string> order = new List<string>();
+			foreach(Match match in finder.Matches(text)) {
+				string key = match.Groups[1].Value.ToLower() + "|" + match.Groups[3].Value.ToLower();
+				string joiner = match.Groups[2].Value == "-" ? Hyphenated : match.Groups[2].Value.Length > 0 ? Open : Closed;
+				if(!found.ContainsKey(key)) {
+					found.Add(key, new Dictionary<string, int>());
+					order.Add(key);
+				}
+				found[key][joiner] = found[key].TryGetValue(joiner, out int count) ? count + 1 : 1;
+			}
+
+			foreach(string key in order) {
+				string[] words = key.Split('|');
+				Dictionary<string, int> forms = found[key];
+				preferences.TryGetValue(words[0] + words[1], out string[] preference);
+
+				CompoundGroup group = new CompoundGroup { Classification = classification };
+				if(preference != null) {
+					string preferred = Joiner(Convert.ToInt32(preference[0]));
+					List<string> against = forms.Keys.Where(j => j != preferred).OrderByDescending(j => forms[j]).ToList();
+					if(against.Count == 0) continue;
+					group.FixCode = Convert.ToInt32(preference[0]);
+					group.Comment = preference[1];
+					group.PreferredForm = words[0] + preferred + words[1];
+					foreach(string joiner in against) {
+						group.MainExamples.Add(words[0] + joiner + words[1]);
+						group.MainCount += forms[joiner];
+					}
+					if(forms.ContainsKey(preferred)) {
+						group.ReverseExamples.Add(group.PreferredForm);
+						group.ReverseCount = forms[preferred];
+					}
+				} else {
+					if(forms.Count < 2) continue;
+					List<string> ranked = forms.Keys.OrderByDescending(j => forms[j]).ToList();
+					group.MainExamples.Add(words[0] + ranked[0] + words[1]);
+					group.MainCount = forms[ranked[0]];
+					for(int r = 1; r < ranked.Count; r++) {
+						group.ReverseExamples.Add(words[0] + ranked[r] + words[1]);
+						group.ReverseCount += forms[ranked[r]];
+					}
+				}
+				groups.Add(group);
+			}
+		}
+
+		private void FindPrefixes(string text, Dictionary<string, string[]> preferences, List<CompoundGroup> groups) {
+			List<string> prefixes = new List<string>(DefaultPrefixes);
+			if(!string.IsNullOrEmpty(oStyle?.PrefixesToAdd)) {
+				foreach(string added in oStyle.PrefixesToAdd.Split(new[] { '|', ',', ';', ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)) {
+					string prefix = added.Trim().Trim('-').ToLower();
+					if(prefix.Length > 0 && !prefixes.Contains(prefix)) prefixes.Add(prefix);
+				}
+			}
+
+			// every word standing alone, to tell a closed prefix (prewar: "war") from a word that only starts like one
+			HashSet<string> words = new HashSet<string>(Regex.Matches(text, @"\p{L}+").Cast<Match>().Select(m => m.Value.ToLower()));
+
+			foreach(string prefix in prefixes.OrderByDescending(p => p.Length)) {
+				Regex finder = new Regex(@"(?<![\p{L}\-])(" + Regex.Escape(prefix) + @")([ \u00A0\-]?)(\p{L}{3,})(?![\p{L}]|-\p{L})", RegexOptions.IgnoreCase);
+
+				// the forms found per joiner: word (lower case) and count
+				Dictionary<string, Dictionary<string, int>> found = new Dictionary<string, Dictionary<string, int>>();
+				List<Match> matches = finder.Matches(text).Cast<Match>().ToList();
+				HashSet<string> attached = new HashSet<string>(matches.Where(m => m.Groups[2].Value == "-").Select(m => m.Groups[3].Value.ToLower()));
+
+				foreach(Match match in matches) {
+					string rest = match.Groups[3].Value.ToLower();
+					string joiner = match.Groups[2].Value == "-" ? Hyphenated : match.Groups[2].Value.Length > 0 ? Open : Closed;
+					// open and closed forms count only where the rest is a word on its own (or attached with a hyphen)
+					if(joiner == Open && !attached.Contains(rest)) continue;
+					if(joiner == Closed && !attached.Contains(rest) && !(rest.Length >= 4 && words.Contains(rest))) continue;
+
+					if(!found.ContainsKey(joiner)) found.Add(joiner, new Dictionary<string, int>());
+					string form = prefix + joiner + rest;
+					found[joiner][form] = found[joiner].TryGetValue(form, out int count) ? count + 1 : 1;
+				}
+
+				CompoundGroup group = new CompoundGroup { Classification = 4, Prefix = prefix };
+				preferences.TryGetValue(prefix, out string[] preference);
+				List<string> ranked = found.Keys.OrderByDescending(j => found[j].Values.Sum()).ToList();
+				List<string> main;
+				List<string> reverse;
+				if(preference != null) {
+					string preferred = Joiner(Convert.ToInt32(preference[0]));
+					main = ranked.Where(j => j != preferred).ToList();
+					reverse = ranked.Where(j => j == preferred).ToList();
+					if(main.Count == 0) continue;
+					group.FixCode = Convert.ToInt32(preference[0]);
+					group.Comment = preference[1];
+					group.PreferredForm = prefix + preferred;
+				} else {
+					if(ranked.Count < 2) continue;
+					main = ranked.Take(1).ToList();
+					reverse = ranked.Skip(1).ToList();
+				}
+				foreach(string joiner in main) {
+					group.MainExamples.AddRange(found[joiner].Keys);
+					group.MainCount += found[joiner].Values.Sum();
+				}
+				foreach(string joiner in reverse) {
+					group.ReverseExamples.AddRange(found[joiner].Keys);
+					group.ReverseCount += found[joiner].Values.Sum();
+				}
+				groups.Add(group);
+			}
+		}
+		#endregion detection
+
 		public override string GetFixString(Wrappers.LocationTypes locationType, Wrappers.IDraftData draftData, Wrappers.ITextResult textResult, string oldWord) {
 			string strFix = string.Empty;
 			if(textResult.ClassificationOfType != 4 || !textResult.Bespoke) {
 				if(textResult.FixCode == 3) {
 					if(oldWord.IndexOf(AppModel.DeluxeSpace) > -1) {
-						strFix = strFix.Replace(AppModel.DeluxeSpace, string.Empty);
+						strFix = oldWord.Replace(AppModel.DeluxeSpace, string.Empty);
 					} else if(oldWord.IndexOf(AppModel.HyphenChar) > -1) {
 						strFix = oldWord.Replace(AppModel.HyphenChar, string.Empty);
 					}
-				}
-				if(oldWord.IndexOf(AppModel.DeluxeSpace) > -1) {
+				} else if(oldWord.IndexOf(AppModel.DeluxeSpace) > -1) {
 					strFix = oldWord.Replace(AppModel.DeluxeSpace, AppModel.HyphenChar);
 				} else if(oldWord.IndexOf(AppModel.HyphenChar) > -1) {
 					strFix = oldWord.Replace(AppModel.HyphenChar, AppModel.DeluxeSpace);
@@ -116,6 +324,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		public override TextResult WrapOldResult(TextResult newResult, Test oldResult, int oldArrayIndex) {
 			base.WrapOldResult(newResult, oldResult, oldArrayIndex);
 			newResult.ClassificationOfType = oldResult.arrResultsCount[oldArrayIndex, 2];
+			newResult.Examples = oldResult.arrResultsString[oldArrayIndex, 3];
+			newResult.ReverseExamples = oldResult.arrResultsString[oldArrayIndex, 4];
 			if(newResult.ClassificationOfType == 4) newResult.PrefixText = oldResult.arrResultsString[oldArrayIndex, 7];
 			if(oldResult.arrResultsCount[oldArrayIndex, 3] != 0) {
 				newResult.Bespoke = true;

@@ -36,5 +36,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements
 
             return " \"" + textResult.MainTextFound + "\" as something to be " + textResult.StyleTip;
 		}
+
+        public override TextResult WrapOldResult(TextResult newResult, Test oldResult, int oldArrayIndex)
+        {
+            base.WrapOldResult(newResult, oldResult, oldArrayIndex);
+
+            newResult.StyleTip = oldResult.arrResultsString[oldArrayIndex, 2];
+
+            return newResult;
+        }
 	}
 }

@@ -3,7 +3,7 @@ using TorvoTor.PerfectIt.Core.Wrappers;
 
 namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
 {
-	public class TablePunctuation : PerfectItTest
+	public partial class TablePunctuation : PerfectItTest
 	{
 		public TablePunctuation() : base(TorvoTor.PerfectIt.Core.Configuration.TestTypes.TablePunc)
 		{
@@ -33,7 +33,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
              }
 
              // The list of Punctuation Symbols
-             PunctuationSigns pSigns = new TorvoTor.PerfectIt.Core.Wrappers.PunctuationSigns();
+             PunctuationSigns pSigns = new PunctuationSigns();
              string[] arrPunctuationSigns = pSigns.PunctuationSymbols(false);
              string[] arrColumnHeadingCopy = new string[intNumberOfTablesInDoc + 1];
              bool[] arrTableHasValidNumbers = new bool[intNumberOfTablesInDoc + 1];
@@ -84,7 +84,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
                              if (!string.IsNullOrEmpty(arrDocumentText[loopcollateTable]))
                              {
                                  string strTextLine2 = string.Copy(arrDocumentText[loopcollateTable]);
-                                 TextAdjuster clFixTextLine2 = new TorvoTor.PerfectIt.Core.Wrappers.TextAdjuster(strTextLine2);
+                                 TextAdjuster clFixTextLine2 = new TextAdjuster(strTextLine2);
                                  arrDetailedLength[loopcollateTable] = clFixTextLine2.GetParaSize(0);
                              }
                              arrCellPlace[loopcollateTable] = 1;
@@ -249,14 +249,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
                              else
                              {
                                  // Check the first word of the contents. If it is a number, then everything is a number
-                                 TextAdjuster clFixTextLine2 = new TorvoTor.PerfectIt.Core.Wrappers.TextAdjuster(arrStringFirstWords[countercellvalue]);
+                                 TextAdjuster clFixTextLine2 = new TextAdjuster(arrStringFirstWords[countercellvalue]);
                                  if (clFixTextLine2.IsNumeric())
                                      intNumberCondition = 9;
                                  else
                                  {
                                      // Check the last word of the contents. If it is a number, then everything is a number
                                      string[] tempStrLine2 = strText.Split(new char[0]);
-                                     clFixTextLine2 = new TorvoTor.PerfectIt.Core.Wrappers.TextAdjuster(tempStrLine2[tempStrLine2.GetUpperBound(0)]);
+                                     clFixTextLine2 = new TextAdjuster(tempStrLine2[tempStrLine2.GetUpperBound(0)]);
                                      if (clFixTextLine2.IsNumeric())
                                          intNumberCondition = 9;
                                      else

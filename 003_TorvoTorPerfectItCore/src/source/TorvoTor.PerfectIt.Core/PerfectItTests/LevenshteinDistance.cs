@@ -126,7 +126,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                         // words that differ only at their end are forms of one word (tested / tester, test / tests)
                         int intDiffer = 0;
                         while (intDiffer < strWord.Length && strWord[intDiffer] == strOther[intDiffer]) intDiffer++;
-                        if (intDiffer >= strWord.Length - 1) continue;
+                        if (intDiffer >= (strOther.Length == strWord.Length ? strWord.Length - 1 : strWord.Length)) continue;
 
                         if (LevenshteinCalculator.ComputeDistance(strWord, strOther) != 1) continue;
 

@@ -161,7 +161,7 @@ namespace IxvoTro
 
 		protected override void WndProc(ref Message m)
 		{
-            if (m.Msg == (int)Win32.WM_LBUTTONDOWN)
+            if (m.Msg == (int)WinAPI.WM_LBUTTONDOWN)
             {
 				Point pt = MousePosition;
 				pt = PointToClient(pt);

@@ -126,7 +126,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 {
                     string strPhrase = Regex.Replace(m.Value, @"\s+", " ");
                     int iStart = m.Index;
-                    if (!BlnTestNoFullStop(strPara, iStart))
+                    if (iStart == 0 || !BlnTestNoFullStop(strPara, iStart))
                     {
                         // the first word starts a sentence: its capital says nothing
                         int iSpace = strPhrase.IndexOf(' ');
@@ -202,7 +202,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                     foreach (Match m in rxForms.Matches(strPara))
                     {
                         string strForm = Regex.Replace(m.Value, @"\s+", " ");
-                        if (!BlnTestNoFullStop(strPara, m.Index))
+                        if (m.Index == 0 || !BlnTestNoFullStop(strPara, m.Index))
                         {
                             // at the start of a sentence only the other words tell the case
                             if (strForm.Substring(1) == strPhrase.Substring(1)) continue;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using NetSpell.SpellChecker;
 using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.Wrappers;
 
 namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
 {
@@ -217,6 +218,26 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
             return strPattern;
         }
 
+        #region Fixes
+
+        // a heading in the other case takes the group's case; one in the group's case takes the other case
+        public override string GetFixString(LocationTypes locationType, IDraftData draftData, ITextResult textResult, string oldWord)
+        {
+            int iCase = locationType.IsMain ? textResult.FixCode : textResult.ReverseFixCode;
+            bool blnCaseChanged = false;
+            return ConvertCase(CaseToConversion(iCase), oldWord, draftData?.Acros, draftData?.CappedPhrases, ref blnCaseChanged, oSpell, null, null);
+        }
+
+        public override TextResult WrapOldResult(TextResult newResult, Test oldResult, int oldArrayIndex)
+        {
+            base.WrapOldResult(newResult, oldResult, oldArrayIndex);
+            newResult.FixCode = oldResult.arrResultsCount[oldArrayIndex, 2];
+            newResult.ReverseFixCode = oldResult.arrResultsCount[oldArrayIndex, 3];
+            return newResult;
+        }
+
+        #endregion
+
         /// <summary>
         /// TitleCase value of a case to ConvertCase's code (the map Fix uses).
         /// </summary>
@@ -325,7 +346,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 string strAcroList = "¬" + (strAcros ?? string.Empty).ToUpper() + "¬";
                 string strLetters = Regex.Replace(strText, @"[^\p{L}]", string.Empty);
                 bool blnFromUpper = strLetters.Length > 1 && strLetters == ToUpperCase(strLetters, strLC, strUC);
-                bool[] arrKeep = CappedPhrasePositions(strText, strCappedPhrases);
+                char[] arrKeep = CappedPhrasePositions(strText, strCappedPhrases);
 
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 int iWord = 0;
@@ -341,12 +362,18 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                     }
 
                     bool blnFirst = iWord == 0 || blnAfterColon;
-                    bool blnKeep = arrKeep[m.Index];
+                    bool blnKeep = true;
+                    for (int k = m.Index; k < m.Index + strPart.Length; k++)
+                    {
+                        if (arrKeep[k] == '\0') blnKeep = false;
+                    }
                     bool blnAcro = blnFromUpper ? strAcroList.IndexOf("¬" + strPart.ToUpper() + "¬") > -1 : IsAcronym(strPart, strAcroList);
                     bool blnAfterHyphen = m.Index > 0 && strText[m.Index - 1] == '-';
                     string strWord = strPart;
 
-                    if (blnKeep || blnAcro)
+                    if (blnKeep)
+                        strWord = new string(arrKeep, m.Index, strPart.Length);
+                    else if (blnAcro)
                     {
                     }
                     else if (blnFromUpper)
@@ -380,15 +407,15 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
             return strResult;
         }
 
-        // marks the characters inside capitalised phrases (any separator: three spaces or |)
-        private static bool[] CappedPhrasePositions(string strText, string strCappedPhrases)
+        // the characters of the capitalised phrases (any separator: three spaces or |) at their places in the text; '\0' elsewhere
+        private static char[] CappedPhrasePositions(string strText, string strCappedPhrases)
         {
-            bool[] arrKeep = new bool[strText.Length + 1];
+            char[] arrKeep = new char[strText.Length + 1];
             foreach (string strPhrase in SplitCappedPhrases(strCappedPhrases))
             {
-                foreach (Match m in Regex.Matches(strText, @"(?<![\p{L}\p{N}])" + Regex.Escape(strPhrase) + @"(?![\p{L}\p{N}])"))
+                foreach (Match m in Regex.Matches(strText, @"(?<![\p{L}\p{N}])" + Regex.Escape(strPhrase) + @"(?![\p{L}\p{N}])", RegexOptions.IgnoreCase))
                 {
-                    for (int k = m.Index; k < m.Index + m.Length; k++) arrKeep[k] = true;
+                    for (int k = 0; k < m.Length; k++) arrKeep[m.Index + k] = strPhrase[k];
                 }
             }
             return arrKeep;
@@ -416,14 +443,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
         // the words of a heading; words of capitalised phrases and words after a colon start with \u0001
         private static string ProtectCappedPhrases(string strText, string strCappedPhrases)
         {
-            bool[] arrKeep = CappedPhrasePositions(strText, strCappedPhrases);
+            char[] arrKeep = CappedPhrasePositions(strText, strCappedPhrases);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             bool blnAfterColon = false;
             for (int k = 0; k < strText.Length; k++)
             {
                 char c = strText[k];
                 bool blnWordStart = char.IsLetter(c) && (k == 0 || !char.IsLetterOrDigit(strText[k - 1]) && strText[k - 1] != '\'' && strText[k - 1] != '’');
-                if (blnWordStart && (arrKeep[k] || blnAfterColon && sb.ToString().Trim().Length > 0)) sb.Append('\u0001');
+                if (blnWordStart && (arrKeep[k] != '\0' || blnAfterColon && sb.ToString().Trim().Length > 0)) sb.Append('\u0001');
                 if (blnWordStart) blnAfterColon = false;
                 if (c == ':') blnAfterColon = true;
                 sb.Append(c);

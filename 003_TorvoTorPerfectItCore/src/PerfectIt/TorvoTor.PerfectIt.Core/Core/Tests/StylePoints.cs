@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 using TorvoTor.PerfectIt.Core.Configuration;
@@ -24,6 +26,168 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         }
 
         public event ProgressUpdateHandler OnProgressUpdated;
+
+        // one way of writing a style point: its pattern, and the fix code that turns other ways into it
+        // (-1: the fix code cannot turn other ways into this one)
+        private class StyleForm
+        {
+            public string Name;
+            public Regex Pattern;
+            public int FixCodeTo;
+            public StyleForm(string name, string pattern, int fixCodeTo)
+            {
+                Name = name;
+                Pattern = new Regex(pattern);
+                FixCodeTo = fixCodeTo;
+            }
+        }
+
+        // the style points looked for and the ways each can be written
+        private static readonly Dictionary<StyleObject.StyleType, StyleForm[]> StyleForms = new Dictionary<StyleObject.StyleType, StyleForm[]>
+        {
+            {
+                StyleObject.StyleType.Decades, new[]
+                {
+                    new StyleForm("plain", @"(?<![\d\p{L}])\d{3}0s(?![\p{L}\d])", 0),
+                    new StyleForm("apostrophe", @"(?<![\d\p{L}])\d{3}0['’]s(?![\p{L}\d])", -1)
+                }
+            },
+            {
+                StyleObject.StyleType.ThousandSeparator, new[]
+                {
+                    new StyleForm("comma", @"(?<![\d.,])\d{1,3}(?:,\d{3})+(?![\d,]|\.\d)", 2),
+                    new StyleForm("non-breaking space", @"(?<![\d.,\u00A0])\d{1,3}(?:\u00A0\d{3})+(?![\d\u00A0])", 3),
+                    new StyleForm("none", @"(?<![\d.,\u00A0])\d{5,}(?![\d,\u00A0]|\.\d)", 1)
+                }
+            },
+            {
+                StyleObject.StyleType.Currency, new[]
+                {
+                    new StyleForm("closed", @"[$£€](?=\d)", 0),
+                    new StyleForm("non-breaking space", @"[$£€]\u00A0(?=\d)", 0)
+                }
+            },
+            {
+                StyleObject.StyleType.Percentages, new[]
+                {
+                    new StyleForm("closed", @"(?<=\d)%", 1),
+                    new StyleForm("spaced", @"(?<=\d)[ \u00A0]%", -1)
+                }
+            },
+            {
+                StyleObject.StyleType.Ordinals, new[]
+                {
+                    new StyleForm("figures", @"(?<![\d\p{L}])[1-9](?:st|nd|rd|th)(?![\p{L}\d])", 2),
+                    new StyleForm("words", @"(?<![\p{L}\-])(?:[Ff]irst|[Ss]econd|[Tt]hird|[Ff]ourth|[Ff]ifth|[Ss]ixth|[Ss]eventh|[Ee]ighth|[Nn]inth)(?![\p{L}\-])", 1)
+                }
+            },
+            {
+                StyleObject.StyleType.AbbreviationFormat, new[]
+                {
+                    new StyleForm("full stops", @"(?<![\p{L}.])(?:e\.g\.|i\.e\.)", 0),
+                    new StyleForm("no full stops", @"(?<![\p{L}.])(?:eg|ie)(?![\p{L}.])", 0)
+                }
+            },
+            {
+                StyleObject.StyleType.ConvertHyphenToEnDash, new[]
+                {
+                    new StyleForm("en dash", @"(?<=(?<![\d.,\-–])\d{1,4})–(?=\d{1,4}(?!\d|[.,\-–]\d))", 1),
+                    new StyleForm("hyphen", @"(?<=(?<![\d.,\-–])\d{1,4})-(?=\d{1,4}(?!\d|[.,\-–]\d))", 2)
+                }
+            }
+        };
+
+        /// <summary>
+        /// Finds style points written in more than one way (decades, thousands separators, currency, percentages,
+        /// ordinals, abbreviations, hyphens in number ranges), or against the style sheet's preference.
+        /// One row per way of writing that is against the main one (the most common, or the style sheet's):
+        /// arrString rows: [0] the first place's text, [1] fine-tuning data (none here), [2] comment;
+        /// arrInt rows: [0] places written that way, [1] places written the main way, [2] the style type,
+        /// [3] the fix code that turns them into the main way. Returns the places' texts as a pattern.
+        /// </summary>
+        public string GetInitialList(ref string[,] arrString, ref int[,] arrInt, int intTestType = 1)
+        {
+            string text = InputText ?? string.Empty;
+            Dictionary<StyleObject.StyleType, int> preferences = Preferences();
+
+            List<string[]> rowsText = new List<string[]>();
+            List<int[]> rowsCount = new List<int[]>();
+            List<string> places = new List<string>();
+
+            OnProgressUpdated?.Invoke(0, StyleForms.Count, 50, 0);
+
+            foreach (KeyValuePair<StyleObject.StyleType, StyleForm[]> point in StyleForms)
+            {
+                OnProgressUpdated?.Invoke(1, 0, 0, 0);
+
+                List<List<Match>> found = point.Value.Select(f => f.Pattern.Matches(text).Cast<Match>().ToList()).ToList();
+
+                // the main way: the style sheet's, else the most common one the fix code can turn the others into
+                int main = -1;
+                if (preferences.ContainsKey(point.Key))
+                {
+                    for (int i = 0; i < point.Value.Length; i++)
+                        if (point.Value[i].FixCodeTo == preferences[point.Key]) main = i;
+                }
+                else if (found.Count(f => f.Count > 0) > 1)
+                {
+                    int best = -1;
+                    for (int i = 0; i < point.Value.Length; i++)
+                    {
+                        if (point.Value[i].FixCodeTo < 0 || found[i].Count == 0) continue;
+                        if (best == -1 || found[i].Count > found[best].Count) best = i;
+                    }
+                    main = best;
+                }
+                if (main == -1) continue;
+
+                for (int i = 0; i < point.Value.Length; i++)
+                {
+                    if (i == main || found[i].Count == 0) continue;
+
+                    rowsText.Add(new[] { found[i][0].Value, null, null });
+                    rowsCount.Add(new[] { found[i].Count, found[main].Count, (int)point.Key, point.Value[main].FixCodeTo });
+                    places.AddRange(found[i].Select(m => m.Value));
+                }
+            }
+
+            if (rowsText.Count == 0)
+            {
+                OnProgressUpdated?.Invoke(0, 0, 0, 50);
+                arrString = null;
+                arrInt = null;
+                return string.Empty;
+            }
+
+            arrString = new string[rowsText.Count, 3];
+            arrInt = new int[rowsText.Count, 4];
+            for (int i = 0; i < rowsText.Count; i++)
+            {
+                for (int j = 0; j < 3; j++) arrString[i, j] = rowsText[i][j];
+                for (int j = 0; j < 4; j++) arrInt[i, j] = rowsCount[i][j];
+            }
+
+            return string.Join("|", places.Distinct().OrderByDescending(p => p.Length).Select(p => Regex.Escape(p)));
+        }
+
+        // the style sheet's preferences: Settings rows [0] the style point's name, [1] the fix code of the preferred way
+        private Dictionary<StyleObject.StyleType, int> Preferences()
+        {
+            Dictionary<StyleObject.StyleType, int> result = new Dictionary<StyleObject.StyleType, int>();
+            if (oStyle == null || oStyle.Settings == null) return result;
+
+            string[] names = new StyleObject().StyleNames();
+            for (int i = 0; i <= oStyle.Settings.GetUpperBound(0); i++)
+            {
+                int code;
+                if (string.IsNullOrEmpty(oStyle.Settings[i, 0]) || !int.TryParse(oStyle.Settings[i, 1], out code)) continue;
+                foreach (StyleObject.StyleType type in StyleForms.Keys)
+                {
+                    if ((int)type < names.Length && names[(int)type] == oStyle.Settings[i, 0]) result[type] = code;
+                }
+            }
+            return result;
+        }
 
         /// <summary>
         ///     Fix the text based on the classification and fix code in the text result, return the replacement

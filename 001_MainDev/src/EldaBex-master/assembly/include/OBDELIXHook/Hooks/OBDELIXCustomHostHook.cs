@@ -212,7 +212,7 @@ namespace ObroVik.Extensions
             int iRetVal = 1;
             using (new LogIndent("OBDELIXOlHook.AddCTP"))
             {
-                if (this.hostVersion >= OBDELIXHostVersion.vOfficeWord2007)
+                if (this.hostVersion >= OBDELIXHostVersion.v2007)
                 {
                     // since the intResource creation is postponed until the first call of AdvancedCommand,
                     // we need to create the intResource here due to the order of execution
@@ -228,7 +228,7 @@ namespace ObroVik.Extensions
         public int UpdateCTP(object CTPParentWindow, IntPtr pCTPParam)
         {
             int iRetVal = 1;
-            if (this.hostVersion >= OBDELIXHostVersion.vOfficeWord2007)
+            if (this.hostVersion >= OBDELIXHostVersion.v2007)
             {
                 using (new LogIndent("OBDELIXOlHook.UpdateCTP"))
                 {
@@ -241,7 +241,7 @@ namespace ObroVik.Extensions
 
         public int DeleteCTP(int position, object CTPParentWindow)
         {
-            if (this.hostVersion >= OBDELIXHostVersion.vOfficeWord2007)
+            if (this.hostVersion >= OBDELIXHostVersion.v2007)
             {
                 using (new LogIndent("OBDELIXOlHook.DeleteCTP. Position = " + position))
                 {

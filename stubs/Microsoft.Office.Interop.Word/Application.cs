@@ -1,0 +1,260 @@
+// Stand-in for Word's object model (Microsoft.Office.Interop.Word): _Application / Application, Documents,
+// Windows, Window and Selection. Each open document has one Window (as in Word, also when nothing shows it);
+// WordHost attaches its form to the window when it shows the document (Hwnd, usable size).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace Microsoft.Office.Interop.Word
+{
+    public abstract class _Application
+    {
+        internal readonly List<Document> documents = new List<Document>();
+        internal Document active;
+        private int untitled;
+
+        public string Name => "Microsoft Word";
+        public string Version => "16.0";
+        public string Build => "16.0";
+        public bool Visible { get; set; }
+        public bool ScreenUpdating { get; set; } = true;
+        public bool ShowWindowsInTaskbar { get; set; } = true;
+        public string UserName { get; set; } = Environment.UserName;
+        public string UserInitials { get; set; } = Environment.UserName.Length > 0 ? Environment.UserName.Substring(0, 1).ToUpperInvariant() : "";
+        public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateNormal;
+
+        public Documents Documents => new Documents((Application)this);
+
+        public Document ActiveDocument => active ?? throw new System.Runtime.InteropServices.COMException("This command is not available because no document is open.");
+
+        public Window ActiveWindow => active?.window ?? throw new System.Runtime.InteropServices.COMException("This command is not available because no document is open.");
+
+        public Windows Windows => new Windows(documents.Select(d => d.window).Where(w => w != null).ToList());
+
+        public Selection Selection => active?.Selection;
+
+        public void Activate()
+        {
+            if (active != null) Activate(active);
+        }
+
+        internal void Activate(Document doc)
+        {
+            bool changed = active != doc;
+            active = doc;
+            ((Application)this).RaiseWindowActivate(doc, doc.window);
+            if (changed) ((Application)this).RaiseDocumentChange();
+        }
+
+        internal Document Open(string fileName)
+        {
+            var doc = new Document((Application)this, Path.GetFullPath(fileName));
+            DocumentFile.Load(doc, doc.FullName);
+            doc.Saved = true;
+            Register(doc);
+            ((Application)this).RaiseDocumentOpen(doc);
+            return doc;
+        }
+
+        internal Document Add()
+        {
+            var doc = new Document((Application)this, Path.Combine(Environment.CurrentDirectory, "Document" + (++untitled)));
+            doc.Main.Append("\r", CharFormat.Plain);
+            doc.Saved = true;
+            Register(doc);
+            ((Application)this).RaiseNewDocument(doc);
+            return doc;
+        }
+
+        private void Register(Document doc)
+        {
+            doc.window = new Window(doc);
+            documents.Add(doc);
+            active = doc;
+            doc.Selection.HostSelectionChanged += () => ((Application)this).RaiseWindowSelectionChange(doc.Selection);
+            ((Application)this).RaiseDocumentChange();
+        }
+
+        /// <summary>Closes the document unless a DocumentBeforeClose handler cancels.</summary>
+        internal bool CloseDocument(Document doc)
+        {
+            if (((Application)this).RaiseDocumentBeforeClose(doc)) return false;
+            documents.Remove(doc);
+            if (active == doc)
+            {
+                active = documents.LastOrDefault();
+                ((Application)this).RaiseDocumentChange();
+            }
+            return true;
+        }
+
+        public void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
+        {
+            foreach (var d in documents.ToList()) d.Close(SaveChanges);
+        }
+    }
+
+    public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
+    public delegate void ApplicationEvents4_NewDocumentEventHandler(Document Doc);
+    public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
+    public delegate void ApplicationEvents4_DocumentChangeEventHandler();
+    public delegate void ApplicationEvents4_WindowActivateEventHandler(Document Doc, Window Wn);
+    public delegate void ApplicationEvents4_WindowSelectionChangeEventHandler(Selection Sel);
+
+    public class Application : _Application
+    {
+        /// <summary>A Word with no document open (WordHost makes one; so can a batch caller or a test).</summary>
+        public Application() { }
+
+        public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
+        public event ApplicationEvents4_NewDocumentEventHandler NewDocument;
+        public event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
+        public event ApplicationEvents4_DocumentChangeEventHandler DocumentChange;
+        public event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
+        public event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange;
+
+        internal void RaiseDocumentOpen(Document doc) => DocumentOpen?.Invoke(doc);
+        internal void RaiseNewDocument(Document doc) => NewDocument?.Invoke(doc);
+        internal void RaiseDocumentChange() => DocumentChange?.Invoke();
+        internal void RaiseWindowActivate(Document doc, Window window) => WindowActivate?.Invoke(doc, window);
+        internal void RaiseWindowSelectionChange(Selection selection) => WindowSelectionChange?.Invoke(selection);
+        internal bool RaiseDocumentBeforeClose(Document doc)
+        {
+            bool cancel = false;
+            DocumentBeforeClose?.Invoke(doc, ref cancel);
+            return cancel;
+        }
+    }
+
+    public class Documents : IEnumerable
+    {
+        private readonly Application app;
+        internal Documents(Application app) { this.app = app; }
+        public int Count => app.documents.Count;
+
+        public Document Item(object Index)
+        {
+            if (Index is string name)
+                return app.documents.FirstOrDefault(d => string.Equals(d.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(d.FullName, name, StringComparison.OrdinalIgnoreCase))
+                    ?? throw new System.Runtime.InteropServices.COMException("The requested member of the collection does not exist.");
+            return app.documents[Convert.ToInt32(Index) - 1];
+        }
+
+        public Document Item(ref object Index) => Item(Index);
+
+        public Document Open(object FileName, object ConfirmConversions = null, object ReadOnly = null, object AddToRecentFiles = null,
+            object PasswordDocument = null, object PasswordTemplate = null, object Revert = null, object WritePasswordDocument = null,
+            object WritePasswordTemplate = null, object Format = null, object Encoding = null, object Visible = null,
+            object OpenAndRepair = null, object DocumentDirection = null, object NoEncodingDialog = null, object XMLTransform = null)
+        {
+            var doc = app.Open(Convert.ToString(FileName));
+            doc.ReadOnly = Range.Bool(ReadOnly, false);
+            return doc;
+        }
+
+        public Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly, ref object AddToRecentFiles,
+            ref object PasswordDocument, ref object PasswordTemplate, ref object Revert, ref object WritePasswordDocument,
+            ref object WritePasswordTemplate, ref object Format, ref object Encoding, ref object Visible,
+            ref object OpenAndRepair, ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform) =>
+            Open(FileName, ConfirmConversions, ReadOnly, AddToRecentFiles, PasswordDocument, PasswordTemplate, Revert,
+                WritePasswordDocument, WritePasswordTemplate, Format, Encoding, Visible, OpenAndRepair, DocumentDirection,
+                NoEncodingDialog, XMLTransform);
+
+        public Document Add(object Template = null, object NewTemplate = null, object DocumentType = null, object Visible = null) => app.Add();
+
+        public IEnumerator GetEnumerator() => app.documents.ToList().GetEnumerator();
+    }
+
+    public class Windows : IEnumerable
+    {
+        private readonly List<Window> items;
+        internal Windows(List<Window> items) { this.items = items; }
+        public int Count => items.Count;
+        public Window Item(object Index) => items[Convert.ToInt32(Index) - 1];
+        public Window Item(ref object Index) => Item(Index);
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    public class Window
+    {
+        private readonly Document doc;
+        private int hwnd;
+        internal Window(Document doc) { this.doc = doc; }
+
+        public Document Document => doc;
+        public Selection Selection => doc.Selection;
+        /// <summary>The document's name, as Word shows it in the title "&lt;name&gt; - Word".</summary>
+        public string Caption => doc.Name;
+        public int Hwnd => hwnd;
+        public bool Visible => hwnd != 0;
+        public bool EnvelopeVisible { get; set; }
+        public bool DisplayRulers { get; set; }
+        public bool DisplayVerticalRuler { get; set; }
+        public int UsableWidth { get; private set; }
+        public int UsableHeight { get; private set; }
+        public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateNormal;
+
+        public void Activate() => doc.Application.Activate(doc);
+
+        public void Close(object SaveChanges = null, object RouteDocument = null) => doc.Close(SaveChanges);
+
+        /// <summary>WordHost: the window now shows in the form with this handle.</summary>
+        public void HostAttach(int handle) => hwnd = handle;
+
+        /// <summary>WordHost: the size of the document view (Word's usable area), in pixels.</summary>
+        public void HostResize(int width, int height)
+        {
+            UsableWidth = width;
+            UsableHeight = height;
+        }
+
+        /// <summary>Raised when the document's name (hence the title) changes.</summary>
+        public event Action HostCaptionChanged;
+        internal void OnCaptionChanged() => HostCaptionChanged?.Invoke();
+    }
+
+    /// <summary>The document's selection: a range that the window shows and that Find moves along.</summary>
+    public class Selection : Range
+    {
+        private int lastFoundStart = -1, lastFoundEnd = -1;
+        internal Selection(Story story) : base(story, 0, 0) { }
+
+        /// <summary>Raised when the selection moves (the host shows it).</summary>
+        public event Action HostSelectionChanged;
+
+        internal override void OnMoved() => HostSelectionChanged?.Invoke();
+
+        internal void SetSpanFrom(Range r)
+        {
+            if (r.Story != Story) return;
+            SetSpan(r.Start, r.End);
+        }
+
+        internal bool IsLastFound => Start == lastFoundStart && End == lastFoundEnd && Start != End;
+        internal void MarkFound() { lastFoundStart = Start; lastFoundEnd = End; }
+
+        public Range Range => new Range(Story, Start, End);
+
+        public int HomeKey(object Unit = null, object Extend = null)
+        {
+            var unit = (WdUnits)Int(Unit, (int)WdUnits.wdLine);
+            int target = unit == WdUnits.wdStory ? 0 : Story.ParagraphStart(Start);
+            int moved = Start - target;
+            if (Int(Extend, 0) != 0) SetSpan(target, End); else SetSpan(target, target);
+            return moved;
+        }
+
+        public int EndKey(object Unit = null, object Extend = null)
+        {
+            var unit = (WdUnits)Int(Unit, (int)WdUnits.wdLine);
+            int target = unit == WdUnits.wdStory ? Story.Length : Math.Max(Start, Story.ParagraphEnd(End) - 1);
+            int moved = target - End;
+            if (Int(Extend, 0) != 0) SetSpan(Start, target); else SetSpan(target, target);
+            return moved;
+        }
+
+        public void TypeText(string Text) => ReplaceText(Text);
+    }
+}

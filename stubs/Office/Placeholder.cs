@@ -1,1 +1,0 @@
-namespace Microsoft.Office.Core { public class DocumentProperties {} public class DocumentProperty {} }
