@@ -6,6 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+// Word's program (stubs/WordHost) draws the document from this store.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WordHost")]
+
 namespace Microsoft.Office.Interop.Word
 {
     /// <summary>Formatting of one character (its paragraph's properties are carried by every character of it).</summary>

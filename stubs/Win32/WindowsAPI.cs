@@ -35,6 +35,7 @@ namespace ObroVik
         private static readonly Dictionary<string, int> registeredMessages = new Dictionary<string, int>();
         private static int lastRegisteredMessage = 0xC000;
         private static IntPtr lockedWindow = IntPtr.Zero;
+        [ThreadStatic]
         private static Control poster;
 
         #region windows
@@ -220,7 +221,7 @@ namespace ObroVik
             Control c = ControlOf(hwnd);
             if (c == null)
                 return false;
-            Poster().BeginInvoke(new Action(() => ShowWindow(hwnd, (SHOWWINDOW)cmd)));
+            c.BeginInvoke(new Action(() => ShowWindow(hwnd, (SHOWWINDOW)cmd)));
             return true;
         }
 
@@ -670,7 +671,7 @@ namespace ObroVik
             return CallWindowProc(GetWindowLongCheckUnicode(hwnd, GWL_WNDPROC), hwnd, msg, wParam, lParam);
         }
 
-        // the control that carries posted messages to their windows on this thread's message loop
+        // the control that carries posted messages to windows that are no controls, on this thread's message loop
         private static Control Poster()
         {
             if (poster == null)
@@ -685,7 +686,9 @@ namespace ObroVik
         {
             if (!IsWindow(hwnd) || hwnd == DesktopHandle)
                 return false;
-            Poster().BeginInvoke(new Action(() => SendMessage(hwnd, msg, wParam, lParam)));
+            // as in Win32 the message waits in the queue of the thread the window belongs to
+            Control c = ControlOf(hwnd);
+            (c != null && c.IsHandleCreated ? c : Poster()).BeginInvoke(new Action(() => SendMessage(hwnd, msg, wParam, lParam)));
             return true;
         }
 

@@ -267,6 +267,30 @@ namespace ObroVik.Tests
         }
 
         [Fact]
+        public void DraggingTheSplitter_ResizesTheRegion_AndThePaneComesBackAtThatSize()
+        {
+            InWord((word, module, application) =>
+            {
+                NotingTaskPane pane = Show(module);
+                OBDELIXContainerControl container = (OBDELIXContainerControl)pane.Parent;
+                int width = container.Width;
+                Rectangle splitter = container.SplitterBounds;
+                int y = splitter.Top + splitter.Height / 2;
+                WindowsAPI.SendMessage(container.Handle, WM_LBUTTONDOWN, new IntPtr(1), new IntPtr((y << 16) | (splitter.Left + 1)));
+                WindowsAPI.SendMessage(container.Handle, WM_LBUTTONUP, IntPtr.Zero, new IntPtr((y << 16) | ((splitter.Left + 1 - 60) & 0xFFFF)));
+                Application.DoEvents();
+
+                Assert.Equal(width + 60, container.Width);
+                Assert.Equal(word.DocumentFrame.Right, container.Left);
+
+                ClickCloseButton(pane);
+                pane = Show(module);
+
+                Assert.Equal(width + 60, pane.Parent.Width);
+            });
+        }
+
+        [Fact]
         public void MinimizingTheRegion_LeavesOnlyTheHeader_AndNormalGivesTheSizeBack()
         {
             InWord((word, module, application) =>

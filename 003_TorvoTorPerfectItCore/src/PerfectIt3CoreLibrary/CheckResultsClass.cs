@@ -1,6 +1,6 @@
 namespace TorvoTor.PerfectIt.Core
 {
-    public static class Results
+    public static partial class Results
     {
         public static bool IsItSingular(int FunctionChooser, int[,] arrCountResults)
         {

@@ -6,7 +6,7 @@ using System.Resources;
 
 namespace TorvoTor.PerfectIt.Core.PerfectItTests.Italics
 {
-    public abstract class ItalicsBase : PerfectItTest
+    public class ItalicsBase : PerfectItTest
     {
         public delegate void ProgressUpdateHandler(int count = 0, int topValue = 0, int proportionOfBar = 0, int countDirect = 0);
         public event ProgressUpdateHandler OnProgressUpdated;

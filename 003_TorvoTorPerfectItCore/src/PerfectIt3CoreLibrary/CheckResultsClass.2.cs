@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using TorvoTor.Logging;
+using TorvoTor.PerfectIt.Core.Wrappers;
+
+namespace TorvoTor.PerfectIt.Core
+{
+    public static partial class Results
+    {
+        /// <summary>
+        /// The results of a test as HTML for the summary of errors: the test's name, then one line per group
+        /// found (its summary and where the forms were found). A run over several files names the document;
+        /// MultipleFileWithDetails also lists the paragraphs of each group.
+        /// </summary>
+        public static string DisplayResults(ILoggerService logger, Test oTest, Configuration.TestRunTypes testRunType, bool Solriza, string docPath)
+        {
+            List<ITextResult> results;
+            try
+            {
+                results = oTest.TransformToTextResultCollection();
+            }
+            catch (Exception ex)
+            {
+                logger?.LogError("Results of test " + oTest.TestNumber + " could not be read: " + ex.Message);
+                return string.Empty;
+            }
+
+            string strHtml = "<p><b>" + WebUtility.HtmlEncode(oTest.TestType.DisplayName) + "</b>";
+            if (testRunType != Configuration.TestRunTypes.SingleFile && !string.IsNullOrEmpty(docPath))
+                strHtml += " (" + WebUtility.HtmlEncode(docPath) + ")";
+            strHtml += "</p>";
+
+            if (results.Count == 0)
+                return strHtml + "<p>No locations found.</p>";
+
+            strHtml += "<ul>";
+            foreach (ITextResult result in results)
+            {
+                string strSummary = result is TextResult textResult && !string.IsNullOrEmpty(textResult.ResultSummary)
+                    ? textResult.ResultSummary
+                    : result.MainTextFound;
+                strHtml += "<li>" + WebUtility.HtmlEncode(strSummary ?? string.Empty) + " (" + result.MainLocationsCount;
+                if (result.ReverseLocationsCount > 0) strHtml += " / " + result.ReverseLocationsCount;
+                strHtml += ")";
+                if (testRunType == Configuration.TestRunTypes.MultipleFileWithDetails && result.ParagraphNumbers.Count > 0)
+                    strHtml += " paragraphs " + string.Join(", ", result.ParagraphNumbers);
+                strHtml += "</li>";
+            }
+
+            return strHtml + "</ul>";
+        }
+    }
+}
