@@ -32,7 +32,7 @@ namespace ObroVik.MSO
 
         public string Id { get; set; }
         public string Caption { get; set; }
-        public new string Tag { get; set; }
+        public string Tag { get; set; }
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
         public OBDELIXRibbons Ribbons { get; set; }

@@ -212,7 +212,10 @@ namespace ObroVik
             if (c == null)
                 return false;
             bool wasVisible = c.Visible;
-            c.Visible = cmd != SHOWWINDOW.SW_HIDE;
+            bool show = cmd != SHOWWINDOW.SW_HIDE;
+            if (show != wasVisible)
+                SendMessage(hwnd, WM_SHOWWINDOW, new IntPtr(show ? 1 : 0), IntPtr.Zero);
+            c.Visible = show;
             return wasVisible;
         }
 
@@ -409,6 +412,7 @@ namespace ObroVik
         }
 
         private const int WM_WINDOWPOSCHANGED = 0x0047;
+        private const int WM_SHOWWINDOW = 0x0018;
 
         // a window placed by SetWindowPos keeps its place: a docked control becomes one anchored to all sides
         private static void ApplyWindowPos(Control c, WINDOWPOS pos)

@@ -195,20 +195,37 @@ namespace WordHost
             SyncRibbon();
         }
 
-        /// <summary>One shown character for each character of the document, so positions are the same in both.</summary>
-        private static string Shown(string text)
+        // where each document position shows in the view (list numbers are shown but are not document text)
+        private int[] viewOf = new int[1];
+
+        private int ToView(int position) => viewOf[Math.Max(0, Math.Min(position, viewOf.Length - 1))];
+
+        private int ToDocument(int shownPosition)
         {
+            int i = Array.BinarySearch(viewOf, shownPosition);
+            if (i < 0) i = ~i;
+            return Math.Min(i, viewOf.Length - 1);
+        }
+
+        /// <summary>The view's text: one shown character for each document character, and the list number or bullet
+        /// before each list paragraph.</summary>
+        private string Shown(string text)
+        {
+            var labels = DocumentView.ListLabels(Document);
             var sb = new StringBuilder(text.Length);
+            viewOf = new int[text.Length + 1];
             for (int i = 0; i < text.Length; i++)
             {
+                if (labels.TryGetValue(i, out var label)) sb.Append(label).Append('\t');
+                viewOf[i] = sb.Length;
                 char c = text[i];
                 bool cellMark = c == '\r' && i + 1 < text.Length && text[i + 1] == '\a';
                 if (cellMark)
                 {
-                    // end of a cell: " |"; end of a row (a mark right after a cell's): "|" and a new line
+                    // end of a cell: " |"; end of a row (a mark right after a cell's): a space and a new line
                     bool rowEnd = i >= 2 && text[i - 1] == '\a' && text[i - 2] == '\r';
                     sb.Append(rowEnd ? "\u2003\n" : " |");
-                    i++;
+                    viewOf[++i] = sb.Length - 1;
                     continue;
                 }
                 switch (c)
@@ -220,6 +237,7 @@ namespace WordHost
                     default: sb.Append(c < ' ' ? ' ' : c); break;
                 }
             }
+            viewOf[text.Length] = sb.Length;
             return sb.ToString();
         }
 
@@ -233,13 +251,26 @@ namespace WordHost
                 view.SuspendLayout();
                 view.Text = Shown(DocumentView.Text(Document));
                 var baseFont = view.Font;
+                string shown = view.Text;
                 foreach (var span in spans)
                 {
                     if (span.Plain) continue;
-                    view.Select(span.Start, span.Length);
-                    view.SelectionFont = new Font(baseFont.FontFamily, baseFont.Size * span.Scale, span.Style);
-                    if (span.Fore != Color.Empty) view.SelectionColor = span.Fore;
-                    if (span.Back != Color.Empty) view.SelectionBackColor = span.Back;
+                    // each line on its own: a format given across a line end also reaches the next line's first
+                    // character in Mono's text box
+                    int p = ToView(span.Start), end = Math.Min(ToView(span.Start + span.Length), shown.Length);
+                    while (p < end)
+                    {
+                        int lineEnd = shown.IndexOf('\n', p, end - p);
+                        int stop = lineEnd < 0 ? end : lineEnd;
+                        if (stop > p)
+                        {
+                            view.Select(p, stop - p);
+                            view.SelectionFont = new Font(baseFont.FontFamily, baseFont.Size * span.Scale, span.Style);
+                            if (span.Fore != Color.Empty) view.SelectionColor = span.Fore;
+                            if (span.Back != Color.Empty) view.SelectionBackColor = span.Back;
+                        }
+                        p = stop + 1;
+                    }
                 }
                 view.ResumeLayout();
             }
@@ -255,9 +286,8 @@ namespace WordHost
             syncing = true;
             try
             {
-                int length = view.TextLength;
-                int start = Math.Min(sel.Start, length);
-                view.Select(start, Math.Min(sel.End, length) - start);
+                int start = ToView(sel.Start);
+                view.Select(start, ToView(sel.End) - start);
                 view.ScrollToCaret();
             }
             finally { syncing = false; }
@@ -268,7 +298,7 @@ namespace WordHost
         {
             if (syncing) return;
             syncing = true;
-            try { window.Selection.SetRange(view.SelectionStart, view.SelectionStart + view.SelectionLength); }
+            try { window.Selection.SetRange(ToDocument(view.SelectionStart), ToDocument(view.SelectionStart + view.SelectionLength)); }
             finally { syncing = false; }
             selectionDirty = false;
         }

@@ -30,6 +30,17 @@ namespace WordHost
 
         internal static string Text(Word.Document doc) => doc.Main.Text.ToString();
 
+        /// <summary>The number or bullet shown before each list paragraph, by the paragraph's start.</summary>
+        internal static Dictionary<int, string> ListLabels(Word.Document doc)
+        {
+            var labels = new Dictionary<int, string>();
+            var story = doc.Main;
+            foreach (var p in story.Paragraphs(0, story.Length))
+                if (story.FormatAt(p[0]).ListType != Word.WdListType.wdListNoNumbering)
+                    labels[p[0]] = new string(' ', 4 * story.FormatAt(p[0]).ListLevel) + doc.ListStringAt(story, p[0]);
+            return labels;
+        }
+
         internal static List<ViewSpan> Spans(Word.Document doc)
         {
             var story = doc.Main;
@@ -58,7 +69,8 @@ namespace WordHost
             if (f.Bold) look.Style |= FontStyle.Bold;
             if (f.Underline != Word.WdUnderline.wdUnderlineNone) look.Style |= FontStyle.Underline;
             if (f.StrikeThrough) look.Style |= FontStyle.Strikeout;
-            if (f.Superscript || f.Subscript || f.SmallCaps) look.Scale = 0.7f;
+            // (super- and subscripts keep the size: Mono's text box lays out a smaller font inside a line wrongly)
+            if (f.Superscript || f.Subscript) look.Fore = Color.DarkSlateBlue;
             switch (f.StyleName)
             {
                 case "Title": look.Scale = 1.8f; break;
@@ -73,8 +85,13 @@ namespace WordHost
                 if (f.Revision.Type == Word.WdRevisionType.wdRevisionDelete) { look.Style |= FontStyle.Strikeout; look.Fore = Color.Firebrick; }
                 else if (f.Revision.Type == Word.WdRevisionType.wdRevisionInsert) { look.Style |= FontStyle.Underline; look.Fore = Color.SteelBlue; }
             }
-            if (commented) look.Back = Color.FromArgb(255, 236, 200);
-            if (f.Highlight != Word.WdColorIndex.wdNoHighlight && (int)f.Highlight > 0 && (int)f.Highlight < Palette.Length) look.Back = Palette[(int)f.Highlight];
+            // Mono's text box paints no background colour: commented and highlighted text show in a colour of their own
+            if (commented) { look.Back = Color.FromArgb(255, 236, 200); look.Fore = Color.DarkOrange; }
+            if (f.Highlight != Word.WdColorIndex.wdNoHighlight && (int)f.Highlight > 0 && (int)f.Highlight < Palette.Length)
+            {
+                look.Back = Palette[(int)f.Highlight];
+                look.Fore = f.Highlight == Word.WdColorIndex.wdYellow ? Color.DarkGoldenrod : f.Highlight == Word.WdColorIndex.wdBrightGreen ? Color.ForestGreen : Palette[(int)f.Highlight];
+            }
             return look;
         }
     }

@@ -105,13 +105,17 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 			public string Prefix, Comment, PreferredForm;
 		}
 
-		// the style sheet's preferred form per word or prefix: Settings rows [1] 1 open / 2 hyphenated / 3 closed, [2] the word
+		// the style sheet's preferred form per word or prefix: Settings rows [1] the choice ("Preferred First" or 1: open,
+		// "Preferred Second" or 2: hyphenated, "Preferred Third" or 3: closed), [2] the word or prefix
 		private Dictionary<string, string[]> Preferences() {
 			Dictionary<string, string[]> result = new Dictionary<string, string[]>();
 			if(oStyle?.Settings == null || oStyle.Settings.GetUpperBound(1) < 2) return result;
+			string[] choices = new PunctuationSigns().BespokeOptions(19);
 			for(int i = 0; i <= oStyle.Settings.GetUpperBound(0); i++) {
 				string word = oStyle.Settings[i, 2];
-				if(string.IsNullOrEmpty(word) || !int.TryParse(oStyle.Settings[i, 1], out int code) || code < 1 || code > 3) continue;
+				int code = Array.FindIndex(choices, c => string.Equals(c, oStyle.Settings[i, 1], StringComparison.OrdinalIgnoreCase)) + 1;
+				if(code == 0 && !int.TryParse(oStyle.Settings[i, 1], out code)) continue;
+				if(string.IsNullOrEmpty(word) || code < 1 || code > 3) continue;
 				word = word.Trim().ToLower().Replace(" ", string.Empty).Replace("-", string.Empty);
 				string comment = oStyle.Settings.GetUpperBound(1) >= 3 ? oStyle.Settings[i, 3] : null;
 				result[word] = new[] { Convert.ToString(code), comment };

@@ -12,6 +12,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements
 
 		}
 
+		// the style sheet's warning words need no replacement
+		protected override bool TermsNeedReplacement => false;
+
 		public override string GetFixString(LocationTypes locationType, IDraftData draftData, ITextResult textResult, string oldWord)
 		{
 		    return string.Empty;

@@ -27,16 +27,16 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
 
         public event ProgressUpdateHandler OnProgressUpdated;
 
-        // one way of writing a style point: its pattern, and the fix code that turns other ways into it
-        // (-1: the fix code cannot turn other ways into this one)
+        // one way of writing a style point: the style sheet's choice it is (its place in StyleTypePreferences),
+        // its pattern, and the fix code that turns other ways into it (-1: the fix code cannot turn other ways into it)
         private class StyleForm
         {
-            public string Name;
+            public int Option;
             public Regex Pattern;
             public int FixCodeTo;
-            public StyleForm(string name, string pattern, int fixCodeTo)
+            public StyleForm(int option, string pattern, int fixCodeTo)
             {
-                Name = name;
+                Option = option;
                 Pattern = new Regex(pattern);
                 FixCodeTo = fixCodeTo;
             }
@@ -48,51 +48,51 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             {
                 StyleObject.StyleType.Decades, new[]
                 {
-                    new StyleForm("plain", @"(?<![\d\p{L}])\d{3}0s(?![\p{L}\d])", 0),
-                    new StyleForm("apostrophe", @"(?<![\d\p{L}])\d{3}0['’]s(?![\p{L}\d])", -1)
+                    new StyleForm(0, @"(?<![\d\p{L}])\d{3}0s(?![\p{L}\d])", 0),
+                    new StyleForm(1, @"(?<![\d\p{L}])\d{3}0['’]s(?![\p{L}\d])", -1)
                 }
             },
             {
                 StyleObject.StyleType.ThousandSeparator, new[]
                 {
-                    new StyleForm("comma", @"(?<![\d.,])\d{1,3}(?:,\d{3})+(?![\d,]|\.\d)", 2),
-                    new StyleForm("non-breaking space", @"(?<![\d.,\u00A0])\d{1,3}(?:\u00A0\d{3})+(?![\d\u00A0])", 3),
-                    new StyleForm("none", @"(?<![\d.,\u00A0])\d{5,}(?![\d,\u00A0]|\.\d)", 1)
+                    new StyleForm(0, @"(?<![\d.,])\d{1,3}(?:,\d{3})+(?![\d,]|\.\d)", 2),
+                    new StyleForm(2, @"(?<![\d.,\u00A0])\d{1,3}(?:\u00A0\d{3})+(?![\d\u00A0])", 3),
+                    new StyleForm(1, @"(?<![\d.,\u00A0])\d{5,}(?![\d,\u00A0]|\.\d)", 1)
                 }
             },
             {
                 StyleObject.StyleType.Currency, new[]
                 {
-                    new StyleForm("closed", @"[$£€](?=\d)", 0),
-                    new StyleForm("non-breaking space", @"[$£€]\u00A0(?=\d)", 0)
+                    new StyleForm(0, @"[$£€](?=\d)", 0),
+                    new StyleForm(1, @"[$£€]\u00A0(?=\d)", 0)
                 }
             },
             {
                 StyleObject.StyleType.Percentages, new[]
                 {
-                    new StyleForm("closed", @"(?<=\d)%", 1),
-                    new StyleForm("spaced", @"(?<=\d)[ \u00A0]%", -1)
+                    new StyleForm(0, @"(?<=\d)%", 1),
+                    new StyleForm(-1, @"(?<=\d)[ \u00A0]%", -1)
                 }
             },
             {
                 StyleObject.StyleType.Ordinals, new[]
                 {
-                    new StyleForm("figures", @"(?<![\d\p{L}])[1-9](?:st|nd|rd|th)(?![\p{L}\d])", 2),
-                    new StyleForm("words", @"(?<![\p{L}\-])(?:[Ff]irst|[Ss]econd|[Tt]hird|[Ff]ourth|[Ff]ifth|[Ss]ixth|[Ss]eventh|[Ee]ighth|[Nn]inth)(?![\p{L}\-])", 1)
+                    new StyleForm(1, @"(?<![\d\p{L}])[1-9](?:st|nd|rd|th)(?![\p{L}\d])", 2),
+                    new StyleForm(0, @"(?<![\p{L}\-])(?:[Ff]irst|[Ss]econd|[Tt]hird|[Ff]ourth|[Ff]ifth|[Ss]ixth|[Ss]eventh|[Ee]ighth|[Nn]inth)(?![\p{L}\-])", 1)
                 }
             },
             {
                 StyleObject.StyleType.AbbreviationFormat, new[]
                 {
-                    new StyleForm("full stops", @"(?<![\p{L}.])(?:e\.g\.|i\.e\.)", 0),
-                    new StyleForm("no full stops", @"(?<![\p{L}.])(?:eg|ie)(?![\p{L}.])", 0)
+                    new StyleForm(0, @"(?<![\p{L}.])(?:e\.g\.|i\.e\.)", 0),
+                    new StyleForm(1, @"(?<![\p{L}.])(?:eg|ie)(?![\p{L}.])", 0)
                 }
             },
             {
                 StyleObject.StyleType.ConvertHyphenToEnDash, new[]
                 {
-                    new StyleForm("en dash", @"(?<=(?<![\d.,\-–])\d{1,4})–(?=\d{1,4}(?!\d|[.,\-–]\d))", 1),
-                    new StyleForm("hyphen", @"(?<=(?<![\d.,\-–])\d{1,4})-(?=\d{1,4}(?!\d|[.,\-–]\d))", 2)
+                    new StyleForm(0, @"(?<=(?<![\d.,\-–])\d{1,4})–(?=\d{1,4}(?!\d|[.,\-–]\d))", 1),
+                    new StyleForm(1, @"(?<=(?<![\d.,\-–])\d{1,4})-(?=\d{1,4}(?!\d|[.,\-–]\d))", 2)
                 }
             }
         };
@@ -127,7 +127,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 if (preferences.ContainsKey(point.Key))
                 {
                     for (int i = 0; i < point.Value.Length; i++)
-                        if (point.Value[i].FixCodeTo == preferences[point.Key]) main = i;
+                        if (point.Value[i].Option == preferences[point.Key] && point.Value[i].FixCodeTo >= 0) main = i;
+                    if (main == -1) continue;
                 }
                 else if (found.Count(f => f.Count > 0) > 1)
                 {
@@ -170,20 +171,26 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             return string.Join("|", places.Distinct().OrderByDescending(p => p.Length).Select(p => Regex.Escape(p)));
         }
 
-        // the style sheet's preferences: Settings rows [0] the style point's name, [1] the fix code of the preferred way
+        // the style sheet's preferences: Settings rows [0] the style point's name, [1] the choice made (one of its
+        // StyleTypePreferences, or its place among them); "No preference" sets none
         private Dictionary<StyleObject.StyleType, int> Preferences()
         {
             Dictionary<StyleObject.StyleType, int> result = new Dictionary<StyleObject.StyleType, int>();
-            if (oStyle == null || oStyle.Settings == null) return result;
+            if (oStyle == null || oStyle.Settings == null || oStyle.Settings.GetUpperBound(1) < 1) return result;
 
-            string[] names = new StyleObject().StyleNames();
+            StyleObject styleObject = new StyleObject();
+            string[] names = styleObject.StyleNames();
             for (int i = 0; i <= oStyle.Settings.GetUpperBound(0); i++)
             {
-                int code;
-                if (string.IsNullOrEmpty(oStyle.Settings[i, 0]) || !int.TryParse(oStyle.Settings[i, 1], out code)) continue;
+                if (string.IsNullOrEmpty(oStyle.Settings[i, 0]) || string.IsNullOrEmpty(oStyle.Settings[i, 1])) continue;
                 foreach (StyleObject.StyleType type in StyleForms.Keys)
                 {
-                    if ((int)type < names.Length && names[(int)type] == oStyle.Settings[i, 0]) result[type] = code;
+                    if ((int)type >= names.Length || !string.Equals(names[(int)type], oStyle.Settings[i, 0], StringComparison.OrdinalIgnoreCase)) continue;
+
+                    string[] choices = styleObject.StyleTypePreferences(type).Split('|');
+                    int option = Array.FindIndex(choices, c => string.Equals(c, oStyle.Settings[i, 1], StringComparison.OrdinalIgnoreCase));
+                    if (option == -1 && !int.TryParse(oStyle.Settings[i, 1], out option)) continue;
+                    if (option >= 0 && option < choices.Length - 1) result[type] = option;
                 }
             }
             return result;

@@ -29,6 +29,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements {
 		// the check's own list of terms and replacements (find, replace), used beside the style sheet's
 		protected virtual string[,] DefaultReplacements => null;
 
+		// a style sheet row needs a replacement to be a term (a row without one only excludes a term of the check's own list)
+		protected virtual bool TermsNeedReplacement => true;
+
 		// a term of five letters or more also matches with letters after it (e.g. a typo followed by "s" or "ed")
 		protected virtual bool MatchesWordStart => false;
 		#endregion private properties
@@ -51,29 +54,30 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.ContractionsAndReplacements {
 			Dictionary<string, int> styleIndex = IndexofFindReplace();
 			HashSet<string> styleTerms = new HashSet<string>(styleIndex.Keys.Select(k => NormaliseApostrophes(k).ToLower()));
 
-			if(DefaultReplacements != null) {
-				for(int loop = 0; loop <= DefaultReplacements.GetUpperBound(0); loop++) {
-					if(!styleTerms.Contains(NormaliseApostrophes(DefaultReplacements[loop, 0]).ToLower()))
-						terms.Add(new string[] { DefaultReplacements[loop, 0], DefaultReplacements[loop, 1], null, "False" });
-				}
-			}
-			foreach(KeyValuePair<string, int> entry in styleIndex.OrderBy(e => e.Value)) {
-				int columns = oStyle.FindReplace.GetUpperBound(1);
-				terms.Add(new string[] {
-					entry.Key,
-					oStyle.FindReplace[entry.Value, 1],
-					columns >= 2 ? oStyle.FindReplace[entry.Value, 2] : null,
-					columns >= 3 ? oStyle.FindReplace[entry.Value, 3] : null });
-			}
-
-			// words the style sheet says to leave alone
+			// words the style sheet says to leave alone (of the check's own list)
 			HashSet<string> excluded = new HashSet<string>();
 			if(!string.IsNullOrEmpty(oStyle?.Exclude)) {
 				foreach(string word in oStyle.Exclude.Split('|')) {
 					if(!string.IsNullOrEmpty(word.Trim())) excluded.Add(NormaliseApostrophes(word.Trim()).ToLower());
 				}
 			}
-			terms.RemoveAll(t => string.IsNullOrEmpty(t[0]) || excluded.Contains(NormaliseApostrophes(t[0]).ToLower()));
+
+			if(DefaultReplacements != null) {
+				for(int loop = 0; loop <= DefaultReplacements.GetUpperBound(0); loop++) {
+					string term = NormaliseApostrophes(DefaultReplacements[loop, 0]).ToLower();
+					if(!styleTerms.Contains(term) && !excluded.Contains(term))
+						terms.Add(new string[] { DefaultReplacements[loop, 0], DefaultReplacements[loop, 1], null, "False" });
+				}
+			}
+			foreach(KeyValuePair<string, int> entry in styleIndex.OrderBy(e => e.Value)) {
+				int columns = oStyle.FindReplace.GetUpperBound(1);
+				if(TermsNeedReplacement && string.IsNullOrEmpty(oStyle.FindReplace[entry.Value, 1])) continue;
+				terms.Add(new string[] {
+					entry.Key,
+					oStyle.FindReplace[entry.Value, 1],
+					columns >= 2 ? oStyle.FindReplace[entry.Value, 2] : null,
+					columns >= 3 ? oStyle.FindReplace[entry.Value, 3] : null });
+			}
 
 			List<int> counts = new List<int>();
 			List<int> firstFound = new List<int>();
