@@ -15,15 +15,11 @@ namespace Microsoft.Office.Interop.Word
         internal Document active;
         private int untitled;
 
-        public string Name => "Microsoft Word";
         public string Version => "16.0";
-        public string Build => "16.0";
         public bool Visible { get; set; }
         public bool ScreenUpdating { get; set; } = true;
         public bool ShowWindowsInTaskbar { get; set; } = true;
         public string UserName { get; set; } = Environment.UserName;
-        public string UserInitials { get; set; } = Environment.UserName.Length > 0 ? Environment.UserName.Substring(0, 1).ToUpperInvariant() : "";
-        public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateNormal;
 
         public Documents Documents => new Documents((Application)this);
 
@@ -90,10 +86,6 @@ namespace Microsoft.Office.Interop.Word
             return true;
         }
 
-        public void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
-        {
-            foreach (var d in documents.ToList()) d.Close(SaveChanges);
-        }
     }
 
     public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
@@ -149,9 +141,7 @@ namespace Microsoft.Office.Interop.Word
             object WritePasswordTemplate = null, object Format = null, object Encoding = null, object Visible = null,
             object OpenAndRepair = null, object DocumentDirection = null, object NoEncodingDialog = null, object XMLTransform = null)
         {
-            var doc = app.Open(Convert.ToString(FileName));
-            doc.ReadOnly = Range.Bool(ReadOnly, false);
-            return doc;
+            return app.Open(Convert.ToString(FileName));
         }
 
         public Document Open(ref object FileName, ref object ConfirmConversions, ref object ReadOnly, ref object AddToRecentFiles,
@@ -188,17 +178,12 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>The document's name, as Word shows it in the title "&lt;name&gt; - Word".</summary>
         public string Caption => doc.Name;
         public int Hwnd => hwnd;
-        public bool Visible => hwnd != 0;
         public bool EnvelopeVisible { get; set; }
         public bool DisplayRulers { get; set; }
-        public bool DisplayVerticalRuler { get; set; }
         public int UsableWidth { get; private set; }
         public int UsableHeight { get; private set; }
-        public WdWindowState WindowState { get; set; } = WdWindowState.wdWindowStateNormal;
 
         public void Activate() => doc.Application.Activate(doc);
-
-        public void Close(object SaveChanges = null, object RouteDocument = null) => doc.Close(SaveChanges);
 
         /// <summary>WordHost: the window now shows in the form with this handle.</summary>
         public void HostAttach(int handle) => hwnd = handle;
@@ -218,7 +203,6 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>The document's selection: a range that the window shows and that Find moves along.</summary>
     public class Selection : Range
     {
-        private int lastFoundStart = -1, lastFoundEnd = -1;
         internal Selection(Story story) : base(story, 0, 0) { }
 
         /// <summary>Raised when the selection moves (the host shows it).</summary>
@@ -232,9 +216,6 @@ namespace Microsoft.Office.Interop.Word
             SetSpan(r.Start, r.End);
         }
 
-        internal bool IsLastFound => Start == lastFoundStart && End == lastFoundEnd && Start != End;
-        internal void MarkFound() { lastFoundStart = Start; lastFoundEnd = End; }
-
         public Range Range => new Range(Story, Start, End);
 
         public int HomeKey(object Unit = null, object Extend = null)
@@ -246,15 +227,5 @@ namespace Microsoft.Office.Interop.Word
             return moved;
         }
 
-        public int EndKey(object Unit = null, object Extend = null)
-        {
-            var unit = (WdUnits)Int(Unit, (int)WdUnits.wdLine);
-            int target = unit == WdUnits.wdStory ? Story.Length : Math.Max(Start, Story.ParagraphEnd(End) - 1);
-            int moved = target - End;
-            if (Int(Extend, 0) != 0) SetSpan(Start, target); else SetSpan(target, target);
-            return moved;
-        }
-
-        public void TypeText(string Text) => ReplaceText(Text);
     }
 }

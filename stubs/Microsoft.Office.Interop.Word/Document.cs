@@ -49,9 +49,7 @@ namespace Microsoft.Office.Interop.Word
         public Application Application => application;
         public string FullName { get; internal set; }
         public string Name => System.IO.Path.GetFileName(FullName);
-        public string Path => System.IO.Path.GetDirectoryName(FullName) ?? "";
         public bool Saved { get; set; }
-        public bool ReadOnly { get; internal set; }
         public WdProtectionType ProtectionType { get; internal set; } = WdProtectionType.wdNoProtection;
         public bool TrackRevisions
         {
@@ -77,9 +75,7 @@ namespace Microsoft.Office.Interop.Word
         public Revisions Revisions => new Revisions(Main, 0, Main.Length);
         public Fields Fields => new Fields(AllFields);
         public Bookmarks Bookmarks => new Bookmarks((Document)this, Main, 0, Main.Length);
-        public Footnotes Footnotes => new Footnotes(AllFootnotes.Where(f => f.story == FootnotesStory).ToList());
-        public Footnotes Endnotes => new Footnotes(AllFootnotes.Where(f => f.story == EndnotesStory).ToList());
-        public Styles Styles => new Styles((Document)this);
+        internal Styles Styles => new Styles((Document)this);
         public StoryRanges StoryRanges => new StoryRanges((Document)this);
         public TablesOfContents TablesOfContents => new TablesOfContents(AllFields.Where(f => f.Type == WdFieldType.wdFieldTOC).ToList());
         /// <summary>Saved versions (the old .doc feature); a .docx keeps none.</summary>
@@ -87,7 +83,6 @@ namespace Microsoft.Office.Interop.Word
         public object BuiltInDocumentProperties => builtIn;
         public object CustomDocumentProperties => custom;
 
-        public Windows Windows => new Windows(window == null ? new List<Window>() : new List<Window> { window });
         public Window ActiveWindow => window;
 
         internal List<Comment> SortedComments() => AllComments.OrderBy(c => c.scope.start).ToList();
@@ -97,8 +92,8 @@ namespace Microsoft.Office.Interop.Word
         public void Activate() => application.Activate((Document)this);
 
         public void AcceptAllRevisions() => Revisions.AcceptAll();
-        public void RejectAllRevisions() => Revisions.RejectAll();
 
+        /// <summary>Word forgets its undo list; the stand-in keeps none to forget.</summary>
         public void UndoClear() { }
 
         public int ComputeStatistics(WdStatistic Statistic, object IncludeFootnotesAndEndnotes = null)
@@ -125,8 +120,9 @@ namespace Microsoft.Office.Interop.Word
                         total += story.Paragraphs(0, story.Length).Count(p => story.Substring(p[0], p[1]).Trim('\r', '\a', ' ').Length > 0); break;
                     case WdStatistic.wdStatisticLines:
                         total += story.Paragraphs(0, story.Length).Count; break;
-                    default:
-                        total = 1; break;
+                    case WdStatistic.wdStatisticPages:
+                        // the stand-in lays out no pages: the manual page breaks count them
+                        total += text.Count(c => c == '\f') + 1; break;
                 }
             }
             return total;
@@ -135,45 +131,41 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>Turns list numbers and bullets into plain text at the start of their paragraphs.</summary>
         public void ConvertNumbersToText(object NumberType = null)
         {
-            var paras = Main.Paragraphs(0, Main.Length);
-            var labels = paras.Select(p => ListStringAt(Main, p[0])).ToList();
-            for (int i = paras.Count - 1; i >= 0; i--)
+            var labels = ListStrings(Main, Main.Length);
+            foreach (int ps in labels.Keys.OrderByDescending(p => p))
             {
-                if (Main.FormatAt(paras[i][0]).ListType == WdListType.wdListNoNumbering) continue;
-                int ps = paras[i][0], pe = Main.ParagraphEnd(ps);
+                int pe = Main.ParagraphEnd(ps);
                 Main.SetFormat(ps, pe, f => f.With(x => { x.ListType = WdListType.wdListNoNumbering; x.ListLevel = 0; }));
-                Main.Replace(ps, ps, labels[i] + "\t");
+                Main.Replace(ps, ps, labels[ps] + "\t");
             }
         }
 
         /// <summary>The number or bullet Word shows before the paragraph starting at paraStart.</summary>
-        internal string ListStringAt(Story story, int paraStart)
+        internal string ListStringAt(Story story, int paraStart) => ListStrings(story, paraStart + 1).TryGetValue(paraStart, out var s) ? s : "";
+
+        /// <summary>The numbers and bullets of the list paragraphs starting before `until`, by paragraph start: a
+        /// number counts the earlier paragraphs of its level since the last paragraph of text outside a list.</summary>
+        internal Dictionary<int, string> ListStrings(Story story, int until)
         {
-            var f = story.FormatAt(paraStart);
-            if (f.ListType == WdListType.wdListNoNumbering) return "";
-            if (f.ListType == WdListType.wdListBullet) return "\u2022";
-            // count the earlier paragraphs of the same list run at this level
+            var labels = new Dictionary<int, string>();
             var counters = new int[10];
-            foreach (var p in story.Paragraphs(0, paraStart + 1))
+            foreach (var p in story.Paragraphs(0, until))
             {
                 var pf = story.FormatAt(p[0]);
-                if (pf.ListType == WdListType.wdListNoNumbering || pf.ListType == WdListType.wdListBullet)
+                if (pf.ListType == WdListType.wdListNoNumbering)
                 {
-                    if (pf.ListType == WdListType.wdListNoNumbering && story.Substring(p[0], p[1]).Trim('\r', '\a').Length > 0)
-                        Array.Clear(counters, 0, counters.Length);
+                    if (story.Substring(p[0], p[1]).Trim('\r', '\a').Length > 0) Array.Clear(counters, 0, counters.Length);
                     continue;
                 }
+                if (pf.ListType == WdListType.wdListBullet) { labels[p[0]] = "\u2022"; continue; }
                 int level = Math.Min(9, pf.ListLevel);
                 counters[level]++;
                 for (int l = level + 1; l < counters.Length; l++) counters[l] = 0;
-                if (p[0] == paraStart)
-                {
-                    if (f.ListType == WdListType.wdListOutlineNumbering)
-                        return string.Join(".", counters.Take(level + 1).Select(n => Math.Max(1, n))) + ".";
-                    return counters[level] + ".";
-                }
+                labels[p[0]] = pf.ListType == WdListType.wdListOutlineNumbering
+                    ? string.Join(".", counters.Take(level + 1).Select(n => Math.Max(1, n))) + "."
+                    : counters[level] + ".";
             }
-            return "1.";
+            return labels;
         }
 
         // ---- tables ----
@@ -211,8 +203,6 @@ namespace Microsoft.Office.Interop.Word
             Saved = true;
             window?.OnCaptionChanged();
         }
-
-        public void SaveAs2(object FileName = null, object FileFormat = null) => SaveAs(FileName, FileFormat);
 
         public void Close(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
         {
@@ -261,14 +251,8 @@ namespace Microsoft.Office.Interop.Word
         internal Table(TableModel model) { this.model = model; }
         public Range Range => new Range(model.anchor.story, model.anchor.start, model.anchor.end);
         public Shading Shading => new Shading(model);
-        public Rows Rows => new Rows(model);
-        public Columns Columns => new Columns(model);
-        public Cell Cell(int Row, int Column) => new Cell(model.Rows[Row - 1][Column - 1]);
-        public Borders Borders => Range.Borders;
     }
 
-    public class Rows { private readonly TableModel t; internal Rows(TableModel t) { this.t = t; } public int Count => t.Rows.Count; }
-    public class Columns { private readonly TableModel t; internal Columns(TableModel t) { this.t = t; } public int Count => t.Rows.Count == 0 ? 0 : t.Rows.Max(r => r.Count); }
 
     public class Shading
     {
@@ -314,8 +298,6 @@ namespace Microsoft.Office.Interop.Word
             if (Index < 1 || Index > Count) throw new System.Runtime.InteropServices.COMException("The requested member of the collection does not exist.");
             return new Paragraph(new Range(story, spans[Index - 1][0], spans[Index - 1][1]));
         }
-        public Paragraph First => Item(1);
-        public Paragraph Last => Item(Count);
         public System.Collections.IEnumerator GetEnumerator()
         {
             for (int i = 1; i <= Count; i++) yield return Item(i);
@@ -327,7 +309,7 @@ namespace Microsoft.Office.Interop.Word
         internal Paragraph(Range range) { Range = range; }
         public Range Range { get; }
         public object Style { get => Range.Style; set => Range.Style = value; }
-        public int OutlineLevel
+        internal int OutlineLevel
         {
             get
             {
@@ -335,29 +317,12 @@ namespace Microsoft.Office.Interop.Word
                 return m.Success ? int.Parse(m.Groups[1].Value) : 10;
             }
         }
-        public Paragraph Next(object Count = null)
-        {
-            int n = Arg.Int(Count, 1);
-            var p = Range.Duplicate;
-            p.Move(WdUnits.wdParagraph, n);
-            if (p.Start >= Range.Story.Length) return null;
-            p.Expand(WdUnits.wdParagraph);
-            return new Paragraph(p);
-        }
-        public Paragraph Previous(object Count = null)
-        {
-            if (Range.Start == 0) return null;
-            var p = new Range(Range.Story, Range.Start - 1, Range.Start - 1);
-            p.Expand(WdUnits.wdParagraph);
-            return new Paragraph(p);
-        }
     }
 
     public class Style
     {
         internal Style(string name) { NameLocal = name; }
         public string NameLocal { get; }
-        public override string ToString() => NameLocal;
     }
 
     public class Styles
@@ -372,7 +337,6 @@ namespace Microsoft.Office.Interop.Word
             if (!doc.StyleTable.TryGetValue(name, out var style)) doc.StyleTable[name] = style = new Style(name);
             return style;
         }
-        public int Count => doc.StyleTable.Count;
     }
 
     // ---------------------------------------------------------------- comments
@@ -398,7 +362,6 @@ namespace Microsoft.Office.Interop.Word
         public DateTime Date { get; set; }
         public Range Range => new Range(text, 0, text.Length);
         public Range Scope => new Range(scope.story, scope.start, scope.end);
-        public Range Reference => new Range(scope.story, scope.end, scope.end);
         public int Index => doc.SortedComments().IndexOf(this) + 1;
         public void Delete()
         {
@@ -413,15 +376,6 @@ namespace Microsoft.Office.Interop.Word
         internal Comments(List<Comment> items) { this.items = items.OrderBy(c => c.scope.start).ToList(); }
         public int Count => items.Count;
         public Comment Item(int Index) => items[Index - 1];
-        public Comment Add(Range Range, object Text = null)
-        {
-            var doc = Range.Document;
-            var c = new Comment(doc, Range, doc.Application.UserName, doc.Application.UserInitials, DateTime.Now);
-            c.text.Append(Arg.IsMissing(Text) ? "" : Convert.ToString(Text), CharFormat.Plain);
-            doc.AllComments.Add(c);
-            doc.OnChanged();
-            return c;
-        }
         public System.Collections.IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
@@ -487,7 +441,6 @@ namespace Microsoft.Office.Interop.Word
         public int Count => items.Count;
         public Revision Item(int Index) => items[Index - 1];
         public void AcceptAll() { foreach (var r in items.AsEnumerable().Reverse()) r.Accept(); }
-        public void RejectAll() { foreach (var r in items.AsEnumerable().Reverse()) r.Reject(); }
         public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 
@@ -580,8 +533,6 @@ namespace Microsoft.Office.Interop.Word
         internal Fields(List<Field> items) { this.items = items.OrderBy(f => f.result.start).ToList(); }
         public int Count => items.Count;
         public Field Item(int Index) => items[Index - 1];
-        public int Update() { foreach (var f in items) f.Update(); return 0; }
-        public void Unlink() { foreach (var f in items) f.Unlink(); }
         public System.Collections.IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
@@ -589,7 +540,6 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Field tocField;
         internal TableOfContents(Field tocField) { this.tocField = tocField; }
-        public Range Range => tocField.result.Duplicate;
         public void Update() => tocField.Update();
     }
 
@@ -636,18 +586,19 @@ namespace Microsoft.Office.Interop.Word
                     ?? throw new System.Runtime.InteropServices.COMException("The requested member of the collection does not exist.");
             return items[Convert.ToInt32(Index) - 1];
         }
-        public bool Exists(string Name) => doc.AllBookmarks.Any(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
+        /// <summary>A new bookmark over Range (over the selection when Range is missing); one of the same name goes.</summary>
         public Bookmark Add(string Name, object Range = null)
         {
             var r = Range as Range ?? doc.Selection.Range;
             doc.AllBookmarks.RemoveAll(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
-            var b = new Bookmark(doc, Name);
-            r.Story.Register(b.anchor);
-            b.anchor.start = r.Start;
-            b.anchor.end = r.End;
-            doc.AllBookmarks.Add(b);
-            return b;
+            var mark = new Bookmark(doc, Name);
+            r.Story.Register(mark.anchor);
+            mark.anchor.start = r.Start;
+            mark.anchor.end = r.End;
+            doc.AllBookmarks.Add(mark);
+            return mark;
         }
+
         public System.Collections.IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
@@ -678,12 +629,6 @@ namespace Microsoft.Office.Interop.Word
             yield return doc.Main;
             if (doc.FootnotesStory != null && doc.FootnotesStory.Length > 0) yield return doc.FootnotesStory;
             if (doc.EndnotesStory != null && doc.EndnotesStory.Length > 0) yield return doc.EndnotesStory;
-        }
-        public int Count => Stories().Count();
-        public Range Item(WdStoryType Index)
-        {
-            var s = Stories().FirstOrDefault(x => x.Type == Index) ?? throw new System.Runtime.InteropServices.COMException("The requested member of the collection does not exist.");
-            return new Range(s, 0, s.Length);
         }
         public System.Collections.IEnumerator GetEnumerator() => Stories().Select(s => new Range(s, 0, s.Length)).ToList().GetEnumerator();
     }

@@ -35,6 +35,8 @@ namespace Microsoft.Office.Interop.Word
 
         internal void Write()
         {
+            // footnote ids: the references are written with the body, the notes after it
+            notesByStory = doc.AllFootnotes.GroupBy(n => n.story).ToDictionary(g => g.Key, g => g.OrderBy(n => n.reference.start).ToList());
             var main = package.MainDocumentPart ?? package.AddMainDocumentPart();
             if (main.Document == null) main.Document = new W.Document(new W.Body());
             var body = main.Document.Body ?? (main.Document.Body = new W.Body());
@@ -86,7 +88,10 @@ namespace Microsoft.Office.Interop.Word
                 int c = (int)t.Background;
                 props.Append(new W.Shading { Val = W.ShadingPatternValues.Clear, Color = "auto", Fill = $"{c & 0xFF:X2}{(c >> 8) & 0xFF:X2}{(c >> 16) & 0xFF:X2}" });
             }
-            var table = new W.Table(props);
+            int columns = Math.Max(1, t.Rows.Count == 0 ? 1 : t.Rows.Max(r => r.Count));
+            var grid = new W.TableGrid();
+            for (int i = 0; i < columns; i++) grid.Append(new W.GridColumn { Width = (9000 / columns).ToString() });
+            var table = new W.Table(props, grid);
             foreach (var row in t.Rows)
             {
                 var tr = new W.TableRow();
@@ -168,7 +173,7 @@ namespace Microsoft.Office.Interop.Word
                 if (In(c.scope.end)) yield return new Event
                 {
                     Pos = c.scope.end, Order = c.scope.end == c.scope.start ? 3 : 1,
-                    Make = () => new OpenXmlElement[] { new W.CommentRangeEnd { Id = id }, new W.Run(new W.RunProperties(new W.RunStyle { Val = "CommentReference" }), new W.CommentReference { Id = id }) }
+                    Make = () => new OpenXmlElement[] { new W.CommentRangeEnd { Id = id }, new W.Run(new W.CommentReference { Id = id }) }
                 };
             }
             foreach (var f in doc.AllFields.Where(f => f.result.Story == story))
@@ -293,8 +298,6 @@ namespace Microsoft.Office.Interop.Word
 
         private void WriteNotes(MainDocumentPart main)
         {
-            notesByStory = doc.AllFootnotes.GroupBy(n => n.story).ToDictionary(g => g.Key, g => g.OrderBy(n => n.reference.start).ToList());
-            // the references are written while the body is written, so the ids are worked out first
             if (doc.FootnotesStory != null)
             {
                 var part = main.FootnotesPart ?? main.AddNewPart<FootnotesPart>();
@@ -336,7 +339,7 @@ namespace Microsoft.Office.Interop.Word
             var existing = new HashSet<string>(part.Styles.Elements<W.Style>().Select(s => s.StyleId?.Value ?? ""));
             if (!existing.Contains("Normal"))
                 part.Styles.Append(new W.Style(new W.StyleName { Val = "Normal" }, new W.PrimaryStyle()) { Type = W.StyleValues.Paragraph, StyleId = "Normal", Default = true });
-            foreach (var name in usedStyles)
+            foreach (var name in usedStyles.ToList())
             {
                 string id = StyleId(name);
                 if (existing.Contains(id) || id == "Normal") continue;

@@ -18,6 +18,9 @@ namespace Microsoft.Office.Interop.Word
         private readonly Range owner;
         private int highlight = (int)WdConstants.wdUndefined;
         private readonly Font font = new Font();
+        // the last hit and the span the search began in (kept as a Range so that it moves with edits)
+        private int lastFoundStart = -1, lastFoundEnd = -1;
+        private Range lastScope;
 
         internal Find(Range owner) { this.owner = owner; }
 
@@ -80,17 +83,25 @@ namespace Microsoft.Office.Interop.Word
 
             var story = owner.Story;
             int scopeStart, scopeEnd;
-            var selection = owner as Selection;
-            if (owner.Start == owner.End || selection != null && selection.IsLastFound)
+            if (owner.Start == lastFoundStart && owner.End == lastFoundEnd && lastScope != null)
             {
-                // a point (or the text a Selection found last): search on from there to the end (or start) of the story
+                // the range is what this Find found last: go on after it (before it, going back) within the
+                // span first searched, as Word does in a loop of Execute calls
+                scopeStart = this.Forward ? owner.End : lastScope.Start;
+                scopeEnd = this.Forward ? lastScope.End : owner.Start;
+            }
+            else if (owner.Start == owner.End)
+            {
+                // a point: search on from there to the end (or start) of the story
                 scopeStart = this.Forward ? owner.End : 0;
                 scopeEnd = this.Forward ? story.Length : owner.Start;
+                lastScope = new Range(story, 0, story.Length);
             }
             else
             {
                 scopeStart = owner.Start;
                 scopeEnd = owner.End;
+                lastScope = new Range(story, owner is Selection ? 0 : owner.Start, owner is Selection ? story.Length : owner.End);
             }
 
             Regex regex = string.IsNullOrEmpty(Text) ? null : BuildRegex(Text, this.MatchWildcards, this.MatchCase, this.MatchWholeWord);
@@ -129,7 +140,8 @@ namespace Microsoft.Office.Interop.Word
                 owner.ReplaceText(Substitute(found.Item3, Replacement.Text, this.MatchWildcards));
             }
             else owner.SetSpan(found.Item1, found.Item2);
-            selection?.MarkFound();
+            lastFoundStart = owner.Start;
+            lastFoundEnd = owner.End;
             return true;
         }
 
@@ -163,7 +175,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>The first (or last, going backward) hit inside [from, to): start, end and the regex match.</summary>
         private Tuple<int, int, Match> Search(Story story, Regex regex, int from, int to, bool forward)
         {
-            string text = story.Text.ToString();
+            string text = story.String;
             to = Math.Min(to, text.Length);
             if (regex == null)
             {

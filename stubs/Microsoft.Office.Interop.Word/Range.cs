@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public class Range : IEnumerable
+    public class Range
     {
         internal readonly Anchor anchor = new Anchor();
         private Find find;
@@ -54,7 +54,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public Document Document => story.Document;
-        public Application Application => story.Document.Application;
 
         public int Start
         {
@@ -131,7 +130,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public int Italic { get => BoolProperty(f => f.Italic); set => SetBool(value, (f, v) => f.Italic = v); }
-        public int Bold { get => BoolProperty(f => f.Bold); set => SetBool(value, (f, v) => f.Bold = v); }
         public int NoProofing { get => BoolProperty(f => f.NoProofing); set => SetBool(value, (f, v) => f.NoProofing = v); }
 
         public WdColorIndex HighlightColorIndex
@@ -315,26 +313,6 @@ namespace Microsoft.Office.Interop.Word
 
         public int Expand(ref object Unit) => Expand(Unit);
 
-        public int StartOf(object Unit = null, object Extend = null)
-        {
-            var unit = (WdUnits)Int(Unit, (int)WdUnits.wdWord);
-            var probe = new Range(story, start, start);
-            probe.Expand(unit);
-            int moved = probe.start - start;
-            if (Int(Extend, 0) != 0) SetSpan(probe.start, end); else SetSpan(probe.start, probe.start);
-            return moved;
-        }
-
-        public int EndOf(object Unit = null, object Extend = null)
-        {
-            var unit = (WdUnits)Int(Unit, (int)WdUnits.wdWord);
-            var probe = new Range(story, Math.Max(start, end - 1), end);
-            probe.Expand(unit);
-            int moved = probe.end - end;
-            if (Int(Extend, 0) != 0) SetSpan(start, probe.end); else SetSpan(probe.end, probe.end);
-            return moved;
-        }
-
         // ---- editing ----
         public void InsertAfter(string Text)
         {
@@ -349,8 +327,6 @@ namespace Microsoft.Office.Interop.Word
             story.Replace(start, start, Text, null, anchor);
             SetSpan(start, e + Text.Length);
         }
-
-        public void InsertParagraphAfter() => InsertAfter("\r");
 
         public int Delete(object Unit = null, object Count = null)
         {
@@ -387,14 +363,12 @@ namespace Microsoft.Office.Interop.Word
                 case WdInformation.wdEndOfRangeRowNumber: return cells.Count > 0 ? cells[cells.Count - 1].RowIndex : -1;
                 case WdInformation.wdStartOfRangeColumnNumber: return cells.Count > 0 ? cells[0].ColumnIndex : -1;
                 case WdInformation.wdEndOfRangeColumnNumber: return cells.Count > 0 ? cells[cells.Count - 1].ColumnIndex : -1;
-                case WdInformation.wdActiveEndSectionNumber: return 1;
-                default: return 0;
+                default: throw new ArgumentException("The stand-in answers only where the range lies in a table.", nameof(Type));
             }
         }
 
+        /// <summary>Whether this range lies inside Range (same story).</summary>
         public bool InRange(Range Range) => Range.story == story && start >= Range.start && end <= Range.end;
-
-        public bool IsEqual(Range Range) => Range.story == story && start == Range.start && end == Range.end;
 
         // ---- pieces ----
         public Characters Characters => new Characters(this);
@@ -412,7 +386,6 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>The next story of the same kind (Word links e.g. the text boxes); none here.</summary>
         public Range NextStoryRange => null;
 
-        public IEnumerator GetEnumerator() => Characters.GetEnumerator();
     }
 
     /// <summary>Collection base of Characters, Words, Sentences: ranges cut by one unit.</summary>
@@ -494,7 +467,6 @@ namespace Microsoft.Office.Interop.Word
         public int AllCaps { get => Get("AllCaps", f => f.AllCaps); set => Set("AllCaps", value, (f, v) => f.AllCaps = v); }
         public int SmallCaps { get => Get("SmallCaps", f => f.SmallCaps); set => Set("SmallCaps", value, (f, v) => f.SmallCaps = v); }
         public int Hidden { get => Get("Hidden", f => f.Hidden); set => Set("Hidden", value, (f, v) => f.Hidden = v); }
-        public int StrikeThrough { get => Get("StrikeThrough", f => f.StrikeThrough); set => Set("StrikeThrough", value, (f, v) => f.StrikeThrough = v); }
 
         public WdUnderline Underline
         {
@@ -577,13 +549,7 @@ namespace Microsoft.Office.Interop.Word
         private readonly Range range;
         internal ListFormat(Range range) { this.range = range; }
         public WdListType ListType => range.Story.FormatAt(range.Start).ListType;
-        public int ListLevelNumber => range.Story.FormatAt(range.Start).ListLevel + 1;
         public string ListString => range.Document.ListStringAt(range.Story, range.Story.ParagraphStart(range.Start));
-        public void RemoveNumbers(object NumberType = null)
-        {
-            int ps = range.Story.ParagraphStart(range.Start), pe = range.Story.ParagraphEnd(Math.Max(range.Start, range.End - 1));
-            range.Story.SetFormat(ps, pe, f => f.With(x => { x.ListType = WdListType.wdListNoNumbering; x.ListLevel = 0; }));
-        }
     }
 
     /// <summary>Borders of a range: those of the table it lies in (as the document gave them), else none.</summary>

@@ -65,16 +65,23 @@ namespace Microsoft.Office.Interop.Word
             Type = type;
         }
 
+        private string cached;
+
         internal int Length => Text.Length;
+
+        /// <summary>The whole text as a string (kept until the next change).</summary>
+        internal string String => cached ?? (cached = Text.ToString());
 
         internal void Register(Anchor anchor)
         {
             anchor.story = this;
             anchors.Add(new WeakReference(anchor));
+            if (anchors.Count % 4096 == 0) anchors.RemoveAll(w => !w.IsAlive);
         }
 
         internal void Append(string text, CharFormat format)
         {
+            cached = null;
             Text.Append(text);
             for (int i = 0; i < text.Length; i++) Formats.Add(format);
         }
@@ -91,7 +98,7 @@ namespace Microsoft.Office.Interop.Word
         {
             start = Math.Max(0, Math.Min(start, Text.Length));
             end = Math.Max(start, Math.Min(end, Text.Length));
-            return Text.ToString(start, end - start);
+            return String.Substring(start, end - start);
         }
 
         /// <summary>Replaces [start, end) by text; new characters take the formatting of the character before them
@@ -106,6 +113,7 @@ namespace Microsoft.Office.Interop.Word
                 format = start < end ? Formats[start] : start > 0 ? Formats[start - 1] : FormatAt(start);
                 if (format.Revision != null) format = format.With(f => f.Revision = null);
             }
+            cached = null;
             Text.Remove(start, end - start);
             Text.Insert(start, text);
             Formats.RemoveRange(start, end - start);

@@ -36,7 +36,6 @@ namespace Microsoft.Office.Core
 
         public string Name { get; }
         public MsoDocProperties Type { get; }
-        public bool ReadOnly => computed != null;
 
         public object Value
         {
@@ -47,10 +46,6 @@ namespace Microsoft.Office.Core
                 this.value = value;
             }
         }
-
-        internal DocumentProperties Parent { get; set; }
-
-        public void Delete() => Parent?.Remove(this);
     }
 
     public class DocumentProperties : IEnumerable
@@ -73,20 +68,11 @@ namespace Microsoft.Office.Core
             }
         }
 
-        public DocumentProperty Add(string Name, bool LinkToContent, object Type = null, object Value = null, object LinkSource = null)
-        {
-            var p = new DocumentProperty(Name, Value, Type == null ? MsoDocProperties.msoPropertyTypeString : (MsoDocProperties)Convert.ToInt32(Type));
-            Add(p);
-            return p;
-        }
-
+        /// <summary>The Word stand-in fills the collection from the document it opens.</summary>
         public void Add(DocumentProperty property)
         {
-            property.Parent = this;
             items.Add(property);
         }
-
-        internal void Remove(DocumentProperty property) => items.Remove(property);
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }

@@ -216,7 +216,7 @@ namespace WordHost
             viewOf = new int[text.Length + 1];
             for (int i = 0; i < text.Length; i++)
             {
-                if (labels.TryGetValue(i, out var label)) sb.Append(label).Append('\t');
+                if (labels.TryGetValue(i, out var label)) sb.Append(label).Append("  ");
                 viewOf[i] = sb.Length;
                 char c = text[i];
                 bool cellMark = c == '\r' && i + 1 < text.Length && text[i + 1] == '\a';

@@ -33,12 +33,8 @@ namespace WordHost
         /// <summary>The number or bullet shown before each list paragraph, by the paragraph's start.</summary>
         internal static Dictionary<int, string> ListLabels(Word.Document doc)
         {
-            var labels = new Dictionary<int, string>();
             var story = doc.Main;
-            foreach (var p in story.Paragraphs(0, story.Length))
-                if (story.FormatAt(p[0]).ListType != Word.WdListType.wdListNoNumbering)
-                    labels[p[0]] = new string(' ', 4 * story.FormatAt(p[0]).ListLevel) + doc.ListStringAt(story, p[0]);
-            return labels;
+            return doc.ListStrings(story, story.Length).ToDictionary(kv => kv.Key, kv => new string(' ', 4 * story.FormatAt(kv.Key).ListLevel) + kv.Value);
         }
 
         internal static List<ViewSpan> Spans(Word.Document doc)

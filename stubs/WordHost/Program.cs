@@ -17,13 +17,11 @@ namespace WordHost
     internal static class Program
     {
         internal const string AddinProgId = "IxvoTro.AddinModule";
+        private const string ConfiguredMark = "WordHost.AddinConfiguration";
 
         [STAThread]
         private static int Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-
             string assemblyPath = null, documentPath = null;
             foreach (var arg in args)
             {
@@ -31,6 +29,22 @@ namespace WordHost
                 if (ext == ".dll" || ext == ".exe") assemblyPath = arg;
                 else documentPath = arg;
             }
+            // the add-in reads its settings from its own .config file, as under Office: the host runs again in an
+            // application domain whose configuration file is the add-in's
+            if (assemblyPath != null && File.Exists(assemblyPath + ".config") && AppDomain.CurrentDomain.GetData(ConfiguredMark) == null)
+            {
+                var setup = new AppDomainSetup
+                {
+                    ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+                    ConfigurationFile = Path.GetFullPath(assemblyPath + ".config")
+                };
+                var domain = AppDomain.CreateDomain("WordHost add-in", null, setup);
+                domain.SetData(ConfiguredMark, true);
+                return domain.ExecuteAssembly(typeof(Program).Assembly.Location, args);
+            }
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
             if (documentPath != null && !File.Exists(documentPath))
             {
                 Console.Error.WriteLine("WordHost: no such document: " + documentPath);
@@ -69,7 +83,15 @@ namespace WordHost
         {
             try
             {
-                var assembly = Assembly.LoadFrom(Path.GetFullPath(path));
+                path = Path.GetFullPath(path);
+                string folder = Path.GetDirectoryName(path);
+                // as Office does for an add-in: the assemblies beside it (its .config file is set in Main)
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+                {
+                    string candidate = Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll");
+                    return File.Exists(candidate) ? Assembly.LoadFrom(candidate) : null;
+                };
+                var assembly = Assembly.LoadFrom(path);
                 Type type = assembly.GetTypes().FirstOrDefault(t =>
                     ((ProgIdAttribute)Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute)))?.Value == Program.AddinProgId);
                 if (type == null)

@@ -215,6 +215,34 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal(name, new TextAdjuster(word).IsItAName(spelling, document));
     }
 
+    // Word's wildcard find patterns become .NET patterns (SearchFunctions.WordToRegex with its string table).
+    [Theory]
+    [InlineData("colo?r", "colour", true)]
+    [InlineData("colo?r", "colr", false)]
+    [InlineData("<int*>", "internal", true)]
+    [InlineData("^#^#", "42", true)]
+    [InlineData("^#^#", "4x", false)]
+    [InlineData("[!a]b", "ab", false)]
+    [InlineData("[!a]b", "cb", true)]
+    [InlineData("lo@p", "looop", true)]
+    [InlineData("end^13", "end\r", true)]
+    [InlineData("1^=2", "1\u20132", true)]
+    public void WordWildcardsBecomeRegularExpressions(string wildcards, string text, bool matches)
+    {
+      string pattern = new SearchFunctions().WordToRegex(wildcards);
+      text = System.Text.RegularExpressions.Regex.Unescape(text);
+      Assert.Equal(matches, System.Text.RegularExpressions.Regex.IsMatch(text, pattern));
+    }
+
+    [Fact]
+    public void FormattingCodesAreTakenOutOfAPatternAndListed()
+    {
+      var search = new SearchFunctions();
+      Assert.Equal("bold and italic text", search.PatternWithoutFormatting("__B__bold__B__ and __I__italic__I__ text"));
+      string[,] formats = search.PatternFormats("__B__bold__B__ and __I__italic__I__ text");
+      Assert.Equal(new[] { "bold", "B", "italic", "I" }, new[] { formats[0, 0], formats[0, 1], formats[1, 0], formats[1, 1] });
+    }
+
     [Fact]
     public void TestTypeIdsAreTheGlobalVarTestNumbers()
     {

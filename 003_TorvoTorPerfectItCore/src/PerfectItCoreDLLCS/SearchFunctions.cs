@@ -383,6 +383,21 @@ namespace TorvoTor.PerfectIt.Core
             return startText;
         }
 
+        // the words of a pattern that carry formatting codes (__B__word__B__): each word with its code
+        public string[,] PatternFormats(string startText)
+        {
+            System.Text.RegularExpressions.Regex formatRegex = new System.Text.RegularExpressions.Regex(Strings1.aNX + strFormatPattern + Strings1.aNY + "(.*?)" + Strings1.aNX + @"\1" + Strings1.aNY, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            System.Text.RegularExpressions.MatchCollection matches = formatRegex.Matches(startText ?? string.Empty);
+            string[,] arrFormats = new string[matches.Count, 2];
+            for (int i = 0; i < matches.Count; i++)
+            {
+                arrFormats[i, 0] = matches[i].Groups[2].Value;
+                arrFormats[i, 1] = matches[i].Groups[1].Value;
+            }
+
+            return arrFormats;
+        }
+
         // this function sorts an input so that the characters are sorted into alphabetical order.
         // This can be used to compare if two strings contain the same characters, but in a different order
         // eg 'Hello' and 'oHell' have the same characters but are not equal as a string

@@ -285,7 +285,7 @@ namespace TorvoTor.PerfectIt.Core
             return false;
         }
 
-        // Whether the text (the first word of a title) is one of the title words (separated by |, comma,
+        // Whether the text (the first word of a title) is one of the title words (separated by ±, |, comma,
         // semicolon or space) of tables and figures.
         public bool CheckTitleIsReallyATable(string strTitleWords)
         {
@@ -294,7 +294,7 @@ namespace TorvoTor.PerfectIt.Core
             string strWord = oWord.CleanEndStringOfAllPunc().ToUpper();
             if (strWord.Length == 0 || string.IsNullOrEmpty(strTitleWords)) return false;
 
-            foreach (string strTitle in strTitleWords.Split(new[] { '|', ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string strTitle in strTitleWords.Split(new[] { '±', '|', ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 if (strTitle.Trim().ToUpper() == strWord) return true;
             }

@@ -70,8 +70,8 @@ namespace IxvoTro
 
             finally
             {
-                if (prop != null) Marshal.ReleaseComObject(prop);
-                if (properties != null) Marshal.ReleaseComObject(properties);
+                if (prop != null && Marshal.IsComObject(prop)) Marshal.ReleaseComObject(prop);
+                if (properties != null && Marshal.IsComObject(properties)) Marshal.ReleaseComObject(properties);
 
             }
         }
@@ -105,7 +105,7 @@ namespace IxvoTro
                 {
                 }
             }
-            if (properties != null) Marshal.ReleaseComObject(properties);
+            if (properties != null && Marshal.IsComObject(properties)) Marshal.ReleaseComObject(properties);
             return docComment;
         }
     }

@@ -571,7 +571,7 @@ namespace IxvoTro
         {
             FunctionChooser = 0;
             MakeScreen();
-            GetStartButtonsPane().buttonStart.Focus();
+            GetStartButtonsPane().UpperButton.Focus();
         }
 
         private void OnGettingStartedClick(object sender, EventArgs e)
@@ -740,12 +740,12 @@ namespace IxvoTro
             if (!GetStartOptionsPane().Visible || show)
             {
                 GetStartOptionsPane().Visible = true;
-                GetStartButtonsPane().buttonShow.Text = EmbeddedStrings.GetString(-1637639210);
+                GetStartButtonsPane().LowerButton.Text = EmbeddedStrings.GetString(-1637639210);
             }
             else
             {
                 GetStartOptionsPane().Visible = false;
-                GetStartButtonsPane().buttonShow.Text = EmbeddedStrings.GetString(-1637644490);
+                GetStartButtonsPane().LowerButton.Text = EmbeddedStrings.GetString(-1637644490);
             }
             if (verticalContainer != null)
                 verticalContainer.RefreshLayout();

@@ -31,7 +31,7 @@ namespace IxvoTro
                     ((AbstractProgressBar)GetCurrentTestInfoPane().progressBar).Value = 0;
                     SetRibbonEnabled(true);
                     SetSectionRibbonEnabled(true);
-                    GetStartButtonsPane().lblTestsInProgress.Text = EmbeddedStrings.GetString(-1637644490);
+                    GetStartButtonsPane().LowerButton.Text = EmbeddedStrings.GetString(-1637644490);
                     GetStyleTipPane().lblNoFixes.Visible = false;
                     GetStyleTipPane().txtAllChangesMade.Visible = false;
                     GetStyleTipPane().lblStatusTitle.Text = EmbeddedStrings.GetString(-1637644510);
@@ -114,7 +114,7 @@ namespace IxvoTro
         private void OnAfterTaskPaneShow(System.Object sender, ADXWD.OBDELIXAfterTaskPaneShowEventArgs e)
         {
             AddinModule.CommonProcessOBDELIXAfterTaskPaneShow((this.WordAppObj as Word._Application), this);
-            GetStartButtonsPane().btnStart.Focus();
+            GetStartButtonsPane().UpperButton.Focus();
             SetTaskPanePosition(this.Item.Position);
         }
 

@@ -34,7 +34,7 @@ namespace IxvoTro
                     // Some things are properties but there is no value stored in them we can remove
                 }
             }
-            if (docContentProperties != null)
+            if (docContentProperties != null && Marshal.IsComObject(docContentProperties))
                 Marshal.ReleaseComObject(docContentProperties);
         }
 

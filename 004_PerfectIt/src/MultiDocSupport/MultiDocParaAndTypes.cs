@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using TorvoTor.PerfectIt.Core.ParagraphTypes;
+using static TorvoTor.PerfectIt.Core.ParagraphTypes;
 using TorvoTor.PerfectIt.Core.Wrappers;
 
 namespace IxvoTro.MultiDoc

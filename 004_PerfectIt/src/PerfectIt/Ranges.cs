@@ -12,7 +12,7 @@ using Gather = TorvoTor.PerfectIt.Core.Gather;
 
 namespace IxvoTro
 {
-    public class Ranges
+    public partial class Ranges
     {
         private readonly ILoggerService logger;
 

@@ -341,7 +341,7 @@ namespace IxvoTro
             {
                 FunctionChooser = 0;
                 MakeScreen();
-                GetStartButtonsPane().btnStart.Focus();
+                GetStartButtonsPane().UpperButton.Focus();
                 blnMustClose = true;
             }
             catch (Exception ex)
@@ -365,7 +365,7 @@ namespace IxvoTro
             {
                 FunctionChooser = 0;
                 MakeScreen();
-                GetStartButtonsPane().btnStart.Focus();
+                GetStartButtonsPane().UpperButton.Focus();
             }
         }
 
@@ -801,7 +801,7 @@ namespace IxvoTro
                         {
                             FunctionChooser = 0;
                             MakeScreen();
-                            GetStartButtonsPane().btnStart.Focus();
+                            GetStartButtonsPane().UpperButton.Focus();
                         }
                         if (string.IsNullOrEmpty(ReportLog))
                             ShowMessageBox(FatalIssues.fiNoResults, string.Empty, false);

@@ -14,7 +14,7 @@ namespace TorvoTor.PerfectIt.Core
         public const string cmdLeaveIgnored = "4";
 
         // Pattern pieces.
-        public const string strSpc = @"(?<![\w’'])(";
+        public const string strSpc = @"(?<![A-Za-z])(";
         public const string strRareCharacterG = ")";
         public const string strRareCharacterT = @"\b";
         public const string strRareCharacterS = @"\b|";

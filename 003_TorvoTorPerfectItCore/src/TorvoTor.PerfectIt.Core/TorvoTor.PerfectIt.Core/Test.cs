@@ -674,7 +674,7 @@ namespace TorvoTor.PerfectIt.Core
                             int[] arrBulletsExpectedParas = TransformToLocal(this.arrExpectedParagraphs);
 
                                 if (TestNumber == 46 |
-                                    TestNumber == 46)
+                                    TestNumber == 47)
                                 {
                                     if (string.IsNullOrEmpty(strPhrasesInCaps))
                                     {

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using TorvoTor.Logging;
 using TorvoTor.PerfectIt.Core;
 using TorvoTor.PerfectIt.Core.Preferences;

@@ -87,6 +87,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.BulletsAndLists
 
                 oWordDictionary.DictionaryFile = dictFile;
                 oWordDictionary.Initialize();
+                oSpell = new NetSpell.SpellChecker.Spelling { Dictionary = oWordDictionary };
             }
 
             if (OnProgressUpdated != null)

@@ -19,19 +19,19 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
     /// </summary>
     public class TableHeaders : PerfectItTest
     {
-        private const string ExcludedParagraphTexts = "EXCLUDED_PARAGRAPH_TEXTS";
+        private const string ExcludedParagraphTexts = "|Source|Sources|Note|Notes|Key|Continued|(continued)|";
 
-        private const string ExcludedParagraphSeparator = "EXCLUDED_PARAGRAPH_SEPARATOR";
+        private const string ExcludedParagraphSeparator = "|";
 
-        private const string BodyTableTitleWords = "BODY_TABLE_TITLE_WORDS";
+        private const string BodyTableTitleWords = "±TABLE±BOX±EXHIBIT±NOTE±SOURCE±";
 
-        private const string TableTitleWords = "TABLE_TITLE_WORDS";
+        private const string TableTitleWords = "±TABLE±FIGURE±FIG±CHART±EXHIBIT±BOX±DIAGRAM±GRAPH±ILLUSTRATION±MAP±PLATE±SCHEME±PHOTO±";
 
-        private const string LongTableTitleWords = "LONG_TABLE_TITLE_WORDS";
+        private const string LongTableTitleWords = "±APPENDIX±ANNEX±SCHEDULE±";
 
-        private const string BodyTitleWordToRemove = "BODY_TITLE_WORD_TO_REMOVE";
+        private const string BodyTitleWordToRemove = "NOTE±";
 
-        private const string ContinuationWords = "CONTINUATION_WORDS";
+        private const string ContinuationWords = "±CONTINUED±CONT±CONTD±";
 
         /// <summary>
         /// The heading paragraph chosen for each table heading candidate.

@@ -771,10 +771,10 @@ namespace TorvoTor.PerfectIt.Core
                                     if (iMain == 0) FixString = instring.Replace(arrStringResults[i, 0], arrStringResults[i, 1]);
                                     else FixString = instring.Replace(arrStringResults[i, 1], arrStringResults[i, 0]);
                                     if (instring == FixString.Trim()) FixString = instring.Replace(".", String.Empty);
-                                    if (FixString.IndexOf("[text 1]") > -1) FixString = FixString.Substring(0, FixString.Length - 1);
+                                    if (FixString.IndexOf("..") > -1) FixString = FixString.Substring(0, FixString.Length - 1);
                                     if (FixString.IndexOf(".") > -1)
                                     {
-                                        if (FixString.Substring(FixString.Length - 2, 2) == "[text 2]") FixString += ".";
+                                        if (FixString.Substring(FixString.Length - 2, 2) == ".g") FixString += ".";
                                     }
                                     break;
                                 case FunctionChooser.AcronymForms:
@@ -792,17 +792,17 @@ namespace TorvoTor.PerfectIt.Core
                                     string strOtherUp = strOther.ToUpper();
                                     if (instringup.IndexOf(strOtherUp) > -1)
                                     {
-                                        if (instringup.IndexOf(strOtherUp + "[text 3]") > -1) FixString += "’";
-                                        if (instringup.IndexOf(strOtherUp + "[text 4]") > -1) FixString += "‘";
+                                        if (instringup.IndexOf(strOtherUp + "’") > -1) FixString += "’";
+                                        if (instringup.IndexOf(strOtherUp + "‘") > -1) FixString += "‘";
                                     }
                                     else
                                     {
-                                        if (FixString.Substring(FixString.Length - 1, 1).ToUpper() != "[text 3]")
+                                        if (FixString.Substring(FixString.Length - 1, 1).ToUpper() != "’")
                                         {
                                             string strAlt = String.Copy(arrStringResults[i, 4]);
                                             string strAltUp = strAlt.ToUpper();
-                                            if (instringup.IndexOf(strAltUp + "[text 3]") > -1) FixString += "’";
-                                            if (instringup.IndexOf(strAltUp + "[text 4]") > -1) FixString += "‘";
+                                            if (instringup.IndexOf(strAltUp + "’") > -1) FixString += "’";
+                                            if (instringup.IndexOf(strAltUp + "‘") > -1) FixString += "‘";
                                         }
                                     }
                                     break;
@@ -824,8 +824,8 @@ namespace TorvoTor.PerfectIt.Core
                                         {
                                             if (instring.IndexOf(strShort + "‘") > -1) strShort += "‘";
                                             else if (instring.IndexOf(strShort + "’") > -1) strShort += "’";
-                                            else if (instring.IndexOf(strShort + "[text 5]") > -1) strShort += "[text 5]";
-                                            FixString = strShort + "[text 7]" + strLong + "[text 8]";
+                                            else if (instring.IndexOf(strShort + "'s") > -1) strShort += "'s";
+                                            FixString = strShort + " (" + strLong + ")";
                                         }
                                         else
                                         {
@@ -833,7 +833,7 @@ namespace TorvoTor.PerfectIt.Core
                                             {
                                                 if (instring.IndexOf(strShort + "‘") > -1) strLong += "‘";
                                                 else if (instring.IndexOf(strShort + "’") > -1) strLong += "’";
-                                                else if (instring.IndexOf(strShort + "[text 5]") > -1) strLong += "[text 5]";
+                                                else if (instring.IndexOf(strShort + "'s") > -1) strLong += "'s";
                                             }
                                             else if (instring.Substring(instring.Length - 1, 1) == "’")
                                             {
@@ -841,26 +841,26 @@ namespace TorvoTor.PerfectIt.Core
                                                 {
                                                     if (instring.IndexOf(strShort + "‘") > -1) strShort += "‘";
                                                     else if (instring.IndexOf(strShort + "’") > -1) strShort += "’";
-                                                    else if (instring.IndexOf(strShort + "[text 5]") > -1) strShort += "[text 5]";
+                                                    else if (instring.IndexOf(strShort + "'s") > -1) strShort += "'s";
                                                 }
                                             }
-                                            FixString = strLong + "[text 7]" + strShort + "[text 8]";
+                                            FixString = strLong + " (" + strShort + ")";
                                         }
                                     }
                                     else
                                     {
-                                        if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "[text 3]") > -1) FixString = strShort + "’";
-                                        else if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "[text 4]") > -1) FixString = strShort + "‘";
-                                        else if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "[text 6]") > -1) FixString = strShort + "[text 5]";
+                                        if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "’") > -1) FixString = strShort + "’";
+                                        else if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "‘") > -1) FixString = strShort + "‘";
+                                        else if (instringup.IndexOf(arrStringResults[i, 2].ToUpper() + "'S") > -1) FixString = strShort + "'s";
                                         else if (instring.IndexOf(strShort + "’") > -1) FixString = strShort + "’";
                                         else if (instring.IndexOf(strShort + "‘") > -1) FixString = strShort + "‘";
-                                        else if (instring.IndexOf(strShort + "[text 5]") > -1) FixString = strShort + "[text 5]";
+                                        else if (instring.IndexOf(strShort + "'s") > -1) FixString = strShort + "'s";
                                         else FixString = strShort;
                                     }
                                     break;
                                 case FunctionChooser.AcronymsUsedOnce:
-                                    if (instringup.IndexOf(arrStringResults[i, 1].ToUpper() + "[text 3]") > -1) FixString = arrStringResults[i, 1] + "’";
-                                    else if (instringup.IndexOf(arrStringResults[i, 1].ToUpper() + "[text 4]") > -1) FixString = arrStringResults[i, 1] + "‘";
+                                    if (instringup.IndexOf(arrStringResults[i, 1].ToUpper() + "’") > -1) FixString = arrStringResults[i, 1] + "’";
+                                    else if (instringup.IndexOf(arrStringResults[i, 1].ToUpper() + "‘") > -1) FixString = arrStringResults[i, 1] + "‘";
                                     else FixString = arrStringResults[i, 1];
                                     break;
                                 case FunctionChooser.StyleSheetFindReplace:
@@ -892,10 +892,10 @@ namespace TorvoTor.PerfectIt.Core
                                         string strFirst = arrTextFromRanges[i, 0].Trim();
                                         strFirst = strFirst.ToUpper();
                                         string strFirstFix = String.Empty;
-                                        if (strFirst.IndexOf(arrStringResults[i, 2].ToUpper() + "[text 3]") > -1) strFirstFix = arrStringResults[i, 2] + "’";
-                                        else if (strFirst.IndexOf(arrStringResults[i, 2].ToUpper() + "[text 4]") > -1) strFirstFix = arrStringResults[i, 2] + "‘";
-                                        if (instringup.IndexOf(arrStringResults[i, 3].ToUpper() + "[text 3]") > -1) FixString = arrStringResults[i, 2] + "’";
-                                        else if (instringup.IndexOf(arrStringResults[i, 3].ToUpper() + "[text 4]") > -1) FixString = arrStringResults[i, 2] + "‘";
+                                        if (strFirst.IndexOf(arrStringResults[i, 2].ToUpper() + "’") > -1) strFirstFix = arrStringResults[i, 2] + "’";
+                                        else if (strFirst.IndexOf(arrStringResults[i, 2].ToUpper() + "‘") > -1) strFirstFix = arrStringResults[i, 2] + "‘";
+                                        if (instringup.IndexOf(arrStringResults[i, 3].ToUpper() + "’") > -1) FixString = arrStringResults[i, 2] + "’";
+                                        else if (instringup.IndexOf(arrStringResults[i, 3].ToUpper() + "‘") > -1) FixString = arrStringResults[i, 2] + "‘";
                                         else
                                         {
                                             if (!String.IsNullOrEmpty(strFirstFix))
@@ -1696,29 +1696,29 @@ namespace TorvoTor.PerfectIt.Core
                                     case FunctionChooser.AcronymDefinitions:
                                         if (j < arrCountResults[i, 0] - 1)
                                         {
-                                            strButtonText = "[text 9]" + FixArray[i, j] + "[text 10]";
+                                            strButtonText = "Change to ‘" + FixArray[i, j] + "’";
                                         }
                                         else
                                         {
-                                            strButtonText = "[text 11]";
+                                            strButtonText = "Use the abbreviation";
                                         }
                                         break;
                                     case FunctionChooser.AcronymsUsedOnce:
                                         if (j > 0)
                                         {
-                                            strButtonText = "[text 11]";
+                                            strButtonText = "Use the abbreviation";
                                         }
-                                        else strButtonText = "[text 12]" + FixArray[i, j] + "[text 13]";
+                                        else strButtonText = "Use ‘" + FixArray[i, j] + "’ in full";
                                         break;
                                     case FunctionChooser.StyleSheetFindReplace:
-                                        strButtonText = "[text 14]";
+                                        strButtonText = "Use the style sheet’s choice";
                                         break;
                                     case FunctionChooser.AcronymsNotDefined:
                                         if (j > 0)
                                         {
-                                            strButtonText = "[text 15]" + FixArray[i, j] + "[text 10]";
+                                            strButtonText = "Abbreviate to ‘" + FixArray[i, j] + "’";
                                         }
-                                        else strButtonText = "[text 12]" + FixArray[i, j] + "[text 16]";
+                                        else strButtonText = "Use ‘" + FixArray[i, j] + "’ with its definition";
                                         break;
                                     case FunctionChooser.HeadingCaps:
                                     case FunctionChooser.TableHeadingCaps:
@@ -1758,13 +1758,13 @@ namespace TorvoTor.PerfectIt.Core
                                         }
                                         break;
                                     case FunctionChooser.TableAutofit:
-                                        strButtonText = "[text 17]";
+                                        strButtonText = "AutoFit the table";
                                         break;
                                     case FunctionChooser.TitlePageOddSpacing:
-                                        strButtonText = "[text 18]";
+                                        strButtonText = "Fix the spacing";
                                         break;
                                     case FunctionChooser.TableCaptionFont:
-                                        strButtonText = "[text 19]";
+                                        strButtonText = "Match the caption font";
                                         break;
                                     case FunctionChooser.Footnotes:
                                     case FunctionChooser.FootProofing:

@@ -1332,7 +1332,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 if (ret.Length > 3)
                 {
                     if (ret.Substring(ret.Length - 3, 3) == "ISE") ret = ret.Substring(0, ret.Length - 1) + "IZE";
-                    else if (ret.Substring(ret.Length - 3, 3).ToUpper() == "ENCE")
+                    else if (ret.Substring(ret.Length - 4, 4).ToUpper() == "ENCE")
                         ret = ret.Substring(0, ret.Length - 4) + "ENSE";
                     if (ret.IndexOf("EME") > -1) ret = ret.Replace("EME", "AEM");
                 }

@@ -1,0 +1,108 @@
+using System;
+using System.Text.RegularExpressions;
+
+using Word = Microsoft.Office.Interop.Word;
+
+using Core = TorvoTor.PerfectIt.Core;
+
+namespace IxvoTro
+{
+    public partial class Ranges
+    {
+        // finds in Word the places of the groups a test found in the document text
+        #region range arrays
+        public void GetRangeArrays(int[] arrExpected, ref Word.Range[,] arrMainMatches, ref Word.Range[,] arrReverseRanges,
+          ref Word.Range[,] arrExtraMainMatches, ref Word.Range[,] arrExtraReverseRanges, ref string[,] arrStringResults,
+          ref int[,] arrCountResults, ref int[,] arrExtraCountResults, ref int[,] arrCountResultsClassic,
+          Core.SectionsOfDocument oSections, string strTitle, Core.Test oTest, string strRegexPattern, string documentPath)
+        {
+            if (arrCountResults == null)
+            {
+                // tests 7 and 54 look for their places in Word without text results
+                arrCountResults = new int[1, 5];
+                arrStringResults = new string[1, 4];
+            }
+
+            int iGroups = arrCountResults.GetUpperBound(0) + 1;
+            int iColumns = arrCountResults.GetUpperBound(1) + 1;
+
+            // the counts from the document text are kept; the places found in Word are counted again
+            arrCountResultsClassic = (int[,])arrCountResults.Clone();
+
+            int iWidth = 1;
+            for (int i = 0; i < iGroups; i++)
+            {
+                iWidth = Math.Max(iWidth, arrCountResults[i, 0] + 1);
+                if (iColumns > 1) iWidth = Math.Max(iWidth, arrCountResults[i, 1] + 1);
+                arrCountResults[i, 0] = 0;
+                if (iColumns > 1) arrCountResults[i, 1] = 0;
+            }
+
+            arrMainMatches = new Word.Range[iGroups, iWidth];
+            arrReverseRanges = new Word.Range[iGroups, iWidth];
+            arrExtraMainMatches = new Word.Range[iGroups, iWidth];
+            arrExtraReverseRanges = new Word.Range[iGroups, iWidth];
+            arrExtraCountResults = new int[iGroups, iColumns];
+
+            Core.SearchFunctions oSearch = new Core.SearchFunctions
+            {
+                FunctionChooser = FunctionChooser,
+                arrStringResults = arrStringResults,
+                strBigPattern = strRegexPattern,
+                arrMainStringsUCase = new string[iGroups],
+                arrReverseStringsUCase = new string[iGroups]
+            };
+            bool blnReverseExists = oSearch.ReverseExists();
+            oSearch.Delimited();
+            oSearch.SetUpGroupArrays();
+
+            bool blnMatchingCase = oSearch.CaseSensitive();
+            bool blnCheckBefore = oSearch.BeforeAndAfter(blnSelectionSearch);
+
+            if (UpdateForm != null) UpdateForm(0, iGroups, 100, 0);
+
+            if (FunctionChooser == 7)
+            {
+                int iGroup = 0;
+                this.SearchHighlight(docTesting.Content, ref arrCountResults, ref arrStringResults, ref arrExtraCountResults,
+                    ref arrMainMatches, oSections, ref iGroup, arrExpected);
+            }
+            else if (!string.IsNullOrEmpty(strRegexPattern))
+            {
+                Regex basesearch = blnMatchingCase ? new Regex(strRegexPattern) : new Regex(strRegexPattern, RegexOptions.IgnoreCase);
+
+                foreach (Word.Range wrdStory in docTesting.StoryRanges)
+                {
+                    bool blnRunNext = false;
+                    switch (wrdStory.StoryType)
+                    {
+                        case Word.WdStoryType.wdMainTextStory:
+                            blnRunNext = true;
+                            break;
+                        case Word.WdStoryType.wdFootnotesStory:
+                            blnRunNext = !oStyle.TextSectionPreferences.IgnoreFootnotes;
+                            break;
+                    }
+
+                    if (blnRunNext)
+                    {
+                        Word.Range rng = wrdStory.Duplicate;
+                        string strStoryText = rng.Text;
+                        MatchCollection oMatches = basesearch.Matches(string.IsNullOrEmpty(strStoryText) ? string.Empty : strStoryText);
+
+                        this.SearchRange(rng, blnMatchingCase, blnCheckBefore, oSearch, oMatches, oSearch.blnAllowApostropheOrS, oSections, strTitle,
+                            ref arrStringResults, ref arrCountResults, ref arrExtraCountResults,
+                            ref arrMainMatches, ref arrReverseRanges, ref arrExtraMainMatches, ref arrExtraReverseRanges,
+                            arrExpected, basesearch, strTitle);
+                    }
+                }
+            }
+
+            // close up the groups that found no place in Word
+            int iCountMatches = 0;
+            this.SlideArraysAlong(ref arrCountResults, ref arrStringResults, ref arrExtraCountResults, ref iCountMatches,
+                ref arrMainMatches, ref arrReverseRanges, ref arrExtraMainMatches, ref arrExtraReverseRanges, blnReverseExists, oSearch);
+        }
+        #endregion
+    }
+}
