@@ -1,6 +1,7 @@
 // Stand-in for Word's object model (Microsoft.Office.Interop.Word): _Application / Application, Documents,
-// Windows, Window and Selection. Each open document has one Window (as in Word, also when nothing shows it);
-// WordHost attaches its form to the window when it shows the document (Hwnd, usable size).
+// Windows, Window and Selection. A document has a Window only while something shows it: WordHost makes one
+// (Document.NewWindow) for the form it shows the document in and attaches the form to it (Hwnd, usable size);
+// with no window (batch use, tests) the documents, ranges and selections work the same.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +26,7 @@ namespace Microsoft.Office.Interop.Word
 
         public Document ActiveDocument => active ?? throw new System.Runtime.InteropServices.COMException("This command is not available because no document is open.");
 
-        public Window ActiveWindow => active?.window ?? throw new System.Runtime.InteropServices.COMException("This command is not available because no document is open.");
+        public Window ActiveWindow => active?.window ?? throw new System.Runtime.InteropServices.COMException("This command is not available because no document window is open.");
 
         public Windows Windows => new Windows(documents.Select(d => d.window).Where(w => w != null).ToList());
 
@@ -40,7 +41,7 @@ namespace Microsoft.Office.Interop.Word
         {
             bool changed = active != doc;
             active = doc;
-            ((Application)this).RaiseWindowActivate(doc, doc.window);
+            if (doc.window != null) ((Application)this).RaiseWindowActivate(doc, doc.window);
             if (changed) ((Application)this).RaiseDocumentChange();
         }
 
@@ -66,10 +67,12 @@ namespace Microsoft.Office.Interop.Word
 
         private void Register(Document doc)
         {
-            doc.window = new Window(doc);
             documents.Add(doc);
             active = doc;
-            doc.Selection.HostSelectionChanged += () => ((Application)this).RaiseWindowSelectionChange(doc.Selection);
+            doc.Selection.HostSelectionChanged += () =>
+            {
+                if (doc.window != null) ((Application)this).RaiseWindowSelectionChange(doc.Selection);
+            };
             ((Application)this).RaiseDocumentChange();
         }
 

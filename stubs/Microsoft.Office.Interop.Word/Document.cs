@@ -83,7 +83,15 @@ namespace Microsoft.Office.Interop.Word
         public object BuiltInDocumentProperties => builtIn;
         public object CustomDocumentProperties => custom;
 
-        public Window ActiveWindow => window;
+        public Window ActiveWindow => window ?? throw new System.Runtime.InteropServices.COMException("This command is not available because the document has no window.");
+
+        /// <summary>A window showing the document (WordHost asks for one when it shows it).</summary>
+        public Window NewWindow()
+        {
+            window = new Window((Document)this);
+            if (application.active == this) application.RaiseWindowActivate((Document)this, window);
+            return window;
+        }
 
         internal List<Comment> SortedComments() => AllComments.OrderBy(c => c.scope.start).ToList();
 
@@ -207,7 +215,7 @@ namespace Microsoft.Office.Interop.Word
         public void Close(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
         {
             if (Arg.Int(SaveChanges, (int)WdSaveOptions.wdDoNotSaveChanges) == (int)WdSaveOptions.wdSaveChanges && !Saved) Save();
-            application.CloseDocument((Document)this);
+            if (application.CloseDocument((Document)this)) window = null;
         }
 
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) => Close(SaveChanges, OriginalFormat, RouteDocument);

@@ -258,6 +258,8 @@ namespace Microsoft.Office.Interop.Word
                 format.ListLevel = numPr.NumberingLevelReference?.Val?.Value ?? 0;
                 format.ListType = ListType(format.NumId, format.ListLevel);
             }
+            var borders = pPr?.ParagraphBorders ?? Chain(styleId).Select(s => s.StyleParagraphProperties?.ParagraphBorders).FirstOrDefault(b => b != null);
+            format.ParagraphBorder = borders != null && borders.ChildElements.OfType<W.BorderType>().Any(b => b.Val != null && b.Val.Value != W.BorderValues.None && b.Val.Value != W.BorderValues.Nil);
             ApplyStyleRuns(format, Chain(styleId).Reverse().Select(s => s.StyleRunProperties));
             foreach (var child in p.ChildElements) Inline(child, story, format, null);
             var markFormat = format;

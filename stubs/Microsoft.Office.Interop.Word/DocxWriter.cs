@@ -131,6 +131,9 @@ namespace Microsoft.Office.Interop.Word
                 if (numId == 0) { needsNumbering = true; numId = mark.ListType == WdListType.wdListBullet ? BulletNumId : NumberNumId; }
                 pPr.Append(new W.NumberingProperties(new W.NumberingLevelReference { Val = mark.ListLevel }, new W.NumberingId { Val = numId }));
             }
+            if (mark.ParagraphBorder)
+                pPr.Append(new W.ParagraphBorders(new W.TopBorder { Val = W.BorderValues.Single, Size = 4 }, new W.LeftBorder { Val = W.BorderValues.Single, Size = 4 },
+                    new W.BottomBorder { Val = W.BorderValues.Single, Size = 4 }, new W.RightBorder { Val = W.BorderValues.Single, Size = 4 }));
             if (mark.Revision != null && mark.Revision.Type == WdRevisionType.wdRevisionInsert)
                 pPr.Append(new W.ParagraphMarkRunProperties(new W.Inserted { Id = RevisionId(mark.Revision).ToString(), Author = mark.Revision.Author, Date = mark.Revision.Date }));
             if (pPr.HasChildren) para.Append(pPr);

@@ -231,12 +231,18 @@ namespace Microsoft.Office.Interop.Word
 
         internal static Regex BuildRegex(string findText, bool wildcards, bool matchCase, bool wholeWord)
         {
+            // Word refuses longer search texts
+            if (findText.Length > 255) throw new System.Runtime.InteropServices.COMException("String parameter too long.");
             string pattern = wildcards ? TranslateWildcards(findText) : TranslatePlain(findText);
             if (wholeWord && !wildcards) pattern = @"(?<![\w'])" + pattern + @"(?![\w'])";
             var options = RegexOptions.CultureInvariant;
             // a wildcard search always matches case, as in Word
             if (!matchCase && !wildcards) options |= RegexOptions.IgnoreCase;
-            return new Regex(pattern, options);
+            try { return new Regex(pattern, options); }
+            catch (ArgumentException)
+            {
+                throw new System.Runtime.InteropServices.COMException("The Find What pattern is not valid: " + findText);
+            }
         }
 
         /// <summary>A ^ code at text[i] ('^' included): its regex, or null if not a code. Advances i past it.</summary>

@@ -552,13 +552,15 @@ namespace Microsoft.Office.Interop.Word
         public string ListString => range.Document.ListStringAt(range.Story, range.Story.ParagraphStart(range.Start));
     }
 
-    /// <summary>Borders of a range: those of the table it lies in (as the document gave them), else none.</summary>
+    /// <summary>Borders of a range: those of the table it lies in, else its paragraph's box (single, automatic
+    /// colour, where the document gave the paragraph borders), else none.</summary>
     public class Borders
     {
         private readonly Range range;
         internal Borders(Range range) { this.range = range; }
         private TableModel Table => range.Document.CellsIn(range.Story, range.Start, Math.Max(range.Start + 1, range.End)).Select(c => c.Table).FirstOrDefault();
-        public WdLineStyle OutsideLineStyle => Table?.BorderStyle ?? WdLineStyle.wdLineStyleNone;
+        private bool Boxed => range.Story.FormatAt(range.Start).ParagraphBorder;
+        public WdLineStyle OutsideLineStyle => Table?.BorderStyle ?? (Boxed ? WdLineStyle.wdLineStyleSingle : WdLineStyle.wdLineStyleNone);
         public WdColorIndex OutsideColorIndex => Table?.BorderColor ?? WdColorIndex.wdAuto;
     }
 }

@@ -25,6 +25,7 @@ namespace Microsoft.Office.Interop.Word
         public WdListType ListType = WdListType.wdListNoNumbering;
         public int ListLevel;
         public int NumId;
+        public bool ParagraphBorder;
         public RevisionMark Revision;
 
         public CharFormat With(Action<CharFormat> change)
@@ -128,8 +129,10 @@ namespace Microsoft.Office.Interop.Word
                 var a = anchors[i].Target as Anchor;
                 if (a == null) { anchors.RemoveAt(i); continue; }
                 if (a == editor) continue;
+                // text put in where a span ends stays out of it; a point there moves after the text
+                bool endsHere = pureInsert && a.end == start && a.start < start;
                 a.start = Shift(a.start, start, end, text.Length, delta, pureInsert, true);
-                a.end = Shift(a.end, start, end, text.Length, delta, pureInsert, false);
+                if (!endsHere) a.end = Shift(a.end, start, end, text.Length, delta, pureInsert, false);
                 if (a.end < a.start) a.end = a.start;
             }
             if (++editsSincePurge > 200)

@@ -32,7 +32,8 @@ namespace WordHost
             this.word = word;
             this.module = module;
             Document = document;
-            window = document.ActiveWindow;
+            // the document's window in Word's object model is this form
+            window = document.NewWindow();
 
             Name = "OpusApp";
             Text = document.Name + " - Word";

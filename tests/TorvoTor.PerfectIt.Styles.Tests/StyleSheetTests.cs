@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using TorvoTor.Logging;
 using TorvoTor.PerfectIt.Core;
+using TorvoTor.PerfectIt.Core.Configuration;
 using TorvoTor.PerfectIt.Core.Preferences;
 using TorvoTor.PerfectIt.Styles;
 using Xunit;
@@ -80,6 +81,34 @@ namespace TorvoTor.PerfectIt.Styles.Tests
       Assert.False(none.BespokeExists);
       Assert.Null(none.FindReplace);
       Assert.Equal(new[] { "(Default)", "House" }, again.GetStyleNames());
+    }
+
+    // a check run as the task pane runs it: the style sheet read for the test, then Test.StartTest
+    private string[] Found(TestTypes testType, string text)
+    {
+      Definitions styles = new Definitions(logger) { CurrentStyle = "(Default)" };
+      StyleResults results = new StyleResults();
+      styles.FillPreferences(ref styles, ref results, (int)testType);
+      Test test = new Test(logger, testType, TestRunTypes.SingleFile, text);
+      test.docTextForRegex = text;
+      test.oStyle = results;
+      test.StartTest();
+      return Enumerable.Range(0, test.arrResultsString.GetLength(0)).Select(i => test.arrResultsString[i, 0] + ">" + test.arrResultsString[i, 1]).ToArray();
+    }
+
+    [Fact]
+    public void EntriesAddedToTheStyleSheetChangeWhatTheChecksFind()
+    {
+      Definitions styles = FirstStart();
+      const string text = "The colour of the sky. I recieve it.";
+      Assert.Empty(Found(TestTypes.PreferredSpelling, text));
+      Assert.Equal(new[] { "recieve>receive" }, Found(TestTypes.CommonTypos, text));
+
+      styles.AddItem(GlobalVar.TestPreferredSpelling, "(Default)", "colour", "color", string.Empty, string.Empty, string.Empty);
+      styles.AddItem(GlobalVar.TestCommonTypos, "(Default)", string.Empty, string.Empty, "recieve", string.Empty, string.Empty);
+
+      Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, text));
+      Assert.Empty(Found(TestTypes.CommonTypos, text));
     }
 
     [Fact]

@@ -118,10 +118,10 @@ namespace IxvoTro
                             ListBox listBoxToUse;
                             if (GetFixPane().buttonSpeedTick.Visible)
                             {
-                                if (GetFixPane().buttonSpeedTick.Checked) listBoxToUse = GetTaskListPane().reverseMatchListBox;
-                                else listBoxToUse = GetTaskListPane().mainMatchListBox;
+                                if (GetFixPane().buttonSpeedTick.Checked) listBoxToUse = GetTaskListPane().FifthListBox;
+                                else listBoxToUse = GetTaskListPane().FourthListBox;
                             }
-                            else listBoxToUse = GetTaskListPane().mainMatchListBox;
+                            else listBoxToUse = GetTaskListPane().FourthListBox;
                             for (int i = 0; i < listBoxToUse.Items.Count; i++)
                             {
                                 try
@@ -129,7 +129,7 @@ namespace IxvoTro
                                     string context = string.Empty;
                                     if (Properties.Settings.Default.MultiDoc)
                                     {
-                                        context = m == 0 ? GetTaskListPane().mainMatchListBox.Items[i].ToString() : GetTaskListPane().reverseMatchListBox.Items[i].ToString();
+                                        context = m == 0 ? GetTaskListPane().FourthListBox.Items[i].ToString() : GetTaskListPane().FifthListBox.Items[i].ToString();
                                     }
 
                                     listBoxToUse.SelectedIndex = i;
@@ -148,9 +148,9 @@ namespace IxvoTro
                                             Fixed = textAfterChange
 
                                         };
-                                        if (GetTaskListPane().buttonUndo.Enabled)
+                                        if (GetTaskListPane().SecondButton.Enabled)
                                         {
-                                            ApplyListboxChanges(GetTaskListPane().buttonUndo, e);
+                                            ApplyListboxChanges(GetTaskListPane().SecondButton, e);
 
                                             fixResultItem.Undone = wordApp.Selection.Text;
                                         }
@@ -259,7 +259,7 @@ namespace IxvoTro
         {
             try
             {
-                AddinModule.CommonProcessOBDELIXBeforeTaskPaneShow(this.WordAppObj as Word._Application, this);
+                global::IxvoTro.AddinModule.CommonProcessOBDELIXBeforeTaskPaneShow(this.WordAppObj as Word._Application, this);
             }
             catch (Exception) { }
         }
@@ -347,7 +347,7 @@ namespace IxvoTro
                         userPreferences.CurrentStyle = styleDefinitions.CurrentStyle;
                         styleDefinitions.UpdateStyleDefinitionsFromDatabase(ref styleDefinitions, ref styleResults);
                         userPreferences.Write();
-                        GetStartOptionsPane().comboBoxStyle.Text = styleDefinitions.CurrentStyle;
+                        GetStartOptionsPane().ChoiceComboBox.Text = styleDefinitions.CurrentStyle;
                         if (FunctionChooser == 25)
                         {
                             styleResults.BespokeExists = styleDefinitions.BespokeExists(FunctionChooser);
@@ -406,26 +406,26 @@ namespace IxvoTro
                 userPreferences.Write();
             }
 
-            GetStartOptionsPane().comboBoxStyle.Items.Clear();
+            GetStartOptionsPane().ChoiceComboBox.Items.Clear();
             UpdateStyleDropDowns(DropDownMethod.emptyARibbonStyleDropDownBox, string.Empty);
             matchTrouble = false;
             for (int x = 0; x <= arrStyles.GetUpperBound(0); x++)
             {
                 if (!string.IsNullOrEmpty(arrStyles[x]))
                 {
-                    GetStartOptionsPane().comboBoxStyle.Items.Add(arrStyles[x]);
+                    GetStartOptionsPane().ChoiceComboBox.Items.Add(arrStyles[x]);
                     UpdateStyleDropDowns(DropDownMethod.fillARibbonStyleDropDownBox, arrStyles[x]);
                     if (styleDefinitions.CurrentStyle == arrStyles[x]) matchTrouble = true;
                 }
             }
             if (matchTrouble)
             {
-                GetStartOptionsPane().comboBoxStyle.Text = styleDefinitions.CurrentStyle;
+                GetStartOptionsPane().ChoiceComboBox.Text = styleDefinitions.CurrentStyle;
                 UpdateStyleDropDowns(DropDownMethod.selectARibbonStyleDropDown, styleDefinitions.CurrentStyle);
             }
             else
             {
-                GetStartOptionsPane().comboBoxStyle.Text = EmbeddedStrings.GetString(-1637673616);
+                GetStartOptionsPane().ChoiceComboBox.Text = EmbeddedStrings.GetString(-1637673616);
                 UpdateStyleDropDowns(DropDownMethod.selectARibbonStyleDropDown, EmbeddedStrings.GetString(-1637673616));
             }
         }
@@ -500,7 +500,7 @@ namespace IxvoTro
 
         private void OnStyleSelectionChanged(object sender, EventArgs e)
         {
-            if (styleDefinitions.CurrentStyle != GetStartOptionsPane().comboBoxStyle.Text) styleDefinitions.CurrentStyle = GetStartOptionsPane().comboBoxStyle.Text;
+            if (styleDefinitions.CurrentStyle != GetStartOptionsPane().ChoiceComboBox.Text) styleDefinitions.CurrentStyle = GetStartOptionsPane().ChoiceComboBox.Text;
             UpdateStyleDropDowns(DropDownMethod.selectARibbonStyleDropDown, styleDefinitions.CurrentStyle);
             SaveStyleSettings();
         }
@@ -517,7 +517,7 @@ namespace IxvoTro
 
             styleDefinitions.CurrentStyle = newStyle;
             UpdateStyleDropDowns(DropDownMethod.selectARibbonStyleDropDown, styleDefinitions.CurrentStyle);
-            GetStartOptionsPane().comboBoxStyle.Text = newStyle;
+            GetStartOptionsPane().ChoiceComboBox.Text = newStyle;
             SaveStyleSettings();
         }
 
@@ -761,7 +761,7 @@ namespace IxvoTro
 
             styleDefinitions.CheckIfReadOnly();
 
-            styleDefinitions.CurrentStyle = GetStartOptionsPane().comboBoxStyle.Text;
+            styleDefinitions.CurrentStyle = GetStartOptionsPane().ChoiceComboBox.Text;
 
             TorvoTor.PerfectIt.Core.Test callingTest = new TorvoTor.PerfectIt.Core.Test(logger, default(TestTypes), TestRunTypes.NoSpecial, string.Empty);
             callingTest.editMode = Test.EditorMode.StyleSheetMode;
@@ -868,52 +868,52 @@ namespace IxvoTro
 
         public void MainMatchListboxVisible()
         {
-            GetTaskListPane().mainMatchListBox.Visible = true;
-            GetTaskListPane().extraMainMatchListBox.Visible = false;
-            GetTaskListPane().reverseMatchListBox.Visible = false;
-            GetTaskListPane().extraReverseMatchListBox.Visible = false;
-            GetTaskListPane().additionalTasksListBox.Visible = false;
-            GetTaskListPane().mainMatchListBox.BringToFront();
+            GetTaskListPane().FourthListBox.Visible = true;
+            GetTaskListPane().ThirdListBox.Visible = false;
+            GetTaskListPane().FifthListBox.Visible = false;
+            GetTaskListPane().SecondListBox.Visible = false;
+            GetTaskListPane().FirstListBox.Visible = false;
+            GetTaskListPane().FourthListBox.BringToFront();
         }
 
         public void ExtraMainMatchListboxVisible()
         {
-            GetTaskListPane().mainMatchListBox.Visible = false;
-            GetTaskListPane().extraMainMatchListBox.Visible = true;
-            GetTaskListPane().reverseMatchListBox.Visible = false;
-            GetTaskListPane().extraReverseMatchListBox.Visible = false;
-            GetTaskListPane().additionalTasksListBox.Visible = false;
-            GetTaskListPane().extraMainMatchListBox.BringToFront();
+            GetTaskListPane().FourthListBox.Visible = false;
+            GetTaskListPane().ThirdListBox.Visible = true;
+            GetTaskListPane().FifthListBox.Visible = false;
+            GetTaskListPane().SecondListBox.Visible = false;
+            GetTaskListPane().FirstListBox.Visible = false;
+            GetTaskListPane().ThirdListBox.BringToFront();
         }
 
         public void ReverseMatchListboxVisible()
         {
-            GetTaskListPane().mainMatchListBox.Visible = false;
-            GetTaskListPane().extraMainMatchListBox.Visible = false;
-            GetTaskListPane().reverseMatchListBox.Visible = true;
-            GetTaskListPane().extraReverseMatchListBox.Visible = false;
-            GetTaskListPane().additionalTasksListBox.Visible = false;
-            GetTaskListPane().reverseMatchListBox.BringToFront();
+            GetTaskListPane().FourthListBox.Visible = false;
+            GetTaskListPane().ThirdListBox.Visible = false;
+            GetTaskListPane().FifthListBox.Visible = true;
+            GetTaskListPane().SecondListBox.Visible = false;
+            GetTaskListPane().FirstListBox.Visible = false;
+            GetTaskListPane().FifthListBox.BringToFront();
         }
 
         public void ExtraReverseMatchListboxVisible()
         {
-            GetTaskListPane().mainMatchListBox.Visible = false;
-            GetTaskListPane().extraMainMatchListBox.Visible = false;
-            GetTaskListPane().reverseMatchListBox.Visible = false;
-            GetTaskListPane().extraReverseMatchListBox.Visible = true;
-            GetTaskListPane().additionalTasksListBox.Visible = false;
-            GetTaskListPane().extraReverseMatchListBox.BringToFront();
+            GetTaskListPane().FourthListBox.Visible = false;
+            GetTaskListPane().ThirdListBox.Visible = false;
+            GetTaskListPane().FifthListBox.Visible = false;
+            GetTaskListPane().SecondListBox.Visible = true;
+            GetTaskListPane().FirstListBox.Visible = false;
+            GetTaskListPane().SecondListBox.BringToFront();
         }
 
         public void AdditionalTasksListboxVisible()
         {
-            GetTaskListPane().mainMatchListBox.Visible = false;
-            GetTaskListPane().extraMainMatchListBox.Visible = false;
-            GetTaskListPane().reverseMatchListBox.Visible = false;
-            GetTaskListPane().extraReverseMatchListBox.Visible = false;
-            GetTaskListPane().additionalTasksListBox.Visible = true;
-            GetTaskListPane().additionalTasksListBox.BringToFront();
+            GetTaskListPane().FourthListBox.Visible = false;
+            GetTaskListPane().ThirdListBox.Visible = false;
+            GetTaskListPane().FifthListBox.Visible = false;
+            GetTaskListPane().SecondListBox.Visible = false;
+            GetTaskListPane().FirstListBox.Visible = true;
+            GetTaskListPane().FirstListBox.BringToFront();
         }
 
         #endregion

@@ -23,28 +23,28 @@ namespace IxvoTro
             switch (FunctionChooser)
             {
                 case 0:
-                    GetTaskListPane().lblQuickNavigation.Text = EmbeddedStrings.GetString(-1637647547);
-                    GetTaskListPane().AdditionalTopLB.Items.Clear();
-                    GetTaskListPane().AdditionalBottomLB.Items.Clear();
-                    GetTaskListPane().lstMainMatch.Items.Clear();
-                    GetTaskListPane().lstReverse.Items.Clear();
-                    ((AbstractProgressBar)GetCurrentTestInfoPane().progressBar).Value = 0;
+                    GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637647547);
+                    GetTaskListPane().ThirdListBox.Items.Clear();
+                    GetTaskListPane().SecondListBox.Items.Clear();
+                    GetTaskListPane().FourthListBox.Items.Clear();
+                    GetTaskListPane().FifthListBox.Items.Clear();
+                    ((AbstractProgressBar)GetCurrentTestInfoPane().ProgressBar).Value = 0;
                     SetRibbonEnabled(true);
                     SetSectionRibbonEnabled(true);
                     GetStartButtonsPane().LowerButton.Text = EmbeddedStrings.GetString(-1637644490);
                     GetStyleTipPane().lblNoFixes.Visible = false;
                     GetStyleTipPane().txtAllChangesMade.Visible = false;
-                    GetStyleTipPane().lblStatusTitle.Text = EmbeddedStrings.GetString(-1637644510);
-                    GetStyleTipPane().txtStatusDetail.Text = string.Empty;
+                    GetStyleTipPane().TipGroupBox.Text = EmbeddedStrings.GetString(-1637644510);
+                    GetStyleTipPane().TipLabel.Text = string.Empty;
                     GetStartInstructionsPane().txtNoFixes.Text = EmbeddedStrings.GetString(-1637644590) + documentName + EmbeddedStrings.GetString(-1637644560);
                     GetStartInstructionsPane().lbTestsToDo.Text = EmbeddedStrings.GetString(-1637674997);
-                    GetFixPane().lblTestName.Text = EmbeddedStrings.GetString(-1637661346);
-                    GetFixPane().txtAdditionalWords.Text = EmbeddedStrings.GetString(-1637661309);
+                    GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
+                    GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
                     GetFixPane().txtGo.Text = string.Empty;
                     GetFixPane().txtWithInitialCaps.Text = string.Empty;
-                    GetFixPane().lblConfigFile.Text = EmbeddedStrings.GetString(-1637661231);
-                    GetFixPane().lblConfigFile.Text = EmbeddedStrings.GetString(-1637661231);
-                    GetErrorPane().ShowMessage(EmbeddedStrings.GetString(-1637659714));
+                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
+                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
+                    GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637659714));
                     startMenuItem.Text = EmbeddedStrings.GetString(-1637664852);
                     fixMenuItem2.Text = EmbeddedStrings.GetString(-1637642926);
                     firstMenuItem.Text = EmbeddedStrings.GetString(-1637642982);
@@ -63,8 +63,8 @@ namespace IxvoTro
                     ignoreAllMenuItem.Enabled = false;
                     fixMenuItem2.Enabled = false;
                     GetTaskListPane().ShowAllPhrases(false);
-                    GetTaskListPane().lblQuickNavigation.Text = EmbeddedStrings.GetString(-1637644575);
-                    GetTaskListPane().lstTopCaps.Items.Clear();
+                    GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637644575);
+                    GetTaskListPane().ThirdListBox.Items.Clear();
                     AdditionalTasksListboxVisible();
                     GetTaskListPane().tbFindOptions.Visible = !hideSecondaryLists;
                     GetTaskListPane().tbOptions.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
@@ -73,11 +73,11 @@ namespace IxvoTro
                     SetSectionRibbonEnabled(true);
                     GetStyleTipPane().lblNoFixes.Visible = false;
                     GetStyleTipPane().txtAllChangesMade.Visible = false;
-                    GetStyleTipPane().lblStatusTitle.Text = EmbeddedStrings.GetString(-1637644671);
-                    GetStyleTipPane().txtStatusDetail.Text = EmbeddedStrings.GetString(-1637644610);
+                    GetStyleTipPane().TipGroupBox.Text = EmbeddedStrings.GetString(-1637644671);
+                    GetStyleTipPane().TipLabel.Text = EmbeddedStrings.GetString(-1637644610);
                     startMenuItem.Text = EmbeddedStrings.GetString(-1637644684);
                     GetStartInstructionsPane().txtNoFixes.Text = documentName + EmbeddedStrings.GetString(-1637644678);
-                    ((AbstractProgressBar)GetCurrentTestInfoPane().progressBar).Value = 100;
+                    ((AbstractProgressBar)GetCurrentTestInfoPane().ProgressBar).Value = 100;
                     fixMenuItem.Enabled = false;
                     checkMenuItem.Enabled = false;
                     allTestsMenuItem.Enabled = true;
@@ -87,12 +87,12 @@ namespace IxvoTro
                     GetTaskListPane().ShowAllPhrases(true);
                     GetTaskListPane().pnHyperLinks.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
                     GetTaskListPane().btnAllPhrases.Visible = !hideSecondaryLists;
-                    GetTaskListPane().lblQuickNavigation.Visible = true;
+                    GetTaskListPane().HeaderLabel.Visible = true;
                     MainMatchListboxVisible();
 
                     SetRibbonEnabled(true);
                     SetSectionRibbonEnabled(false);
-                    GetStyleTipPane().lblStatusTitle.Text = EmbeddedStrings.GetString(-1637644510);
+                    GetStyleTipPane().TipGroupBox.Text = EmbeddedStrings.GetString(-1637644510);
                     GetStyleTipPane().lblNoFixes.Visible = false;
                     GetStyleTipPane().txtAllChangesMade.Visible = false;
                     startMenuItem.Text = EmbeddedStrings.GetString(-1637644684);
@@ -113,7 +113,7 @@ namespace IxvoTro
 
         private void OnAfterTaskPaneShow(System.Object sender, ADXWD.OBDELIXAfterTaskPaneShowEventArgs e)
         {
-            AddinModule.CommonProcessOBDELIXAfterTaskPaneShow((this.WordAppObj as Word._Application), this);
+            global::IxvoTro.AddinModule.CommonProcessOBDELIXAfterTaskPaneShow((this.WordAppObj as Word._Application), this);
             GetStartButtonsPane().UpperButton.Focus();
             SetTaskPanePosition(this.Item.Position);
         }
@@ -140,37 +140,37 @@ namespace IxvoTro
 
         private ListBox GetTopListbox(ref Microsoft.Office.Interop.Word.Range[,] arrReturnRanges, ref string[,] arrReplacementList, ref string[,] arrUndoList, ref MyListBoxProperties arrListProperty)
         {
-            if (GetTaskListPane().IsItTopListbox(GetTaskListPane().lstMainMatch))
+            if (GetTaskListPane().IsItTopListbox(GetTaskListPane().FourthListBox))
             {
                 arrReturnRanges = arrMainMatches;
                 arrReplacementList = fixArray;
                 arrUndoList = functionLabels;
                 arrListProperty = firstListBoxProperties;
-                return GetTaskListPane().lstMainMatch;
+                return GetTaskListPane().FourthListBox;
             }
-            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().lstReverse))
+            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().FifthListBox))
             {
                 arrReturnRanges = arrReverseRanges;
                 arrReplacementList = reverseFixArray;
                 arrUndoList = replacementStrings;
                 arrListProperty = reverseListBox;
-                return GetTaskListPane().lstReverse;
+                return GetTaskListPane().FifthListBox;
             }
-            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().AdditionalTopLB))
+            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().ThirdListBox))
             {
                 arrReturnRanges = arrExtraMainMatches;
                 arrReplacementList = extraFixArray;
                 arrUndoList = extraMainMatchTexts;
                 arrListProperty = extraListBox;
-                return GetTaskListPane().AdditionalTopLB;
+                return GetTaskListPane().ThirdListBox;
             }
-            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().lstTopCaps))
+            else if (GetTaskListPane().IsItTopListbox(GetTaskListPane().ThirdListBox))
             {
                 arrReturnRanges = arrExtraMainMatches;
                 arrReplacementList = extraFixArray;
                 arrUndoList = extraMainMatchTexts;
                 arrListProperty = extraListBox;
-                return GetTaskListPane().lstTopCaps;
+                return GetTaskListPane().ThirdListBox;
             }
             else
             {
@@ -178,7 +178,7 @@ namespace IxvoTro
                 arrReplacementList = extraReverseFixArray;
                 arrUndoList = extraReverseMatchTexts;
                 arrListProperty = errorsListProps;
-                return GetTaskListPane().AdditionalBottomLB;
+                return GetTaskListPane().SecondListBox;
             }
         }
 
@@ -211,7 +211,7 @@ namespace IxvoTro
             RefreshListboxTexts(arrListBox, arrTopPosUndo, arrTopRange, arrTopProperties);
             int intStart = intOldIndex;
             int intEnd = intStart + 1;
-            if (sender == (object)GetTaskListPane().btnApplyAll)
+            if (sender == (object)GetTaskListPane().ThirdButton)
             {
                 intStart = 0;
                 intEnd = arrListBox.Items.Count;
@@ -222,7 +222,7 @@ namespace IxvoTro
                 string strText = arrTopProperties.arrListBoxCurrentText[PointInFunctionOnScreen, intLocation];
                 if (strText != EmbeddedStrings.GetString(-1637647428) && strText != EmbeddedStrings.GetString(-1637643636))
                 {
-                    if (sender == (object)GetTaskListPane().btnApplyAll) { docTesting.UndoClear(); }
+                    if (sender == (object)GetTaskListPane().ThirdButton) { docTesting.UndoClear(); }
                     bool blnSwitchChange = false;
                     bool blnCancelled = false;
 
@@ -274,7 +274,7 @@ namespace IxvoTro
                     }
                     strCurrentText = rgWorking.Text;
 
-                    if (sender == (object)GetTaskListPane().btnApply | sender == (object)GetTaskListPane().btnApplyAll)
+                    if (sender == (object)GetTaskListPane().FirstButton | sender == (object)GetTaskListPane().ThirdButton)
                     {
                         bool blnRanIndifferentToNonPrintable = true;
                         if (!string.IsNullOrEmpty(strCurrentText))
@@ -520,7 +520,7 @@ namespace IxvoTro
                                             objManageWordPositions.ReplaceFunction(ref rgWorking, strNewReplacement);
                                             if (FunctionChooser == 35)
                                             {
-                                                TextAdjuster objValidator = new TextAdjuster(GetFixPane().txtAdditionalWords.Text);
+                                                TextAdjuster objValidator = new TextAdjuster(GetFixPane().upperNoteLabel.Text);
                                                 objValidator.NotACappedPhrase(ref strPhrasesInCaps);
                                             }
                                             break;
@@ -555,7 +555,7 @@ namespace IxvoTro
                         {
                             if (!blnCancelled)
                             {
-                                if (sender != (object)GetTaskListPane().btnApplyAll)
+                                if (sender != (object)GetTaskListPane().ThirdButton)
                                 {
                                     if (!IxvoTro.Properties.Settings.Default.MultiDoc)
                                     {
@@ -575,7 +575,7 @@ namespace IxvoTro
                             RefreshListBoxState(currentTest);
                         }
                     }
-                    else if (sender == (object)GetTaskListPane().btnUndo)
+                    else if (sender == (object)GetTaskListPane().SecondButton)
                     {
                         try
                         {
@@ -847,9 +847,9 @@ namespace IxvoTro
                 RibbonFunctions cmdfunctions = new RibbonFunctions();
                 if (RibbonFunctions.ChooseTests(logger, ref userPreferences, documentName))
                 {
-                    if (userPreferences.BalloonHelp) GetStartOptionsPane().MenuBalloons.Checked = true;
+                    if (userPreferences.BalloonHelp) GetStartOptionsPane().EnableCheckBox.Checked = true;
                     else
-                    { GetStartOptionsPane().MenuBalloons.Checked = false; }
+                    { GetStartOptionsPane().EnableCheckBox.Checked = false; }
                     if (FunctionChooser > 0 & FunctionChooser <= 57) { PrepareRevisionsMode(); }
                     userPreferences.Read(IxvoTro.Properties.Settings.Default.Innodata);
                     arrTestsSelected = userPreferences.TestsSelected;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Word = Microsoft.Office.Interop.Word;
 using ObroVik.ToolbarControls;
 using TorvoTor.Licensing.Core;
 using TorvoTor.Licensing.Core.Entities;

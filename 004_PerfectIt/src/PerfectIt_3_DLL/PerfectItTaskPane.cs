@@ -71,9 +71,9 @@ namespace IxvoTro
 
 		private void SelectMainMatch()
 		{
-			if (arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().cmbMainMatchList.SelectedIndex] != null)
+			if (arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().FourthListBox.SelectedIndex] != null)
 			{
-				arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().cmbMainMatchList.SelectedIndex].Select();
+				arrMainMatches[PointInFunctionOnScreen, GetTaskListPane().FourthListBox.SelectedIndex].Select();
 			}
 			RefreshListBoxState(currentTest);
 			UpdateTaskPaneDisplay();
@@ -81,20 +81,20 @@ namespace IxvoTro
 
 		private void SelectReverseMatch()
 		{
-			arrReverseRanges[PointInFunctionOnScreen, GetTaskListPane().cmbReverseMatchList.SelectedIndex].Select();
+			arrReverseRanges[PointInFunctionOnScreen, GetTaskListPane().FifthListBox.SelectedIndex].Select();
 			RefreshListBoxState(currentTest);
 			UpdateTaskPaneDisplay();
 		}
 
 		private void SelectExtraMainMatch()
 		{
-			arrExtraMainMatches[PointInFunctionOnScreen, GetTaskListPane().cboBonusMainMatchList.SelectedIndex].Select();
+			arrExtraMainMatches[PointInFunctionOnScreen, GetTaskListPane().ThirdListBox.SelectedIndex].Select();
 			RefreshListBoxState(currentTest);
 		}
 
 		private void SelectExtraReverseMatch()
 		{
-			arrExtraReverseRanges[PointInFunctionOnScreen, GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex].Select();
+			arrExtraReverseRanges[PointInFunctionOnScreen, GetTaskListPane().SecondListBox.SelectedIndex].Select();
 			RefreshListBoxState(currentTest);
 		}
 
@@ -121,7 +121,7 @@ namespace IxvoTro
 					}
 					else
 					{
-						GetTaskListPane().btnFixAll.Enabled = true;
+						GetTaskListPane().ThirdButton.Enabled = true;
 						fileWasChanged = true;
 						break;
 					}
@@ -129,7 +129,7 @@ namespace IxvoTro
 			}
 			if (!fileWasChanged)
 			{
-				GetTaskListPane().btnFixAll.Enabled = false;
+				GetTaskListPane().ThirdButton.Enabled = false;
 			}
 
 			var pointOfSelectedIndex = sel.SelectedIndex;
@@ -147,15 +147,15 @@ namespace IxvoTro
 				string type = list.arrListBoxCurrentText[PointInFunctionOnScreen, pointOfSelectedIndex];
 				if (type == Resources.confirmedString)
 					{
-						GetTaskListPane().btnListbox1.Enabled = true;
-						GetTaskListPane().btnListbox2.Enabled = false;
-						GetTaskListPane().btnListbox1.Focus();
+						GetTaskListPane().SecondButton.Enabled = true;
+						GetTaskListPane().FirstButton.Enabled = false;
+						GetTaskListPane().SecondButton.Focus();
 					}
 					else
 				if (type == Resources.fixedString || type == Resources.confirmedAndChangedString || type == Resources.listFixedCorrectString)
 					{
-						GetTaskListPane().btnListbox1.Enabled = false;
-						GetTaskListPane().btnListbox2.Enabled = false;
+						GetTaskListPane().SecondButton.Enabled = false;
+						GetTaskListPane().FirstButton.Enabled = false;
 						GetErrorPane().ClosePopUp();
 					}
 				else
@@ -166,9 +166,9 @@ namespace IxvoTro
 							if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 1]))
 						{
 							breakLog = true;
-							GetTaskListPane().btnListbox1.Enabled = false;
-							GetTaskListPane().btnFixAll.Enabled = false;
-							GetTaskListPane().btnListbox2.Enabled = false;
+							GetTaskListPane().SecondButton.Enabled = false;
+							GetTaskListPane().ThirdButton.Enabled = false;
+							GetTaskListPane().FirstButton.Enabled = false;
 							GetErrorPane().ClosePopUp();
 						}
 					}
@@ -196,15 +196,15 @@ namespace IxvoTro
 						}
 						if (toReplace)
 						{
-							GetTaskListPane().btnListbox2.Enabled = true;
-							GetTaskListPane().btnListbox1.Enabled = false;
-							GetTaskListPane().btnFixAll.Enabled = false;
+							GetTaskListPane().FirstButton.Enabled = true;
+							GetTaskListPane().SecondButton.Enabled = false;
+							GetTaskListPane().ThirdButton.Enabled = false;
 						}
 						else
 						{
-							GetTaskListPane().btnListbox2.Enabled = false;
-							GetTaskListPane().btnListbox1.Enabled = false;
-							GetTaskListPane().btnFixAll.Enabled = false;
+							GetTaskListPane().FirstButton.Enabled = false;
+							GetTaskListPane().SecondButton.Enabled = false;
+							GetTaskListPane().ThirdButton.Enabled = false;
 							breakLog = true;
 						}
 					}
@@ -214,9 +214,9 @@ namespace IxvoTro
 							FunctionChooser == 31)
 						{
 							breakLog = true;
-							GetTaskListPane().btnListbox1.Enabled = false;
-							GetTaskListPane().btnListbox2.Enabled = false;
-							GetTaskListPane().btnFixAll.Enabled = false;
+							GetTaskListPane().SecondButton.Enabled = false;
+							GetTaskListPane().FirstButton.Enabled = false;
+							GetTaskListPane().ThirdButton.Enabled = false;
 							GetErrorPane().ClosePopUp();
 						}
 						else if (FunctionChooser == 20)
@@ -224,25 +224,25 @@ namespace IxvoTro
 								if (arrCountResults[PointInFunctionOnScreen, 4] == 6) //continuity break
 							{
 								breakLog = true;
-								GetTaskListPane().btnListbox1.Enabled = false;
-								GetTaskListPane().btnListbox2.Enabled = false;
-								GetTaskListPane().btnFixAll.Enabled = false;
+								GetTaskListPane().SecondButton.Enabled = false;
+								GetTaskListPane().FirstButton.Enabled = false;
+								GetTaskListPane().ThirdButton.Enabled = false;
 								GetErrorPane().ClosePopUp();
 								}
 							}
 						}
 						if (!breakLog)
 					{
-						GetTaskListPane().btnListbox1.Enabled = false;
-						GetTaskListPane().btnListbox2.Enabled = true;
-						GetTaskListPane().btnListbox2.Focus();
+						GetTaskListPane().SecondButton.Enabled = false;
+						GetTaskListPane().FirstButton.Enabled = true;
+						GetTaskListPane().FirstButton.Focus();
 					}
 				}
 				}
 				if (FunctionChooser == 54 | FunctionChooser == 52 | FunctionChooser == 17 | FunctionChooser == 38 | FunctionChooser == 37 | FunctionChooser == 41)
 				{
-					GetTaskListPane().btnListbox1.Enabled = false;
-					GetTaskListPane().btnListbox2.Enabled = false;
+					GetTaskListPane().SecondButton.Enabled = false;
+					GetTaskListPane().FirstButton.Enabled = false;
 					GetErrorPane().ClosePopUp();
 				}
 			}
@@ -257,7 +257,7 @@ namespace IxvoTro
 		{
 			try
 			{
-				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().cmbReverseMatchList))
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().FifthListBox))
 				{
 					currentViewMode = 4;
 					SelectReverseMatch();
@@ -278,7 +278,7 @@ namespace IxvoTro
 		{
 			try
 			{
-				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().lvwOnlyInBonusToText))
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().SecondListBox))
 				{
 					currentViewMode = 4;
 					SelectExtraReverseMatch();
@@ -296,7 +296,7 @@ namespace IxvoTro
 		{
 			try
 			{
-				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().cboBonusMainMatchList))
+				if (GetTaskListPane().IsItTopListbox(GetTaskListPane().ThirdListBox))
 				{
 					currentViewMode = 4;
 					SelectExtraMainMatch();
@@ -311,82 +311,82 @@ namespace IxvoTro
 		private void UpdateMatchListboxes()
 		{
 			var panel1ToolTip = true;
-			if (GetFixPane().tsbtnShowText.Checked && !GetStyleTipPane().chkBonusMain.Checked)
+			if (GetFixPane().tsbtnShowText.Checked && !GetStyleTipPane().FirstTipCheckBox.Checked)
 			{
 				MainMatchListboxVisible();
-				if (GetTaskListPane().cmbMainMatchList.SelectedIndex == -1)
+				if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
 				{
-					GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+					GetTaskListPane().FourthListBox.SelectedIndex = 0;
 				}
 				else SelectMainMatch();
 			}
 			else
-			if (GetFixPane().tsbtnShowText.Checked && GetStyleTipPane().chkBonusMain.Checked)
+			if (GetFixPane().tsbtnShowText.Checked && GetStyleTipPane().FirstTipCheckBox.Checked)
 			{
 				ExtraMainMatchListboxVisible();
-				if (GetTaskListPane().cboBonusMainMatchList.SelectedIndex == -1)
+				if (GetTaskListPane().ThirdListBox.SelectedIndex == -1)
 				{
-					GetTaskListPane().cboBonusMainMatchList.SelectedIndex = 0;
+					GetTaskListPane().ThirdListBox.SelectedIndex = 0;
 				}
 				SelectExtraMainMatch();
 			}
 			else
-				if (GetFixPane().tsbtnShowSurroundingText.Checked && !GetStyleTipPane().chkBonusReverse.Checked)
+				if (GetFixPane().tsbtnShowSurroundingText.Checked && !GetStyleTipPane().SecondTipCheckBox.Checked)
 			{
 				if (!(FunctionChooser == 23) |
-					(FunctionChooser == 23 && !GetStyleTipPane().chkBonusMain.Checked))
+					(FunctionChooser == 23 && !GetStyleTipPane().FirstTipCheckBox.Checked))
 				{
 					ReverseMatchListboxVisible();
 					panel1ToolTip = false;
-					if (GetTaskListPane().cmbReverseMatchList.SelectedIndex == -1)
+					if (GetTaskListPane().FifthListBox.SelectedIndex == -1)
 					{
-						GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+						GetTaskListPane().FifthListBox.SelectedIndex = 0;
 					}
 					SelectReverseMatch();
 				}
 			}
 			else
-				if (GetFixPane().tsbtnShowSurroundingText.Checked && GetStyleTipPane().chkBonusReverse.Checked)
+				if (GetFixPane().tsbtnShowSurroundingText.Checked && GetStyleTipPane().SecondTipCheckBox.Checked)
 			{
 				ExtraReverseMatchListboxVisible();
 				panel1ToolTip = false;
-				if (GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex == -1)
+				if (GetTaskListPane().SecondListBox.SelectedIndex == -1)
 				{
-					GetTaskListPane().lvwOnlyInBonusToText.SelectedIndex = 0;
+					GetTaskListPane().SecondListBox.SelectedIndex = 0;
 				}
 				SelectExtraReverseMatch();
 			}
 			if (panel1ToolTip)
 			{
-				GetStyleTipPane().chkBonusMain.BringToFront();
-				if (GetTaskListPane().cboBonusMainMatchList.Items.Count > 0)
+				GetStyleTipPane().FirstTipCheckBox.BringToFront();
+				if (GetTaskListPane().ThirdListBox.Items.Count > 0)
 				{
 					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
-					GetStyleTipPane().chkBonusMain.Show();
-					GetStyleTipPane().chkBonusReverse.Hide();
+					GetStyleTipPane().FirstTipCheckBox.Show();
+					GetStyleTipPane().SecondTipCheckBox.Hide();
 				}
 				else
 				{
 					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
-					GetStyleTipPane().chkBonusMain.Hide();
-					GetStyleTipPane().chkBonusReverse.Hide();
+					GetStyleTipPane().FirstTipCheckBox.Hide();
+					GetStyleTipPane().SecondTipCheckBox.Hide();
 				}
 			}
 			else
 			{
-				GetStyleTipPane().chkBonusReverse.BringToFront();
-				GetStyleTipPane().chkBonusMain.BringToFront();
-				if (GetTaskListPane().lvwOnlyInBonusToText.Items.Count > 0)
+				GetStyleTipPane().SecondTipCheckBox.BringToFront();
+				GetStyleTipPane().FirstTipCheckBox.BringToFront();
+				if (GetTaskListPane().SecondListBox.Items.Count > 0)
 				{
 					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
-					GetStyleTipPane().chkBonusReverse.Show();
-					GetStyleTipPane().chkBonusMain.Hide();
+					GetStyleTipPane().SecondTipCheckBox.Show();
+					GetStyleTipPane().FirstTipCheckBox.Hide();
 				}
 				else
 				{
 					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
-					GetStyleTipPane().chkBonusReverse.Hide();
-					GetStyleTipPane().chkBonusMain.Hide();
+					GetStyleTipPane().SecondTipCheckBox.Hide();
+					GetStyleTipPane().FirstTipCheckBox.Hide();
 				}
 			}
 			if (!string.IsNullOrEmpty(GetStyleTipPane().lblBonus.Text))GetStyleTipPane().Visible = true;
@@ -767,11 +767,11 @@ namespace IxvoTro
 
 		private void ApplyListboxItemHeights()
 		{
-			GetTaskListPane().cmbMainMatchList.ItemHeight = Utils.ScaleInt(20);
-			GetTaskListPane().cmbReverseMatchList.ItemHeight = Utils.ScaleInt(20);
-			GetTaskListPane().cboBonusMainMatchList.ItemHeight = Utils.ScaleInt(20);
-			GetTaskListPane().lvwOnlyInBonusToText.ItemHeight = Utils.ScaleInt(20);
-			GetTaskListPane().lstComparingSentencesList.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().FourthListBox.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().FifthListBox.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().ThirdListBox.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().SecondListBox.ItemHeight = Utils.ScaleInt(20);
+			GetTaskListPane().FourthListBox.ItemHeight = Utils.ScaleInt(20);
 		}
 
 		private Image GetTrafficLightIcon(int btnNumber)
@@ -896,20 +896,20 @@ namespace IxvoTro
 			switch (e.VirtualKey)
 			{
                 case (int)Keys.N:
-                    GetErrorPane().btnNextTab.PerformClick();
+                    GetErrorPane().NextButton.PerformClick();
                     break;
                 case (int)Keys.T:
 					if (GetFixPane().tsbtnShowText.Visible && GetFixPane().tsbtnShowSurroundingText.Visible)
 					{
 						if (GetFixPane().tsbtnShowText.Checked)
 						{
-							GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+							GetTaskListPane().FifthListBox.SelectedIndex = 0;
 							SelectReverseMatch();
 							GetFixPane().tsbtnShowSurroundingText.Checked = true;
 						}
 						else
 						{
-							GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+							GetTaskListPane().FourthListBox.SelectedIndex = 0;
 							SelectMainMatch();
 							GetFixPane().tsbtnShowText.Checked = true;
 						}
@@ -935,16 +935,16 @@ namespace IxvoTro
 					MoveToNextFunction(sender, e);
 					break;
 				case (int)Keys.F:
-					GetTaskListPane().btnListbox2.PerformClick();
+					GetTaskListPane().FirstButton.PerformClick();
 					break;
 				case (int)Keys.S:
 					GetStartButtonsPane().btnSkip.PerformClick();
 					break;
 				case (int)Keys.A:
-					GetTaskListPane().btnFixAll.PerformClick();
+					GetTaskListPane().ThirdButton.PerformClick();
 					break;
 				case (int)Keys.U:
-					GetTaskListPane().btnListbox1.PerformClick();
+					GetTaskListPane().SecondButton.PerformClick();
 					break;
 				case (int)Keys.Tab:
 					{
@@ -952,7 +952,7 @@ namespace IxvoTro
 						var nextControl = GetNextControl(focusedControl, true);
 						if (nextControl == null)
 						{
-							if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+							if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 							else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
 							else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
 						}
@@ -967,7 +967,7 @@ namespace IxvoTro
 									nextControl = GetNextControl(nextControl, true);
 									if (nextControl == null)
 									{
-										if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+										if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 										else if (GetStartButtonsPane().Visible) nextControl = GetStartButtonsPane().btnSkip;
 										else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
 										break;
@@ -976,7 +976,7 @@ namespace IxvoTro
 							}
 							catch (Exception)
 							{
-								if (GetTaskListPane().btnListbox2.Visible) nextControl = GetTaskListPane().btnListbox2;
+								if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 								else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
 								else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
 							}
@@ -987,25 +987,25 @@ namespace IxvoTro
 				case (int)Keys.Enter:
 				case (int)Keys.Space:
 					focusedControl = FindFocusedControl(this);
-					if (focusedControl == GetTaskListPane().btnListbox2)
+					if (focusedControl == GetTaskListPane().FirstButton)
 					{
-						GetTaskListPane().btnListbox2.PerformClick();
+						GetTaskListPane().FirstButton.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnListbox1)
+					else if (focusedControl == GetTaskListPane().SecondButton)
 					{
-						GetTaskListPane().btnListbox1.PerformClick();
+						GetTaskListPane().SecondButton.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnFixAll)
+					else if (focusedControl == GetTaskListPane().ThirdButton)
 					{
-						GetTaskListPane().btnFixAll.PerformClick();
+						GetTaskListPane().ThirdButton.PerformClick();
 					}
 					else if (focusedControl == GetErrorPane().btnBack)
 					{
 						GetErrorPane().btnBack.PerformClick();
 					}
-					else if (focusedControl == GetErrorPane().btnNextTab)
+					else if (focusedControl == GetErrorPane().NextButton)
 					{
-						GetErrorPane().btnNextTab.PerformClick();
+						GetErrorPane().NextButton.PerformClick();
 					}
 					else if (focusedControl == GetAdditionalInfoPane().btnExit)
 					{
@@ -1047,64 +1047,64 @@ namespace IxvoTro
 					var list = new MyListBoxProperties();
 					var sel = GetTopListbox(ref newstring, ref values, ref arrs, ref list);
 
-					if (sel == GetTaskListPane().cmbMainMatchList)
+					if (sel == GetTaskListPane().FourthListBox)
 					{
-						if (GetTaskListPane().cmbMainMatchList.SelectedIndex == -1) GetTaskListPane().cmbMainMatchList.SelectedIndex = 0;
+						if (GetTaskListPane().FourthListBox.SelectedIndex == -1) GetTaskListPane().FourthListBox.SelectedIndex = 0;
 						else
-						if ((GetTaskListPane().cmbMainMatchList.SelectedIndex == GetTaskListPane().cmbMainMatchList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
-							|| (GetTaskListPane().cmbMainMatchList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						if ((GetTaskListPane().FourthListBox.SelectedIndex == GetTaskListPane().FourthListBox.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+							|| (GetTaskListPane().FourthListBox.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
 						{
 
 						}
 						else
 						if (e.VirtualKey == (int)Keys.Down)
 						{
-							GetTaskListPane().cmbMainMatchList.SelectedIndex = GetTaskListPane().cmbMainMatchList.SelectedIndex + 1;
+							GetTaskListPane().FourthListBox.SelectedIndex = GetTaskListPane().FourthListBox.SelectedIndex + 1;
 							SelectMainMatch();
 						}
 						else if (e.VirtualKey == (int)Keys.Up)
 						{
-							GetTaskListPane().cmbMainMatchList.SelectedIndex = GetTaskListPane().cmbMainMatchList.SelectedIndex - 1;
+							GetTaskListPane().FourthListBox.SelectedIndex = GetTaskListPane().FourthListBox.SelectedIndex - 1;
 							SelectMainMatch();
 						}
 					}
-					else if (sel == GetTaskListPane().cmbReverseMatchList)
+					else if (sel == GetTaskListPane().FifthListBox)
 					{
-						if (GetTaskListPane().cmbReverseMatchList.SelectedIndex == -1) GetTaskListPane().cmbReverseMatchList.SelectedIndex = 0;
+						if (GetTaskListPane().FifthListBox.SelectedIndex == -1) GetTaskListPane().FifthListBox.SelectedIndex = 0;
 						else
-						if ((GetTaskListPane().cmbReverseMatchList.SelectedIndex == GetTaskListPane().cmbReverseMatchList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
-						    || (GetTaskListPane().cmbReverseMatchList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						if ((GetTaskListPane().FifthListBox.SelectedIndex == GetTaskListPane().FifthListBox.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+						    || (GetTaskListPane().FifthListBox.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
 						{
 
 						}
 						else
 						if (e.VirtualKey == (int)Keys.Down)
 						{
-							GetTaskListPane().cmbReverseMatchList.SelectedIndex = GetTaskListPane().cmbReverseMatchList.SelectedIndex + 1;
+							GetTaskListPane().FifthListBox.SelectedIndex = GetTaskListPane().FifthListBox.SelectedIndex + 1;
 							SelectReverseMatch();
 						}
 						else if (e.VirtualKey == (int)Keys.Up)
 						{
-							GetTaskListPane().cmbReverseMatchList.SelectedIndex = GetTaskListPane().cmbReverseMatchList.SelectedIndex - 1;
+							GetTaskListPane().FifthListBox.SelectedIndex = GetTaskListPane().FifthListBox.SelectedIndex - 1;
 							SelectReverseMatch();
 						}
 					}
-					else if (sel == GetTaskListPane().lstComparingSentencesList)
+					else if (sel == GetTaskListPane().FourthListBox)
 					{
-						if (GetTaskListPane().lstComparingSentencesList.SelectedIndex == -1) GetTaskListPane().lstComparingSentencesList.SelectedIndex = 0;
+						if (GetTaskListPane().FourthListBox.SelectedIndex == -1) GetTaskListPane().FourthListBox.SelectedIndex = 0;
 						else
-						if ((GetTaskListPane().lstComparingSentencesList.SelectedIndex == GetTaskListPane().lstComparingSentencesList.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
-							|| (GetTaskListPane().lstComparingSentencesList.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
+						if ((GetTaskListPane().FourthListBox.SelectedIndex == GetTaskListPane().FourthListBox.Items.Count - 1 && e.VirtualKey == (int)Keys.Down)
+							|| (GetTaskListPane().FourthListBox.SelectedIndex == 0 && e.VirtualKey == (int)Keys.Up))
 						{
 						}
 						else
 						if (e.VirtualKey == (int)Keys.Down)
 						{
-							GetTaskListPane().lstComparingSentencesList.SelectedIndex = GetTaskListPane().lstComparingSentencesList.SelectedIndex + 1;
+							GetTaskListPane().FourthListBox.SelectedIndex = GetTaskListPane().FourthListBox.SelectedIndex + 1;
 						}
 						else if (e.VirtualKey == (int)Keys.Up)
 						{
-							GetTaskListPane().lstComparingSentencesList.SelectedIndex = GetTaskListPane().lstComparingSentencesList.SelectedIndex - 1;
+							GetTaskListPane().FourthListBox.SelectedIndex = GetTaskListPane().FourthListBox.SelectedIndex - 1;
 						}
 					}
 

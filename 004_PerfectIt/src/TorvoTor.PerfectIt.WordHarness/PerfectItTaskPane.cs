@@ -158,7 +158,7 @@ namespace IxvoTro
 					RunAllTests();
 				else
 				{
-					GetTaskListPane().cmbboxTest.SelectedIndex = 6;
+					GetTaskListPane().FirstListBox.SelectedIndex = 6;
 					RunSelectedTask(sender, e);
 				}
 			}
@@ -243,10 +243,10 @@ namespace IxvoTro
 
 		private void LoadMatchesForCurrentPoint()
 		{
-			GetStyleTipPane().mnuActionsFix.Checked = false;
-			GetStyleTipPane().mnuActionsLOOKATME.Checked = false;
-			GetStyleTipPane().mnuActionsFix.Hide();
-			GetStyleTipPane().mnuActionsLOOKATME.Hide();
+			GetStyleTipPane().FirstTipCheckBox.Checked = false;
+			GetStyleTipPane().SecondTipCheckBox.Checked = false;
+			GetStyleTipPane().FirstTipCheckBox.Hide();
+			GetStyleTipPane().SecondTipCheckBox.Hide();
 			bool blnInitialPage = false;
 
 			if (arrCountResults == null)
@@ -281,7 +281,7 @@ namespace IxvoTro
 					GetErrorPane().UpdateScrollButtons(PointInFunctionOnScreen, arrCountResults.GetUpperBound(0));
 
                     firstListBoxProperties.arrListBoxActualText = new string[arrMainMatches.GetUpperBound(0) + 1, arrMainMatches.GetUpperBound(1) + 1];
-                    GetTaskListPane().listboxMainMatches.Items.Clear();
+                    GetTaskListPane().FourthListBox.Items.Clear();
 
                     if (arrExtraMainMatches == null)
                         arrExtraMainMatches = new Range[arrMainMatches.GetUpperBound(0) + 1, arrMainMatches.GetUpperBound(1) + 1];
@@ -427,7 +427,7 @@ namespace IxvoTro
                         extraListBox.CopyActualToCurrent();
 
                         if (intLoop == 0)
-                            GetTaskListPane().listboxMainMatchCurrentText.Items.Clear();
+                            GetTaskListPane().FourthListBox.Items.Clear();
 
                         if (!blnMouseDown)
                         {
@@ -459,20 +459,20 @@ namespace IxvoTro
                                         if (firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647480) | firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647428))
                                             TrafficLightColour = TrafficLight.Green;
 
-                                        AddOrReplaceListItem(GetTaskListPane().listboxMainMatchCurrentText, firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i],
+                                        AddOrReplaceListItem(GetTaskListPane().FourthListBox, firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i],
                                             TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                     }
                                     else if (FunctionChooser == (int)Functions.SolrizaCharts && firstListBoxProperties.arrListBoxActualText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647428))
                                     {
                                         TrafficLightColour = TrafficLight.Green;
-                                        AddOrReplaceListItem(GetTaskListPane().listboxMainMatchCurrentText, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
+                                        AddOrReplaceListItem(GetTaskListPane().FourthListBox, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                     }
                                     else
                                         if (i <= firstListBoxProperties.arrListBoxActualText.GetUpperBound(1) &&
                                             firstListBoxProperties.arrListBoxActualText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647428) && arrMainMatches[PointInFunctionOnScreen, i] != null)
                                     {
                                         TrafficLightColour = TrafficLight.Green;
-                                        AddOrReplaceListItem(GetTaskListPane().listboxMainMatchCurrentText, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
+                                        AddOrReplaceListItem(GetTaskListPane().FourthListBox, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                     }
                                     else if (i + 1 < arrCountResults[PointInFunctionOnScreen, 0])
                                     {
@@ -491,9 +491,9 @@ namespace IxvoTro
                                                             {
                                                                 TrafficLightColour = TrafficLight.Green;
                                                                 if (!IsNullOrEmpty(firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i]))
-                                                                    AddOrReplaceListItem(GetTaskListPane().listboxMainMatchCurrentText, firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i], TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
+                                                                    AddOrReplaceListItem(GetTaskListPane().FourthListBox, firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i], TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                                                 else
-                                                                    AddOrReplaceListItem(GetTaskListPane().listboxMainMatchCurrentText, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
+                                                                    AddOrReplaceListItem(GetTaskListPane().FourthListBox, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                                             }
                                                         }
                                                     }
@@ -509,11 +509,11 @@ namespace IxvoTro
                                 {
                                     if (!IsNullOrEmpty(arrExtraMainMatches[PointInFunctionOnScreen, i].Text))
                                     {
-                                        AddOrReplaceListItem(GetTaskListPane().listboxMainMatches, extraListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i],
+                                        AddOrReplaceListItem(GetTaskListPane().FourthListBox, extraListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i],
                                             TrafficLight.Amber, AddOrReplace.Add, extraListBox, 0);
                                     }
                                 }
-                                GetTaskListPane().listboxMainMatches.SelectedIndex = -1;
+                                GetTaskListPane().FourthListBox.SelectedIndex = -1;
                             }
                         }
                         else
@@ -522,13 +522,13 @@ namespace IxvoTro
                         }
                     }
 
-                    if (GetTaskListPane().listboxMainMatchCurrentText.Items.Count > 0)
+                    if (GetTaskListPane().FourthListBox.Items.Count > 0)
                     {
                         GetFixPane().lbMainMatchInstructions.Text = currentTest.TestType.ReverseInstruction;
 
                         GetErrorPane().SetFunctionInstructions(descriptionTexts[PointInFunctionOnScreen]);
-                        GetFixPane().rdoBtnHideAcceptedText.Visible = displayFlags[1];
-                        GetFixPane().rdoBtnHideIgnoredText.Visible = displayFlags[2];
+                        GetFixPane().upperRadioButton.Visible = displayFlags[1];
+                        GetFixPane().lowerRadioButton.Visible = displayFlags[2];
 
                         if (FunctionChooser == (int)Functions.CustomInstructions)
                             GetFixPane().lbMainMatchInstructions.Text = arrStringResults[PointInFunctionOnScreen, 4];
@@ -539,12 +539,12 @@ namespace IxvoTro
                         {
                             if (displayFlags[4])
                             {
-                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().rdoBtnHideIgnoredText.Top;
-                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().rdoBtnHideAcceptedText.Height + 10;
+                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().lowerRadioButton.Top;
+                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().upperRadioButton.Height + 10;
                             }
                             else
                             {
-                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().rdoBtnHideAcceptedText.Top;
+                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().upperRadioButton.Top;
                                 GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().Height - 30;
                             }
                             GetFixPane().ddlMainMatchesOptions.Text = optionButtonTexts[PointInFunctionOnScreen, 0];
@@ -553,42 +553,42 @@ namespace IxvoTro
                         ShowFunctionProgress();
                         ApplyListboxItemHeights();
                         MainMatchListboxVisible();
-                        if (GetFixPane().rdoBtnHideAcceptedText.Visible)
+                        if (GetFixPane().upperRadioButton.Visible)
                         {
                             GetFixPane().SelectingInCode = true;
-                            GetFixPane().rdoBtnHideAcceptedText.Select();
+                            GetFixPane().upperRadioButton.Select();
                             GetFixPane().SelectingInCode = false;
                         }
 
-                        if (GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex == -1)
+                        if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
                         {
                             if (!blnMouseDown)
                             {
                                 try
                                 {
                                     if (FunctionChooser == (int)Functions.AMPicturesAlone | FunctionChooser == (int)Functions.AsteriskSignificance)
-                                        GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = 1;
+                                        GetTaskListPane().FourthListBox.SelectedIndex = 1;
                                     else
                                     {
                                         if (FunctionChooser == (int)Functions.IsItOrItIs)
                                         {
-                                            for (int i = 0; i <= GetTaskListPane().listboxMainMatchCurrentText.Items.Count - 1; i++)
+                                            for (int i = 0; i <= GetTaskListPane().FourthListBox.Items.Count - 1; i++)
                                             {
                                                 if (firstListBoxProperties.arrListBoxCurrentText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637648311))
                                                 {
-                                                    GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = i;
+                                                    GetTaskListPane().FourthListBox.SelectedIndex = i;
                                                     break;
                                                 }
                                             }
                                         }
                                         else
-                                            GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = 0;
+                                            GetTaskListPane().FourthListBox.SelectedIndex = 0;
                                     }
                                 }
                                 catch (Exception)
                                 {
-                                    if (GetTaskListPane().listboxMainMatchCurrentText.Items.Count > 0)
-                                        GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = 0;
+                                    if (GetTaskListPane().FourthListBox.Items.Count > 0)
+                                        GetTaskListPane().FourthListBox.SelectedIndex = 0;
                                     else
                                         RunSelectedTests();
                                 }
@@ -599,13 +599,13 @@ namespace IxvoTro
                             if (FunctionChooser == (int)Functions.DoubleSpaceOneHundred)
                             {
                                 if (arrCountResults[PointInFunctionOnScreen, 4] == 6)
-                                    GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = 1;
+                                    GetTaskListPane().FourthListBox.SelectedIndex = 1;
                             }
                         }
                     }
 
-                    GetTaskListPane().listboxReverseCurrentText.Items.Clear();
-                    GetTaskListPane().listboxReverseMatches.Items.Clear();
+                    GetTaskListPane().FifthListBox.Items.Clear();
+                    GetTaskListPane().FifthListBox.Items.Clear();
 
                     if (arrReverseRanges != null)
                     {
@@ -719,13 +719,13 @@ namespace IxvoTro
                                                 if (reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647480) | reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647428))
                                                     TrafficLightColour = TrafficLight.Green;
 
-                                                AddOrReplaceListItem(GetTaskListPane().listboxReverseCurrentText, reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i],
+                                                AddOrReplaceListItem(GetTaskListPane().FifthListBox, reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i],
                                                     TrafficLightColour, AddOrReplace.Add, reverseListBox, 0);
                                             }
                                             else if (reverseListBox.arrListBoxActualText[PointInFunctionOnScreen, i] == EmbeddedStrings.GetString(-1637647428))
                                             {
                                                 TrafficLightColour = TrafficLight.Green;
-                                                AddOrReplaceListItem(GetTaskListPane().listboxReverseCurrentText, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
+                                                AddOrReplaceListItem(GetTaskListPane().FifthListBox, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, firstListBoxProperties, 0);
                                             }
                                         }
                                         else
@@ -744,9 +744,9 @@ namespace IxvoTro
                                                                 {
                                                                     TrafficLightColour = TrafficLight.Green;
                                                                     if (!IsNullOrEmpty(reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i]))
-                                                                        AddOrReplaceListItem(GetTaskListPane().listboxReverseCurrentText, reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i], TrafficLightColour, AddOrReplace.Add, reverseListBox, 0);
+                                                                        AddOrReplaceListItem(GetTaskListPane().FifthListBox, reverseListBox.arrListBoxCurrentText[PointInFunctionOnScreen, i], TrafficLightColour, AddOrReplace.Add, reverseListBox, 0);
                                                                     else
-                                                                        AddOrReplaceListItem(GetTaskListPane().listboxReverseCurrentText, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, reverseListBox, 0);
+                                                                        AddOrReplaceListItem(GetTaskListPane().FifthListBox, EmbeddedStrings.GetString(-1637647428), TrafficLightColour, AddOrReplace.Add, reverseListBox, 0);
                                                                 }
                                                             }
                                                         }
@@ -762,7 +762,7 @@ namespace IxvoTro
                                     {
                                         if (!IsNullOrEmpty(arrExtraReverseRanges[PointInFunctionOnScreen, i].Text))
                                         {
-                                            AddOrReplaceListItem(GetTaskListPane().listboxReverseMatches, errorsListProps.arrListBoxCurrentText[PointInFunctionOnScreen, i],
+                                            AddOrReplaceListItem(GetTaskListPane().FifthListBox, errorsListProps.arrListBoxCurrentText[PointInFunctionOnScreen, i],
                                                 TrafficLight.Amber, AddOrReplace.Add, errorsListProps, 0);
                                         }
                                     }
@@ -781,10 +781,10 @@ namespace IxvoTro
                         Refresh();
                     }
 
-                    GetTaskListPane().listboxReverseCurrentText.SelectedIndex = -1;
-                    GetTaskListPane().listboxReverseMatches.SelectedIndex = -1;
+                    GetTaskListPane().FifthListBox.SelectedIndex = -1;
+                    GetTaskListPane().FifthListBox.SelectedIndex = -1;
 
-                    if (!GetFixPane().rdoBtnHideIgnoredText.Visible & GetFixPane().rdoBtnHideAcceptedText.Visible)
+                    if (!GetFixPane().lowerRadioButton.Visible & GetFixPane().upperRadioButton.Visible)
                         GetFixPane().ddlMainMatchesOptions.Text = editedTexts[PointInFunctionOnScreen, 0];
                 }
                 else
@@ -801,12 +801,12 @@ namespace IxvoTro
                 int intTestProgress = currentTest.UpdateProgress(FunctionChooser, PointInFunctionOnScreen, arrCountResults.GetUpperBound(0), arrTestsSelected);
 
                 if (intTestProgress >= 0)
-                    if (intTestProgress <= GetCurrentTestInfoPane().ProgressBar1.Maximum)
-                        GetCurrentTestInfoPane().ProgressBar1.Value = intTestProgress;
+                    if (intTestProgress <= GetCurrentTestInfoPane().ProgressBar.Maximum)
+                        GetCurrentTestInfoPane().ProgressBar.Value = intTestProgress;
 
                 if (!blnMouseDown)
                 {
-                    if ((FunctionChooser == (int)Functions.HeadingNumbering & GetTaskListPane().listboxMainMatchCurrentText.Items.Count > 0 & PointInFunctionOnScreen == 1))
+                    if ((FunctionChooser == (int)Functions.HeadingNumbering & GetTaskListPane().FourthListBox.Items.Count > 0 & PointInFunctionOnScreen == 1))
                         ShowBalloonTip(StringTable.TableMode.Error);
                     else
                     {
@@ -824,7 +824,7 @@ namespace IxvoTro
                     }
                 }
 
-                if (GetFixPane().rdoBtnHideIgnoredText.Visible)
+                if (GetFixPane().lowerRadioButton.Visible)
                 {
                     if (!blnMouseDown)
                     {
@@ -883,7 +883,7 @@ namespace IxvoTro
                 progressState.LoadedFlags[1] = true;
                 if (blnMouseDown == false)
                 {
-                    GetFixPane().rdoBtnHideAcceptedText.Checked = true;
+                    GetFixPane().upperRadioButton.Checked = true;
                     UpdateMatchListboxes();
                 }
 
@@ -910,8 +910,8 @@ namespace IxvoTro
                 blnMouseDown = false;
                 PointInFunctionOnScreen = GetErrorPane().APRScroll.Value - 1;
                 LoadMatchesForCurrentPoint();
-                if (GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex == -1)
-                    GetTaskListPane().listboxMainMatchCurrentText.SelectedIndex = 0;
+                if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
+                    GetTaskListPane().FourthListBox.SelectedIndex = 0;
             }
             catch (Exception error)
             {

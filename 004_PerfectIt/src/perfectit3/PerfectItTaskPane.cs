@@ -93,7 +93,7 @@ namespace IxvoTro
             {
                 LoadMatchesForCurrentPoint();
             }
-            else if (userPreferences.JumpLocation && sender == GetTaskListPane().lbChanges)
+            else if (userPreferences.JumpLocation && sender == GetTaskListPane().FourthListBox)
             {
                 int iCurrentSelection = myList.SelectedIndex;
                 if (myList.Items.Count > iCurrentSelection + 1)
@@ -211,7 +211,7 @@ namespace IxvoTro
             {
                 bool proceed = true;
                 string ReportLog;
-                switch (GetTaskListPane().lstvwCommands.SelectedIndex)
+                switch (GetTaskListPane().FirstListBox.SelectedIndex)
                 {
                     case 0:
                         ReportLog = GenerateAbbreviationTable();
@@ -321,7 +321,7 @@ namespace IxvoTro
                     TestsAvailable TAvailable = new TestsAvailable();
                     string[,] arrAdditionalTestList = TAvailable.AdditionalTaskList(Settings.Default.Solriza);
                     PointInFunctionOnScreen = 0;
-                    AddOrReplaceListItem(GetTaskListPane().lstvwCommands, arrAdditionalTestList[GetTaskListPane().lstvwCommands.SelectedIndex, 0], TrafficLight.Green, AddOrReplace.Replace, additionalTasksListBoxProperties, GetTaskListPane().lstvwCommands.SelectedIndex);
+                    AddOrReplaceListItem(GetTaskListPane().FirstListBox, arrAdditionalTestList[GetTaskListPane().FirstListBox.SelectedIndex, 0], TrafficLight.Green, AddOrReplace.Replace, additionalTasksListBoxProperties, GetTaskListPane().FirstListBox.SelectedIndex);
                 }
             }
             catch (Exception ex)
@@ -816,7 +816,7 @@ namespace IxvoTro
                 }
                 else
                 {
-                    GetTaskListPane().lstvwCommands.SelectedIndex = 0;
+                    GetTaskListPane().FirstListBox.SelectedIndex = 0;
                     RunSelectedTask(sender, e);
                 }
             }
@@ -918,7 +918,7 @@ namespace IxvoTro
                             else this.Text = documentName + Solriza.PerfectIt.Constants.Colon + licenseModel.CurrentLicense.Name;
                             hideSecondaryLists = true;
                             GetTaskListPane().lblOr.Visible = false;
-                            GetTaskListPane().bttnGetLicenseDemo.Visible = false;
+                            GetTaskListPane().FifthButton.Visible = false;
                         }
                     }
                 }

@@ -463,7 +463,7 @@ namespace TorvoTor.PerfectIt.Styles
             }
         }
 
-        // the settings of DefaultStyleSheet.sql (all, or the one named) that the style sheet has not got
+        // the settings of DefaultStyleSheet.sql (the tests' and the editor's options: all, or the one named) that the style sheet has not got
         private void AddMissingSettings(SqlCeConnection connection, string strStyle, string strOnly)
         {
             const string strTemp = "DefaultStyleSheetRows";
@@ -471,7 +471,7 @@ namespace TorvoTor.PerfectIt.Styles
             CreateStyleTable(connection, strTemp, File.ReadAllText(ShippedFile(strSCHEMA_FILE)), File.ReadAllText(ShippedFile(strDEFAULT_STYLE_FILE)));
             try
             {
-                foreach (DataRow row in Select(connection, "SELECT CheckNumber, TestName, Description, [Value], CheckType, CheckGroup FROM " + Table(strTemp) + " WHERE CheckNumber > 0 AND Description IS NOT NULL").Rows)
+                foreach (DataRow row in Select(connection, "SELECT CheckNumber, TestName, Description, [Value], CheckType, CheckGroup FROM " + Table(strTemp) + " WHERE CheckNumber >= 0 AND Description IS NOT NULL").Rows)
                 {
                     string strName = Convert.ToString(row["Description"]);
                     if (!string.IsNullOrEmpty(strOnly) && strName != strOnly) continue;

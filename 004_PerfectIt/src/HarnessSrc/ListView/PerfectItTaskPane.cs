@@ -92,14 +92,14 @@ namespace IxvoTro
 
 					if (!Properties.Settings.Default.MultiDoc)
 					{
-						GetErrorPane().SetStatusText(EmbeddedStrings.GetString(-1637647454));
-						GetFixPane().CheckingLabel.Text = EmbeddedStrings.GetString(-1637661346);
-						GetFixPane().HeadingLabel.Text = EmbeddedStrings.GetString(-1637661309);
+						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647454));
+						GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
+						GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
 						GetFixPane().OutsideBorderLabel.Text = string.Empty;
 						GetFixPane().InsideBorderLabel.Text = string.Empty;
-						GetFixPane().SourceMaterialLabel.Text = EmbeddedStrings.GetString(-1637661231);
-						GetErrorPane().SetTitleText(EmbeddedStrings.GetString(-1637659714));
-						GetTaskListPane().PreferencesGroup.Text = EmbeddedStrings.GetString(-1637647547);
+						GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
+						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637659714));
+						GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637647547);
 						GetTaskListPane().ColouredList.Items.Clear();
 						GetTaskListPane().LimitList.Items.Clear();
 						GetTaskListPane().OrderList.Items.Clear();
@@ -835,17 +835,17 @@ namespace IxvoTro
 									localtest = false;
 
 								if (localtest)
-									GetErrorPane().SetStatusText(EmbeddedStrings.GetString(-1637647710));
+									GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647710));
 								else
-									GetErrorPane().SetStatusText(EmbeddedStrings.GetString(-1637647777));
+									GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647777));
 							}
 							else
-								GetErrorPane().SetStatusText(EmbeddedStrings.GetString(-1637647710));
+								GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647710));
 						}
 
 						else
 						{
-							GetErrorPane().SetStatusText(EmbeddedStrings.GetString(-1637647759));
+							GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647759));
 						}
 
 						int intResult = currentTest.UpdateProgress(FunctionChooser, 0, 0, arrTestsSelected);
@@ -918,7 +918,7 @@ namespace IxvoTro
 								errorSummary += EmbeddedStrings.GetString(-1637647993);
 						}
 
-						GetErrorPane().SetStatusText(strMsg);
+						GetErrorPane().SetGroupTitle(strMsg);
 						waitForm.AddInstruction(strMsg, string.Empty);
 						Refresh();
 
@@ -963,7 +963,7 @@ namespace IxvoTro
 
 				for (int i = 0; i <= arrsts.GetUpperBound(0); i++)
 				{
-					AddOrReplaceListItem(GetTaskListPane().AdditionalTasksList, arrsts[i, 0], TrafficLight.Amber, AddOrReplace.Add,
+					AddOrReplaceListItem(GetTaskListPane().FirstListBox, arrsts[i, 0], TrafficLight.Amber, AddOrReplace.Add,
 						additionalTasksListBoxProperties, 0);
 				}
 

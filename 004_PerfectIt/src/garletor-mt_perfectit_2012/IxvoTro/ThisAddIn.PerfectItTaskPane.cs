@@ -7,21 +7,21 @@ namespace IxvoTro
     {
         private void UpdateTaskPaneDisplay()
         {
-            if (GetTaskListPane().TestResultControl.Items.Count > 0)
+            if (GetTaskListPane().FourthListBox.Items.Count > 0)
             {
-                GetStyleTipPane().WorksheetControl.Text = currentTest.DescriptionForBonusLocations();
+                GetStyleTipPane().TipLabel.Text = currentTest.DescriptionForBonusLocations();
                 GetStyleTipPane().WorksheetControlPanel.Show();
             }
             else
             {
-                GetStyleTipPane().WorksheetControl.Text = currentTest.TestType.StyleTip;
+                GetStyleTipPane().TipLabel.Text = currentTest.TestType.StyleTip;
             }
             if (GetFixPane().BeforeBox.Visible)
             {
                 int Count1 = 0;
                 if (!blnMouseDown)
                 {
-                    Count1 = GetTaskListPane().FindBoxDropDown.SelectedIndex;
+                    Count1 = GetTaskListPane().ThirdListBox.SelectedIndex;
                 }
                 bool blnBespoke = false;
                 blnBespoke = currentTest.IsItBespoke(arrCountResults, PointInFunctionOnScreen);
@@ -30,7 +30,7 @@ namespace IxvoTro
 
                 if (!blnBespoke)
                 {
-                    GetErrorPane().SetDescription(descriptionTexts[PointInFunctionOnScreen]);
+                    GetErrorPane().SetMessage(descriptionTexts[PointInFunctionOnScreen]);
 
                     switch (FunctionChooser)
                     {
@@ -39,7 +39,7 @@ namespace IxvoTro
                             {
                                 if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 4]) == false)
                                 {
-                                    GetStyleTipPane().WorksheetControl.Text = ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 4], string.Empty);
+                                    GetStyleTipPane().TipLabel.Text = ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 4], string.Empty);
                                     GetStyleTipPane().Visible = true;
                                 }
                             }
@@ -50,7 +50,7 @@ namespace IxvoTro
                             {
                                 if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
                                 {
-                                    GetStyleTipPane().WorksheetControl.Text = ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], string.Empty);
+                                    GetStyleTipPane().TipLabel.Text = ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], string.Empty);
                                     GetStyleTipPane().Visible = true;
                                 }
                             }
@@ -63,19 +63,19 @@ namespace IxvoTro
                     switch (FunctionChooser)
                     {
                         case 13:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648282));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648282));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 5]) == false)
                             {
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 5];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 5];
                             }
                             break;
                         case 19:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648351));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648351));
                             if (continueTesting == false)
                             {
                                 if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 5]) == false)
                                 {
-                                    GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 5];
+                                    GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 5];
                                     GetStyleTipPane().Visible = true;
                                 }
                             }
@@ -85,121 +85,121 @@ namespace IxvoTro
                             switch (arrCountResults[PointInFunctionOnScreen, 3])
                             {
                                 case 1:
-                                    GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648407) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
+                                    GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648407) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
                                     break;
                                 case 2:
                                     if (arrStringResults[PointInFunctionOnScreen, 0].Substring(0, 1) != EmbeddedStrings.GetString(-1637648466))
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648554) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648554) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
                                     else
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648530) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648530) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473));
                                     break;
                                 case 3:
-                                    GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648594) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648751));
+                                    GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648594) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648751));
                                     break;
                             }
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
                             {
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                                 GetStyleTipPane().Visible = true;
                             }
                             else
                             {
-                                GetStyleTipPane().WorksheetControl.Text = string.Empty;
+                                GetStyleTipPane().TipLabel.Text = string.Empty;
                                 GetStyleTipPane().Visible = false;
                             }
 
                             break;
                         case 20:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648718));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648718));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
                             {
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             }
                             else
                             {
                                 switch (arrCountResults[PointInFunctionOnScreen, 3])
                                 {
                                     case 1:
-                                        GetStyleTipPane().WorksheetControl.Text = EmbeddedStrings.GetString(-1637648821) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473);
+                                        GetStyleTipPane().TipLabel.Text = EmbeddedStrings.GetString(-1637648821) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473);
                                         break;
                                     case 2:
-                                        GetStyleTipPane().WorksheetControl.Text = EmbeddedStrings.GetString(-1637648872) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473);
+                                        GetStyleTipPane().TipLabel.Text = EmbeddedStrings.GetString(-1637648872) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648473);
                                         break;
                                     case 3:
-                                        GetStyleTipPane().WorksheetControl.Text = EmbeddedStrings.GetString(-1637648856) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648751);
+                                        GetStyleTipPane().TipLabel.Text = EmbeddedStrings.GetString(-1637648856) + arrStringResults[PointInFunctionOnScreen, 0] + EmbeddedStrings.GetString(-1637648751);
                                         break;
                                 }
                             }
                             break;
                         case 9:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648898));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648898));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 4]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 4];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 4];
                             break;
                         case 12:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637648961));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637648961));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             break;
                         case 39:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649026));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649026));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             break;
                         case 8:
-                            GetStyleTipPane().WorksheetControl.Text = null;
+                            GetStyleTipPane().TipLabel.Text = null;
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetErrorPane().SetDescription(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetDescription()));
+                                GetErrorPane().SetMessage(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetMessage()));
                             else if (blnBespoke == true)
-                                GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649105));
+                                GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649105));
 
                             break;
                         case 14:
-                            GetStyleTipPane().WorksheetControl.Text = null;
+                            GetStyleTipPane().TipLabel.Text = null;
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetErrorPane().SetDescription(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetDescription()));
+                                GetErrorPane().SetMessage(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetMessage()));
                             else if (blnBespoke == true)
                             {
                                 switch (arrCountResults[PointInFunctionOnScreen, 2])
                                 {
                                     case 2:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649158));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649158));
                                         break;
                                     case 7:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649270));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649270));
                                         break;
                                     case 12:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649307));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649307));
                                         break;
                                     case 6:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649352));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649352));
                                         break;
                                     case 3:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649409));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649409));
                                         break;
                                     case 1:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649484));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649484));
                                         break;
                                     case 4:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649547));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649547));
                                         break;
                                     case 5:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649657));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649657));
                                         break;
                                     case 0:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649710));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649710));
                                         break;
                                     case 8:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649685));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649685));
                                         break;
                                     case 9:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649751));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649751));
                                         break;
                                     case 10:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649816));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649816));
                                         break;
                                     case 11:
-                                        GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637649959));
+                                        GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637649959));
                                         break;
                                 }
                             }
@@ -210,49 +210,49 @@ namespace IxvoTro
                         case 3:
                         case 4:
                             if (FunctionChooser == 1 || FunctionChooser == 2)
-                                GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650047));
+                                GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650047));
                             else
-                                GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650099));
+                                GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650099));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             else
-                                GetStyleTipPane().WorksheetControl.Text = string.Empty;
+                                GetStyleTipPane().TipLabel.Text = string.Empty;
                             break;
                         case 6:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650168));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650168));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             else
-                                GetStyleTipPane().WorksheetControl.Text = string.Empty;
+                                GetStyleTipPane().TipLabel.Text = string.Empty;
                             break;
                         case 21:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650205));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650205));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 2];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 2];
                             else
-                                GetStyleTipPane().WorksheetControl.Text = string.Empty;
+                                GetStyleTipPane().TipLabel.Text = string.Empty;
                             break;
                         case 35:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650261));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650261));
                             if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 3]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[PointInFunctionOnScreen, 3];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[PointInFunctionOnScreen, 3];
                             else
-                                GetStyleTipPane().WorksheetControl.Text = string.Empty;
+                                GetStyleTipPane().TipLabel.Text = string.Empty;
                             break;
                         case 36:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637650410));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637650410));
                             break;
                         case 44:
                         case 45:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637642276));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637642276));
                             if (string.IsNullOrEmpty(arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3];
                             break;
                         case 46:
                         case 47:
-                            GetErrorPane().SetDescription(EmbeddedStrings.GetString(-1637642367));
+                            GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637642367));
                             if (string.IsNullOrEmpty(arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3]) == false)
-                                GetStyleTipPane().WorksheetControl.Text = arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3];
+                                GetStyleTipPane().TipLabel.Text = arrStringResults[arrCountResults[PointInFunctionOnScreen, 5], 3];
                             break;
                     }
 
@@ -639,7 +639,7 @@ namespace IxvoTro
             {
                 int Count1 = 0;
                 if (!blnMouseDown)
-                    Count1 = GetTaskListPane().FindBoxDropDown.SelectedIndex;
+                    Count1 = GetTaskListPane().ThirdListBox.SelectedIndex;
                 else if (FunctionChooser == 31)
                 {
                     Count1 = 1;
@@ -690,7 +690,7 @@ namespace IxvoTro
                                                 {
                                                     if (lowr == split[index - 1].ToUpper())
                                                     {
-                                                        GetStyleTipPane().WorksheetControl.Text = split[index];
+                                                        GetStyleTipPane().TipLabel.Text = split[index];
                                                         GetStyleTipPane().Visible = true;
                                                         break;
                                                     }
@@ -710,23 +710,23 @@ namespace IxvoTro
                 {
                     if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
                     {
-                        GetErrorPane().SetDescription(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetDescription()));
+                        GetErrorPane().SetMessage(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetMessage()));
                     }
                 }
                 else if (FunctionChooser == 7)
                 {
                     if (string.IsNullOrEmpty(arrStringResults[PointInFunctionOnScreen, 2]) == false)
-                        GetErrorPane().SetDescription(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetDescription()));
+                        GetErrorPane().SetMessage(ResolveDisplayText(arrStringResults[PointInFunctionOnScreen, 2], GetErrorPane().GetMessage()));
                     else
-                        GetErrorPane().SetDescription(arrStringResults[PointInFunctionOnScreen, 2]);
+                        GetErrorPane().SetMessage(arrStringResults[PointInFunctionOnScreen, 2]);
                 }
             }
 
             if (continueTesting == false)
             {
-                if (string.IsNullOrEmpty(GetStyleTipPane().WorksheetControl.Text) == false)
+                if (string.IsNullOrEmpty(GetStyleTipPane().TipLabel.Text) == false)
                 {
-                    System.Windows.Forms.Label texts1 = GetStyleTipPane().WorksheetControl;
+                    System.Windows.Forms.Label texts1 = GetStyleTipPane().TipLabel;
                     if (texts1.Text.IndexOf(EmbeddedStrings.GetString(-1637642969)) == 0)
                         texts1.Text = string.Empty;
                     else if (texts1.Text.IndexOf(EmbeddedStrings.GetString(-1637643055)) == 0)
@@ -749,9 +749,9 @@ namespace IxvoTro
                     GetStyleTipPane().Visible = false;
                 }
 
-                if (GetTaskListPane().MatchListControl.Items.Count == 500 || GetTaskListPane().FindBoxDropDown.Items.Count == 500)
+                if (GetTaskListPane().FourthListBox.Items.Count == 500 || GetTaskListPane().ThirdListBox.Items.Count == 500)
                 {
-                    System.Windows.Forms.Label texts2 = GetStyleTipPane().WorksheetControl;
+                    System.Windows.Forms.Label texts2 = GetStyleTipPane().TipLabel;
                     if (string.IsNullOrEmpty(texts2.Text) == false)
                     {
                         if (texts2.Text.Substring(texts2.Text.Length - 1, 1) != EmbeddedStrings.GetString(-1637675063))

@@ -109,6 +109,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             lookup = dicCount.Keys.Where(w => w.Length >= 4 && !lstExclude.Contains(w)).ToLookup(w => w.Length);
             string strPrevent = string.IsNullOrEmpty(preventDuplicates) ? string.Empty : preventDuplicates.ToLower();
 
+            // words by length and first letter: a pair starts with the same letter
+            ILookup<string, string> lookupStart = lookup.SelectMany(g => g).ToLookup(w => w.Length + w.Substring(0, 1));
+
             foreach (IGrouping<int, string> oGroup in lookup.OrderBy(g => g.Key))
             {
                 OnProgressUpdated?.Invoke(1, 0, 0, 0);
@@ -116,7 +119,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 foreach (string strWord in oGroup)
                 {
                     // compare with words of the same length and one letter longer
-                    foreach (string strOther in oGroup.Concat(lookup[oGroup.Key + 1]))
+                    string strStart = strWord.Substring(0, 1);
+                    foreach (string strOther in lookupStart[oGroup.Key + strStart].Concat(lookupStart[(oGroup.Key + 1) + strStart]))
                     {
                         if (strOther.Length == strWord.Length && string.CompareOrdinal(strOther, strWord) <= 0) continue;
                         if (strOther.Length < 5) continue;

@@ -1,7 +1,7 @@
 using System;
 using ObroVik.WD;
 using TorvoTor.PerfectIt.Core.Gather;
-using w = Word;
+using w = Microsoft.Office.Interop.Word;
 
 namespace IxvoTro
 {

@@ -266,7 +266,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 if (!string.IsNullOrEmpty(strSearch))
                 {
                     strSearch = strSearch.Substring(1, strSearch.Length - 2);
-                    arrAcroLocations = strSearch.Split(';');
+                    arrAcroLocations = strSearch.Split('¬');
                     for (int i = 0; i <= arrAcroLocations.GetUpperBound(0); i++)
                     {
                         for (int y = 0; y < 4; y++)
@@ -327,7 +327,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 {
                     if (!string.IsNullOrEmpty(strCheckString))
                     {
-                        arrCheckAcronymMatches = strCheckString.Split(';');
+                        arrCheckAcronymMatches = strCheckString.Split('¬');
                         ArrayAdjuster oSA = new ArrayAdjuster(arrCheckAcronymMatches);
                         arrCheckAcronymMatches = oSA.SortItRevOneD();
                         strSplitMe = fnString(15) + oSA.fnBigPattern(false);
@@ -343,7 +343,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     }
 
                     strAcronymMatches = strAcronymMatches.Substring(1, strAcronymMatches.Length - 1);
-                    arrCheckAcronymMatches = strAcronymMatches.Split(';');
+                    arrCheckAcronymMatches = strAcronymMatches.Split('¬');
                     ArrayAdjuster oSa = new ArrayAdjuster(arrCheckAcronymMatches);
                     arrCheckAcronymMatches = oSa.SortItRevOneD();
                     strSplitMe = fnString(21) + oSa.fnBigPattern(false);
@@ -571,7 +571,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrList = ListOfAllAcronyms.Split(';');
+            string[] arrList = ListOfAllAcronyms.Split('¬');
             string strSearch = "¬";
             for (i = 0; i < arrList.Length; i++)
             {
@@ -582,7 +582,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrDefinitions = strSearch.Split(';');
+            string[] arrDefinitions = strSearch.Split('¬');
             ArrayAdjuster oSA = new ArrayAdjuster(arrDefinitions);
             oSA.SortItRevOneD();
             arrAcronymMatches = new string[arrDefinitions.Length, 18];

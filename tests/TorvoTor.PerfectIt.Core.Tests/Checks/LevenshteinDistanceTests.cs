@@ -1,0 +1,84 @@
+using TorvoTor.PerfectIt.Core.Wrappers;
+using TorvoTor.Logging;
+using System.Linq;
+using TorvoTor.PerfectIt.Core;
+using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.PerfectItTests;
+using Xunit;
+
+namespace TorvoTor.PerfectIt.Core.Tests.Checks
+{
+    public class LevenshteinDistanceTests
+    {
+        private static string Run(string text, StyleResults style, string preventDuplicates, out string[,] found, out int[,] counts)
+        {
+            var check = new LevenshteinDistance(TestTypes.ConfusedWords) { InputText = text, oStyle = style, preventDuplicates = preventDuplicates };
+            found = new string[1, 1];
+            counts = new int[2, 2];
+            return check.GetInitialList(ref found, ref counts);
+        }
+
+        [Fact]
+        public void FindsWordsOneEditApart()
+        {
+            string pattern = Run("The judgement was made. A judgment followed. The judgement stood. Smith met Smyth, and Smith left.",
+                new StyleResults(), null, out string[,] found, out int[,] counts);
+
+            Assert.Equal(2, found.GetLength(0));
+            Assert.Equal(new[] { "judgement", "judgment" }, new[] { found[0, 0], found[0, 1] });
+            Assert.Equal(new[] { 2, 1, 0, 0 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
+            // names (only ever capitalised) are kept as written and marked case sensitive
+            Assert.Equal(new[] { "Smith", "Smyth" }, new[] { found[1, 0], found[1, 1] });
+            Assert.Equal(1, counts[1, 3]);
+            Assert.Equal("judgement|judgment|Smith|Smyth", pattern);
+        }
+
+        [Theory]
+        [InlineData("He tested the testers and the tests.")]       // forms of one word differ at their end
+        [InlineData("The form came from the office.")]            // short words
+        [InlineData("An affect and an effect.")]                  // different first letter
+        public void LeavesOtherWordsAlone(string text)
+        {
+            Assert.Equal(string.Empty, Run(text, new StyleResults(), null, out string[,] found, out int[,] counts));
+            Assert.Null(found);
+        }
+
+        [Fact]
+        public void StyleSheetAndEarlierFixesDecide()
+        {
+            string text = "A compliment, a complement; the colour and the color.";
+
+            // a pair changed by an earlier check is not offered again
+            Run(text, new StyleResults { Exclude = "colour" }, "<−−−−>compliment<−−>complement<−−−−>", out string[,] found, out int[,] counts);
+            Assert.Null(found);
+
+            // a style sheet pair is flagged as such
+            Run(text, new StyleResults { FindReplace = new string[,] { { "color", "colour", "UK spelling" } } }, null, out found, out counts);
+            Assert.Equal(new[] { "color", "colour", "UK spelling" }, new[] { found[1, 0], found[1, 1], found[1, 2] });
+            Assert.Equal(1, counts[1, 2]);
+        }
+
+        [Theory]
+        [InlineData("kitten", "sitting", 3)]
+        [InlineData("judgement", "judgment", 1)]
+        [InlineData("", "abc", 3)]
+        [InlineData("same", "same", 0)]
+        public void ComputesTheEditDistance(string first, string second, int distance)
+        {
+            Assert.Equal(distance, LevenshteinCalculator.ComputeDistance(first, second));
+        }
+
+        [Fact]
+        public void TestRunsTheCheck()
+        {
+            var test = new Test(new MemoryLoggerService(), TestTypes.ConfusedWords, TestRunTypes.SingleFile, "The judgement, a judgment and the judgement.") { oStyle = new StyleResults() };
+
+            test.StartTest();
+
+            Assert.False(test.HitError, test.ErrorLog);
+            var result = test.TransformToTextResultCollection().Cast<TextResult>().ToList().Single();
+            Assert.Equal(new object[] { "judgement", 2, "judgment", 1 }, new object[] { result.MainTextFound, result.MainLocationsCount, result.ReverseTextFound, result.ReverseLocationsCount });
+            Assert.Equal("judgement|judgment", test.RegexPattern);
+        }
+    }
+}
