@@ -2,11 +2,16 @@
 // Windows, Window and Selection. A document has a Window only while something shows it: WordHost makes one
 // (Document.NewWindow) for the form it shows the document in and attaches the form to it (Hwnd, usable size);
 // with no window (batch use, tests) the documents, ranges and selections work the same.
+// Word's application events reach .NET handlers as the events below, and COM sinks (an add-in framework's) through
+// the connection point of ApplicationEvents4 (IConnectionPointContainer): the sink's interface with that IID is
+// found and its method of the event's name is called, as a dispatch call would.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices.ComTypes;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -98,10 +103,17 @@ namespace Microsoft.Office.Interop.Word
     public delegate void ApplicationEvents4_WindowActivateEventHandler(Document Doc, Window Wn);
     public delegate void ApplicationEvents4_WindowSelectionChangeEventHandler(Selection Sel);
 
-    public class Application : _Application
+    public class Application : _Application, IConnectionPointContainer
     {
+        /// <summary>The IID of Word's ApplicationEvents4, the source interface of the application's connection point.</summary>
+        public static readonly Guid ApplicationEvents4 = new Guid("00020A01-0000-0000-C000-000000000046");
+        private readonly ApplicationEventsPoint eventsPoint;
+
         /// <summary>A Word with no document open (WordHost makes one; so can a batch caller or a test).</summary>
-        public Application() { }
+        public Application()
+        {
+            eventsPoint = new ApplicationEventsPoint(this);
+        }
 
         public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
         public event ApplicationEvents4_NewDocumentEventHandler NewDocument;
@@ -110,16 +122,103 @@ namespace Microsoft.Office.Interop.Word
         public event ApplicationEvents4_WindowActivateEventHandler WindowActivate;
         public event ApplicationEvents4_WindowSelectionChangeEventHandler WindowSelectionChange;
 
-        internal void RaiseDocumentOpen(Document doc) => DocumentOpen?.Invoke(doc);
-        internal void RaiseNewDocument(Document doc) => NewDocument?.Invoke(doc);
-        internal void RaiseDocumentChange() => DocumentChange?.Invoke();
-        internal void RaiseWindowActivate(Document doc, Window window) => WindowActivate?.Invoke(doc, window);
+        internal void RaiseDocumentOpen(Document doc)
+        {
+            DocumentOpen?.Invoke(doc);
+            eventsPoint.Raise("DocumentOpen", doc);
+        }
+
+        internal void RaiseNewDocument(Document doc)
+        {
+            NewDocument?.Invoke(doc);
+            eventsPoint.Raise("NewDocument", doc);
+        }
+
+        internal void RaiseDocumentChange()
+        {
+            DocumentChange?.Invoke();
+            eventsPoint.Raise("DocumentChange");
+        }
+
+        internal void RaiseWindowActivate(Document doc, Window window)
+        {
+            WindowActivate?.Invoke(doc, window);
+            eventsPoint.Raise("WindowActivate", doc, window);
+        }
+
         internal void RaiseWindowSelectionChange(Selection selection) => WindowSelectionChange?.Invoke(selection);
+
         internal bool RaiseDocumentBeforeClose(Document doc)
         {
             bool cancel = false;
             DocumentBeforeClose?.Invoke(doc, ref cancel);
-            return cancel;
+            object[] args = { doc, cancel };
+            eventsPoint.Raise("DocumentBeforeClose", args);
+            return (bool)args[1];
+        }
+
+        /// <summary>Closes the open documents (a handler of DocumentBeforeClose may keep one open) and tells the
+        /// sinks that Word quits.</summary>
+        public void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
+        {
+            foreach (Document doc in documents.ToList())
+                doc.Close(SaveChanges, OriginalFormat, RouteDocument);
+            eventsPoint.Raise("Quit");
+        }
+
+        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum)
+        {
+            throw new NotSupportedException("Word's stand-in finds its connection point only by IID.");
+        }
+
+        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP)
+        {
+            ppCP = riid == ApplicationEvents4 ? eventsPoint : null;
+        }
+    }
+
+    /// <summary>The connection point of Word's application events: holds the advised sinks.</summary>
+    internal class ApplicationEventsPoint : IConnectionPoint
+    {
+        private readonly Application application;
+        private readonly Dictionary<int, object> sinks = new Dictionary<int, object>();
+        private int lastCookie;
+
+        internal ApplicationEventsPoint(Application application) { this.application = application; }
+
+        public void GetConnectionInterface(out Guid pIID) { pIID = Application.ApplicationEvents4; }
+
+        public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC) { ppCPC = application; }
+
+        public void Advise(object pUnkSink, out int pdwCookie)
+        {
+            pdwCookie = ++lastCookie;
+            sinks.Add(pdwCookie, pUnkSink);
+        }
+
+        public void Unadvise(int dwCookie) => sinks.Remove(dwCookie);
+
+        public void EnumConnections(out IEnumConnections ppEnum)
+        {
+            throw new NotSupportedException("Word's stand-in does not enumerate its connections.");
+        }
+
+        /// <summary>Calls the method named eventName of each sink's ApplicationEvents4 interface; by-reference
+        /// arguments come back in args.</summary>
+        internal void Raise(string eventName, params object[] args)
+        {
+            foreach (object sink in sinks.Values.ToList())
+            {
+                Type events = sink.GetType().GetInterfaces().FirstOrDefault(i => i.GUID == Application.ApplicationEvents4);
+                MethodInfo method = events?.GetMethod(eventName);
+                if (method == null) continue;
+                // as in Word, a sink that fails does not stop Word or the other sinks
+                try { method.Invoke(sink, args); }
+                catch (TargetInvocationException e)
+                {
+                    Console.Error.WriteLine("Word: an event sink failed in " + eventName + ": " + e.InnerException);
+                }
+            }
         }
     }
 

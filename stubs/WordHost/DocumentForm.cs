@@ -1,7 +1,8 @@
 // Stand-in for Word's program (WINWORD.EXE): one document window, built like Word's so that window-class
 // lookups find it: the main form is "OpusApp" (title "<document> - Word"), inside it "_WwF", inside that "_WwB",
 // inside that the document view "_WwG" (a read-only rich text box showing the document's text with its
-// formatting, refreshed after changes, showing Word's selection). Above the document, the add-in module's ribbon
+// formatting, refreshed after changes, showing Word's selection; its Tag is the document's Word Window, the object
+// an accessibility lookup of Word's document view gives). Above the document, the add-in module's ribbon
 // tab as a strip of buttons and drop-downs; key presses go to the module's keyboard event.
 using System;
 using System.Collections.Generic;
@@ -47,11 +48,13 @@ namespace WordHost
                 BorderStyle = BorderStyle.None, Font = new Font(FontFamily.GenericSerif, 12f), DetectUrls = false,
                 WordWrap = true
             };
+            // the document view's native object model is the document's Word window (found through the view)
+            view.Tag = window;
             var wwb = new Panel { Name = "_WwB", Dock = DockStyle.Fill, Padding = new Padding(24, 12, 24, 12), BackColor = Color.White };
             var wwf = new Panel { Name = "_WwF", Dock = DockStyle.Fill, BackColor = Color.Gainsboro, Padding = new Padding(8) };
             wwb.Controls.Add(view);
             wwf.Controls.Add(wwb);
-            ribbon = new ToolStrip { Name = "Ribbon", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Padding = new Padding(4) };
+            ribbon = new ToolStrip { Name = "Ribbon", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Padding = new Padding(4), LayoutStyle = ToolStripLayoutStyle.Flow };
             Controls.Add(wwf);
             Controls.Add(ribbon);
             BuildRibbon();

@@ -2,7 +2,7 @@
 // Makes Word's Application (the object-model stand-in), loads the add-in module that carries
 // [ProgId("IxvoTro.AddinModule")] from the assembly and hands it the Application (HostConnect), then opens the
 // document (.docx or .txt; a new blank one when none is named) in a window built like Word's. When the last
-// window closes the module is disconnected (HostDisconnect) and the program ends.
+// window closes Word quits (Application.Quit), the module is disconnected (HostDisconnect) and the program ends.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,6 +11,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ObroVik.MSO;
 using Word = Microsoft.Office.Interop.Word;
+
+// the start's test drives the host as Main does
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("IxvoTro.Start.Tests")]
 
 namespace WordHost
 {
@@ -125,6 +128,7 @@ namespace WordHost
 
         private void Shutdown()
         {
+            word.Quit();
             if (Module != null)
             {
                 try { Module.HostDisconnect(); }

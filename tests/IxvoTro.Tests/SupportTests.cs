@@ -5,6 +5,7 @@ using TorvoTor.Logging;
 using Xunit;
 
 // the rules the task pane's balloon tips and error reports rest on
+[Collection("LocalAppData")]
 public class SupportTests
 {
     [Fact]

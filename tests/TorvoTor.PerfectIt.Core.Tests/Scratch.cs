@@ -47,6 +47,9 @@ namespace TorvoTor.PerfectIt.Core.Tests
     {
       var t = Make(TestTypes.IntlSpelling, "The colour of the sky. The color of the sea. We organise and organize things. Organise it.\r");
       t.StartTest(); Dump(t);
+      var t3 = Make(TestTypes.IntlSpelling, "The colour of the sky. The color of the sea. Colour it.\r");
+      t3.oStyle.BespokeExists = true; t3.oStyle.Settings = new string[1, 3]; t3.oStyle.FindReplace = new[,] { { "colour", "color", "" } };
+      t3.StartTest(); Dump(t3);
       var t2 = Make(TestTypes.IntlSpelling, "Nothing to see here.\r");
       t2.StartTest(); Dump(t2);
     }
@@ -137,6 +140,94 @@ namespace TorvoTor.PerfectIt.Core.Tests
       t.arrBlnNumeric = new[] { false, false, false, false, false, true, false, true, false, false, false, false, false };
       t.intNumberOfTablesInDoc = 2;
       t.StartTest(); Dump(t);
+    }
+  
+    [Theory]
+    [InlineData(48)] [InlineData(50)] [InlineData(51)] [InlineData(52)]
+    public void Tables2(int num)
+    {
+      var paras = new[] { "", "The results of the long study are shown in the table below for each of the fruits we grew.", "Table 1: Results", "Fruit", "Note", "Apples", "They were ripe and sweet.", "Pears", "They were hard and green.", "Plums", "They were soft", "Figs", "They were small and dark.", "Table 3: Costs", "Item", "Cost", "" };
+      string text = string.Join("\r", paras.Skip(1));
+      var t = Make((TestTypes)num, text);
+      int n = paras.Length;
+      var types = new int[n]; for (int i = 0; i < n; i++) types[i] = 32; types[0] = 0; types[1] = 10; types[2] = 9; types[13] = 9; types[n - 1] = 17;
+      var punct = paras.Select(p => p.EndsWith(".") ? 2 : 11).ToArray();
+      Host(t, types, paras, punct);
+      t.arrColumnNumber = new[] { 0, 0, 0, 1, 2, 1, 2, 1, 2, 1, 2, 1, 2, 0, 1, 2, 0 };
+      t.arrRowNumber = new[] { 0, 0, 0, 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 0, 1, 1, 0 };
+      t.arrPlaceInTable = new[] { 0, 0, 0, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 0, 1, 2, 0 };
+      t.intNumberOfTablesInDoc = 2;
+      t.StartTest(); Dump(t);
+    }
+  
+    [Fact]
+    public void Hyph()
+    {
+      var a = Make(TestTypes.HyphenationWords, "We sent an e-mail today. The email arrived. Another email came.\r");
+      a.StartTest(); Dump(a);
+      o.WriteLine("matches " + (a.arrHyphenMatches == null ? "null" : a.arrHyphenMatches.GetLength(0) + "x" + a.arrHyphenMatches.GetLength(1)));
+      var b = new Test(new MemoryLoggerService(), TestTypes.HyphenationWords, TestRunTypes.MultipleFile, "Nothing of that kind here at all.\r");
+      b.oStyle = new StyleResults();
+      b.arrHyphenMatches = a.arrHyphenMatches;
+      b.StartTest(); Dump(b);
+      var c = new Test(new MemoryLoggerService(), TestTypes.HyphenationWords, TestRunTypes.SingleFile, "Nothing of that kind here at all.\r");
+      c.oStyle = new StyleResults();
+      c.arrHyphenMatches = a.arrHyphenMatches;
+      c.StartTest(); Dump(c);
+    }
+    [Fact]
+    public void A21()
+    {
+      var paras = new[] { "", "The British Broadcasting Corporation (BBC) is large.", "The B.B.C. and the BBC are old.", "The BBC was founded long ago.", "" };
+      string text = string.Join("\r", paras.Skip(1));
+      var t = Make(TestTypes.AbbrevInTwoForms, text);
+      Host(t, new[] { 0, 10, 10, 10, 17 }, paras, new int[5]);
+      t.StartTest(); Dump(t);
+    }
+  
+    [Fact]
+    public void All()
+    {
+      var paras = new[] { "", "Introduction to the Study", "The British Broadcasting Corporation (BBC) is a large organisation, and the B.B.C. is old; the NHS is older.", "We sent an e-mail today and the email arrived (late.", "The colour and the color were vice versa, red, white and blue.", "• The first item ends with a full stop.", "• the second item has none", "The World Health Organization (WHO) said \"it is fine\". It's a long sentence that goes on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on and on.", "Results In Tables", "" };
+      string text = string.Join("\r", paras.Skip(1));
+      for (int num = 1; num <= 60; num++)
+      {
+        var t = Make((TestTypes)num, text);
+        Host(t, new[] { 0, 10, 10, 10, 10, 6, 6, 10, 10, 17 }, paras, new[] { 0, 11, 2, 2, 2, 2, 11, 2, 11, 0 });
+        try { t.StartTest(); } catch (Exception ex) { o.WriteLine(num + " StartTest threw " + ex.GetType().Name + ": " + ex.Message); continue; }
+        string err = t.ErrorLog.Length > 0 ? t.ErrorLog.Substring(0, Math.Min(300, t.ErrorLog.Length)).Replace("\r\n", " ") : "";
+        int n = -1; string sum = "";
+        try { var rs = t.TransformToTextResultCollection(); n = rs.Count; sum = string.Join(" || ", rs.Select(r => ((TextResult)r).ResultSummary)); } catch (Exception ex) { sum = "TRANSFORM THREW " + ex.GetType().Name + " " + ex.StackTrace.Split('\n')[0]; }
+        string pres = ""; try { t.PresentResults(TestRunTypes.SingleFile, t, false); } catch (Exception ex) { pres = " PRESENT THREW " + ex.GetType().Name; }
+        o.WriteLine(num + " hit=" + t.HitError + " pat=" + (t.RegexPattern ?? "").Length + " n=" + n + pres + " | " + sum.Substring(0, Math.Min(200, sum.Length)) + " | ERR " + err);
+      }
+    }
+  
+    [Fact]
+    public void RoundTrip()
+    {
+      for (int i = 0; i <= 60; i++) { FunctionChooser fc = i; int back = fc; if (back != i) o.WriteLine("RT " + i + " -> " + back); }
+    }
+  
+    [Fact]
+    public void OldNew()
+    {
+      foreach (var pair in new[] { Tuple.Create(18, "It's a day and it's fine. It is.\r", "It's"), Tuple.Create(16, "We saw teh cat and the dog.\r", "teh"), Tuple.Create(6, "The colour and the organisation are here.\r", "colour") })
+      {
+        var t = Make((TestTypes)pair.Item1, pair.Item2);
+        t.StartTest(); Dump(t);
+        if (t.arrResultsCount.Length == 0) continue;
+        var fix = new Fix(new MemoryLoggerService()) { FunctionChooser = pair.Item1, arrCountResults = t.arrResultsCount, arrStringResults = t.arrResultsString, oStyle = t.oStyle };
+        fix.arrTextFromRanges = new string[t.arrResultsCount.GetLength(0), 1];
+        fix.arrTextFromRanges[0, 0] = pair.Item3;
+        var arr = fix.BuildFixArray(0);
+        o.WriteLine("old path: " + arr[0, 0] + " err=" + fix.blnHitError);
+        var r = t.TransformToTextResultCollection()[0];
+        r.MainLocations.Add(new Location { OriginalText = pair.Item3 });
+        var fix2 = new Fix(new MemoryLoggerService());
+        fix2.BuildFixText(r);
+        o.WriteLine("new path: " + r.MainLocations[0].FixText);
+      }
     }
   }
 }

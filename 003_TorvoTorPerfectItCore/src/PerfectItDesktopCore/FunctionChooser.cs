@@ -10,27 +10,30 @@ namespace TorvoTor.PerfectIt.Core
     ///</summary>
     public class FunctionChooser
     {
-        // The tests as Fix knows them: the GlobalVar.Test* numbers, and the clean-up tasks after them.
+        // The tests as Fix knows them: the GlobalVar.Test* numbers, and the clean-up tasks after them. Fix's names do not
+        // follow the tests' names: each is the test whose results its case in BuildFixArray reads (the columns of that
+        // test's results and the fix its check class gives, e.g. AbbrevInTwoForms = spelling variations, Contractions =
+        // abbreviations in two forms).
         public const int HyphenationSpaces = GlobalVar.TestHyphenationSpaces;
         public const int HyphenationWords = GlobalVar.TestHyphenationWords;
         public const int EnDashHyphens = GlobalVar.TestEnDashHyphens;
         public const int EnDashSpaces = GlobalVar.TestEnDashSpaces;
-        public const int PrefSpellingAlternative = GlobalVar.TestConfusedWords;
+        public const int PrefSpellingAlternative = GlobalVar.TestAccents;
         public const int Wildcards = GlobalVar.TestWildcards;
-        public const int PreferredSpelling = GlobalVar.TestPreferredSpelling;
-        public const int IntlSpelling = GlobalVar.TestIntlSpelling;
-        public const int ReferenceManager = GlobalVar.TestAccents;
+        public const int PreferredSpelling = GlobalVar.TestCommonTypos;
+        public const int IntlSpelling = GlobalVar.TestPreferredSpelling;
+        public const int ReferenceManager = GlobalVar.TestConfusedWords;
         public const int NumbersAsWords = GlobalVar.TestNumCharacters;
         public const int StyleVariance = GlobalVar.TestStylePoints;
-        public const int CommonTypos = GlobalVar.TestCommonTypos;
-        public const int StyleSheetFindReplace = GlobalVar.TestWarningWords;
-        public const int Contractions = GlobalVar.TestContractions;
+        public const int CommonTypos = GlobalVar.TestContractions;
+        public const int StyleSheetFindReplace = GlobalVar.TestAbbrevWithoutDefinitions;
+        public const int Contractions = GlobalVar.TestAbbrevInTwoForms;
         public const int CompoundWords = GlobalVar.TestCompoundWords;
-        public const int AbbrevInTwoForms = GlobalVar.TestAbbrevInTwoForms;
-        public const int AcronymForms = GlobalVar.TestDefinedPhraseInTwoForms;
-        public const int AcronymDefinitions = GlobalVar.TestAbbrevWithTwoDefinitions;
-        public const int AcronymsNotDefined = GlobalVar.TestAbbrevWithoutDefinitions;
-        public const int AcronymsUsedOnce = GlobalVar.TestAbbrevUsedOnlyOnce;
+        public const int AbbrevInTwoForms = GlobalVar.TestIntlSpelling;
+        public const int AcronymForms = GlobalVar.TestAbbrevWithTwoDefinitions;
+        public const int AcronymDefinitions = GlobalVar.TestAbbrevUsedBeforeDefinition;
+        public const int AcronymsNotDefined = GlobalVar.TestAbbrevNotUsed;
+        public const int AcronymsUsedOnce = GlobalVar.TestAbbrevDefinedTwice;
         public const int CapOfPhrases = GlobalVar.TestCapOfPhrases;
         public const int HeadingCaps = GlobalVar.TestCapOfHeadings;
         public const int OxfordComma = GlobalVar.TestOxfordComma;

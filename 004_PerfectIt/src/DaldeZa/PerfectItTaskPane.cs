@@ -104,21 +104,21 @@ namespace IxvoTro
                     while (FunctionChooser < 57)
                     {
                         int iTotal = 2;
-                        if (!GetFixPane().buttonSpeedTick.Visible) iTotal = 1;
+                        if (!GetFixPane().lowerRadioButton.Visible) iTotal = 1;
                         for (int m = 0; m < iTotal; m++)
                         {
                             string multiLocation = EmbeddedStrings.GetString(-1637638661);
                             if (m == 1)
                             {
                                 multiLocation = EmbeddedStrings.GetString(-1637638676);
-                                GetFixPane().buttonSpeedTick.Checked = true;
+                                GetFixPane().lowerRadioButton.Checked = true;
                                 UpdateMatchListboxes();
                             }
 
                             ListBox listBoxToUse;
-                            if (GetFixPane().buttonSpeedTick.Visible)
+                            if (GetFixPane().lowerRadioButton.Visible)
                             {
-                                if (GetFixPane().buttonSpeedTick.Checked) listBoxToUse = GetTaskListPane().FifthListBox;
+                                if (GetFixPane().lowerRadioButton.Checked) listBoxToUse = GetTaskListPane().FifthListBox;
                                 else listBoxToUse = GetTaskListPane().FourthListBox;
                             }
                             else listBoxToUse = GetTaskListPane().FourthListBox;
@@ -134,7 +134,7 @@ namespace IxvoTro
 
                                     listBoxToUse.SelectedIndex = i;
                                     string textBeforeChange = wordApp.Selection.Text;
-                                    if (GetTaskListPane().buttonIgnore.Enabled) ApplyListboxChanges(GetTaskListPane().buttonIgnore, e); // becomes an ignore
+                                    if (GetTaskListPane().FirstButton.Enabled) ApplyListboxChanges(GetTaskListPane().FirstButton, e); // becomes an ignore
                                     string textAfterChange = wordApp.Selection.Text;
                                     var loggingForTesting = docTesting.Name + EmbeddedStrings.GetString(-1637667451) + FunctionChooser + EmbeddedStrings.GetString(-1637667451) + multiLocation + EmbeddedStrings.GetString(-1637667451) + PointInFunctionOnScreen + EmbeddedStrings.GetString(-1637667451) + textBeforeChange + EmbeddedStrings.GetString(-1637667451) + textAfterChange + EmbeddedStrings.GetString(-1637668998);
                                     errorSummary += loggingForTesting;
@@ -763,7 +763,7 @@ namespace IxvoTro
 
             styleDefinitions.CurrentStyle = GetStartOptionsPane().ChoiceComboBox.Text;
 
-            TorvoTor.PerfectIt.Core.Test callingTest = new TorvoTor.PerfectIt.Core.Test(logger, default(TestTypes), TestRunTypes.NoSpecial, string.Empty);
+            TorvoTor.PerfectIt.Core.Test callingTest = new TorvoTor.PerfectIt.Core.Test(logger, default(TestTypes), TestRunTypes.SingleFile, string.Empty);
             callingTest.editMode = Test.EditorMode.StyleSheetMode;
             try
             {

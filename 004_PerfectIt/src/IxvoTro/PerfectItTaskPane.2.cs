@@ -7,6 +7,8 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Word = Microsoft.Office.Interop.Word;
+using TorvoTor.PerfectIt.Core;
 using Test = TorvoTor.PerfectIt.Core.Test;
 
 namespace IxvoTro
@@ -442,7 +444,7 @@ namespace IxvoTro
             for (var x = 0; x <= 57; x++)
             {
                 var chosenTest = new Test(logger, (TorvoTor.PerfectIt.Core.Configuration.TestTypes) x,
-                    TorvoTor.PerfectIt.Core.Configuration.TestRunTypes.ActiveFile, string.Empty);
+                    TorvoTor.PerfectIt.Core.Configuration.TestRunTypes.SingleFile, string.Empty);
 
                 if (chosenTest.TestType.DisplayName == test_ChosenByDoubleClick ||
                     (x == 23 && test_ChosenByDoubleClick == EmbeddedStrings.GetString(-1637646714)) ||

@@ -19,7 +19,7 @@ namespace IxvoTro
         {
             LayoutPanes(FunctionChooser);
 
-            if (verticalContainer != null) { lastHeight = verticalContainer.ContentPanel.MinimumSize.Height + Utils.ScaleInt(48); }
+            if (verticalContainer != null) { lastHeight = verticalContainer.verticalTableLayout1.MinimumSize.Height + Utils.ScaleInt(48); }
             switch (FunctionChooser)
             {
                 case 0:
@@ -40,8 +40,8 @@ namespace IxvoTro
                     GetStartInstructionsPane().lbTestsToDo.Text = EmbeddedStrings.GetString(-1637674997);
                     GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
                     GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
-                    GetFixPane().txtGo.Text = string.Empty;
-                    GetFixPane().txtWithInitialCaps.Text = string.Empty;
+                    GetFixPane().upperNoteLabel.Text = string.Empty;
+                    GetFixPane().lowerNoteLabel.Text = string.Empty;
                     GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
                     GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
                     GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637659714));
@@ -62,13 +62,13 @@ namespace IxvoTro
                     firstMenuItem.Enabled = false;
                     ignoreAllMenuItem.Enabled = false;
                     fixMenuItem2.Enabled = false;
-                    GetTaskListPane().ShowAllPhrases(false);
+                    GetTaskListPane().SetButtonPanelVisible(false);
                     GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637644575);
                     GetTaskListPane().ThirdListBox.Items.Clear();
                     AdditionalTasksListboxVisible();
-                    GetTaskListPane().tbFindOptions.Visible = !hideSecondaryLists;
-                    GetTaskListPane().tbOptions.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
-                    GetTaskListPane().btnAllPhrases.Visible = false;
+                    GetTaskListPane().ThirdHiddenButton.Visible = !hideSecondaryLists;
+                    GetTaskListPane().SecondHiddenButton.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
+                    GetTaskListPane().FifthButton.Visible = false;
                     SetRibbonEnabled(true);
                     SetSectionRibbonEnabled(true);
                     GetStyleTipPane().lblNoFixes.Visible = false;
@@ -84,9 +84,9 @@ namespace IxvoTro
                     SetButtonCaption(EmbeddedStrings.GetString(-1637644755));
                     break;
                 default:
-                    GetTaskListPane().ShowAllPhrases(true);
-                    GetTaskListPane().pnHyperLinks.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
-                    GetTaskListPane().btnAllPhrases.Visible = !hideSecondaryLists;
+                    GetTaskListPane().SetButtonPanelVisible(true);
+                    GetTaskListPane().FourthButton.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
+                    GetTaskListPane().FifthButton.Visible = !hideSecondaryLists;
                     GetTaskListPane().HeaderLabel.Visible = true;
                     MainMatchListboxVisible();
 
@@ -106,8 +106,8 @@ namespace IxvoTro
             SetChangesOnlyMode(blnChangesOnly);
             if (verticalContainer != null)
             {
-                OnContainerResize(verticalContainer.ContentPanel, null);
-                verticalContainer.SetUpTaskPaneText();
+                OnContainerResize(verticalContainer.verticalTableLayout1, null);
+                verticalContainer.RefreshLayout();
             }
         }
 

@@ -360,7 +360,7 @@ namespace IxvoTro
 
 								for (int i = 0; i < 57; i++)
 								{
-									Test oTest = new Test(logger, (TestTypes)i, TestRunTypes.CurrentDocument, string.Empty);
+									Test oTest = new Test(logger, (TestTypes)i, TestRunTypes.SingleFile, string.Empty);
 
 									if (!oTest.testAvailableInStandard())
 										arrTestsSelected[i] = false;
@@ -456,7 +456,7 @@ namespace IxvoTro
 							if (tempArray[i])
 							{
 
-								Test oTest = new Test(logger, (TestTypes)i, TestRunTypes.CurrentDocument, string.Empty);
+								Test oTest = new Test(logger, (TestTypes)i, TestRunTypes.SingleFile, string.Empty);
 
 								bool allowed = true;
 
@@ -732,7 +732,7 @@ namespace IxvoTro
 				{
 					verticalContainer = new VerticalContainer();
 					verticalContainer.LayoutResize += new EventHandler(OnContainerResize);
-					verticalContainer.bit.GetMinimumSize = new Func<Size>(GetMinimumContainerSize);
+					verticalContainer.verticalTableLayout1.GetMinimumSize = new Func<Size>(GetMinimumContainerSize);
 				}
 				verticalContainer.Clear();
 				Controls.Add(verticalContainer);
@@ -741,30 +741,30 @@ namespace IxvoTro
 				switch (mode)
 				{
 					case withNoneOpened:
-						verticalContainer.bit.Controls.Add(GetStartInstructionsPane(), 0, 0);
-						verticalContainer.bit.Controls.Add(GetStartButtonsPane(), 0, 1);
-						verticalContainer.bit.Controls.Add(GetStartOptionsPane(), 0, 2);
-						verticalContainer.bit.Controls.Add(GetMultiTestPane(), 0, 5);
-						verticalContainer.bit.Controls.Add(GetIndicatorsPane(), 0, 6);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStartInstructionsPane(), 0, 0);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStartButtonsPane(), 0, 1);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStartOptionsPane(), 0, 2);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetMultiTestPane(), 0, 5);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetIndicatorsPane(), 0, 6);
 						verticalContainer.headerPanel.Controls.Add(menuStrip);
 						break;
 					case secondOption:
-						verticalContainer.bit.Controls.Add(GetAdditionalInfoPane(), 0, 0);
-						verticalContainer.bit.Controls.Add(GetStartInstructionsPane(), 0, 1);
-						verticalContainer.bit.Controls.Add(GetTaskListPane(), 0, 3);
-						verticalContainer.bit.Controls.Add(GetStyleTipPane(), 0, 4);
-						verticalContainer.bit.Controls.Add(GetMultiTestPane(), 0, 5);
-						verticalContainer.bit.Controls.Add(GetIndicatorsPane(), 0, 6);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetAdditionalInfoPane(), 0, 0);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStartInstructionsPane(), 0, 1);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetTaskListPane(), 0, 3);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStyleTipPane(), 0, 4);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetMultiTestPane(), 0, 5);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetIndicatorsPane(), 0, 6);
 						verticalContainer.headerPanel.Controls.Add(menuStrip);
 						break;
 					default:
-						verticalContainer.bit.Controls.Add(GetCurrentTestInfoPane(), 0, 0);
-						verticalContainer.bit.Controls.Add(GetErrorPane(), 0, 1);
-						verticalContainer.bit.Controls.Add(GetFixPane(), 0, 2);
-						verticalContainer.bit.Controls.Add(GetTaskListPane(), 0, 3);
-						verticalContainer.bit.Controls.Add(GetStyleTipPane(), 0, 4);
-						verticalContainer.bit.Controls.Add(GetMultiTestPane(), 0, 5);
-						verticalContainer.bit.Controls.Add(GetIndicatorsPane(), 0, 6);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetCurrentTestInfoPane(), 0, 0);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetErrorPane(), 0, 1);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetFixPane(), 0, 2);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetTaskListPane(), 0, 3);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetStyleTipPane(), 0, 4);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetMultiTestPane(), 0, 5);
+						verticalContainer.verticalTableLayout1.Controls.Add(GetIndicatorsPane(), 0, 6);
 						verticalContainer.headerPanel.Controls.Add(menuStrip);
 						break;
 				}
@@ -890,7 +890,7 @@ namespace IxvoTro
 		{
 			if (verticalContainer != null)
 			{
-				OnContainerResize(verticalContainer.bit, null);
+				OnContainerResize(verticalContainer.verticalTableLayout1, null);
 				verticalContainer.RefreshLayout();
 			}
 		}

@@ -151,13 +151,13 @@ namespace IxvoTro
                     }
                     finally
                     {
-                        if (docTesting != null)
+                        if (docTesting != null && Marshal.IsComObject(docTesting))
                         {
                             Marshal.ReleaseComObject(docTesting);
                         }
                     }
                 }
-                else
+                else if (Marshal.IsComObject(docTesting))
                     Marshal.ReleaseComObject(docTesting);
             }
         }
@@ -260,7 +260,7 @@ namespace IxvoTro
                                         }
                                         finally
                                         {
-                                            if (docTesting != null)
+                                            if (docTesting != null && Marshal.IsComObject(docTesting))
                                             {
                                                 Marshal.ReleaseComObject(docTesting);
                                             }
@@ -306,7 +306,7 @@ namespace IxvoTro
                                 }
                                 finally
                                 {
-                                    if (docTesting != null)
+                                    if (docTesting != null && Marshal.IsComObject(docTesting))
                                     {
                                         Marshal.ReleaseComObject(docTesting);
                                     }

@@ -533,9 +533,10 @@ namespace IxvoTro
         /// </summary>
         public bool RangeHasToc(Word.Range rng, int gbLngWordVer, int lngStart, int lngEnd, int FunctionChooser)
         {
-            foreach (Word.TableOfContents oToc in docTesting.TablesOfContents)
+            foreach (Word.Field oField in docTesting.Fields)
             {
-                Word.Range rngToc = oToc.Range;
+                if (oField.Type != Word.WdFieldType.wdFieldTOC) continue;
+                Word.Range rngToc = oField.Result;
                 if (rng.Start < rngToc.End && rng.End > rngToc.Start) return true;
             }
             return false;

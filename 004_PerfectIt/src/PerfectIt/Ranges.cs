@@ -2570,7 +2570,7 @@ namespace IxvoTro
                                         }
                                         else if (iNow == arrMainMatches.GetUpperBound(1) + 1)
                                         {
-                                            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)this.FunctionChooser, CoreConfig.TestRunTypes.NormalRun, string.Empty);
+                                            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)this.FunctionChooser, CoreConfig.TestRunTypes.SingleFile, string.Empty);
                                             k.WriteToComment(iGroup, ref arrStringResults, "We've had to stop label array from getting big");
                                         }
                                     }
@@ -2585,7 +2585,7 @@ namespace IxvoTro
                                         }
                                         else if (iTopical == arrReverseRanges.GetUpperBound(1) + 1)
                                         {
-                                            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)this.FunctionChooser, CoreConfig.TestRunTypes.NormalRun, string.Empty);
+                                            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)this.FunctionChooser, CoreConfig.TestRunTypes.SingleFile, string.Empty);
                                             k.WriteToComment(iGroup, ref arrStringResults, "We've had to stop reverse label array from getting big");
                                         }
                                     }
@@ -2834,7 +2834,7 @@ namespace IxvoTro
 
         public string GetComments(Word.Range range, ref bool blnMarkMatch, string[,] arrStringResults, int iGroup, string strToTest, int testNumber)
         {
-            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)testNumber, CoreConfig.TestRunTypes.NormalRun, string.Empty);
+            Core.Test k = new Core.Test(logger, (CoreConfig.TestTypes)testNumber, CoreConfig.TestRunTypes.SingleFile, string.Empty);
             string strComment = k.GetComment(iGroup, arrStringResults, true);
             if (!string.IsNullOrEmpty(strComment))
             {

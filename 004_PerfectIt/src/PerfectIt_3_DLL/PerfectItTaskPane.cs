@@ -9,6 +9,7 @@ using TorvoTor.PerfectIt.Core.PerfectItTests;
 using TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations;
 using TorvoTor.PerfectIt.Core.Preferences;
 using IxvoTro.Properties;
+using Resources = IxvoTro.Properties.Resources;
 
 #endregion
 
@@ -311,7 +312,7 @@ namespace IxvoTro
 		private void UpdateMatchListboxes()
 		{
 			var panel1ToolTip = true;
-			if (GetFixPane().tsbtnShowText.Checked && !GetStyleTipPane().FirstTipCheckBox.Checked)
+			if (GetFixPane().upperRadioButton.Checked && !GetStyleTipPane().FirstTipCheckBox.Checked)
 			{
 				MainMatchListboxVisible();
 				if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
@@ -321,7 +322,7 @@ namespace IxvoTro
 				else SelectMainMatch();
 			}
 			else
-			if (GetFixPane().tsbtnShowText.Checked && GetStyleTipPane().FirstTipCheckBox.Checked)
+			if (GetFixPane().upperRadioButton.Checked && GetStyleTipPane().FirstTipCheckBox.Checked)
 			{
 				ExtraMainMatchListboxVisible();
 				if (GetTaskListPane().ThirdListBox.SelectedIndex == -1)
@@ -331,7 +332,7 @@ namespace IxvoTro
 				SelectExtraMainMatch();
 			}
 			else
-				if (GetFixPane().tsbtnShowSurroundingText.Checked && !GetStyleTipPane().SecondTipCheckBox.Checked)
+				if (GetFixPane().lowerRadioButton.Checked && !GetStyleTipPane().SecondTipCheckBox.Checked)
 			{
 				if (!(FunctionChooser == 23) |
 					(FunctionChooser == 23 && !GetStyleTipPane().FirstTipCheckBox.Checked))
@@ -346,7 +347,7 @@ namespace IxvoTro
 				}
 			}
 			else
-				if (GetFixPane().tsbtnShowSurroundingText.Checked && GetStyleTipPane().SecondTipCheckBox.Checked)
+				if (GetFixPane().lowerRadioButton.Checked && GetStyleTipPane().SecondTipCheckBox.Checked)
 			{
 				ExtraReverseMatchListboxVisible();
 				panel1ToolTip = false;
@@ -361,13 +362,13 @@ namespace IxvoTro
 				GetStyleTipPane().FirstTipCheckBox.BringToFront();
 				if (GetTaskListPane().ThirdListBox.Items.Count > 0)
 				{
-					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
+					GetStyleTipPane().TipLabel.Text = currentTest.DescriptionForBonusLocations();
 					GetStyleTipPane().FirstTipCheckBox.Show();
 					GetStyleTipPane().SecondTipCheckBox.Hide();
 				}
 				else
 				{
-					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
+					if (GetStyleTipPane().TipLabel.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().TipLabel.Text = String.Empty;
 					GetStyleTipPane().FirstTipCheckBox.Hide();
 					GetStyleTipPane().SecondTipCheckBox.Hide();
 				}
@@ -378,18 +379,18 @@ namespace IxvoTro
 				GetStyleTipPane().FirstTipCheckBox.BringToFront();
 				if (GetTaskListPane().SecondListBox.Items.Count > 0)
 				{
-					GetStyleTipPane().lblBonus.Text = currentTest.DescriptionForBonusLocations();
+					GetStyleTipPane().TipLabel.Text = currentTest.DescriptionForBonusLocations();
 					GetStyleTipPane().SecondTipCheckBox.Show();
 					GetStyleTipPane().FirstTipCheckBox.Hide();
 				}
 				else
 				{
-					if (GetStyleTipPane().lblBonus.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().lblBonus.Text = String.Empty;
+					if (GetStyleTipPane().TipLabel.Text == currentTest.DescriptionForBonusLocations()) GetStyleTipPane().TipLabel.Text = String.Empty;
 					GetStyleTipPane().SecondTipCheckBox.Hide();
 					GetStyleTipPane().FirstTipCheckBox.Hide();
 				}
 			}
-			if (!string.IsNullOrEmpty(GetStyleTipPane().lblBonus.Text))GetStyleTipPane().Visible = true;
+			if (!string.IsNullOrEmpty(GetStyleTipPane().TipLabel.Text))GetStyleTipPane().Visible = true;
 				else GetStyleTipPane().Visible = false;
 		}
 
@@ -688,7 +689,7 @@ namespace IxvoTro
 			var pattern = String.Empty;
 			try
 			{
-				var test = new Test(logger, TestTypes.AbbreviationsShouldBeDefined, TestRunTypes.SingleFile, documentPath);
+				var test = new Test(logger, TestTypes.AbbrevWithoutDefinitions, TestRunTypes.SingleFile, documentPath);
 				var sr = new StyleResults();
 				styleDefinitions.UpdateStyleDefinitionsFromDatabase(ref styleDefinitions, ref sr);
 
@@ -708,7 +709,7 @@ namespace IxvoTro
 				a.oStyle = test.oStyle;
 				if (String.IsNullOrEmpty(acronymList))
 				{
-					var b = a.GetInitialList(ref strResults, ref counts, (int)TestTypes.AbbreviationsShouldBeDefined);
+					var b = a.GetInitialList(ref strResults, ref counts, (int)TestTypes.AbbrevWithoutDefinitions);
 					acronymList = a.ListOfAllAcronyms;
 				}
 				if (acronymDefinitions == null)
@@ -752,14 +753,14 @@ namespace IxvoTro
 			var intListbox1Count = sel.Items.Count;
 			if (intListbox1Count > 0)
 			{
-                if (intListbox1Count > 1) GetTaskListPane().lblListbox1ListCount.Text = Convert.ToString(intListbox1Count) + Resources.moreMatchInThisListPos;
-                else GetTaskListPane().lblListbox1ListCount.Text = Resources.matchInThisListPos;
+                if (intListbox1Count > 1) GetTaskListPane().HeaderLabel.Text = Convert.ToString(intListbox1Count) + Resources.moreMatchInThisListPos;
+                else GetTaskListPane().HeaderLabel.Text = Resources.matchInThisListPos;
             }
 		}
 
 		private void ShowFunctionProgress()
 		{
-			GetErrorPane().SetCounterText(Resources.statusTestText
+			GetErrorPane().SetGroupTitle(Resources.statusTestText
 			                                   + Convert.ToString(PointInFunctionOnScreen + 1)
 			                                   + Resources.statusTestSeparator
 			                                   + Convert.ToString(arrCountResults.GetUpperBound(0) + 1) + Resources.closeBracket);
@@ -899,31 +900,31 @@ namespace IxvoTro
                     GetErrorPane().NextButton.PerformClick();
                     break;
                 case (int)Keys.T:
-					if (GetFixPane().tsbtnShowText.Visible && GetFixPane().tsbtnShowSurroundingText.Visible)
+					if (GetFixPane().upperRadioButton.Visible && GetFixPane().lowerRadioButton.Visible)
 					{
-						if (GetFixPane().tsbtnShowText.Checked)
+						if (GetFixPane().upperRadioButton.Checked)
 						{
 							GetTaskListPane().FifthListBox.SelectedIndex = 0;
 							SelectReverseMatch();
-							GetFixPane().tsbtnShowSurroundingText.Checked = true;
+							GetFixPane().lowerRadioButton.Checked = true;
 						}
 						else
 						{
 							GetTaskListPane().FourthListBox.SelectedIndex = 0;
 							SelectMainMatch();
-							GetFixPane().tsbtnShowText.Checked = true;
+							GetFixPane().upperRadioButton.Checked = true;
 						}
 						UpdateMatchListboxes();
 					} 
 					break;
 				case (int)Keys.B:
-					GetErrorPane().btnBack.PerformClick();
+					GetErrorPane().ClearButton.PerformClick();
 					break;
 				case (int)Keys.G:
-					GetTaskListPane().btnGlobal.PerformClick();
+					GetTaskListPane().FirstHiddenButton.PerformClick();
 					break;
 				case (int)Keys.X:
-					GetAdditionalInfoPane().btnExit.PerformClick();
+					GetAdditionalInfoPane().ExpandButton.PerformClick();
 					break;
 				case (int)Keys.H:
 					ShowHelpTopic();
@@ -954,7 +955,7 @@ namespace IxvoTro
 						{
 							if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 							else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
-							else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+							else if (GetTaskListPane().FirstHiddenButton.Visible) nextControl = GetTaskListPane().FirstHiddenButton;
 						}
 						else
 						{
@@ -962,14 +963,14 @@ namespace IxvoTro
 							{
 								while (
 									nextControl.TabStop == false || nextControl.Visible == false || nextControl.Enabled == false ||
-									nextControl == GetFixPane().tsbtnShowText)
+									nextControl == GetFixPane().upperRadioButton)
 								{
 									nextControl = GetNextControl(nextControl, true);
 									if (nextControl == null)
 									{
 										if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 										else if (GetStartButtonsPane().Visible) nextControl = GetStartButtonsPane().btnSkip;
-										else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+										else if (GetTaskListPane().FirstHiddenButton.Visible) nextControl = GetTaskListPane().FirstHiddenButton;
 										break;
 									}
 								}
@@ -978,7 +979,7 @@ namespace IxvoTro
 							{
 								if (GetTaskListPane().FirstButton.Visible) nextControl = GetTaskListPane().FirstButton;
 								else if (GetStartButtonsPane().btnSkip.Visible) nextControl = GetStartButtonsPane().btnSkip;
-								else if (GetTaskListPane().btnGlobal.Visible) nextControl = GetTaskListPane().btnGlobal;
+								else if (GetTaskListPane().FirstHiddenButton.Visible) nextControl = GetTaskListPane().FirstHiddenButton;
 							}
 						}
 						if (nextControl != null) nextControl.Focus();
@@ -999,41 +1000,41 @@ namespace IxvoTro
 					{
 						GetTaskListPane().ThirdButton.PerformClick();
 					}
-					else if (focusedControl == GetErrorPane().btnBack)
+					else if (focusedControl == GetErrorPane().ClearButton)
 					{
-						GetErrorPane().btnBack.PerformClick();
+						GetErrorPane().ClearButton.PerformClick();
 					}
 					else if (focusedControl == GetErrorPane().NextButton)
 					{
 						GetErrorPane().NextButton.PerformClick();
 					}
-					else if (focusedControl == GetAdditionalInfoPane().btnExit)
+					else if (focusedControl == GetAdditionalInfoPane().ExpandButton)
 					{
-						GetAdditionalInfoPane().btnExit.PerformClick();
+						GetAdditionalInfoPane().ExpandButton.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnGlobal)
+					else if (focusedControl == GetTaskListPane().FirstHiddenButton)
 					{
-						GetTaskListPane().btnGlobal.PerformClick();
+						GetTaskListPane().FirstHiddenButton.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnIgnoreAll)
+					else if (focusedControl == GetTaskListPane().ThirdHiddenButton)
 					{
-						GetTaskListPane().btnIgnoreAll.PerformClick();
+						GetTaskListPane().ThirdHiddenButton.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnEditStyle)
+					else if (focusedControl == GetTaskListPane().SecondHiddenButton)
 					{
-						GetTaskListPane().btnEditStyle.PerformClick();
+						GetTaskListPane().SecondHiddenButton.PerformClick();
 					}
 					else if (focusedControl == GetStartButtonsPane().btnSkip)
 					{
 						GetStartButtonsPane().btnSkip.PerformClick();
 					}
-					else if (focusedControl == GetTaskListPane().btnWhatNext)
+					else if (focusedControl == GetTaskListPane().FourthButton)
                     {
-                        GetTaskListPane().btnWhatNext.PerformClick();
+                        GetTaskListPane().FourthButton.PerformClick();
                     }
-					else if (focusedControl == GetTaskListPane().btnChoice)
+					else if (focusedControl == GetTaskListPane().FifthButton)
 					{
-						GetTaskListPane().btnChoice.PerformClick();
+						GetTaskListPane().FifthButton.PerformClick();
 					}
 					break;
                 case (int)Keys.Right:
@@ -1122,7 +1123,7 @@ namespace IxvoTro
 		internal void SetKeyboardMode(bool publicMode)
 		{
 			blnKeyBoardMode = publicMode;
-			GetIndicatorsPane().SetKeyboardMode(publicMode);
+			GetIndicatorsPane().SetSecondIndicatorVisible(publicMode);
 		}
 
 		internal void SetChangesOnlyMode(bool publicMode)
@@ -1130,12 +1131,12 @@ namespace IxvoTro
 			if (publicMode && Settings.Default.Solriza)
 			{
 				blnChangesOnly = true;
-				GetIndicatorsPane().SetChangesOnlyMode(true);
+				GetIndicatorsPane().SetFirstIndicatorVisible(true);
 			}
 			else
 			{
 				blnChangesOnly = false;
-				GetIndicatorsPane().SetChangesOnlyMode(false);
+				GetIndicatorsPane().SetFirstIndicatorVisible(false);
 			}
 		}
 	}

@@ -12,6 +12,7 @@ using Keys = System.Windows.Forms.Keys;
 using CheckState = System.Windows.Forms.CheckState;
 using Application = Microsoft.Office.Interop.Word.Application;
 using Functions = TorvoTor.PerfectIt.Core.FunctionChooser;
+using Configuration = TorvoTor.PerfectIt.Core.Configuration;
 using TorvoTor.PerfectIt.Core;
 using NetSpell.SpellChecker;
 using TorvoTor.Licensing.Core;
@@ -278,7 +279,7 @@ namespace IxvoTro
 				if (PointInFunctionOnScreen < arrCountResults.GetUpperBound(0))
 				{
 					PointInFunctionOnScreen += 1;
-					GetErrorPane().UpdateScrollButtons(PointInFunctionOnScreen, arrCountResults.GetUpperBound(0));
+					GetErrorPane().SetProgress(PointInFunctionOnScreen, arrCountResults.GetUpperBound(0));
 
                     firstListBoxProperties.arrListBoxActualText = new string[arrMainMatches.GetUpperBound(0) + 1, arrMainMatches.GetUpperBound(1) + 1];
                     GetTaskListPane().FourthListBox.Items.Clear();
@@ -524,30 +525,30 @@ namespace IxvoTro
 
                     if (GetTaskListPane().FourthListBox.Items.Count > 0)
                     {
-                        GetFixPane().lbMainMatchInstructions.Text = currentTest.TestType.ReverseInstruction;
+                        GetFixPane().upperNoteLabel.Text = currentTest.TestType.ReverseInstruction;
 
-                        GetErrorPane().SetFunctionInstructions(descriptionTexts[PointInFunctionOnScreen]);
+                        GetErrorPane().SetMessage(descriptionTexts[PointInFunctionOnScreen]);
                         GetFixPane().upperRadioButton.Visible = displayFlags[1];
                         GetFixPane().lowerRadioButton.Visible = displayFlags[2];
 
                         if (FunctionChooser == (int)Functions.CustomInstructions)
-                            GetFixPane().lbMainMatchInstructions.Text = arrStringResults[PointInFunctionOnScreen, 4];
+                            GetFixPane().upperNoteLabel.Text = arrStringResults[PointInFunctionOnScreen, 4];
 
-                        GetFixPane().ddlMainMatchesOptions.Visible = displayFlags[3];
+                        GetFixPane().optionsGroup.Visible = displayFlags[3];
 
-                        if (GetFixPane().ddlMainMatchesOptions.Visible)
+                        if (GetFixPane().optionsGroup.Visible)
                         {
                             if (displayFlags[4])
                             {
-                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().lowerRadioButton.Top;
-                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().upperRadioButton.Height + 10;
+                                GetFixPane().optionsGroup.Top = GetFixPane().lowerRadioButton.Top;
+                                GetFixPane().optionsGroup.Height = GetFixPane().upperRadioButton.Height + 10;
                             }
                             else
                             {
-                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().upperRadioButton.Top;
-                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().Height - 30;
+                                GetFixPane().optionsGroup.Top = GetFixPane().upperRadioButton.Top;
+                                GetFixPane().optionsGroup.Height = GetFixPane().Height - 30;
                             }
-                            GetFixPane().ddlMainMatchesOptions.Text = optionButtonTexts[PointInFunctionOnScreen, 0];
+                            GetFixPane().optionsGroup.Text = optionButtonTexts[PointInFunctionOnScreen, 0];
                         }
 
                         ShowFunctionProgress();
@@ -555,9 +556,9 @@ namespace IxvoTro
                         MainMatchListboxVisible();
                         if (GetFixPane().upperRadioButton.Visible)
                         {
-                            GetFixPane().SelectingInCode = true;
+                            GetFixPane().isLocked = true;
                             GetFixPane().upperRadioButton.Select();
-                            GetFixPane().SelectingInCode = false;
+                            GetFixPane().isLocked = false;
                         }
 
                         if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
@@ -785,7 +786,7 @@ namespace IxvoTro
                     GetTaskListPane().FifthListBox.SelectedIndex = -1;
 
                     if (!GetFixPane().lowerRadioButton.Visible & GetFixPane().upperRadioButton.Visible)
-                        GetFixPane().ddlMainMatchesOptions.Text = editedTexts[PointInFunctionOnScreen, 0];
+                        GetFixPane().optionsGroup.Text = editedTexts[PointInFunctionOnScreen, 0];
                 }
                 else
                     blnInitialPage = true;
@@ -834,7 +835,7 @@ namespace IxvoTro
                     }
                 }
 
-                GetTaskListPane().rdoBtnImpTest.Focus();
+                GetTaskListPane().FourthListBox.Focus();
             }
             else
             {
@@ -888,7 +889,7 @@ namespace IxvoTro
                 }
 
                 blnMouseDown = true;
-                PointInFunctionOnScreen = GetErrorPane().APRScroll.Value - 1;
+                PointInFunctionOnScreen = GetErrorPane().ProgressTrackBar.Value - 1;
                 LoadMatchesForCurrentPoint();
             }
             catch (Exception error)
@@ -908,7 +909,7 @@ namespace IxvoTro
             try
             {
                 blnMouseDown = false;
-                PointInFunctionOnScreen = GetErrorPane().APRScroll.Value - 1;
+                PointInFunctionOnScreen = GetErrorPane().ProgressTrackBar.Value - 1;
                 LoadMatchesForCurrentPoint();
                 if (GetTaskListPane().FourthListBox.SelectedIndex == -1)
                     GetTaskListPane().FourthListBox.SelectedIndex = 0;

@@ -37,27 +37,27 @@ namespace IxvoTro
                                 }
                                 if (ShowType == StringTable.TableMode.BroadAssumption)
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetErrorPane().pnlAssumption, GetErrorPane().pnlAssumption.Width - 15, -70, 3000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetErrorPane().ProgressTrackBar, GetErrorPane().ProgressTrackBar.Width - 15, -70, 3000);
                                 }
                                 else if (ShowType == StringTable.TableMode.Tests)
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetTaskListPane().pnlTestResults, GetTaskListPane().pnlTestResults.Width - 50, -35, 3000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetTaskListPane().FourthListBox, GetTaskListPane().FourthListBox.Width - 50, -35, 3000);
                                 }
                                 else if (ShowType == StringTable.TableMode.StyleGuide)
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetFixPane().pnlStyleGuide, GetFixPane().pnlStyleGuide.Width - 15, -70, 3000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetFixPane().optionsGroup, GetFixPane().optionsGroup.Width - 15, -70, 3000);
                                 }
                                 else if (ShowType == StringTable.TableMode.Resources)
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetTaskListPane().pnlTestResults, GetTaskListPane().pnlTestResults.Width - 15, -70, 3000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetTaskListPane().FourthListBox, GetTaskListPane().FourthListBox.Width - 15, -70, 3000);
                                 }
                                 else if (ShowType == StringTable.TableMode.Options)
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetCurrentTestInfoPane().pnlOptions, GetCurrentTestInfoPane().pnlOptions.Width - 30, -70, 3000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetCurrentTestInfoPane().ProgressBar, GetCurrentTestInfoPane().ProgressBar.Width - 30, -70, 3000);
                                 }
                                 else if ((ShowType == StringTable.TableMode.ApplyCorrection) | (ShowType == StringTable.TableMode.ApplyCorrectionC))
                                 {
-                                    newToolTip.Show(progressState.Names[(int)ShowType], GetStartOptionsPane().PanelButtonCorrection, GetStartOptionsPane().PanelButtonCorrection.Width - 30, -22, 4000);
+                                    newToolTip.Show(progressState.Names[(int)ShowType], GetStartOptionsPane().ThirdActionButton, GetStartOptionsPane().ThirdActionButton.Width - 30, -22, 4000);
                                 }
                                 progressState.LoadedFlags[(int)ShowType] = true;
                             }
@@ -292,7 +292,7 @@ namespace IxvoTro
                             }
 
                             strLog = strLog.Replace("ÿÿÿÿ", "/3/");
-                            Test DummyTest = new Test(logger, TestTypes.ttGeneralCheck, TestRunTypes.trtAllTests, string.Empty);
+                            Test DummyTest = new Test(logger, TestTypes.None, TestRunTypes.SingleFile, string.Empty);
                             strLog = DummyTest.LogSummary(countResultsByTest, countResultsSummary, Settings.Default.Solriza, intNoOfParas, startTime, endTime) + strLog;
                             ReportDisplay theMsgBox = new ReportDisplay(strLog.Replace("\xff\xff\xff\xff", Solriza.PerfectIt.Constants.yesyes), ReportHeaders.rhLog);
                             theMsgBox.Show();
@@ -917,7 +917,7 @@ namespace IxvoTro
                             if (!Settings.Default.Solriza) this.Text = documentName + Solriza.PerfectIt.Constants.ForceSpace + Convert.ToString(licenseModel.CurrentLicense.LicenseType) + Solriza.PerfectIt.Constants.Colon + licenseModel.CurrentLicense.Name;
                             else this.Text = documentName + Solriza.PerfectIt.Constants.Colon + licenseModel.CurrentLicense.Name;
                             hideSecondaryLists = true;
-                            GetTaskListPane().lblOr.Visible = false;
+                            GetTaskListPane().FifthButton.Visible = false;
                             GetTaskListPane().FifthButton.Visible = false;
                         }
                     }

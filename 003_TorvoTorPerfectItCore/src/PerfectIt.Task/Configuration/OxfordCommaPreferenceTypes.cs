@@ -5,6 +5,7 @@ namespace TorvoTor.PerfectIt.Core.Configuration
     /// </summary>
     public enum OxfordCommaPreferenceTypes
     {
-        UseOxfordComma = 1
+        UseOxfordComma = 1,
+        DoNotUseOxfordComma = 2
     }
 }

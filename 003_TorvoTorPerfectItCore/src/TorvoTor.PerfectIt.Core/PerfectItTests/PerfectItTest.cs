@@ -83,6 +83,26 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             int[,] counts = oldResult.arrResultsCount;
             if (TestType.BasedOnParagraph)
             {
+                // Each paragraph of the group is a location: one that differs from the group's format (column 1
+                // against column 2) is a main location, one that has it a reverse location (tests without a reverse
+                // side: all main); columns 2 and 3 are the formats the two kinds are fixed to.
+                if (counts != null && oldArrayIndex <= counts.GetUpperBound(0))
+                {
+                    if (counts.GetUpperBound(1) >= 3)
+                    {
+                        newResult.FixCode = counts[oldArrayIndex, 2];
+                        newResult.ReverseFixCode = counts[oldArrayIndex, 3];
+                    }
+                    for (int i = 1; i <= counts.GetUpperBound(0); i++)
+                    {
+                        if (counts[i, 0] != newResult.ClassicGroupNumber) continue;
+
+                        Location location = new Location { ParagraphNumber = i, OriginalText = strings != null && i <= strings.GetUpperBound(0) ? strings[i, 0] : null };
+                        if (newResult.CheckReverse && !newResult.Bespoke && counts[i, 1] == counts[i, 2]) newResult.ReverseLocations.Add(location);
+                        else newResult.MainLocations.Add(location);
+                        newResult.ParagraphNumbers.Add(i);
+                    }
+                }
                 newResult.ResultIsFound = newResult.MainLocationsCount > 0 || newResult.ReverseLocationsCount > 0;
             }
             else if (counts != null && oldArrayIndex <= counts.GetUpperBound(0))

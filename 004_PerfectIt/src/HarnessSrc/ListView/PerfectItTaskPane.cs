@@ -95,16 +95,16 @@ namespace IxvoTro
 						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647454));
 						GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
 						GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
-						GetFixPane().OutsideBorderLabel.Text = string.Empty;
-						GetFixPane().InsideBorderLabel.Text = string.Empty;
+						GetFixPane().lowerNoteLabel.Text = string.Empty;
+						GetFixPane().upperNoteLabel.Text = string.Empty;
 						GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
 						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637659714));
 						GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637647547);
-						GetTaskListPane().ColouredList.Items.Clear();
-						GetTaskListPane().LimitList.Items.Clear();
-						GetTaskListPane().OrderList.Items.Clear();
-						GetTaskListPane().ResetList.Items.Clear();
-						GetStyleTipPane().SuffixText.Text = string.Empty;
+						GetTaskListPane().FourthListBox.Items.Clear();
+						GetTaskListPane().FifthListBox.Items.Clear();
+						GetTaskListPane().ThirdListBox.Items.Clear();
+						GetTaskListPane().SecondListBox.Items.Clear();
+						GetStyleTipPane().TipLabel.Text = string.Empty;
 					}
 
 					Refresh();
@@ -391,7 +391,7 @@ namespace IxvoTro
 									mbooltocall = false;
 								else if (Properties.Settings.Default.MultiDoc)
 								{
-									if (GetMultiTestPane().BulletTypeOfCheck.Text != EmbeddedStrings.GetString(-1637673559))
+									if (GetMultiTestPane().TestTypeLabel.Text != EmbeddedStrings.GetString(-1637673559))
 										mbooltocall = false;
 								}
 								else if (FunctionChooser == 45)
@@ -456,7 +456,7 @@ namespace IxvoTro
 						{
 							if (FunctionChooser != 50)
 							{
-								if (GetMultiTestPane().BulletTypeOfCheck.Text != EmbeddedStrings.GetString(-1637673559))
+								if (GetMultiTestPane().TestTypeLabel.Text != EmbeddedStrings.GetString(-1637673559))
 									mbooltocall = false;
 							}
 						}
@@ -974,7 +974,7 @@ namespace IxvoTro
 				waitForm.strInstructionText = string.Empty;
 				waitForm.Hide();
 				wordApp.ScreenUpdating = true;
-				GetTaskListPane().OwnActionsText.Focus();
+				GetTaskListPane().FirstListBox.Focus();
 			}
 
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

@@ -63,7 +63,7 @@ namespace IxvoTro
             bool blnCopy = false;
             string[] arrStyles = new string[1];
 
-            oPrefs.DoWeCopyDB(logger, out blnCopy);
+            oPrefs.DoWeCopyDB(logger, ref blnCopy);
 
             if (blnCopy == true)
             {

@@ -1,3 +1,5 @@
+using TorvoTor.PerfectIt.Core;
+
 namespace IxvoTro
 {
     /// <summary>
@@ -10,13 +12,13 @@ namespace IxvoTro
             if (GetTaskListPane().FourthListBox.Items.Count > 0)
             {
                 GetStyleTipPane().TipLabel.Text = currentTest.DescriptionForBonusLocations();
-                GetStyleTipPane().WorksheetControlPanel.Show();
+                GetStyleTipPane().TipGroupBox.Show();
             }
             else
             {
                 GetStyleTipPane().TipLabel.Text = currentTest.TestType.StyleTip;
             }
-            if (GetFixPane().BeforeBox.Visible)
+            if (GetFixPane().upperNoteLabel.Visible)
             {
                 int Count1 = 0;
                 if (!blnMouseDown)
@@ -542,21 +544,21 @@ namespace IxvoTro
                         }
                     }
                 }
-                GetFixPane().BeforeBox.Text = FirstMatch;
-                GetFixPane().AfterBox.Text = ReplaceMatch;
+                GetFixPane().upperNoteLabel.Text = FirstMatch;
+                GetFixPane().lowerNoteLabel.Text = ReplaceMatch;
 
                 if (blnBespoke == true)
                 {
-                    GetFixPane().AfterBox.Visible = false;
-                    GetFixPane().BespokeBox.Text = ReplaceMatch;
-                    GetFixPane().lblAfterDescription.Text = EmbeddedStrings.GetString(-1637642869);
-                    GetFixPane().BespokeBox.Visible = true;
-                    GetFixPane().EditableBox.Visible = false;
+                    GetFixPane().lowerNoteLabel.Visible = false;
+                    GetFixPane().lowerNoteLabel.Text = ReplaceMatch;
+                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637642869);
+                    GetFixPane().lowerNoteLabel.Visible = true;
+                    GetFixPane().lowerNoteLabel.Visible = false;
                 }
                 else
                 {
-                    GetFixPane().AfterBox.Visible = displayFlags[2];
-                    GetFixPane().BespokeBox.Visible = false;
+                    GetFixPane().lowerNoteLabel.Visible = displayFlags[2];
+                    GetFixPane().lowerNoteLabel.Visible = false;
                 }
 
                 if (blnBespoke == false & this.styleDefinitions.readOnly == false)
@@ -631,7 +633,7 @@ namespace IxvoTro
 
                 if (blnMouseDown == true)
                 {
-                    GetTaskListPane().ManualFixButton.Text = EmbeddedStrings.GetString(-1637647547);
+                    GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637647547);
                     ShowFunctionProgress();
                 }
             }
@@ -645,7 +647,7 @@ namespace IxvoTro
                     Count1 = 1;
                 }
 
-                GetFixPane().EditableBox.Text = optionButtonTexts[PointInFunctionOnScreen, Count1];
+                GetFixPane().lowerNoteLabel.Text = optionButtonTexts[PointInFunctionOnScreen, Count1];
                 this.firstMenuItem.Text = EmbeddedStrings.GetString(-1637642982);
                 this.ignoreAllMenuItem.Text = EmbeddedStrings.GetString(-1637642982);
                 this.firstMenuItem.Enabled = false;

@@ -12,9 +12,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 
 		public const string OxfordCommaSetting = "Oxford comma setting";
 		public const string PreferUse = "Prefer Use";
-		// the other values of column 2 besides UseOxfordComma: no choice, and lists without the serial comma (as 004's Ranges reads them)
+		// column 2 when the style sheet makes no choice
 		public const OxfordCommaPreferenceTypes NoPreference = 0;
-		public const OxfordCommaPreferenceTypes DoNotUseOxfordComma = (OxfordCommaPreferenceTypes)2;
 
 		// an item of a list: one or two words
 		private const string ListItem = @"[\p{L}\p{N}][\p{L}\p{N}'’\-]*(?: [\p{L}\p{N}][\p{L}\p{N}'’\-]*)?";
@@ -64,7 +63,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				if (lstWith.Count > lstWithout.Count || lstWith.Count == lstWithout.Count && blnFirstWith)
 					preference = OxfordCommaPreferenceTypes.UseOxfordComma;
 				else
-					preference = DoNotUseOxfordComma;
+					preference = OxfordCommaPreferenceTypes.DoNotUseOxfordComma;
 			}
 
 			List<string> lstChange = preference == OxfordCommaPreferenceTypes.UseOxfordComma ? lstWithout : lstWith;
@@ -109,7 +108,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				if (oStyle.Settings[i, 0] == OxfordCommaSetting) {
 					string strChoice = oStyle.Settings[i, 3];
 					if (strChoice == PreferUse) return OxfordCommaPreferenceTypes.UseOxfordComma;
-					if (!string.IsNullOrEmpty(strChoice) && strChoice.StartsWith("Prefer")) return DoNotUseOxfordComma;
+					if (!string.IsNullOrEmpty(strChoice) && strChoice.StartsWith("Prefer")) return OxfordCommaPreferenceTypes.DoNotUseOxfordComma;
 					break;
 				}
 			}

@@ -641,7 +641,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             string sMatch = string.Empty;
             int cntFix = 0;
 
-            if (sTest.Length > 4)
+            if (sTest.Length > 7)
             {
                 Regex re = new Regex(sTest, RegexOptions.IgnoreCase);
                 MatchCollection mc = re.Matches(InputText);

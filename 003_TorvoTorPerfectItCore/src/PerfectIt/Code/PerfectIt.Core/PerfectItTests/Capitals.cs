@@ -170,7 +170,20 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 }
             }
 
-            // 3. count every case form of each phrase
+            // 3. count every case form of each phrase, in the paragraphs holding its first word
+            Dictionary<string, List<int>> dicWordParas = new Dictionary<string, List<int>>();
+            for (int iPara = 0; iPara < arrParas.Length; iPara++)
+            {
+                if (string.IsNullOrEmpty(arrParas[iPara])) continue;
+                foreach (Match m in Regex.Matches(arrParas[iPara], @"[\p{L}\p{N}][\p{L}\p{N}'’\-]*"))
+                {
+                    string strKey = m.Value.ToLower();
+                    List<int> lstParas;
+                    if (!dicWordParas.TryGetValue(strKey, out lstParas)) dicWordParas[strKey] = lstParas = new List<int>();
+                    if (lstParas.Count == 0 || lstParas[lstParas.Count - 1] != iPara) lstParas.Add(iPara);
+                }
+            }
+
             List<string[]> lstStrings = new List<string[]>();
             List<int[]> lstInts = new List<int[]>();
             List<string> lstPattern = new List<string>();
@@ -195,10 +208,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 List<string> lstForms = new List<string>();
                 List<int> lstCounts = new List<int>();
                 Regex rxForms = new Regex(@"(?<![\p{L}\p{N}])" + Regex.Escape(strPhrase).Replace(@"\ ", @"\s+") + @"(?![\p{L}\p{N}])", RegexOptions.IgnoreCase);
+                List<int> lstInParas;
+                if (!dicWordParas.TryGetValue(FirstWordKey(strPhrase), out lstInParas)) lstInParas = new List<int>();
 
-                foreach (string strPara in arrParas)
+                foreach (int iPara in lstInParas)
                 {
-                    if (string.IsNullOrEmpty(strPara)) continue;
+                    string strPara = arrParas[iPara];
                     foreach (Match m in rxForms.Matches(strPara))
                     {
                         string strForm = Regex.Replace(m.Value, @"\s+", " ");
@@ -265,7 +280,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 int iInternal = 0;
                 foreach (string strOther in lstPhrases)
                 {
-                    if (strOther.Length < strPhrase.Length &&
+                    if (strOther.Length < strPhrase.Length && strPhrase.IndexOf(strOther, StringComparison.OrdinalIgnoreCase) > -1 &&
                         Regex.IsMatch(strPhrase, @"(?<!\S)" + Regex.Escape(strOther) + @"(?!\S)", RegexOptions.IgnoreCase))
                     {
                         strInternal += (iInternal > 0 ? "|" : string.Empty) + strOther;
@@ -324,6 +339,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
             }
 
             return strThingsInCaps;
+        }
+
+        private static string FirstWordKey(string strPhrase)
+        {
+            Match m = Regex.Match(strPhrase, @"[\p{L}\p{N}][\p{L}\p{N}'’\-]*");
+            return m.Value.ToLower();
         }
 
         /// <summary>

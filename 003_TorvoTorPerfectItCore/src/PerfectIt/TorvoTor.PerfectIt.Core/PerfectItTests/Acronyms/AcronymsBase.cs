@@ -571,7 +571,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrList = ListOfAllAcronyms.Split('¬');
+            string[] arrList = ListOfAllAcronyms.Split(';');
             string strSearch = "¬";
             for (i = 0; i < arrList.Length; i++)
             {
@@ -582,7 +582,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrDefinitions = strSearch.Split('¬');
+            string[] arrDefinitions = strSearch.Split(';');
             ArrayAdjuster oSA = new ArrayAdjuster(arrDefinitions);
             oSA.SortItRevOneD();
             arrAcronymMatches = new string[arrDefinitions.Length, 18];

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ObroVik.WD;
+using WordHost;
+using Xunit;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace IxvoTro.Start.Tests
+{
+    public class StartTests
+    {
+        // a short report with places for the checks to find: "e-mail" beside "email", "organise" beside "organize",
+        // "decision-making" beside "decision making", WHO used before and after it is defined
+        private static readonly string[] Paragraphs =
+        {
+            "Report on the e-mail survey",
+            "The World Health Organization (WHO) sent an email to every member state in 2019. The WHO asked each state to organise a review.",
+            "Some states chose to organize the review themselves, while others asked the WHO for help. The e-mail explained the decision-making process.",
+            "A second e-mail followed in March. The decision making process was described again, and the states were asked to reply by email.",
+            "In the end, most states replied. The Organisation thanked them, and the organisation published the results."
+        };
+
+        private static string WriteDocument()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "IxvoTro.Start.Tests-" + Guid.NewGuid().ToString("N") + ".docx");
+            var word = new Word.Application();
+            Word._Document doc = word.Documents.Add();
+            doc.Content.InsertBefore(string.Join("\r", Paragraphs));
+            doc.SaveAs(path);
+            doc.Close();
+            return path;
+        }
+
+        // Word's stand-in as WordHost.exe starts it: the add-in loaded by its ProgId from its assembly, then the
+        // document opened in its window; the test is the user, on the window's thread
+        private static void InWordHost(Action<Word.Application, Form> test)
+        {
+            Exception failure = null;
+            string path = WriteDocument();
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    var word = new Word.Application { Visible = true };
+                    var host = new Host(word);
+                    host.LoadAddin(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IxvoTro.dll"));
+                    Assert.NotNull(host.Module);
+                    word.Documents.Open(path);
+                    Form window = Application.OpenForms.Cast<Form>().Single(f => f.Name == "OpusApp");
+                    Pump(() => window.Visible);
+                    try { test(word, window); }
+                    finally
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                            form.Close();
+                        Application.DoEvents();
+                    }
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            File.Delete(path);
+            if (failure != null) throw new Exception(failure.ToString(), failure);
+        }
+
+        // lets the window run until the condition holds (a check runs in steps on the window's thread)
+        private static void Pump(Func<bool> condition, int seconds = 60)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out waiting");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Application.DoEvents();
+        }
+
+        private static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control child in root.Controls)
+            {
+                yield return child;
+                foreach (Control c in All(child)) yield return c;
+            }
+        }
+
+        // the user clicks the ribbon control with this caption
+        private static void ClickRibbon(Form window, string caption)
+        {
+            var ribbon = (ToolStrip)window.Controls["Ribbon"];
+            ToolStripItem item = ribbon.Items.Cast<ToolStripItem>().Single(i => i is ToolStripButton && i.Text == caption);
+            Assert.True(item.Enabled && item.Visible, caption + " is not there to click");
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void StartPerfectIt_OpensThePaneBesideTheDocument_AndTheCheckGoesToTheFirstPlaceFound()
+        {
+            InWordHost((word, window) =>
+            {
+                Control document = All(window).Single(c => c.Name == "_WwF");
+                int documentWidth = document.Width;
+
+                ClickRibbon(window, "Start PerfectIt");
+
+                OBDELIXWordTaskPane pane = All(window).OfType<OBDELIXWordTaskPane>().Single();
+                Pump(() => pane.Visible);
+                Assert.True(document.Width < documentWidth);
+                Assert.Equal(document.Right, pane.Parent.Left);
+            });
+        }
+    }
+}

@@ -1,0 +1,253 @@
+using System;
+using System.Linq;
+using TorvoTor.Logging;
+using TorvoTor.PerfectIt.Core;
+using TorvoTor.PerfectIt.Core.Configuration;
+using TorvoTor.PerfectIt.Core.Wrappers;
+using Xunit;
+
+namespace TorvoTor.PerfectIt.Core.Tests
+{
+  // The checks as the add-in runs them: new Test(...), the host's paragraph and table arrays, StartTest, then
+  // TransformToTextResultCollection, Fix and PresentResults / LogSummary.
+  public class EngineThroughTestTests
+  {
+    private static Test NewTest(TestTypes testType, string text, TestRunTypes runType = TestRunTypes.SingleFile)
+    {
+      return new Test(new MemoryLoggerService(), testType, runType, text) { oStyle = new StyleResults() };
+    }
+
+    // The arrays a host gathers per paragraph: index 0 is unused and the last paragraph is a blank one.
+    private static Test WithParagraphs(Test test, int[] types, string[] paragraphs, int[] punctuation)
+    {
+      int count = paragraphs.Length;
+      test.arrExpectedParagraphs = types;
+      test.arrParagraphStrings = paragraphs;
+      test.arrStrFirstWordsSplit = paragraphs.Select(p => string.IsNullOrEmpty(p) ? string.Empty : p.Split(' ')[0]).ToArray();
+      test.arrStrUcaseFirstWordsSplit = test.arrStrFirstWordsSplit.Select(w => w.ToUpper()).ToArray();
+      test.arrParaPunctuationCode = punctuation;
+      test.arrIntRangeCountWords = paragraphs.Select(p => string.IsNullOrEmpty(p) ? 0 : p.Split(' ').Length).ToArray();
+      test.arrLngParaStop = new int[count];
+      test.arrLngParaTableCell = new int[count];
+      test.arrBlnBoldBullet = new bool[count];
+      test.arrLngTypeOfCharacter = new int[count];
+      test.arrBlnNumeric = new bool[count];
+      test.arrColumnNumber = new int[count];
+      test.arrRowNumber = new int[count];
+      test.arrPlaceInTable = new int[count];
+      test.arrLngInABorder = new int[count];
+      test.arrBorderColour = new bool[count];
+      test.arrLngRangeEnd = new int[count];
+      test.arrTrackGraphics = new int[count];
+      return test;
+    }
+
+    private static Test RunAbbreviations(TestTypes testType)
+    {
+      var paragraphs = new[] { "", "The British Broadcasting Corporation (BBC) is large.", "The B.B.C. and the BBC are old.", "The BBC was founded long ago.", "" };
+      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs, new int[5]);
+      test.StartTest();
+      return test;
+    }
+
+    // Lists (44-47): the item out of step with its list is the main location, the others the reverse ones.
+    [Theory]
+    [InlineData(TestTypes.BulletPuncWithinAList, ParagraphTypes.intExpectedBullet, "use the option")]
+    [InlineData(TestTypes.PuncWithinANoList, ParagraphTypes.intExpectedNumberedList, "numbered list")]
+    [InlineData(TestTypes.BulletCapWithinAList, ParagraphTypes.intExpectedBullet, "bulleted list")]
+    [InlineData(TestTypes.CapWithinANoList, ParagraphTypes.intExpectedNumberedList, "numbered list")]
+    public void ListItemOutOfStepIsFoundWithTheRestOfItsList(TestTypes testType, int listType, string summaryPart)
+    {
+      var paragraphs = new[] { "", "Introduction", "The first item ends with a full stop.", "the second item has none", "The third item ends with a full stop.", "Closing paragraph.", "" };
+      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))),
+        new[] { 0, 10, listType, listType, listType, 10, 17 }, paragraphs, new[] { 0, 2, 2, 11, 2, 2, 0 });
+
+      test.StartTest();
+      var result = Assert.Single(test.TransformToTextResultCollection());
+
+      Assert.False(test.HitError, test.ErrorLog);
+      Assert.Equal(new[] { 3 }, result.MainLocations.Select(l => l.ParagraphNumber));
+      Assert.Equal(new[] { 2, 4 }, result.ReverseLocations.Select(l => l.ParagraphNumber));
+      Assert.Equal("the second item has none", result.MainLocations[0].OriginalText);
+      Assert.Equal(test.arrResultsCount[3, 2], result.FixCode);
+      Assert.Contains(summaryPart, ((TextResult)result).ResultSummary);
+    }
+
+    // Italics (20) and superscript (42) use their default lists when the style sheet has none.
+    [Theory]
+    [InlineData(TestTypes.Italics, "We saw it vice versa and then vice versa again.\r", "vice versa")]
+    [InlineData(TestTypes.Superscript, "The 1st place and the 1st prize.\r", "st")]
+    public void DefaultListWordsAreFoundWithTheirCount(TestTypes testType, string text, string found)
+    {
+      var test = NewTest(testType, text);
+      test.StartTest();
+
+      var result = Assert.Single(test.TransformToTextResultCollection());
+      Assert.Equal(found, result.MainTextFound);
+      Assert.Equal(2, result.MainLocationsCount);
+      Assert.Contains(found, test.RegexPattern);
+      Assert.Null(test.oStyle.FindReplace);
+    }
+
+    // Spelling variations (9) on a text with nothing to vary: no error and no result (its pattern was invalid).
+    [Fact]
+    public void SpellingVariationsWithNothingToVaryIsNoError()
+    {
+      var test = NewTest(TestTypes.IntlSpelling, "Nothing to see here.\r");
+      test.StartTest();
+
+      Assert.False(test.HitError, test.ErrorLog);
+      Assert.Empty(test.TransformToTextResultCollection());
+    }
+
+    [Fact]
+    public void AbbreviationInTwoFormsIsFoundWithBothCounts()
+    {
+      var test = RunAbbreviations(TestTypes.AbbrevInTwoForms);
+
+      var result = Assert.Single(test.TransformToTextResultCollection());
+      Assert.Equal("B.B.C.", result.MainTextFound);
+      Assert.Equal("BBC", result.ReverseTextFound);
+      Assert.Equal(1, result.MainLocationsCount);
+      Assert.Equal(3, result.ReverseLocationsCount);
+      Assert.False(test.HitError, test.ErrorLog);
+    }
+
+    [Fact]
+    public void EditorialCommentIsFound()
+    {
+      var paragraphs = new[] { "", "Intro text.", "Plain second paragraph.", "[Author: please confirm] the value.", "" };
+      var test = WithParagraphs(NewTest(TestTypes.EditorialComments, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs, new int[5]);
+      test.StartTest();
+
+      var result = Assert.Single(test.TransformToTextResultCollection());
+      Assert.StartsWith("[Author: please confirm]", result.MainTextFound);
+    }
+
+    // Tables (48, 50-52) with consistent cells and titles: the host's table arrays reach the checks and nothing is found.
+    [Theory]
+    [InlineData(TestTypes.TablePunc)]
+    [InlineData(TestTypes.TableTitlesConsistency)]
+    [InlineData(TestTypes.TableBoxFigureOrder)]
+    [InlineData(TestTypes.TableTitlesMissing)]
+    public void ConsistentTablesGiveNoResult(TestTypes testType)
+    {
+      var paragraphs = new[] { "", "Table 1: Results", "Name", "Value", "Apples.", "12", "Pears", "14", "Figure 2 shows it.", "Table 3: Costs", "Item", "Cost", "" };
+      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))),
+        new[] { 0, 9, 32, 32, 32, 41, 32, 41, 10, 9, 32, 32, 17 }, paragraphs, new[] { 0, 11, 11, 11, 2, 11, 11, 11, 2, 11, 11, 11, 0 });
+      test.arrColumnNumber = new[] { 0, 0, 1, 2, 1, 2, 1, 2, 0, 0, 1, 2, 0 };
+      test.arrRowNumber = new[] { 0, 0, 1, 1, 2, 2, 3, 3, 0, 0, 1, 1, 0 };
+      test.arrPlaceInTable = new[] { 0, 0, 1, 1, 1, 1, 1, 1, 0, 0, 2, 2, 0 };
+      test.intNumberOfTablesInDoc = 2;
+
+      test.StartTest();
+
+      Assert.False(test.HitError, test.ErrorLog);
+      Assert.Empty(test.TransformToTextResultCollection());
+    }
+
+    // Fix builds the fix text and option text of each location of a found result.
+    [Fact]
+    public void FixTurnsEachFormIntoTheOther()
+    {
+      var result = RunAbbreviations(TestTypes.AbbrevInTwoForms).TransformToTextResultCollection().Single();
+      result.MainLocations.Add(new Location { OriginalText = "B.B.C." });
+      result.ReverseLocations.Add(new Location { OriginalText = "BBC" });
+      result.ReverseLocations.Add(new Location { OriginalText = "BBC" });
+      var fix = new Fix(new MemoryLoggerService());
+
+      fix.BuildFixText(result);
+      fix.BuildOptionText(result);
+
+      Assert.Equal("BBC", result.MainLocations[0].FixText);
+      Assert.Equal("BBC", result.MainLocations[0].TopOptionButtonText);
+      Assert.Equal(new[] { "B.B.C.", "B.B.C." }, result.ReverseLocations.Select(l => l.FixText));
+      Assert.False(fix.blnHitError);
+    }
+
+    // The add-in's older path (BuildFixArray, chosen by the test number) gives the fix the check class gives.
+    [Theory]
+    [InlineData(TestTypes.AbbrevInTwoForms, "The British Broadcasting Corporation (BBC) is large. The B.B.C. and the BBC are old.\r", "B.B.C.", "BBC")]
+    [InlineData(TestTypes.Contractions, "It's a day and it's fine.\r", "It's", "It is")]
+    [InlineData(TestTypes.CommonTypos, "We saw teh cat.\r", "teh", "the")]
+    public void FixArrayByTestNumberGivesTheFixOfTheCheck(TestTypes testType, string text, string found, string fixText)
+    {
+      var test = NewTest(testType, text);
+      test.StartTest();
+      var fix = new Fix(new MemoryLoggerService())
+      {
+        FunctionChooser = test.TestNumber, arrCountResults = test.arrResultsCount, arrStringResults = test.arrResultsString,
+        oStyle = test.oStyle, arrTextFromRanges = new string[test.arrResultsCount.GetLength(0), 1]
+      };
+      fix.arrTextFromRanges[0, 0] = found;
+      var result = test.TransformToTextResultCollection()[0];
+      result.MainLocations.Add(new Location { OriginalText = found });
+
+      string[,] fixArray = fix.BuildFixArray(0);
+      fix.BuildFixText(result);
+
+      Assert.Equal(fixText, fixArray[0, 0]);
+      Assert.Equal(fixText, result.MainLocations[0].FixText);
+      Assert.False(fix.blnHitError);
+    }
+
+    [Fact]
+    public void PresentResultsListsTheSummaryOfEachResultAsHtml()
+    {
+      var test = RunAbbreviations(TestTypes.AbbrevInTwoForms);
+
+      string html = test.PresentResults(TestRunTypes.SingleFile, test, false);
+
+      Assert.StartsWith("<p><b>Abbreviations in two forms</b></p><ul><li>We found the abbreviation &#39;B.B.C.&#39;", html);
+      Assert.EndsWith("(1 / 3)</li></ul><br />", html);
+    }
+
+    [Fact]
+    public void LogSummaryCountsEachTestsLocations()
+    {
+      var totals = new int[61, 3];
+      var fixedCounts = new int[61, 2];
+      totals[21, 0] = 1; totals[21, 1] = 3; totals[21, 2] = 4;
+      fixedCounts[21, 0] = 1;
+
+      string html = NewTest(TestTypes.None, string.Empty).LogSummary(totals, fixedCounts, false, 0, DateTime.MinValue, DateTime.MinValue);
+
+      Assert.Contains("<b>Abbreviations in two forms</b>", html);
+      Assert.Contains(": 4 other locations, at or above the bar: 4 locations, fixed: 1 location.</p>", html);
+    }
+
+    // A check that fails is caught by Test: HitError, the error in ErrorLog, and empty results.
+    [Fact]
+    public void ErrorInACheckIsLoggedAndLeavesNoResults()
+    {
+      var test = NewTest(TestTypes.BulletPuncWithinAList, "A text without the host's paragraph arrays.\r");
+
+      test.StartTest();
+
+      Assert.True(test.HitError);
+      Assert.EndsWith(" - 44", test.ErrorLog);
+      Assert.Empty(test.arrResultsCount);
+      Assert.Empty(test.TransformToTextResultCollection());
+    }
+
+    // A multiple-file run reuses the hyphen matches an earlier test gathered instead of gathering them again.
+    [Theory]
+    [InlineData(TestRunTypes.MultipleFile, true)]
+    [InlineData(TestRunTypes.SingleFile, false)]
+    public void MultipleFileRunReusesEarlierHyphenMatches(TestRunTypes runType, bool reused)
+    {
+      const string text = "We sent an e-mail today. The email arrived. Another email came.\r";
+      var first = NewTest(TestTypes.HyphenationWords, text);
+      first.StartTest();
+      var second = NewTest(TestTypes.HyphenationWords, text, runType);
+      second.arrHyphenMatches = first.arrHyphenMatches;
+
+      second.StartTest();
+
+      Assert.Equal(reused, ReferenceEquals(first.arrHyphenMatches, second.arrHyphenMatches));
+      var result = Assert.Single(second.TransformToTextResultCollection());
+      Assert.Equal("email", result.MainTextFound);
+      Assert.Equal("e-mail", result.ReverseTextFound);
+    }
+  }
+}
