@@ -17,15 +17,15 @@ namespace TorvoTor.PerfectIt.Core.Tests
       return new Test(new MemoryLoggerService(), testType, runType, text) { oStyle = new StyleResults() };
     }
 
-    // The arrays a host gathers per paragraph: index 0 is unused and the last paragraph is a blank one.
-    private static Test WithParagraphs(Test test, int[] types, string[] paragraphs, int[] punctuation)
+    // The arrays a host gathers per paragraph (GatherInfo): index 0 is unused and the last paragraph is a blank one.
+    private static Test WithParagraphs(Test test, int[] types, string[] paragraphs)
     {
       int count = paragraphs.Length;
       test.arrExpectedParagraphs = types;
       test.arrParagraphStrings = paragraphs;
       test.arrStrFirstWordsSplit = paragraphs.Select(p => string.IsNullOrEmpty(p) ? string.Empty : p.Split(' ')[0]).ToArray();
       test.arrStrUcaseFirstWordsSplit = test.arrStrFirstWordsSplit.Select(w => w.ToUpper()).ToArray();
-      test.arrParaPunctuationCode = punctuation;
+      test.arrParaPunctuationCode = paragraphs.Select(p => new TextAdjuster(p.TrimEnd()).GetGatherPunctuationCode()).ToArray();
       test.arrIntRangeCountWords = paragraphs.Select(p => string.IsNullOrEmpty(p) ? 0 : p.Split(' ').Length).ToArray();
       test.arrLngParaStop = new int[count];
       test.arrLngParaTableCell = new int[count];
@@ -45,7 +45,7 @@ namespace TorvoTor.PerfectIt.Core.Tests
     private static Test RunAbbreviations(TestTypes testType)
     {
       var paragraphs = new[] { "", "The British Broadcasting Corporation (BBC) is large.", "The B.B.C. and the BBC are old.", "The BBC was founded long ago.", "" };
-      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs, new int[5]);
+      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs);
       test.StartTest();
       return test;
     }
@@ -60,7 +60,7 @@ namespace TorvoTor.PerfectIt.Core.Tests
     {
       var paragraphs = new[] { "", "Introduction", "The first item ends with a full stop.", "the second item has none", "The third item ends with a full stop.", "Closing paragraph.", "" };
       var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))),
-        new[] { 0, 10, listType, listType, listType, 10, 17 }, paragraphs, new[] { 0, 2, 2, 11, 2, 2, 0 });
+        new[] { 0, 10, listType, listType, listType, 10, 17 }, paragraphs);
 
       test.StartTest();
       var result = Assert.Single(test.TransformToTextResultCollection());
@@ -73,7 +73,21 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Contains(summaryPart, ((TextResult)result).ResultSummary);
     }
 
-    // Italics (20) and superscript (42) use their default lists when the style sheet has none.
+    // How the host codes the end of each paragraph for the list and table checks.
+    [Theory]
+    [InlineData("The first item ends with a full stop.", FinalPunctuation.FullStop)]
+    [InlineData("apples, pears; and", FinalPunctuation.AndAtEnd)]
+    [InlineData("apples or", FinalPunctuation.Or)]
+    [InlineData("the following:", FinalPunctuation.Colon)]
+    [InlineData("and so on...", FinalPunctuation.Unknown)]
+    [InlineData("the second item has none", FinalPunctuation.NoPunctuation)]
+    public void ParagraphEndIsCodedForTheListChecks(string text, FinalPunctuation code)
+    {
+      Assert.Equal((int)code, new TextAdjuster(text).GetGatherPunctuationCode());
+    }
+
+    // Italics (20) and superscript (42) use their default lists when the style sheet has none; their pattern, which the
+    // add-in's find runs over the document, matches only the words found.
     [Theory]
     [InlineData(TestTypes.Italics, "We saw it vice versa and then vice versa again.\r", "vice versa")]
     [InlineData(TestTypes.Superscript, "The 1st place and the 1st prize.\r", "st")]
@@ -86,6 +100,7 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal(found, result.MainTextFound);
       Assert.Equal(2, result.MainLocationsCount);
       Assert.Contains(found, test.RegexPattern);
+      Assert.DoesNotMatch(test.RegexPattern, string.Empty);
       Assert.Null(test.oStyle.FindReplace);
     }
 
@@ -117,29 +132,56 @@ namespace TorvoTor.PerfectIt.Core.Tests
     public void EditorialCommentIsFound()
     {
       var paragraphs = new[] { "", "Intro text.", "Plain second paragraph.", "[Author: please confirm] the value.", "" };
-      var test = WithParagraphs(NewTest(TestTypes.EditorialComments, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs, new int[5]);
+      var test = WithParagraphs(NewTest(TestTypes.EditorialComments, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs);
       test.StartTest();
 
       var result = Assert.Single(test.TransformToTextResultCollection());
       Assert.StartsWith("[Author: please confirm]", result.MainTextFound);
     }
 
-    // Tables (48, 50-52) with consistent cells and titles: the host's table arrays reach the checks and nothing is found.
+    // A table: a title, then two columns of five rows; the host numbers each cell's row and column.
+    private static Test WithTable(Test test, string[] cells)
+    {
+      var paragraphs = new[] { "", "The results of the long study are shown in the table below for each of the fruits we grew.", "Table 1: Results" }
+        .Concat(cells).Concat(new[] { "The end of the document is here and it has enough words to count.", "" }).ToArray();
+      int count = paragraphs.Length;
+      var types = Enumerable.Repeat(ParagraphTypes.intExpectedParaInTable, count).ToArray();
+      types[0] = 0; types[1] = ParagraphTypes.intExpectedParagraph; types[2] = ParagraphTypes.intExpectedTitleInTable;
+      types[count - 2] = ParagraphTypes.intExpectedParagraph; types[count - 1] = ParagraphTypes.intExpectedBlankPara;
+      WithParagraphs(test, types, paragraphs);
+      for (int i = 3; i < count - 2; i++)
+      {
+        test.arrPlaceInTable[i] = 1;
+        test.arrRowNumber[i] = (i - 3) / 2 + 1;
+        test.arrColumnNumber[i] = (i - 3) % 2 + 1;
+      }
+      test.intNumberOfTablesInDoc = 1;
+      return test;
+    }
+
+    private static readonly string[] TableCells = { "Fruit", "Note", "Apples", "They were ripe and sweet.", "Pears", "They were hard and green.", "Plums", "They were soft and juicy", "Figs", "They were small and dark." };
+
+    // Table punctuation (48): the cell of a column punctuated unlike the others is the main location.
+    [Fact]
+    public void TableCellPunctuatedUnlikeItsColumnIsFound()
+    {
+      var test = WithTable(NewTest(TestTypes.TablePunc, string.Join("\r", TableCells)), TableCells);
+      test.StartTest();
+
+      var result = Assert.Single(test.TransformToTextResultCollection());
+      Assert.Equal(new[] { 10 }, result.MainLocations.Select(l => l.ParagraphNumber));
+      Assert.Equal(new[] { 6, 8, 12 }, result.ReverseLocations.Select(l => l.ParagraphNumber));
+      Assert.StartsWith("3 entries in tables", ((TextResult)result).ResultSummary);
+    }
+
+    // Table titles (50-52) of a single titled table: the host's table arrays reach the checks and nothing is found.
     [Theory]
-    [InlineData(TestTypes.TablePunc)]
     [InlineData(TestTypes.TableTitlesConsistency)]
     [InlineData(TestTypes.TableBoxFigureOrder)]
     [InlineData(TestTypes.TableTitlesMissing)]
-    public void ConsistentTablesGiveNoResult(TestTypes testType)
+    public void SingleTitledTableGivesNoTitleResult(TestTypes testType)
     {
-      var paragraphs = new[] { "", "Table 1: Results", "Name", "Value", "Apples.", "12", "Pears", "14", "Figure 2 shows it.", "Table 3: Costs", "Item", "Cost", "" };
-      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))),
-        new[] { 0, 9, 32, 32, 32, 41, 32, 41, 10, 9, 32, 32, 17 }, paragraphs, new[] { 0, 11, 11, 11, 2, 11, 11, 11, 2, 11, 11, 11, 0 });
-      test.arrColumnNumber = new[] { 0, 0, 1, 2, 1, 2, 1, 2, 0, 0, 1, 2, 0 };
-      test.arrRowNumber = new[] { 0, 0, 1, 1, 2, 2, 3, 3, 0, 0, 1, 1, 0 };
-      test.arrPlaceInTable = new[] { 0, 0, 1, 1, 1, 1, 1, 1, 0, 0, 2, 2, 0 };
-      test.intNumberOfTablesInDoc = 2;
-
+      var test = WithTable(NewTest(testType, string.Join("\r", TableCells)), TableCells);
       test.StartTest();
 
       Assert.False(test.HitError, test.ErrorLog);

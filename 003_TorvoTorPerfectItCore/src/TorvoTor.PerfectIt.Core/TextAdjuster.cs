@@ -446,6 +446,34 @@ namespace TorvoTor.PerfectIt.Core
             return (int)ListSize.VeryShort;
         }
 
+        // How a paragraph ends, as the list and table checks compare it (FinalPunctuation values): a full stop,
+        // colon, semicolon, comma, a closing 'and' or 'or', no punctuation, or another sign.
+        public int GetGatherPunctuationCode()
+        {
+            string strText = strStartText.TrimEnd();
+            if (strText.Length == 0) return (int)FinalPunctuation.emptyCode;
+
+            string strLower = strText.ToLower();
+            if (Regex.IsMatch(strLower, @"(^|[\s,;])and$")) return (int)FinalPunctuation.AndAtEnd;
+            if (Regex.IsMatch(strLower, @"(^|[\s,;])or$")) return (int)FinalPunctuation.Or;
+
+            char chrLast = strText[strText.Length - 1];
+            if (char.IsLetterOrDigit(chrLast)) return (int)FinalPunctuation.NoPunctuation;
+            switch (chrLast)
+            {
+                case '.':
+                    return strText.EndsWith("...") ? (int)FinalPunctuation.Unknown : (int)FinalPunctuation.FullStop;
+                case ':':
+                    return (int)FinalPunctuation.Colon;
+                case ';':
+                    return (int)FinalPunctuation.SemiColon;
+                case ',':
+                    return (int)FinalPunctuation.Comma;
+            }
+
+            return (int)FinalPunctuation.Unknown;
+        }
+
         #endregion
     }
 }

@@ -13,7 +13,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
         private const int FunctionChooserNotUsed = 31;
         private const int FunctionChooserUsedOnlyOnce = 33;
 
-        // a place where an abbreviation is defined ("Definition (ABBR)" or "ABBR (Definition)") or used
+        // a place where an abbreviation is defined ("Definition (ABBR)", "ABBR (Definition)" or "ABBR – Definition") or used
         private class AbbrevPlace
         {
             public int Start;
@@ -180,7 +180,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 string strDefPattern = Regex.Escape(arrAcronymMatches[a, y].Trim()).Replace(@"\ ", @"\s+");
 
                 Regex rgxDefined = new Regex(Before + "(?:" + strDefPattern + @"\s*\(\s*" + strAbbrevPattern + @"\s*\)|" +
-                    strAbbrevPattern + @"\s*\(\s*" + strDefPattern + @"\s*\))", RegexOptions.IgnoreCase);
+                    strAbbrevPattern + @"\s*\(\s*" + strDefPattern + @"\s*\)|" +
+                    strAbbrevPattern + @"\s+[–\-]\s+" + strDefPattern + ")", RegexOptions.IgnoreCase);
                 foreach (Match m in rgxDefined.Matches(strText))
                     AddPlace(lstPlaces, m, true, false, intDefinitionNumber);
 
@@ -226,6 +227,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     // small words a definition may hold that give no letter to the abbreviation
                     return @"\(of\(and\(the\(for\(in\(on\(to\(a\(an\(at\(by\(with\(de\(du\(la\(le\(von\(&\(";
                 case 15:
+                    // start of a group of abbreviations: one character (SetAcroLocations tests the pattern of no abbreviation against ")(s*’*|,)")
+                    return "(";
                 case 21:
                     // start of a group of abbreviations that stands alone
                     return @"(?<![\p{L}\p{N}])(";
@@ -239,16 +242,16 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     // capitals that are words, not abbreviations
                     return "¬" + CapTests.AcrosNotToPickUp.Trim(';').Replace(";", "¬") + "¬";
                 case 26:
-                    // 1: before the definition, 2: the definition, then "(ABBR" (3)
-                    return @"(^|[\s(‘])((?:[\p{L}\p{N}’'\-]+ ){1,10})\(";
+                    // "(ABBR)": 1 the bracket, 2 the abbreviation (3), 4 the closing bracket
+                    return @"(\()(";
                 case 28:
-                    // 4: after ")", or 5: the definition then "‘ABBR" (6)
-                    return @"\)(\S?)|((?:[\p{L}\p{N}’'\-]+ ){1,10})‘";
+                    // or "ABBR (" / "ABBR – ": 5 the abbreviation (6) and the space after it, the bracket or dash left out
+                    return @")(\))|(";
                 case 31:
-                    // or 7: the definition then ", ABBR" (8)
-                    return @"’|((?:[\p{L}\p{N}’'\-]+ ){1,10}), ";
+                    // or ", or ABBR.": 7 the words and the abbreviation (8)
+                    return @"\s*)(?=\(|[\-–]\s)|(,\s+or\s+";
                 case 34:
-                    return @"(?![\p{L}\p{N}])";
+                    return @")(?=\.)";
                 case 38:
                     return string.Empty;
                 case 56:

@@ -571,7 +571,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrList = ListOfAllAcronyms.Split(';');
+            string[] arrList = ListOfAllAcronyms.Split('¬');
             string strSearch = "¬";
             for (i = 0; i < arrList.Length; i++)
             {
@@ -582,7 +582,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 }
             }
 
-            string[] arrDefinitions = strSearch.Split(';');
+            string[] arrDefinitions = strSearch.Split('¬');
             ArrayAdjuster oSA = new ArrayAdjuster(arrDefinitions);
             oSA.SortItRevOneD();
             arrAcronymMatches = new string[arrDefinitions.Length, 18];
@@ -637,7 +637,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                     if (chr2 == 32 & chr == 32 & chrf != 41)
                                     {
                                         arrDocumentCount[r] = 2;
-                                        strGrabMe[r] = strOther + "¬";
+                                        strGrabMe[r] = strOther + "‘";
                                     }
                                     else
                                     {
@@ -656,7 +656,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                     strAbbrevSearch = strAbbrevSearch.Replace("(", @"\(");
                                                     strAbbrevSearch = strAbbrevSearch.Replace(PerfectIt_Helper.Period(), @"\.");
                                                     strAbbrevSearch = strAbbrevSearch.Replace(")", @"\)");
-                                                    strAbbrevSearch = strAbbrevSearch.Replace("", "");
+                                                    strAbbrevSearch = strAbbrevSearch.Replace("\r", "");
                                                     strAbbrevSearch = strAbbrevSearch.Replace("|", "");
                                                 }
                                                 else
@@ -691,7 +691,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                 {
                                     arrDocumentCount[r] = 2;
                                     strOther = mchMatch.Groups[2].ToString();
-                                    strGrabMe[r] = strOther + "¬";
+                                    strGrabMe[r] = strOther + "‘";
                                 }
                             }
                         }
@@ -858,43 +858,43 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                         {
                                             string strNextCharacter = strUpperSentence.Substring(intPosition + 2, 1);
                                             if (@"QCQIQ.".IndexOf(strNextCharacter) > -1)
-                                                strLastLetters += "";
+                                                strLastLetters += "Ii";
                                         }
                                     }
                                 }
 
                                 if (intAcroLength > 2)
                                 {
-                                    intPosition = "".IndexOf("¬" + strAcroPlain.Substring(strAcroPlain.Length - 2, 2) + "¬");
+                                    intPosition = "¬¬HQ¬PR¬".IndexOf("¬" + strAcroPlain.Substring(strAcroPlain.Length - 2, 2) + "¬");
                                     if (intPosition > 0)
                                     {
                                         if (intPosition == 1)
                                         {
-                                            if (strUpperSentence.IndexOf("") > -1)
-                                                strLastLetters += "";
+                                            if (strUpperSentence.IndexOf("HEADQUARTERS") > -1)
+                                                strLastLetters += "Hh";
                                         }
                                         else
                                         if (intPosition == 4)
                                         {
                                             if (strUpperSentence.IndexOf("PRO") > -1)
-                                                strLastLetters += "";
+                                                strLastLetters += "Pp";
                                         }
                                     }
                                     else
                                     {
-                                        intPosition = "".IndexOf("¬" + strAcroPlain.Substring(strAcroPlain.Length - 3, 3) + "¬");
+                                        intPosition = "¬¬HQS¬PRO¬".IndexOf("¬" + strAcroPlain.Substring(strAcroPlain.Length - 3, 3) + "¬");
                                         if (intPosition > 0)
                                         {
                                             if (intPosition == 1)
                                             {
-                                                if (strUpperSentence.IndexOf("") > -1)
-                                                    strLastLetters += "";
+                                                if (strUpperSentence.IndexOf("HEADQUARTERS") > -1)
+                                                    strLastLetters += "Hh";
                                             }
                                             else
                                             if (intPosition == 5)
                                             {
-                                                if (strUpperSentence.IndexOf("") > -1)
-                                                    strLastLetters += "";
+                                                if (strUpperSentence.IndexOf("PROFESSION") > -1)
+                                                    strLastLetters += "Pp";
                                             }
                                         }
                                         else
@@ -909,15 +909,15 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                 for (int intChar = 0; intChar < 3; intChar++)
                                                 {
                                                     if (intChar < 2)
-                                                        strLastPattern = strLastPattern + "" + strLastThree.Substring(intChar, 1).ToUpper() + strLastThree.Substring(intChar, 1).ToLower() + "";
+                                                        strLastPattern = strLastPattern + "[" + strLastThree.Substring(intChar, 1).ToUpper() + strLastThree.Substring(intChar, 1).ToLower() + "]";
                                                     else
                                                     {
-                                                        strLastThree = strLastPattern + "" + strLastThree.Substring(intChar, 1).ToUpper() + strLastThree.Substring(intChar, 1).ToLower() + "";
+                                                        strLastThree = strLastPattern + "[" + strLastThree.Substring(intChar, 1).ToUpper() + strLastThree.Substring(intChar, 1).ToLower() + "]";
                                                         strLastPattern = strLastThree.Substring(strLastThree.Length - 8, 8);
                                                     }
                                                 }
 
-                                                rgxLastLetters = new Regex("" + strLastThree + "" + strLastPattern + "" + arrDefinitions[y] + "" + strLastThree + "" + strLastPattern + "");
+                                                rgxLastLetters = new Regex(@"(?:\b(" + strLastThree + "|" + strLastPattern + @")(\p{L}+)[^\r]*?)?\b" + arrDefinitions[y] + @"\b(?:[^\r]*?\b(" + strLastThree + "|" + strLastPattern + @")(\p{L}+))?");
                                                 mchLastLetters = rgxLastLetters.Matches(strExpanded);
                                                 foreach (Match mchLetters in mchLastLetters)
                                                 {
@@ -947,7 +947,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                                 if (intType <= 2)
                                 {
-                                    Regex rgxExtra = new Regex("");
+                                    Regex rgxExtra = new Regex(@"(\p{L}-([A-Z]))|(\(([A-Z])\p{L}*\))");
                                     MatchCollection mchExtras = rgxExtra.Matches(strExpanded);
                                     foreach (Match mchExtra in mchExtras)
                                     {
@@ -974,13 +974,13 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                                 strPattern = string.Empty;
                                 if (intType == 1)
-                                    strPattern = "" + strFirstLetters + "" + strLastLetters + "" + strDocumentSearch;
+                                    strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch;
                                 else
                                 if (intType == 2)
-                                    strPattern = strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "";
+                                    strPattern = strDocumentSearch + @"?:\(\s*[‘“'""]?)(\b[" + strFirstLetters + @"][^\r()]*\b[" + strLastLetters + @"][\p{L}’'\-]*)[’”'""]?\s*\)";
                                 else
                                 if (intType == 3)
-                                    strPattern = strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "";
+                                    strPattern = strDocumentSearch + @"\s*\(?(\b[" + strFirstLetters + @"][^\r()]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)";
                                 rgxDefinition = new Regex(strPattern);
                                 mchDefinitions = rgxDefinition.Matches(strExpanded);
                                 if (mchDefinitions.Count == 0)
@@ -1009,13 +1009,13 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                             }
 
                                                             if (intType == 1)
-                                                                strPattern = "" + strFirstLetters + "" + strLastLetters + "" + strDocumentSearch;
+                                                                strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch;
                                                             else
                                                             if (intType == 2)
-                                                                strPattern = strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "";
+                                                                strPattern = strDocumentSearch + @"?:\(\s*[‘“'""]?)(\b[" + strFirstLetters + @"][^\r()]*\b[" + strLastLetters + @"][\p{L}’'\-]*)[’”'""]?\s*\)";
                                                             else
                                                             if (intType == 3)
-                                                                strPattern = strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "";
+                                                                strPattern = strDocumentSearch + @"\s*\(?(\b[" + strFirstLetters + @"][^\r()]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)";
                                                             rgxDefinition = new Regex(strPattern);
                                                             mchDefinitions = rgxDefinition.Matches(strExpanded);
                                                         }
@@ -1029,18 +1029,18 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                     {
                                         if (intType == 2)
                                         {
-                                            rgxDefinition = new Regex(strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "");
+                                            rgxDefinition = new Regex(strDocumentSearch + @"?:\(\s*[‘“'""]?)(\b[" + strFirstLetters + @"][^\r()]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)");
                                             mchDefinitions = rgxDefinition.Matches(strExpanded);
                                             if (mchDefinitions.Count == 0)
                                             {
-                                                rgxDefinition = new Regex(strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "");
+                                                rgxDefinition = new Regex(strDocumentSearch + @"?:\(\s*)(\b[" + strFirstLetters + @"][^\r()]*[" + strLastLetters + @"][^\r()]*)\)");
                                                 mchDefinitions = rgxDefinition.Matches(strExpanded);
                                                 if (mchDefinitions.Count == 0)
                                                 {
-                                                    if (strExpanded.IndexOf(arrDefinitions[y] + "") > -1 | strExpanded.IndexOf(arrDefinitions[y] + " " + Convert.ToString(Convert.ToChar(8211))) > -1)
+                                                    if (strExpanded.IndexOf(arrDefinitions[y] + " -") > -1 | strExpanded.IndexOf(arrDefinitions[y] + " " + Convert.ToString(Convert.ToChar(8211))) > -1)
                                                     {
-                                                        strDocumentSearch = strDocumentSearch.Replace(@"\(", "" + Convert.ToString(Convert.ToChar(8211)) + "");
-                                                        rgxDefinition = new Regex(strDocumentSearch + "" + strFirstLetters + "" + strLastLetters + "" + Convert.ToString(Convert.ToChar(8211)) + "");
+                                                        strDocumentSearch = strDocumentSearch.Replace(@"\(", @"\s*" + Convert.ToString(Convert.ToChar(8211)) + @"\s*");
+                                                        rgxDefinition = new Regex(strDocumentSearch + @"?:\s*[–\-]\s*)(\b[" + strFirstLetters + @"][^\r\t()]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*(?:[" + Convert.ToString(Convert.ToChar(8211)) + @".,;:\r]|$)");
                                                         mchDefinitions = rgxDefinition.Matches(strExpanded);
                                                     }
                                                     else
@@ -1048,7 +1048,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                     {
                                                         string strThirdLetter = arrDefinitions[y].Substring(2, 1);
                                                         strThirdLetter = strThirdLetter.ToUpper() + strThirdLetter.ToLower();
-                                                        rgxDefinition = new Regex(strDocumentSearch + "" + strFirstLetters + "" + strThirdLetter + "");
+                                                        rgxDefinition = new Regex(strDocumentSearch + @"?:\(\s*)(\b[" + strFirstLetters + @"][^\r()]*\b[" + strThirdLetter + @"][^\r()]*)\)");
                                                         mchDefinitions = rgxDefinition.Matches(strExpanded);
                                                     }
                                                 }
@@ -1057,7 +1057,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                         else
                                         if (intType == 3)
                                         {
-                                            rgxDefinition = new Regex("" + strFirstLetters + "" + strLastLetters + "" + strDocumentSearch);
+                                            rgxDefinition = new Regex(@"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch);
                                             mchDefinitions = rgxDefinition.Matches(strExpanded);
                                         }
                                     }
@@ -1078,22 +1078,22 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                         }
                                         else
                                             strAfterMatch = string.Copy(strExpanded);
-                                        int intBreak = strAfterMatch.IndexOf("");
-                                        if (strAfterMatch.IndexOf("") > -1)
+                                        int intBreak = strAfterMatch.IndexOf(")");
+                                        if (strAfterMatch.IndexOf(".") > -1)
                                         {
-                                            if (strAfterMatch.IndexOf("") < intBreak)
-                                                intBreak = strAfterMatch.IndexOf("");
+                                            if (strAfterMatch.IndexOf(".") < intBreak)
+                                                intBreak = strAfterMatch.IndexOf(".");
                                         }
 
                                         if (intBreak > 14)
                                         {
-                                            if (strAfterMatch.IndexOf("") == -1)
+                                            if (strAfterMatch.IndexOf(",") == -1)
                                             {
                                                 if (strAfterMatch.IndexOf("QPQTQ") == -1)
                                                 {
-                                                    if (strAfterMatch.IndexOf("") == 0 & strAfterMatch.IndexOf(" " + Convert.ToString(Convert.ToChar(8211)) + " ") == -1)
+                                                    if (strAfterMatch.IndexOf("(") == 0 & strAfterMatch.IndexOf(" " + Convert.ToString(Convert.ToChar(8211)) + " ") == -1)
                                                     {
-                                                        rgxDefinition = new Regex("");
+                                                        rgxDefinition = new Regex("(?!)");
                                                         mchDefinitions = rgxDefinition.Matches(strExpanded);
                                                     }
                                                 }
@@ -1131,7 +1131,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                             if (Convert.ToInt32(Convert.ToChar(strEnding)) == 8217)
                                                 strExample = strExample.Substring(0, strExample.Length - 2);
                                             else
-                                            if (strEnding == "")
+                                            if (strEnding == "'")
                                                 strExample = strExample.Substring(0, strExample.Length - 2);
                                         }
 
@@ -1140,9 +1140,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                         strExample = oForeign.CreateNoForeignVersionUpper();
                                         AbbreviationsBase oBreaks = new AbbreviationsBase(TestType) { InputText = strExample };
                                         strExample = oBreaks.BreaksInBrackets(strAcroPlain);
-                                        strExample = strExample.Replace("", " ");
-                                        strExample = strExample.Replace("", " ");
-                                        strExample = strExample.Replace("", " ");
+                                        strExample = strExample.Replace("-", " ");
+                                        strExample = strExample.Replace("/", " ");
+                                        strExample = strExample.Replace("\u00A0", " ");
                                         arrWords = strExample.Split(' ');
                                         intStartLetter = 1;
                                         intEndLetter = intAcroLength;
@@ -1256,13 +1256,13 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                     break;
                                                 }
 
-                                                if (strLetter == "" & arrWords[intWord] == "")
+                                                if (strLetter == "&" & arrWords[intWord] == "A")
                                                 {
                                                     blnMatches = true;
                                                     break;
                                                 }
 
-                                                if (strLetter == "" & arrWords[intWord] == "")
+                                                if (strLetter == "X" & arrWords[intWord] == "E")
                                                 {
                                                     blnMatches = true;
                                                     break;
@@ -1510,7 +1510,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                     strLetter = strAcroPlain.Substring(intLetter, 1).ToUpper();
                                                     if (strUpperDefinition.IndexOf(strLetter) == -1)
                                                     {
-                                                        if (strLetter != "")
+                                                        if (strLetter != "&")
                                                         {
                                                             blnMatches = false;
                                                             break;
@@ -1523,10 +1523,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                             arrLowerWords = strLowerDefinition.Split(new char[0]);
                                             if (intAcroLength > arrLowerWords.GetUpperBound(0) + 1)
                                             {
-                                                if (strAbbrevAbout.IndexOf("" + arrLowerWords[0] + "") > -1)
+                                                if (strAbbrevAbout.IndexOf(@"\(" + arrLowerWords[0] + @"\(") > -1)
                                                     blnMatches = false;
                                                 else
-                                                if (strAbbrevAbout.IndexOf("" + arrLowerWords[arrLowerWords.GetUpperBound(0)] + "") > -1)
+                                                if (strAbbrevAbout.IndexOf(@"\(" + arrLowerWords[arrLowerWords.GetUpperBound(0)] + @"\(") > -1)
                                                     blnMatches = false;
                                             }
 
@@ -1896,7 +1896,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             string strSearch = fnString(15) + oSA.fnBigPattern(false);
             strSearch = strSearch.Substring(0, strSearch.Length - 1) + ")(s*’*|," + fnString(38) + ")";
             if (strSearch == ")(s*’*|,)")
-                strSearch = ")((s|S)*’*|,)";
+                strSearch = "((s|S)*’*|,)";
             Regex rgx = new Regex(strSearch, RegexOptions.IgnoreCase);
             MatchCollection mchAcro = rgx.Matches(InputText);
             sentences = new SentenceToInvestigate[mchAcro.Count];
