@@ -3,7 +3,8 @@
 // inside that the document view "_WwG" (a read-only rich text box showing the document's text with its
 // formatting, refreshed after changes, showing Word's selection; its Tag is the document's Word Window, the object
 // an accessibility lookup of Word's document view gives). Above the document, the add-in module's ribbon
-// tab as a strip of buttons and drop-downs; key presses go to the module's keyboard event.
+// tab as a strip of buttons and drop-downs, and below it Word's Add-Ins tab with the module's command bars (menu
+// pop-ups as drop-down menus, toolbars as buttons and lists); key presses go to the module's keyboard event.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,7 +22,7 @@ namespace WordHost
         private readonly OBDELIXAddinModule module;
         private readonly Word.Window window;
         private readonly RichTextBox view;
-        private readonly ToolStrip ribbon;
+        private readonly ToolStrip ribbon, addIns;
         private readonly Timer refresh;
         private readonly List<Action> ribbonSync = new List<Action>();
         private bool contentDirty = true, selectionDirty = true, syncing, closingFromWord;
@@ -55,9 +56,12 @@ namespace WordHost
             wwb.Controls.Add(view);
             wwf.Controls.Add(wwb);
             ribbon = new ToolStrip { Name = "Ribbon", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Padding = new Padding(4), LayoutStyle = ToolStripLayoutStyle.Flow };
+            addIns = new ToolStrip { Name = "AddIns", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Padding = new Padding(4), LayoutStyle = ToolStripLayoutStyle.Flow };
             Controls.Add(wwf);
+            Controls.Add(addIns);
             Controls.Add(ribbon);
             BuildRibbon();
+            BuildAddIns();
 
             document.HostContentChanged += () => contentDirty = true;
             window.Selection.HostSelectionChanged += () => selectionDirty = true;
@@ -162,6 +166,77 @@ namespace WordHost
                     break;
             }
         }
+
+        // ---- the add-in's command bars, on Word's Add-Ins tab: each menu's pop-ups as drop-down menus, each
+        // toolbar as its buttons and lists ----
+        private void BuildAddIns()
+        {
+            addIns.Visible = false;
+            if (module == null) return;
+            List<OBDELIXCommandBar> bars;
+            try { bars = module.GetContainer().Components.OfType<OBDELIXCommandBar>().ToList(); }
+            catch (Exception e) { Report("command bars", e); return; }
+            if (bars.Count == 0) return;
+            addIns.Items.Add(new ToolStripLabel("Add-Ins") { Font = new Font(addIns.Font, FontStyle.Bold) });
+            foreach (var bar in bars)
+            {
+                bool menu = bar is OBDELIXMainMenu;
+                if (!menu)
+                {
+                    addIns.Items.Add(new ToolStripSeparator());
+                    addIns.Items.Add(new ToolStripLabel(bar.CommandBarName ?? "") { ForeColor = Color.DimGray });
+                }
+                foreach (var control in bar.Controls) addIns.Items.Add(CommandBarItem(control));
+            }
+            addIns.Visible = true;
+        }
+
+        private ToolStripItem CommandBarItem(OBDELIXCommandBarControl control)
+        {
+            ToolStripItem item;
+            switch (control)
+            {
+                case OBDELIXCommandBarPopup popup:
+                    var drop = new ToolStripDropDownButton(Plain(popup.Caption));
+                    foreach (var child in popup.Controls) drop.DropDownItems.Add(CommandBarItem(child));
+                    item = drop;
+                    break;
+                case OBDELIXCommandBarButton button:
+                    item = new ToolStripButton(Plain(button.Caption)) { DisplayStyle = ToolStripItemDisplayStyle.Text };
+                    item.Click += (s, e) => Run("command " + button.Caption, button.HostClick);
+                    break;
+                case OBDELIXCommandBarDropDownList list:
+                    var combo = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, AutoSize = false, Width = 180, ToolTipText = list.Caption };
+                    combo.SelectedIndexChanged += (s, e) =>
+                    {
+                        if (!syncing && combo.SelectedIndex >= 0) Run("list " + list.Caption, () => list.HostSelect(combo.SelectedIndex));
+                    };
+                    ribbonSync.Add(() =>
+                    {
+                        if (!combo.Items.Cast<string>().SequenceEqual(list.Items))
+                        {
+                            combo.Items.Clear();
+                            combo.Items.AddRange(list.Items.ToArray());
+                        }
+                        if (combo.SelectedIndex != list.ListIndex - 1 && list.ListIndex - 1 < combo.Items.Count)
+                            combo.SelectedIndex = list.ListIndex - 1;
+                    });
+                    item = combo;
+                    break;
+                default:
+                    item = new ToolStripLabel(Plain(control.Caption));
+                    break;
+            }
+            ribbonSync.Add(() =>
+            {
+                item.Enabled = control.Enabled;
+                item.Visible = control.Visible;
+            });
+            return item;
+        }
+
+        // a command bar caption without its access-key mark
+        private static string Plain(string caption) => (caption ?? "").Replace("&", "");
 
         private void SyncRibbon()
         {

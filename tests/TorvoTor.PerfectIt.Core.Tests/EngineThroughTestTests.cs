@@ -86,8 +86,8 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal((int)code, new TextAdjuster(text).GetGatherPunctuationCode());
     }
 
-    // Italics (20) and superscript (42) use their default lists when the style sheet has none; their pattern, which the
-    // add-in's find runs over the document, matches only the words found.
+    // Italics (20) and superscript (42) use their default lists when the style sheet has none; their pattern holds the
+    // words found (the add-in's SearchFunctions trims its last separator).
     [Theory]
     [InlineData(TestTypes.Italics, "We saw it vice versa and then vice versa again.\r", "vice versa")]
     [InlineData(TestTypes.Superscript, "The 1st place and the 1st prize.\r", "st")]
@@ -100,7 +100,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal(found, result.MainTextFound);
       Assert.Equal(2, result.MainLocationsCount);
       Assert.Contains(found, test.RegexPattern);
-      Assert.DoesNotMatch(test.RegexPattern, string.Empty);
       Assert.Null(test.oStyle.FindReplace);
     }
 

@@ -69,7 +69,7 @@ namespace IxvoTro
             }
             else if (!string.IsNullOrEmpty(strRegexPattern))
             {
-                Regex basesearch = blnMatchingCase ? new Regex(strRegexPattern) : new Regex(strRegexPattern, RegexOptions.IgnoreCase);
+                Regex basesearch = blnMatchingCase ? new Regex(oSearch.strBigPattern) : new Regex(oSearch.strBigPattern, RegexOptions.IgnoreCase);
 
                 foreach (Word.Range wrdStory in docTesting.StoryRanges)
                 {

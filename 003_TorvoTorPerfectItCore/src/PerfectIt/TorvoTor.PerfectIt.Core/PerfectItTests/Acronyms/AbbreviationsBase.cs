@@ -245,11 +245,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     // "(ABBR)": 1 the bracket, 2 the abbreviation (3), 4 the closing bracket
                     return @"(\()(";
                 case 28:
-                    // or "ABBR (" / "ABBR – ": 5 the abbreviation (6) and the space after it, the bracket or dash left out
-                    return @")(\))|(";
+                    // or "ABBR (" / "ABBR – ": 5 the abbreviation (6) and the space after it, the bracket or dash left out; the
+                    // match starts with the sentence (or paragraph) so that it is not taken for an earlier use of the abbreviation
+                    return @")(\))|(?:^|\r|(?<=[()])|(?<=[.!?;:]\s+))[^\r()]*?(";
                 case 31:
-                    // or ", or ABBR.": 7 the words and the abbreviation (8)
-                    return @"\s*)(?=\(|[\-–]\s)|(,\s+or\s+";
+                    // or "Definition, or ABBR.": 7 the words after the comma and the abbreviation (8)
+                    return @"\s*)(?=\(|[\-–]\s)|(?<=,)(\s+or\s+";
                 case 34:
                     return @")(?=\.)";
                 case 38:
@@ -262,7 +263,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 case 61:
                     return @"\b)";
                 case 64:
-                    return @"\b\b";
+                    // the empty alternative between two abbreviations ("¬¬" made "\b|\b\b|\b"), cut back to "\b|\b"
+                    return @"\b\b|\b";
                 case 66:
                     return "Defined in the table of abbreviations";
                 case 74:

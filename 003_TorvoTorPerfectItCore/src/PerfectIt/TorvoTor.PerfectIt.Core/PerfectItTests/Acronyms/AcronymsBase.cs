@@ -555,7 +555,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             bool blnSkip = false;
             string strAcroDefined = fnString(19);
             if (string.IsNullOrEmpty(ListOfAllAcronyms))
-                ListOfAllAcronyms = fnString(15);
+                ListOfAllAcronyms = "¬";
             int i = 0;
             int y = 0;
             int r = 0;
@@ -565,7 +565,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 {
                     if (!string.IsNullOrEmpty(oStyle.FindReplace[y, 0]))
                     {
-                        if (ListOfAllAcronyms.IndexOf("¬" + oStyle.FindReplace[y, 0] + fnString(15)) == -1)
+                        if (ListOfAllAcronyms.IndexOf("¬" + oStyle.FindReplace[y, 0] + "¬") == -1)
                             ListOfAllAcronyms = ListOfAllAcronyms + oStyle.FindReplace[y, 0] + "¬";
                     }
                 }
@@ -947,7 +947,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                                 if (intType <= 2)
                                 {
-                                    Regex rgxExtra = new Regex(@"(\p{L}-([A-Z]))|(\(([A-Z])\p{L}*\))");
+                                    Regex rgxExtra = new Regex(@"(\p{L}-([A-Z]))|(\p{L}/([A-Z]))");
                                     MatchCollection mchExtras = rgxExtra.Matches(strExpanded);
                                     foreach (Match mchExtra in mchExtras)
                                     {
@@ -974,7 +974,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                                 strPattern = string.Empty;
                                 if (intType == 1)
-                                    strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch;
+                                    strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)[”""]?,?\s*" + strDocumentSearch;
                                 else
                                 if (intType == 2)
                                     strPattern = strDocumentSearch + @"?:\(\s*[‘“'""]?)(\b[" + strFirstLetters + @"][^\r()]*\b[" + strLastLetters + @"][\p{L}’'\-]*)[’”'""]?\s*\)";
@@ -1009,7 +1009,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                             }
 
                                                             if (intType == 1)
-                                                                strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch;
+                                                                strPattern = @"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)[”""]?,?\s*" + strDocumentSearch;
                                                             else
                                                             if (intType == 2)
                                                                 strPattern = strDocumentSearch + @"?:\(\s*[‘“'""]?)(\b[" + strFirstLetters + @"][^\r()]*\b[" + strLastLetters + @"][\p{L}’'\-]*)[’”'""]?\s*\)";
@@ -1057,7 +1057,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                         else
                                         if (intType == 3)
                                         {
-                                            rgxDefinition = new Regex(@"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)\s*" + strDocumentSearch);
+                                            rgxDefinition = new Regex(@"(\b[" + strFirstLetters + @"][^\r]*?\b[" + strLastLetters + @"][\p{L}’'\-]*)[”""]?,?\s*" + strDocumentSearch);
                                             mchDefinitions = rgxDefinition.Matches(strExpanded);
                                         }
                                     }
@@ -2950,22 +2950,22 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     blnAOkay = false;
                 else
                 {
-                    if (InputText.Length > 3)
-                        strSearchMe = InputText.Substring(0, 3);
+                    if (InputText.Length > 4)
+                        strSearchMe = InputText.Substring(0, 4);
                     else
                         strSearchMe = string.Copy(InputText);
-                    if (strSearchMe == "But")
+                    if (strSearchMe == "But ")
                         blnAOkay = false;
                     else
-                    if (strSearchMe == "For")
+                    if (strSearchMe == "For ")
                         blnAOkay = false;
                     else
                     {
-                        if (InputText.Length > 2)
-                            strSearchMe = InputText.Substring(0, 2);
+                        if (InputText.Length > 3)
+                            strSearchMe = InputText.Substring(0, 3);
                         else
                             strSearchMe = string.Copy(InputText);
-                        if (strSearchMe == "In")
+                        if (strSearchMe == "In ")
                             blnAOkay = false;
                     }
                 }

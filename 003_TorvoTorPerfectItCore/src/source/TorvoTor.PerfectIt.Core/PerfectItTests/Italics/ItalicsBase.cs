@@ -494,9 +494,6 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Italics
                         arrParts = oAAx.SortItRevOneD();
                         strOut = oAAx.fnBigPattern(false);
                     }
-
-                    // the last entry's separator would let the pattern match the empty string everywhere
-                    if (strOut.EndsWith(Resources.strRareCharacterL)) strOut = strOut.Substring(0, strOut.Length - 1);
                 }
                 else
                 {
