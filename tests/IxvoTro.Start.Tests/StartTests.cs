@@ -102,6 +102,43 @@ namespace IxvoTro.Start.Tests
             Application.DoEvents();
         }
 
+        // the user clicks a command of the Add-Ins tab: a toolbar button, or "menu/item" for an item of a menu
+        private static void ClickAddIns(Form window, string caption)
+        {
+            var addIns = (ToolStrip)window.Controls["AddIns"];
+            string[] path = caption.Split('/');
+            ToolStripItem item = path.Length == 1
+                ? addIns.Items.Cast<ToolStripItem>().Single(i => i is ToolStripButton && i.Text == caption)
+                : addIns.Items.OfType<ToolStripDropDownButton>().Single(i => i.Text == path[0]).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == path[1]);
+            Assert.True(item.Enabled, caption + " is not there to click");
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        // the name of the dialog that the click opens; the dialog is closed again as the user would
+        private static string DialogOpenedBy(Action click)
+        {
+            string opened = null;
+            List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            var watch = new System.Windows.Forms.Timer { Interval = 100 };
+            watch.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f) && f.Visible);
+                if (dialog == null) return;
+                watch.Stop();
+                opened = dialog.GetType().Name;
+                dialog.Close();
+            };
+            watch.Start();
+            try
+            {
+                click();
+                Pump(() => opened != null, 20);
+            }
+            finally { watch.Dispose(); }
+            return opened;
+        }
+
         [Fact]
         public void StartPerfectIt_OpensThePaneBesideTheDocument_AndTheCheckGoesToTheFirstPlaceFound()
         {
@@ -116,6 +153,27 @@ namespace IxvoTro.Start.Tests
                 Pump(() => pane.Visible);
                 Assert.True(document.Width < documentWidth);
                 Assert.Equal(document.Right, pane.Parent.Left);
+            });
+        }
+    
+
+        [Theory]
+        [InlineData("Ribbon", "About PerfectIt", "AboutForm")]
+        [InlineData("AddIns", "About", "AboutForm")]
+        [InlineData("AddIns", "PerfectIt/About PerfectIt", "AboutForm")]
+        public void EachCommand_OpensItsDialog(string tab, string caption, string dialog)
+        {
+            InWordHost((word, window) =>
+            {
+                ClickRibbon(window, "Start PerfectIt");
+
+                string opened = DialogOpenedBy(() =>
+                {
+                    if (tab == "Ribbon") ClickRibbon(window, caption);
+                    else ClickAddIns(window, caption);
+                });
+
+                Assert.Equal(dialog, opened);
             });
         }
     }

@@ -23,7 +23,7 @@ namespace IxvoTro
                 int Count1 = 0;
                 if (!blnMouseDown)
                 {
-                    Count1 = GetTaskListPane().ThirdListBox.SelectedIndex;
+                    Count1 = GetTaskListPane().FourthListBox.SelectedIndex;
                 }
                 bool blnBespoke = false;
                 blnBespoke = currentTest.IsItBespoke(arrCountResults, PointInFunctionOnScreen);
@@ -641,7 +641,7 @@ namespace IxvoTro
             {
                 int Count1 = 0;
                 if (!blnMouseDown)
-                    Count1 = GetTaskListPane().ThirdListBox.SelectedIndex;
+                    Count1 = GetTaskListPane().FourthListBox.SelectedIndex;
                 else if (FunctionChooser == 31)
                 {
                     Count1 = 1;
@@ -751,7 +751,7 @@ namespace IxvoTro
                     GetStyleTipPane().Visible = false;
                 }
 
-                if (GetTaskListPane().FourthListBox.Items.Count == 500 || GetTaskListPane().ThirdListBox.Items.Count == 500)
+                if (GetTaskListPane().FourthListBox.Items.Count == 500 || GetTaskListPane().FourthListBox.Items.Count == 500)
                 {
                     System.Windows.Forms.Label texts2 = GetStyleTipPane().TipLabel;
                     if (string.IsNullOrEmpty(texts2.Text) == false)
