@@ -549,6 +549,7 @@ namespace Microsoft.Office.Interop.Word
         private readonly Range range;
         internal ListFormat(Range range) { this.range = range; }
         public WdListType ListType => range.Story.FormatAt(range.Start).ListType;
+        public int ListLevelNumber => range.Story.FormatAt(range.Start).ListLevel + 1;
         public string ListString => range.Document.ListStringAt(range.Story, range.Story.ParagraphStart(range.Start));
     }
 

@@ -115,6 +115,28 @@ namespace IxvoTro.Start.Tests
             Application.DoEvents();
         }
 
+        // the user clicks the button with this name in the pane
+        private static void Click(Control pane, string name)
+        {
+            Button button = All(pane).OfType<Button>().Single(b => b.Name == name);
+            Assert.True(button.Visible && button.Enabled, name + " is not there to click");
+            button.PerformClick();
+            Application.DoEvents();
+        }
+
+        // while a check runs in the trial, the user answers the trial's reminder with "Continue trial"
+        private static IDisposable AnswerTheTrialReminder()
+        {
+            var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                Form nag = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "NagScreen" && f.Visible);
+                if (nag != null) ((Button)nag.Controls.Find("btnContinue", true).Single()).PerformClick();
+            };
+            answer.Start();
+            return answer;
+        }
+
         // the name of the dialog that the click opens; the dialog is closed again as the user would
         private static string DialogOpenedBy(Action click)
         {
@@ -153,6 +175,17 @@ namespace IxvoTro.Start.Tests
                 Pump(() => pane.Visible);
                 Assert.True(document.Width < documentWidth);
                 Assert.Equal(document.Right, pane.Parent.Left);
+
+                using (AnswerTheTrialReminder())
+                {
+                    Click(pane, "btnStart");
+                    // the first place found: listed in the pane and selected in the document
+                    Pump(() => All(pane).OfType<ListBox>().Any(l => l.Visible && l.Items.Count > 0)
+                        && word.Selection.End > word.Selection.Start, 120);
+                }
+
+                string found = word.Selection.Text;
+                Assert.Contains(found, string.Join("\r", Paragraphs));
             });
         }
     

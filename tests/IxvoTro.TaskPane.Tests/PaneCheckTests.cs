@@ -18,6 +18,7 @@ namespace IxvoTro.TaskPane.Tests
         private static void InWord(string text, Action<Word.Document, PerfectItTaskPane> test)
         {
             Exception failure = null;
+            var dialogs = new System.Collections.Generic.List<string>();
             var thread = new Thread(() =>
             {
                 string path = Path.Combine(Path.GetTempPath(), "PaneCheck" + Guid.NewGuid().ToString("N") + ".txt");
@@ -27,8 +28,15 @@ namespace IxvoTro.TaskPane.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (!form.Visible || form.GetType().Name != "NagScreen") continue;
-                        form.Controls.Find("btnContinue", true).OfType<Button>().FirstOrDefault()?.PerformClick();
+                        if (!form.Visible || !form.Modal) continue;
+                        if (form.GetType().Name == "NagScreen")
+                            form.Controls.Find("btnContinue", true).OfType<Button>().FirstOrDefault()?.PerformClick();
+                        else
+                        {
+                            // an error or message box the run should not have raised: noted, and closed so the run goes on
+                            dialogs.Add(form.GetType().Name + ": " + form.Text + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                            form.Close();
+                        }
                     }
                 };
                 AddinModule module = null;
@@ -36,6 +44,10 @@ namespace IxvoTro.TaskPane.Tests
                 {
                     answer.Start();
                     var word = new Word.Application { Visible = true };
+                    // Word's program shows each document it opens in its window (WordHost's DocumentForm)
+                    Type window = System.Reflection.Assembly.Load("WordHost").GetType("WordHost.DocumentForm", true);
+                    word.DocumentOpen += d => ((Form)Activator.CreateInstance(window, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                        null, new object[] { word, d, module }, null)).Show();
                     module = new AddinModule();
                     module.HostConnect(word);
                     Word.Document document = word.Documents.Open(path);
@@ -63,7 +75,8 @@ namespace IxvoTro.TaskPane.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
-            if (failure != null) throw new Exception(failure.ToString(), failure);
+            if (failure != null) throw new Exception(failure.ToString() + Environment.NewLine + string.Join(Environment.NewLine, dialogs), failure);
+            Assert.Empty(dialogs);
         }
 
         private static T Find<T>(Control pane, string name) where T : Control =>

@@ -93,6 +93,24 @@ namespace IxvoTro.TaskPane.Tests
         }
 
         [Fact]
+        public void FindMatches_OfTheCleanup_ReplacesEachPlaceOfThePattern()
+        {
+            Word.Document document = Open("One\ttwo\tthree.\r\n");
+            var wildcard = new WildcardFR(logger)
+            {
+                docTesting = document,
+                FunctionChooser = 60,
+                searchWild = true,
+                arrExpected = new int[3],
+                oStyle = new StyleResults { FindReplace = new[,] { { "^t", "<trash.c>" } } }
+            };
+
+            wildcard.FindMatches(false, false, "Cleanup");
+
+            Assert.Equal("One two three.\r", document.Content.Text);
+        }
+
+        [Fact]
         public void GetUndoText_MarksTheFormattedRunsOfTheRange()
         {
             Word.Document document = Open("A word in italics here.\r\n");

@@ -2,6 +2,9 @@ using System;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IxvoTro;
 using TorvoTor.Logging;
 using TorvoTor.PerfectIt.Core;
 using TorvoTor.PerfectIt.Core.Configuration;
@@ -109,6 +112,38 @@ namespace TorvoTor.PerfectIt.Styles.Tests
 
       Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, text));
       Assert.Empty(Found(TestTypes.CommonTypos, text));
+    }
+
+    private static T Field<T>(object form, string name)
+    {
+      return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+    }
+
+    private static void Click(object form, string handler)
+    {
+      form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    // Edit style sheet: the editor opened as the task pane opens it, an entry added in its first tab and saved
+    [Fact]
+    public void StyleSheetEditorSavesAnEntryThatTheCheckThenFinds()
+    {
+      Definitions styles = FirstStart();
+      styles.CurrentStyle = "(Default)";
+      Test calling = new Test(logger, default(TestTypes), TestRunTypes.SingleFile, string.Empty);
+      calling.editMode = Test.EditorMode.StandardStyle;
+      using (StyleSheetEditor editor = new StyleSheetEditor(calling, styles, logger, false, "PerfectIt"))
+      {
+        Assert.False(editor.HitError, logger.ToString());
+        Field<ComboBox>(editor, "standardTestCombo").SelectedItem = ((TestTypes)GlobalVar.TestPreferredSpelling).DisplayName;
+        Field<Control>(editor, "standardFindBox").Text = "colour";
+        Field<Control>(editor, "standardReplaceBox").Text = "color";
+        Click(editor, "AddButton_Click");
+        Click(editor, "SaveButton_Click");
+        Assert.False(editor.HitError);
+        Assert.Equal(DialogResult.OK, editor.DialogResult);
+      }
+      Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, "The colour of the sky."));
     }
 
     [Fact]

@@ -76,6 +76,40 @@ namespace TorvoTor.PerfectIt.Core.Gather
         }
 
         /// <summary>
+        /// For each paragraph: columns 0 and 1 as intPreviousNonBlank gives them, column 2 the last paragraph of
+        /// the group it is in, a run of paragraphs of one expected type (blank paragraphs go with the paragraph
+        /// before them), so that a search can jump over the whole group.
+        /// </summary>
+        public int[,] fnGroupExpectedTypes(int[] arrExpected, int[,] arrPreviousNonBlank)
+        {
+            int intLast = arrExpected.GetUpperBound(0);
+            int[,] arrGroups = new int[intLast + 1, 3];
+            int[] arrGroupType = new int[intLast + 1];
+            int intType = 0;
+
+            for (int i = 1; i <= intLast; i++)
+            {
+                if (arrPreviousNonBlank != null && i <= arrPreviousNonBlank.GetUpperBound(0))
+                {
+                    arrGroups[i, 0] = arrPreviousNonBlank[i, 0];
+                    arrGroups[i, 1] = arrPreviousNonBlank[i, 1];
+                }
+                if (arrExpected[i] != ParagraphTypes.intExpectedBlankPara && arrExpected[i] != ParagraphTypes.intExpectedBlankInTable)
+                    intType = arrExpected[i];
+                arrGroupType[i] = intType;
+            }
+
+            int intEnd = intLast;
+            for (int i = intLast; i >= 1; i--)
+            {
+                if (i < intLast && arrGroupType[i] != arrGroupType[i + 1]) intEnd = i;
+                arrGroups[i, 2] = intEnd;
+            }
+
+            return arrGroups;
+        }
+
+        /// <summary>
         /// Whether a page break stands between two paragraphs (in either order): a paragraph after the first, up
         /// to and including the second, is marked in the page-break list.
         /// </summary>

@@ -81,6 +81,12 @@ namespace TorvoTor.PerfectIt.Core
             return IsCharacterForeignLetter(intPosition) && CharacterAt(intPosition, out chr) && char.IsUpper(chr);
         }
 
+        public bool IsCharacterGreekLetter(int intPosition = 0)
+        {
+            char chr;
+            return CharacterAt(intPosition, out chr) && chr >= '\u0370' && chr <= '\u03FF' && char.IsLetter(chr);
+        }
+
         // Word's control characters: paragraph and cell marks, fields, tabs, line breaks.
         public bool IsCharacterSymbolBelow32(int intPosition = 0)
         {
@@ -222,9 +228,62 @@ namespace TorvoTor.PerfectIt.Core
             }
         }
 
+        // The text ends in a punctuation mark (a fix then carries that mark over to the replaced text).
+        public bool EndPuncForFix()
+        {
+            return strStartText.Length > 0 && char.IsPunctuation(strStartText[strStartText.Length - 1]);
+        }
+
+        // The text ends in a letter.
+        public bool EndLetterForFix()
+        {
+            return strStartText.Length > 0 && char.IsLetter(strStartText[strStartText.Length - 1]);
+        }
+
         #endregion
 
         #region Regex
+
+        // True when the text holds a character that has a meaning in a Word wildcard search.
+        public bool ThereAreWildcards()
+        {
+            return strStartText.IndexOfAny(@"?*@<>[]{}()\^".ToCharArray()) > -1;
+        }
+
+        // What an entry of the wildcard Special menu (WildcardOptions.SpecialMenu, same order) puts in the text;
+        // the menu's last entry, after Other, is the paragraph mark.
+        public string returnWildcardCharacter(WildcardOptions.WildOptions option)
+        {
+            switch (option)
+            {
+                case WildcardOptions.WildOptions.AnyCharacter: return "?";
+                case WildcardOptions.WildOptions.CharacterinRange: return "[-]";
+                case WildcardOptions.WildOptions.BeginningofWord: return "<";
+                case WildcardOptions.WildOptions.EndofWord: return ">";
+                case WildcardOptions.WildOptions.Expression: return "()";
+                case WildcardOptions.WildOptions.Not: return "[!]";
+                case WildcardOptions.WildOptions.NumOccurrences: return "{,}";
+                case WildcardOptions.WildOptions.Previous1orMore: return "@";
+                case WildcardOptions.WildOptions.OrMoreCharacters: return "*";
+                case WildcardOptions.WildOptions.LiteralCharacter: return "\\";
+                case WildcardOptions.WildOptions.TabCharacter: return "^t";
+                case WildcardOptions.WildOptions.CaretCharacter: return "^^";
+                case WildcardOptions.WildOptions.EmDash: return "^+";
+                case WildcardOptions.WildOptions.EnDash: return "^=";
+                case WildcardOptions.WildOptions.NonbreakingHyphen: return "^~";
+                case WildcardOptions.WildOptions.NonbreakingSpace: return "^s";
+                case WildcardOptions.WildOptions.Acute: return "á";
+                case WildcardOptions.WildOptions.Angstrom: return "å";
+                case WildcardOptions.WildOptions.Caret: return "â";
+                case WildcardOptions.WildOptions.Cedilla: return "ç";
+                case WildcardOptions.WildOptions.Grave: return "à";
+                case WildcardOptions.WildOptions.Ligatures: return "æ";
+                case WildcardOptions.WildOptions.Tilde: return "ñ";
+                case WildcardOptions.WildOptions.Umlaut: return "ü";
+                case WildcardOptions.WildOptions.Other: return string.Empty;
+                default: return "^13";
+            }
+        }
 
         // The text as a literal in a pattern; with blnAnySpace a space stands for any white space.
         public string MakeSafeForRegex(bool blnAnySpace = true)
@@ -248,11 +307,7 @@ namespace TorvoTor.PerfectIt.Core
         {
             if (string.IsNullOrEmpty(strFound) || string.IsNullOrEmpty(strGroupString)) return false;
 
-            if (strFound == strGroupString)
-            {
-                blnLookAgain = false;
-                return true;
-            }
+            if (strFound == strGroupString) return true;
 
             if (strFound.Length > strGroupString.Length && strFound.StartsWith(strGroupString, StringComparison.Ordinal))
             {

@@ -31,8 +31,11 @@ namespace IxvoTro
             PrepareRevisionsMode();
             StoryChecker();
 
+            // the screen of a check, then the first chosen test
             FunctionChooser = 1;
             PointInFunctionOnScreen = -1;
+            MakeScreen();
+            Refresh();
             RunSelectedTests();
         }
 
@@ -67,7 +70,6 @@ namespace IxvoTro
             arrHyphenMatches = null;
             strPhrasesInCaps = string.Empty;
             documentSections = new SectionsOfDocument();
-            if (styleResults == null) styleResults = new StyleResults();
         }
 
         /// <summary>
@@ -79,7 +81,6 @@ namespace IxvoTro
             frmBusy();
 
             if (documentSections == null) documentSections = new SectionsOfDocument();
-            if (styleResults == null) styleResults = new StyleResults();
             if (docRange == null) docRange = docTesting.Range();
 
             double wordVersion;

@@ -112,7 +112,7 @@ namespace IxvoTro
 		private bool continueTesting;
 		private bool finishedAllTests;
 		private bool isReporting;
-		private StyleResults styleResults;
+		private StyleResults styleResults = new StyleResults();
 		private string[,] functionLabels;
 		private string[,] replacementStrings;
 		private string[,] extraMainMatchTexts;

@@ -19,9 +19,9 @@ INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value]) VA
 -- Phrases to avoid: words whose partial matches are offered as suggestions.
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value]) VALUES (14, 17, 'Phrases to avoid', 'PartiallyBannedWordForSuggestions', 'none');
 -- Common typos: a few entries to start from.
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, MatchCase) VALUES (15, 16, 'Common typos', 'teh', 'the', 0);
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, MatchCase) VALUES (16, 16, 'Common typos', 'recieve', 'receive', 0);
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, MatchCase) VALUES (17, 16, 'Common typos', 'seperate', 'separate', 0);
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, Wildcards) VALUES (15, 16, 'Common typos', 'teh', 'the', 0);
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, Wildcards) VALUES (16, 16, 'Common typos', 'recieve', 'receive', 0);
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Find, ReplaceWith, Wildcards) VALUES (17, 16, 'Common typos', 'seperate', 'separate', 0);
 -- Cleanup: the checks offered and whether each is ticked.
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], CheckType, CheckGroup) VALUES (18, 60, 'Cleanup', 'Allrangesofcurlyquotationmarks', 'Yes', 1, 'Quotation marks');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], CheckType, CheckGroup) VALUES (19, 60, 'Cleanup', 'Allrangesofstraightquotationmarks', 'No', 1, 'Quotation marks');

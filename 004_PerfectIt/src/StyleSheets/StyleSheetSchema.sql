@@ -5,7 +5,8 @@
 --   CheckNumber    the test the row belongs to (GlobalVar.Test*); 0 = the style sheet editor's own options;
 --                  -1 = the style sheet's own properties (ReadOnly, SuppliedRows and the text to exclude)
 --   TestName       the test's display name, as the style sheet editor lists it
---   Find, ReplaceWith, Comment, MatchCase, Format   a find/replace entry (Format: the advanced option)
+--   Find, ReplaceWith, Comment, Wildcards, Format   a find/replace entry (Wildcards: the editor's match-case box,
+--                  read by the checks as "case sensitive"; Format: the advanced option)
 --   BothWays       a replacement-dictionary entry that also applies in reverse
 --   Description, [Value], CheckType, CheckGroup     a setting of the test (name, value)
 --   Check*         the texts AutoFix shows for its checks
@@ -16,7 +17,7 @@ CREATE TABLE [{StyleSheet}] (
     Find nvarchar(250),
     ReplaceWith nvarchar(250),
     Comment nvarchar(1500),
-    MatchCase bit,
+    Wildcards bit,
     Format nvarchar(250),
     BothWays bit,
     Description nvarchar(50),

@@ -8,6 +8,12 @@ namespace TorvoTor.PerfectIt.Core
         {
         }
 
+        // The lists of BespokeStyleDescriptions that are not a test's own: the Cleanup list is kept under its test.
+        public static class BespokeStyle
+        {
+            public const int Cleanup = GlobalVar.TestCleanup;
+        }
+
         public string[] PunctuationSymbols(bool blnSpaceBeforeAnd)
         //KEEP THIS ARRAY IN LINE WITH THEIR COUNTERPARTS IN THE OVERALL NAMES FUNCTION
         {

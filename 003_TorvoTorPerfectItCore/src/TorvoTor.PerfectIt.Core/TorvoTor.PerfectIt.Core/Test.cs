@@ -191,7 +191,19 @@ namespace TorvoTor.PerfectIt.Core
             styleItalics = 4,
             styleSuperscripts = 5,
             styleWildcards = 6,
-            styleFineTuning = 7
+            styleFineTuning = 7,
+            // the style sheet editor's tabs, in tab order: each the list of the mode above
+            StandardStyle = styleFindReplace,
+            ReplacementDictionaryEditor = styleExcludeWords,
+            CompoundStandardPair = styleListsNumbersCompounds,
+            AlternateStyle = stylePrefixes,
+            SpecificDictionaryEditor = styleItalics,
+            AlternateMirrorStyle = styleSuperscripts,
+            AdvancedOptions = styleWildcards,
+            ExactPhraseComments = styleFineTuning,
+            // the editor opened from Cleanup (its tests) and from AutoFix (its style sheet)
+            EditTests = 8,
+            EditStyle = 9
         }
 
         public Fix oFix { get; set; }

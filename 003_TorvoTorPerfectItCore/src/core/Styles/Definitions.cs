@@ -525,13 +525,13 @@ namespace TorvoTor.PerfectIt.Styles
                     string strTestName = TestName(intTest);
                     if (!string.IsNullOrEmpty(strFind))
                     {
-                        Execute(connection, "INSERT INTO " + Table(strStyle) + " (UID, CheckNumber, TestName, Find, ReplaceWith, MatchCase) VALUES (@p0, @p1, @p2, @p3, @p4, 0)",
+                        Execute(connection, "INSERT INTO " + Table(strStyle) + " (UID, CheckNumber, TestName, Find, ReplaceWith, Wildcards) VALUES (@p0, @p1, @p2, @p3, @p4, 0)",
                             NextUID(connection, strStyle), intTest, strTestName, strFind, strReplace ?? string.Empty);
                     }
                     if (!string.IsNullOrEmpty(strWord))
                     {
                         if (Select(connection, "SELECT UID FROM " + Table(strStyle) + " WHERE CheckNumber = @p0 AND Find = @p1 AND COALESCE(ReplaceWith, '') = ''", intTest, strWord).Rows.Count == 0)
-                            Execute(connection, "INSERT INTO " + Table(strStyle) + " (UID, CheckNumber, TestName, Find, ReplaceWith, MatchCase) VALUES (@p0, @p1, @p2, @p3, '', 0)",
+                            Execute(connection, "INSERT INTO " + Table(strStyle) + " (UID, CheckNumber, TestName, Find, ReplaceWith, Wildcards) VALUES (@p0, @p1, @p2, @p3, '', 0)",
                                 NextUID(connection, strStyle), intTest, strTestName, strWord);
                     }
                     if (!string.IsNullOrEmpty(strDescription))
@@ -564,7 +564,7 @@ namespace TorvoTor.PerfectIt.Styles
                 using (SqlCeConnection connection = OpenConnection())
                 {
                     if (!TableExists(connection, CurrentStyle)) return false;
-                    DataTable table = Select(connection, "SELECT Find, ReplaceWith, Comment, MatchCase, Format, Description, [Value] FROM " + Table(CurrentStyle) + " WHERE CheckNumber = @p0 ORDER BY UID", intTest);
+                    DataTable table = Select(connection, "SELECT Find, ReplaceWith, Comment, Wildcards, Format, Description, [Value] FROM " + Table(CurrentStyle) + " WHERE CheckNumber = @p0 ORDER BY UID", intTest);
                     if (table.Rows.Count == 0) return false;
                     List<string[]> lstFind = new List<string[]>();
                     List<string[]> lstSettings = new List<string[]>();
@@ -576,7 +576,7 @@ namespace TorvoTor.PerfectIt.Styles
                         string strReplace = Convert.ToString(row["ReplaceWith"]);
                         if (!string.IsNullOrEmpty(strFind))
                         {
-                            lstFind.Add(new string[] { strFind, strReplace, Convert.ToString(row["Comment"]), row["MatchCase"] == DBNull.Value ? "False" : Convert.ToString(Convert.ToBoolean(row["MatchCase"])), Convert.ToString(row["Format"]) });
+                            lstFind.Add(new string[] { strFind, strReplace, Convert.ToString(row["Comment"]), row["Wildcards"] == DBNull.Value ? "False" : Convert.ToString(Convert.ToBoolean(row["Wildcards"])), Convert.ToString(row["Format"]) });
                             if (string.IsNullOrEmpty(strReplace)) sbExclude.Append(strFind).Append(strSeparator);
                         }
                         if (!string.IsNullOrEmpty(Convert.ToString(row["Description"])))
@@ -707,7 +707,7 @@ namespace TorvoTor.PerfectIt.Styles
 
         #region files
 
-        private static readonly string[] arrFileColumns = { "CheckNumber", "TestName", "Find", "ReplaceWith", "Comment", "MatchCase", "Format", "BothWays", "Description", "Value", "CheckType", "CheckGroup" };
+        private static readonly string[] arrFileColumns = { "CheckNumber", "TestName", "Find", "ReplaceWith", "Comment", "Wildcards", "Format", "BothWays", "Description", "Value", "CheckType", "CheckGroup" };
 
         /// <summary>
         /// Writes the style sheet to a file: &lt;STYLE NAME="..." FORMAT="PerfectIt3"&gt; with a ROW per entry.
@@ -820,7 +820,7 @@ namespace TorvoTor.PerfectIt.Styles
                 if (!dicRow.TryGetValue(strColumn, out strValue)) continue;
                 lstColumns.Add("[" + strColumn + "]");
                 if (strColumn == "CheckNumber" || strColumn == "CheckType") lstValues.Add(Convert.ToInt32(strValue));
-                else if (strColumn == "MatchCase" || strColumn == "BothWays") lstValues.Add(strValue == "1" || strValue == "True");
+                else if (strColumn == "Wildcards" || strColumn == "BothWays") lstValues.Add(strValue == "1" || strValue == "True");
                 else lstValues.Add(strValue);
             }
             string[] arrNames = new string[lstValues.Count];

@@ -107,6 +107,9 @@ namespace IxvoTro
         internal System.Windows.Forms.CheckBox SecondTipCheckBox;
         internal System.Windows.Forms.GroupBox TipGroupBox;
         internal System.Windows.Forms.Label TipLabel;
+        // notes shown in place of the tip when a test has no fixes, or when all its changes are made
+        internal System.Windows.Forms.Label lblNoFixes = new System.Windows.Forms.Label { Visible = false };
+        internal System.Windows.Forms.Label txtAllChangesMade = new System.Windows.Forms.Label { Visible = false };
         private int collapsedHeight = 0;
         private int expandedHeight = 0;
         private bool requestedVisible = false;

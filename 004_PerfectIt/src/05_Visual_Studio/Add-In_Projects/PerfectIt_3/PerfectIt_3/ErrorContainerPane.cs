@@ -50,6 +50,18 @@ namespace IxvoTro
             lblErrorSample.Text = value;
         }
 
+        // the place shown has been dealt with: its sample goes and there is nothing left to clear
+        internal void ClosePopUp()
+        {
+            ClearContext();
+            ClearButton.Enabled = false;
+        }
+
+        internal void ClearContext()
+        {
+            lblErrorSample.Text = string.Empty;
+        }
+
         internal void FocusNextButton()
         {
             NextButton.Focus();
