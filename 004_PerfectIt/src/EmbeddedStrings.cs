@@ -570,7 +570,7 @@ internal static class EmbeddedStrings
         { -1637667395, "Find what" },
         { -1637667418, "ReplaceWith" },
         { -1637667443, "Find" },
-        { -1637667451, "\t" },
+        { -1637667451, "|" },
         { -1637667457, "Data Source=" },
         { -1637667480, ";Password=\"<database-password>\"" },
         { -1637667504, "Replace with" },

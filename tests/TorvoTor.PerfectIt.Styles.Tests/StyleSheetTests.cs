@@ -130,14 +130,17 @@ namespace TorvoTor.PerfectIt.Styles.Tests
     {
       Definitions styles = FirstStart();
       styles.CurrentStyle = "(Default)";
+      Assert.Empty(Found(TestTypes.PreferredSpelling, "The colour of the sky."));
       Test calling = new Test(logger, default(TestTypes), TestRunTypes.SingleFile, string.Empty);
       calling.editMode = Test.EditorMode.StandardStyle;
       using (StyleSheetEditor editor = new StyleSheetEditor(calling, styles, logger, false, "PerfectIt"))
       {
-        Assert.False(editor.HitError, logger.ToString());
+        Assert.False(editor.HitError);
         Field<ComboBox>(editor, "standardTestCombo").SelectedItem = ((TestTypes)GlobalVar.TestPreferredSpelling).DisplayName;
-        Field<Control>(editor, "standardFindBox").Text = "colour";
-        Field<Control>(editor, "standardReplaceBox").Text = "color";
+        ((TextBox)Field<ExTextBox>(editor, "standardFindBox")).Text = "colour";
+        ((TextBox)Field<ExTextBox>(editor, "standardReplaceBox")).Text = "color";
+        // as Save does with an entry still in the boxes: added without warnings
+        editor.GetType().GetField("suppressWarnings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, true);
         Click(editor, "AddButton_Click");
         Click(editor, "SaveButton_Click");
         Assert.False(editor.HitError);

@@ -30,7 +30,8 @@ INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], Ch
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], CheckType, CheckGroup) VALUES (22, 60, 'Cleanup', 'Checklistpunctuation', 'Yes', 1, 'Lists');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], CheckType, CheckGroup) VALUES (23, 60, 'Cleanup', 'Linespacing', 'No', 1, 'Layout');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, TestName, Description, [Value], CheckType, CheckGroup) VALUES (24, 60, 'Cleanup', 'Checknonbreakingspaces', 'Yes', 1, 'Spaces');
--- The style sheet editor's own options (CheckNumber 0, its Options tab).
+-- The style sheet editor's own options (CheckNumber 0, its Options tab; it accepts 2-20 proposed words,
+-- 1-30 notes and 4-5 deviations).
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (25, 0, 'Additional CE words', '');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (26, 0, 'Words always in upper case', '');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (27, 0, 'Additional US words', '');
@@ -38,9 +39,9 @@ INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (28, 
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (29, 0, 'Exclude comments containing', '');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (30, 0, 'Custom dictionary range', '');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (31, 0, 'Excluded dictionaries', '');
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (32, 0, 'Maximum replacements', '');
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (32, 0, 'Maximum replacements', '0');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (33, 0, 'Check unclosed quotations', 'True');
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (34, 0, 'Maximum proposed words', '');
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (35, 0, 'Maximum notes', '');
-INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (36, 0, 'Maximum deviations', '');
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (34, 0, 'Maximum proposed words', '5');
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (35, 0, 'Maximum notes', '1');
+INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (36, 0, 'Maximum deviations', '4');
 INSERT INTO [{StyleSheet}] (UID, CheckNumber, Description, [Value]) VALUES (37, 0, 'Allow edited entries', 'False');
