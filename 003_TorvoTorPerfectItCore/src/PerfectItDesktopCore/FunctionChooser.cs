@@ -54,6 +54,20 @@ namespace TorvoTor.PerfectIt.Core
         public const int TableCaptionFont = GlobalVar.TestHighestNumber + 7;
         public const int TitlePageOddSpacing = GlobalVar.TestHighestNumber + 8;
         public const int UnicodeZeroWidthSpace = GlobalVar.TestHighestNumber + 9;
+        // the Solriza edition's own tasks, which the pane tells apart by these numbers
+        public const int GapyBlankPage = GlobalVar.TestHighestNumber + 10;
+        public const int HeadingNumbering = GlobalVar.TestHighestNumber + 11;
+        public const int HeadingNumberingUnusual = GlobalVar.TestHighestNumber + 12;
+        public const int SolrizaCharts = GlobalVar.TestHighestNumber + 13;
+        public const int EachEveryFR = GlobalVar.TestHighestNumber + 14;
+        public const int DoubleSpaceSentenceStart = GlobalVar.TestHighestNumber + 15;
+        public const int DoubleSpaceOneHundred = GlobalVar.TestHighestNumber + 16;
+        public const int AMPicturesAlone = GlobalVar.TestHighestNumber + 17;
+        public const int AsteriskSignificance = GlobalVar.TestHighestNumber + 18;
+        public const int IsItOrItIs = GlobalVar.TestHighestNumber + 19;
+        public const int CustomInstructions = GlobalVar.TestHighestNumber + 20;
+        public const int SpaceDateRange = GlobalVar.TestHighestNumber + 21;
+        public const int DateRangesYears = GlobalVar.TestHighestNumber + 22;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private PerfectItTest _currentTest;

@@ -203,7 +203,16 @@ namespace TorvoTor.PerfectIt.Core
             ExactPhraseComments = styleFineTuning,
             // the editor opened from Cleanup (its tests) and from AutoFix (its style sheet)
             EditTests = 8,
-            EditStyle = 9
+            EditStyle = 9,
+            // the pane's menu choices for a place found, each the list it adds to: "Change all to" and "Keep" add a
+            // find/replace pair, "Ignore" both forms adds to the words excluded; Solriza's bespoke style and the
+            // editor opened from the pane work on find/replace, the plain choice on exclusions
+            Before = styleFindReplace,
+            After = styleFindReplace,
+            Both = styleExcludeWords,
+            Solriza = styleFindReplace,
+            Default = styleExcludeWords,
+            StyleSheetMode = StandardStyle
         }
 
         public Fix oFix { get; set; }
