@@ -138,6 +138,8 @@ namespace IxvoTro.Start.Tests
         }
 
         // the name of the dialog that the click opens; the dialog is closed again as the user would
+        private static string shown;
+
         private static string DialogOpenedBy(Action click)
         {
             string opened = null;
@@ -149,6 +151,8 @@ namespace IxvoTro.Start.Tests
                 if (dialog == null) return;
                 watch.Stop();
                 opened = dialog.GetType().Name;
+                // what the dialog says, for a failure's message (an error dialog shows the log)
+                shown = string.Join(Environment.NewLine, All(dialog).OfType<TextBoxBase>().Select(t => t.Text));
                 dialog.Close();
             };
             watch.Start();
@@ -191,7 +195,13 @@ namespace IxvoTro.Start.Tests
     
 
         [Theory]
+        [InlineData("Ribbon", "Choose Tests", "OptionsForm")]
+        [InlineData("Ribbon", "Manage Style Sheets", "AdvancedForm")]
+        [InlineData("Ribbon", "Edit Style Sheet", "StyleSheetEditor")]
+        [InlineData("Ribbon", "Choose Section", "TextToExclude")]
         [InlineData("Ribbon", "About PerfectIt", "AboutForm")]
+        [InlineData("AddIns", "Choose Section", "TextToExclude")]
+        [InlineData("AddIns", "PerfectIt/Manage Style Sheets", "AdvancedForm")]
         [InlineData("AddIns", "About", "AboutForm")]
         [InlineData("AddIns", "PerfectIt/About PerfectIt", "AboutForm")]
         public void EachCommand_OpensItsDialog(string tab, string caption, string dialog)
@@ -206,7 +216,7 @@ namespace IxvoTro.Start.Tests
                     else ClickAddIns(window, caption);
                 });
 
-                Assert.Equal(dialog, opened);
+                Assert.True(dialog == opened, opened + " opened: " + shown);
             });
         }
     }

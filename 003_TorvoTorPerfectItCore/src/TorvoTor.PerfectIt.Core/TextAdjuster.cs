@@ -377,6 +377,26 @@ namespace TorvoTor.PerfectIt.Core
             return true;
         }
 
+        // The text a list box shows for a place found: the words around it, with Word's paragraph, cell, line-break and
+        // tab marks shown as "|"; where those words no longer hold the text found, the text found with its neighbours.
+        public string GetTextForListbox(string strWords, string strFound, string strNeighbours)
+        {
+            string strShown = strWords ?? string.Empty;
+            if (!string.IsNullOrEmpty(strFound) && !string.IsNullOrEmpty(strNeighbours) && strShown.IndexOf(strFound, StringComparison.Ordinal) == -1)
+                strShown = strNeighbours;
+            foreach (char chrMark in new[] { '\r', '\a', '\v', '\t', '\n' })
+                strShown = strShown.Replace(chrMark.ToString(), "|");
+            return strShown.Trim();
+        }
+
+        // A phrase changed out of capitals no longer counts among the document's capitalised phrases (each kept
+        // between three spaces).
+        public void NotACappedPhrase(ref string strPhrasesInCaps)
+        {
+            if (string.IsNullOrEmpty(strPhrasesInCaps) || string.IsNullOrEmpty(strStartText)) return;
+            strPhrasesInCaps = strPhrasesInCaps.Replace("   " + strStartText + "   ", "   ");
+        }
+
         #endregion
 
         #region Numbers
