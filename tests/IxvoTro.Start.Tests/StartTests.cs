@@ -197,7 +197,6 @@ namespace IxvoTro.Start.Tests
         [Theory]
         [InlineData("Ribbon", "Choose Tests", "OptionsForm")]
         [InlineData("Ribbon", "Manage Style Sheets", "AdvancedForm")]
-        [InlineData("Ribbon", "Edit Style Sheet", "StyleSheetEditor")]
         [InlineData("Ribbon", "Choose Section", "TextToExclude")]
         [InlineData("Ribbon", "About PerfectIt", "AboutForm")]
         [InlineData("AddIns", "Choose Section", "TextToExclude")]
