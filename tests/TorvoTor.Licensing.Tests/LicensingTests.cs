@@ -1,132 +1,55 @@
 using System;
 using System.Configuration;
-using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using IxvoTro.Licensing;
 using LicenceServer;
+using Microsoft.Win32;
 using TorvoTor.Licensing.Core;
 using TorvoTor.Licensing.Core.Entities;
-using TorvoTor.Licensing.Core.Extensions;
+using TorvoTor.Licensing.Core.Repositories;
+using TorvoTor.Logging;
 using Xunit;
 
 namespace TorvoTor.Licensing.Tests
 {
+  // The trial, and a stored licence failing verification, as the task pane applies them: tests/IxvoTro.TaskPane.Tests/PaneLicensingTests.cs
   public class LicensingTests
   {
     [Fact]
-    public void FirstRunInstallsTheTrialAndCountsItsDaysLeft()
-    {
-      using (var f = new LicensingFixture())
-      {
-        bool keepTrying = false;
-        Assert.True(f.CheckTrial(ref keepTrying));
-        Assert.True(keepTrying);
-        Assert.False(f.Registration.HitError);
-        Assert.Equal(Registration.TrialDays, f.Model.Trial.Expiry.DaysUntil());
-
-        // the next start finds the same trial and installs none
-        var expiry = f.Model.Trial.Expiry;
-        keepTrying = false;
-        Assert.True(f.CheckTrial(ref keepTrying));
-        Assert.False(keepTrying);
-        Assert.Equal(expiry, f.Model.Trial.Expiry);
-      }
-    }
-
-    [Theory]
-    [InlineData("as stored")]
-    [InlineData("registry copy removed")]
-    [InlineData("file copy removed")]
-    [InlineData("expiry moved on in both copies")]
-    public void ExpiredTrialLeavesOnlyTheDefaultStyleSheet(string change)
-    {
-      using (var f = new LicensingFixture())
-      {
-        f.Registration.InstallTrial(-Registration.TrialDays - 1);
-        using (var key = f.OpenKey())
-        {
-          if (change == "registry copy removed")
-          {
-            key.DeleteValue("TrialExpiry");
-            key.DeleteValue("TrialCheck");
-          }
-          else if (change == "expiry moved on in both copies")
-          {
-            string stored = (string)key.GetValue("TrialExpiry");
-            string later = DateTime.Now.AddYears(1).Ticks.ToString(CultureInfo.InvariantCulture);
-            key.SetValue("TrialExpiry", later);
-            File.WriteAllText(f.LicenseFile, File.ReadAllText(f.LicenseFile).Replace(stored, later));
-          }
-        }
-        if (change == "file copy removed")
-          File.Delete(f.LicenseFile);
-
-        bool keepTrying = false;
-        Assert.False(f.CheckTrial(ref keepTrying));
-        Assert.False(keepTrying);
-        Assert.True(f.Model.Trial.Expiry.DaysUntil() <= 0);
-        Assert.False(f.AllStyleSheetsOffered());
-        Assert.False(f.Registration.HitError);
-      }
-    }
-
-    [Theory]
-    [InlineData("registry", "forged signature")]
-    [InlineData("registry", "not a key")]
-    [InlineData("registry", "unreadable type")]
-    [InlineData("file", "forged signature")]
-    public void StoredLicenceFailingVerificationIsTreatedAsNone(string place, string fault)
-    {
-      using (var f = new LicensingFixture())
-      {
-        string licenseKey = fault == "not a key" ? "PI3-7Q2X-88KD-K2LM" : ForgedKey("PerpetualLicenseKey|BuisnessStyleSupport||Forger");
-        string licenseType = fault == "unreadable type" ? "Unlimited" : "BuisnessStyleSupport";
-        if (place == "registry")
-        {
-          using (var key = f.OpenKey())
-          {
-            key.SetValue("LicenseKey", licenseKey);
-            key.SetValue("LicenseName", "Forger");
-            key.SetValue("LicenseType", licenseType);
-            key.SetValue("LicenseVersion", "PerpetualLicenseKey");
-            key.SetValue("LicenseExpiry", "");
-          }
-        }
-        else
-        {
-          File.WriteAllLines(f.LicenseFile, new[] { "LicenseKey=" + licenseKey, "LicenseName=Forger", "LicenseType=" + licenseType, "LicenseVersion=PerpetualLicenseKey", "LicenseExpiry=" });
-        }
-
-        Assert.False(f.ApplyLicense());
-        // so the pane goes on to the trial, which a first run installs
-        Assert.True(f.AllStyleSheetsOffered());
-        Assert.Equal(Registration.TrialDays, f.Model.Trial.Expiry.DaysUntil());
-        Assert.False(f.Registration.HitError);
-      }
-    }
-
-    [Fact]
     public void ActivationIsRefusedByTheServerAndReported()
     {
-      using (var server = new RefusingLicenceServer())
-      using (var f = new LicensingFixture())
+      string keyPath = @"Software\TorvoTor\LicensingTests\" + Guid.NewGuid().ToString("N");
+      string folder = Path.Combine(Path.GetTempPath(), "licensing-" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(folder);
+      string logFile = Path.Combine(folder, "log.txt");
+      try
       {
-        // the add-in's settings (internal) pointed at the stand-in's free port
-        var settings = (SettingsBase)typeof(LicenseActivationService).Assembly.GetType("IxvoTro.Properties.Settings").GetProperty("Default").GetValue(null);
-        settings["AuthUrl"] = server.BaseUrl + "/oauth";
-        settings["LicensingApiUrl"] = server.BaseUrl + "/api/licenses";
-        var license = new LicenseData { Key = ForgedKey("PerpetualLicenseKey|Standard||Member"), Name = "Member" };
+        using (var server = new RefusingLicenceServer())
+        {
+          var logger = new FileLoggerService(logFile);
+          var registration = new Registration(logger, new RegistryLicenseStorageRepository(logger, keyPath), new FileLicenseStorageRepository(logger, folder));
+          // the add-in's settings (internal) pointed at the stand-in's free port
+          var settings = (SettingsBase)typeof(LicenseActivationService).Assembly.GetType("IxvoTro.Properties.Settings").GetProperty("Default").GetValue(null);
+          settings["AuthUrl"] = server.BaseUrl + "/oauth";
+          settings["LicensingApiUrl"] = server.BaseUrl + "/api/licenses";
+          var license = new LicenseData { Key = ForgedKey("PerpetualLicenseKey|Standard||Member"), Name = "Member" };
 
-        var service = new LicenseActivationService(f.Logger);
-        Assert.False(service.ActivateLicense("member@example.com", license));
+          var service = new LicenseActivationService(logger);
+          Assert.False(service.ActivateLicense("member@example.com", license));
 
-        Assert.Equal(new[] { "POST /oauth/auth client_id=YOUR_CLIENT_ID" }, server.Requests);
-        string log = File.ReadAllText(f.LogFile);
-        Assert.Contains("Error", log);
-        Assert.Contains("401", log);
-        Assert.Null(f.Registration.ReadInstalledLicense());
+          Assert.Equal(new[] { "POST /oauth/auth client_id=YOUR_CLIENT_ID" }, server.Requests);
+          string log = File.ReadAllText(logFile);
+          Assert.Contains("Error", log);
+          Assert.Contains("401", log);
+          Assert.Null(registration.ReadInstalledLicense());
+        }
+      }
+      finally
+      {
+        Registry.CurrentUser.DeleteSubKeyTree(@"Software\TorvoTor\LicensingTests", false);
+        Directory.Delete(folder, true);
       }
     }
 
