@@ -59,6 +59,9 @@ namespace IxvoTro.Start.Tests
                         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                             form.Close();
                         Application.DoEvents();
+                        // and the hidden ones go with the thread, as Windows destroys a thread's windows
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                            form.Dispose();
                     }
                 }
                 catch (Exception e) { failure = e; }

@@ -5,14 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TorvoTor.Licensing.Core;
 using TorvoTor.Licensing.Core.Repositories;
 using TorvoTor.Logging;
 using Xunit;
-using Word = Microsoft.Office.Interop.Word;
 
 // the pane's tests share Word's stand-in, the trial and the licence of this user: one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,84 +22,30 @@ namespace IxvoTro.TaskPane.Tests
     // licensing state of this user (HKCU\Software\TorvoTor\Licensing and License.dat beside the add-in) and removes it.
     public class PaneLicensingTests : IDisposable
     {
-        private static readonly string LicenseFile = Path.Combine(
-            Path.GetDirectoryName(new Uri(typeof(PerfectItTaskPane).Assembly.CodeBase).LocalPath), FileLicenseStorageRepository.FileName);
+        private static readonly string LicenseFile = InWord.LicenseFile;
 
         public PaneLicensingTests() => Dispose();
 
-        public void Dispose()
-        {
-            Registry.CurrentUser.DeleteSubKeyTree(RegistryLicenseStorageRepository.DefaultKeyPath, false);
-            File.Delete(LicenseFile);
-        }
+        public void Dispose() => InWord.ForgetLicensing();
 
         // PerfectIt started from the ribbon over a document in Word's stand-in, then the pane's start button:
         // the pane, the text of the nag screen it shows (closed without running the check), and the style sheets it offered.
         private static void StartPane(Action<PerfectItTaskPane, string, string[]> test)
         {
-            Exception failure = null;
             string nagText = null;
-            var dialogs = new List<string>();
-            var thread = new Thread(() =>
-            {
-                string path = Path.Combine(Path.GetTempPath(), "PaneLicensing" + Guid.NewGuid().ToString("N") + ".txt");
-                File.WriteAllText(path, "The trial of the plan.\r\n");
-                var answer = new System.Windows.Forms.Timer { Interval = 200 };
-                answer.Tick += (s, e) =>
+            InWord.Run("The trial of the plan.\r\n",
+                nag =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
-                    {
-                        if (form.GetType().Name == "NagScreen")
-                        {
-                            nagText = form.Controls.Find("labMessage", true)[0].Text;
-                            form.Controls.Find("btnClose", true).OfType<Button>().First().PerformClick();
-                        }
-                        else
-                        {
-                            dialogs.Add(form.GetType().Name + ": " + form.Text + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
-                            form.Close();
-                        }
-                    }
-                };
-                AddinModule module = null;
-                try
+                    nagText = nag.Controls.Find("labMessage", true)[0].Text;
+                    nag.Controls.Find("btnClose", true).OfType<Button>().First().PerformClick();
+                },
+                (document, pane) =>
                 {
-                    answer.Start();
-                    var word = new Word.Application { Visible = true };
-                    // Word's program shows each document it opens in its window (WordHost's DocumentForm)
-                    Type window = System.Reflection.Assembly.Load("WordHost").GetType("WordHost.DocumentForm", true);
-                    word.DocumentOpen += d => ((Form)Activator.CreateInstance(window, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
-                        null, new object[] { word, d, module }, null)).Show();
-                    module = new AddinModule();
-                    module.HostConnect(word);
-                    word.Documents.Open(path);
-                    Application.DoEvents();
-                    module.StartPerfectIt();
-                    Application.DoEvents();
-
-                    var item = (ObroVik.WD.OBDELIXWordTaskPanesCollectionItem)typeof(AddinModule)
-                        .GetField("PerfectItTaskPaneItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .GetValue(module);
-                    var pane = (PerfectItTaskPane)item.CurrentTaskPaneInstance;
                     string[] styleSheets = StyleSheetsOffered(pane);
                     pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
                     Application.DoEvents();
                     test(pane, nagText, styleSheets);
-                }
-                catch (Exception e) { failure = e; }
-                finally
-                {
-                    answer.Stop();
-                    try { module?.HostDisconnect(); } catch { }
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
-                    File.Delete(path);
-                }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null) throw new Exception(failure.ToString() + Environment.NewLine + string.Join(Environment.NewLine, dialogs), failure);
-            Assert.Empty(dialogs);
+                });
         }
 
         // the style-sheet list of the pane's start options (internal to the add-in)

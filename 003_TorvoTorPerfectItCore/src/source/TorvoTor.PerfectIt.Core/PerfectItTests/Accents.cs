@@ -173,16 +173,6 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             return MatchCapitalization(oldWord, strFix);
         }
 
-        public override string GetOptionButtonString(LocationTypes locationType, IDraftData draftData, ITextResult textResult, string oldWord, string fixWord)
-        {
-            return fixWord;
-        }
-
-        public override string GetOptionInstructionString(LocationTypes locationType, int locationIndex, IDraftData draftData, ITextResult textResult, string oldWord, string fixWord)
-        {
-            return string.Empty;
-        }
-
         public override string GetResultSummaryString(ITextResult textResult)
         {
             if (string.IsNullOrEmpty(textResult.MainTextFound)) return string.Empty;
