@@ -580,9 +580,11 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Document doc;
         private readonly List<Bookmark> items;
-        internal Bookmarks(Document doc, Story story, int start, int end)
+        private readonly Range owner;
+        internal Bookmarks(Document doc, Story story, int start, int end, Range owner = null)
         {
             this.doc = doc;
+            this.owner = owner;
             bool whole = start == 0 && end == story.Length;
             items = doc.AllBookmarks.Where(b => b.anchor.story == story && (whole || b.anchor.start >= start && b.anchor.end <= end)).OrderBy(b => b.anchor.start).ToList();
         }
@@ -594,10 +596,11 @@ namespace Microsoft.Office.Interop.Word
                     ?? throw new System.Runtime.InteropServices.COMException("The requested member of the collection does not exist.");
             return items[Convert.ToInt32(Index) - 1];
         }
-        /// <summary>A new bookmark over Range (over the selection when Range is missing); one of the same name goes.</summary>
+        /// <summary>A new bookmark over Range; when Range is missing, over the range whose Bookmarks these are, or the
+        /// selection for the document's. One of the same name goes.</summary>
         public Bookmark Add(string Name, object Range = null)
         {
-            var r = Range as Range ?? doc.Selection.Range;
+            var r = Range as Range ?? owner ?? doc.Selection.Range;
             doc.AllBookmarks.RemoveAll(b => string.Equals(b.Name, Name, StringComparison.OrdinalIgnoreCase));
             var mark = new Bookmark(doc, Name);
             r.Story.Register(mark.anchor);

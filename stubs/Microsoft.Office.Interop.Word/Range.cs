@@ -378,7 +378,7 @@ namespace Microsoft.Office.Interop.Word
         public Tables Tables => new Tables(Document.TablesIn(story, start, end));
         public Cells Cells => new Cells(Document.CellsIn(story, start, end).ToList());
         public Comments Comments => new Comments(Document.AllComments.Where(c => c.scope.story == story && c.scope.start < Math.Max(end, start + 1) && c.scope.end > start || c.scope.start == start && c.scope.end == start).ToList());
-        public Bookmarks Bookmarks => new Bookmarks(Document, story, start, end);
+        public Bookmarks Bookmarks => new Bookmarks(Document, story, start, end, this);
         public Fields Fields => new Fields(Document.AllFields.Where(f => f.result.story == story && f.result.start >= start && f.result.end <= end && (f.result.start < end || start == end)).ToList());
         public Revisions Revisions => new Revisions(story, start, end);
         public Footnotes Footnotes => new Footnotes(Document.AllFootnotes.Where(f => f.reference.story == story && f.reference.start >= start && f.reference.start < end).ToList());
