@@ -53,7 +53,12 @@ namespace Microsoft.Office.Interop.Word
         internal Document Open(string fileName)
         {
             var doc = new Document((Application)this, Path.GetFullPath(fileName));
-            DocumentFile.Load(doc, doc.FullName);
+            // Word reports a file it cannot read (missing, or not a document) as a COM error
+            try { DocumentFile.Load(doc, doc.FullName); }
+            catch (Exception e) when (!(e is System.Runtime.InteropServices.COMException))
+            {
+                throw new System.Runtime.InteropServices.COMException("Word experienced an error trying to open the file. (" + doc.FullName + ")", e);
+            }
             doc.Saved = true;
             Register(doc);
             ((Application)this).RaiseDocumentOpen(doc);
