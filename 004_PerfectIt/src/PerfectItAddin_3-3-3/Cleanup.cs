@@ -1053,7 +1053,7 @@ namespace IxvoTro
                         if (boolSettingsChanged)
                         {
                             if (string.IsNullOrEmpty(strCheckForError)) strCheckForError = "The settings were saved.";
-                            ReportDisplay rd1 = new ReportDisplay(strCheckForError.Replace("", "<p>"), "PerfectIt Cleanup - Cleanup Settings Saved");
+                            ReportDisplay rd1 = new ReportDisplay(strCheckForError.Replace("\n", "<p>"), "PerfectIt Cleanup - Cleanup Settings Saved");
                             rd1.ShowDialog();
                             this.Close();
                         }

@@ -19,6 +19,8 @@ namespace IxvoTro
             bool allowUserVerify, int intMin, string strTitle, Word.Range rngStory)
         {
             if (string.IsNullOrEmpty(strWildTemp) || rngStory == null) return;
+            // the cleanup's patterns mark plain text with <trash.n> (as its replacements do): not Word's to find
+            strWildTemp = System.Text.RegularExpressions.Regex.Replace(strWildTemp, "<trash[^>]*>", string.Empty);
 
             int lngStoryEnd = rngStory.End;
             Word.Range rng = rngStory.Duplicate;
