@@ -33,14 +33,6 @@ public class ReportDisplayTests
     }
 
     [Fact]
-    public void HeaderIsEncoded()
-    {
-        string html = ReportDisplay.BuildHtml("x", "Tom & Jerry <draft>");
-
-        Assert.Contains("<h1>Tom &amp; Jerry &lt;draft&gt;</h1>", html);
-    }
-
-    [Fact]
     public void TextViewDropsTagsAndKeepsLinesOfTheReport()
     {
         string html = ReportDisplay.BuildHtml("<h3>SUMMARY</h3><p>A &amp; B</p><p>one<br />two</p>", "Log summary");

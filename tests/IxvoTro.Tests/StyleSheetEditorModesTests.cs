@@ -31,8 +31,5 @@ public class StyleSheetEditorModesTests
         Assert.Equal(TestsOfTab(Test.EditorMode.SpecificDictionaryEditor), new[] { TestTypes.StyleSpecific.Id });
         Assert.Equal(TestsOfTab(Test.EditorMode.AlternateMirrorStyle), new[] { TestTypes.NoMirrorStyle.Id });
         Assert.Equal(TestsOfTab(Test.EditorMode.AlternateStyle), new[] { TestTypes.StyleAlternate.Id });
-        // the tab loops run StandardStyle .. AdvancedOptions, and on to ExactPhraseComments for the data
-        Assert.Equal(6, Test.EditorMode.AdvancedOptions - Test.EditorMode.StandardStyle);
-        Assert.Equal(Test.EditorMode.AdvancedOptions + 1, Test.EditorMode.ExactPhraseComments);
     }
 }

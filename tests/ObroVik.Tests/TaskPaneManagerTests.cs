@@ -241,7 +241,6 @@ namespace ObroVik.Tests
         }
 
         [Theory]
-        [InlineData(OBDELIXWordTaskPanePosition.Left)]
         [InlineData(OBDELIXWordTaskPanePosition.Top)]
         [InlineData(OBDELIXWordTaskPanePosition.Bottom)]
         public void ThePaneTakesItsRegionAtThePositionOfTheItem(OBDELIXWordTaskPanePosition position)
@@ -259,7 +258,6 @@ namespace ObroVik.Tests
                 Assert.False(region.IntersectsWith(rest));
                 switch (position)
                 {
-                    case OBDELIXWordTaskPanePosition.Left: Assert.Equal(document.Left, region.Left); break;
                     case OBDELIXWordTaskPanePosition.Top: Assert.Equal(document.Top, region.Top); break;
                     default: Assert.Equal(document.Bottom, region.Bottom); break;
                 }

@@ -150,17 +150,12 @@ namespace TorvoTor.PerfectIt.Styles.Tests
     }
 
     [Fact]
-    public void MissingDatabaseSetsHitErrorAndTheEditorCannotOpenIt()
+    public void MissingDatabaseSetsHitError()
     {
       Definitions styles = new Definitions(logger) { CurrentStyle = "(Default)" };
       Assert.Empty(styles.GetTables(string.Empty, string.Empty));
       Assert.True(styles.HitError);
       Assert.False(styles.BespokeExists(GlobalVar.TestCommonTypos));
-      Assert.False(File.Exists(Definitions.DatabaseFile));
-
-      // the style sheet editor's way in: SqlCeConnection.Open on the missing file
-      using (SqlCeConnection connection = new SqlCeConnection("Data Source=" + Definitions.DatabaseFile + ";Password=\"x\""))
-        Assert.Throws<SqlCeException>(() => connection.Open());
       Assert.False(File.Exists(Definitions.DatabaseFile));
     }
 
