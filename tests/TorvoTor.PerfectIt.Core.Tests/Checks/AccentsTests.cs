@@ -23,16 +23,16 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         [Fact]
         public void FindsWordsWithAndWithoutAccents()
         {
-            string pattern = Run(new StyleResults(), out string[,] found, out int[,] counts);
+            var test = new Test(new MemoryLoggerService(), TestTypes.Accents, TestRunTypes.SingleFile, Text) { oStyle = new StyleResults() };
 
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal(new[] { "café", "cafe" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(new[] { 2, 1, 0 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2] });
+            test.StartTest();
+
+            Assert.False(test.HitError, test.ErrorLog);
             // more than two forms: the others together
-            Assert.Equal(new[] { "résumé", "resumé|resume" }, new[] { found[1, 0], found[1, 1] });
-            Assert.Equal(new[] { 1, 2 }, new[] { counts[1, 0], counts[1, 1] });
-            Assert.Matches(pattern, "resumé");
-            Assert.DoesNotMatch(pattern, "Zurich");
+            Assert.Equal(new[] { new object[] { "café", 2, "cafe", 1 }, new object[] { "résumé", 1, "resumé|resume", 2 } },
+                test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount }));
+            Assert.Matches(test.RegexPattern, "resumé");
+            Assert.DoesNotMatch(test.RegexPattern, "Zurich");
         }
 
         [Fact]
@@ -56,16 +56,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("résumé", new Accents().GetFixString(LocationTypes.Reverse, null, result, "resume"));
         }
 
-        [Fact]
-        public void TestRunsTheCheck()
-        {
-            var test = new Test(new MemoryLoggerService(), TestTypes.Accents, TestRunTypes.SingleFile, Text) { oStyle = new StyleResults() };
-
-            test.StartTest();
-
-            Assert.False(test.HitError, test.ErrorLog);
-            var result = test.TransformToTextResultCollection().Cast<TextResult>().ToList().First();
-            Assert.Equal(new object[] { "café", 2, "cafe", 1 }, new object[] { result.MainTextFound, result.MainLocationsCount, result.ReverseTextFound, result.ReverseLocationsCount });
-        }
     }
 }

@@ -21,23 +21,23 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         [Fact]
         public void FindsCompoundsAndPrefixesWrittenInMoreThanOneWay()
         {
-            string pattern = Run("Go north-east, then north east, then north-east. Twenty-one men and twenty one women. " +
-                "Two-thirds and two thirds. The pre-war era and the prewar years of war. A south-west wind.",
-                new StyleResults(), out string[,] found, out int[,] counts);
+            var test = new Test(new MemoryLoggerService(), TestTypes.CompoundWords, TestRunTypes.SingleFile, "Go north-east, then north east, then north-east. Twenty-one men and twenty one women. " +
+                "Two-thirds and two thirds. The pre-war era, the pre-election time and the prewar years of war. A south-west wind.") { oStyle = new StyleResults() };
 
-            Assert.Equal(4, found.GetLength(0));
-            // compass, number, fraction: main form, other form, counts, classification
-            Assert.Equal(new[] { "north-east", "north east" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(new[] { 2, 1, 1, 0 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
-            Assert.Equal(new[] { "twenty-one", "twenty one" }, new[] { found[1, 0], found[1, 1] });
-            Assert.Equal(2, counts[1, 2]);
-            Assert.Equal(new[] { "two-thirds", "two thirds" }, new[] { found[2, 0], found[2, 1] });
-            Assert.Equal(3, counts[2, 2]);
-            // prefix: hyphenated and closed, with the prefix kept for the fix
-            Assert.Equal(new[] { "pre-war", "prewar", "pre" }, new[] { found[3, 0], found[3, 1], found[3, 7] });
-            Assert.Equal(4, counts[3, 2]);
-            Assert.EndsWith("|", pattern);
-            Assert.DoesNotContain("south", pattern);
+            test.StartTest();
+
+            Assert.False(test.HitError, test.ErrorLog);
+            // compass, number, fraction, prefix: main form, other form, counts, classification, the prefix kept for the fix, examples
+            Assert.Equal(new[]
+            {
+                new object[] { "north-east", 2, "north east", 1, 1, null },
+                new object[] { "twenty-one", 1, "twenty one", 1, 2, null },
+                new object[] { "two-thirds", 1, "two thirds", 1, 3, null },
+                new object[] { "pre-war", 2, "prewar", 1, 4, "pre" }
+            }, test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount, r.ClassificationOfType, r.PrefixText }));
+            Assert.Equal("pre-war|pre-election", test.TransformToTextResultCollection().Cast<TextResult>().Last().Examples);
+            Assert.EndsWith("|", test.RegexPattern);
+            Assert.DoesNotContain("south", test.RegexPattern);
         }
 
         [Fact]
@@ -71,17 +71,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(expected, new CompoundWords().GetFixString(LocationTypes.Main, null, result, oldWord));
         }
 
-        [Fact]
-        public void TestRunsTheCheck()
-        {
-            var test = new Test(new MemoryLoggerService(), TestTypes.CompoundWords, TestRunTypes.SingleFile, "The pre-war era, the pre-election time and the prewar years.") { oStyle = new StyleResults() };
-
-            test.StartTest();
-
-            Assert.False(test.HitError, test.ErrorLog);
-            var result = test.TransformToTextResultCollection().Cast<TextResult>().ToList().Single();
-            Assert.Equal(new object[] { "pre-war", 2, "prewar", 1, 4, "pre" }, new object[] { result.MainTextFound, result.MainLocationsCount, result.ReverseTextFound, result.ReverseLocationsCount, result.ClassificationOfType, result.PrefixText });
-            Assert.Equal("pre-war|pre-election", result.Examples);
-        }
     }
 }

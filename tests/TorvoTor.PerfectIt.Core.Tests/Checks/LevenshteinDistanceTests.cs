@@ -21,16 +21,15 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         [Fact]
         public void FindsWordsOneEditApart()
         {
-            string pattern = Run("The judgement was made. A judgment followed. The judgement stood. Smith met Smyth, and Smith left.",
-                new StyleResults(), null, out string[,] found, out int[,] counts);
+            var test = new Test(new MemoryLoggerService(), TestTypes.ConfusedWords, TestRunTypes.SingleFile, "The judgement was made. A judgment followed. The judgement stood. Smith met Smyth, and Smith left.") { oStyle = new StyleResults() };
 
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal(new[] { "judgement", "judgment" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(new[] { 2, 1, 0, 0 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
+            test.StartTest();
+
+            Assert.False(test.HitError, test.ErrorLog);
             // names (only ever capitalised) are kept as written and marked case sensitive
-            Assert.Equal(new[] { "Smith", "Smyth" }, new[] { found[1, 0], found[1, 1] });
-            Assert.Equal(1, counts[1, 3]);
-            Assert.Equal("judgement|judgment|Smith|Smyth", pattern);
+            Assert.Equal(new[] { new object[] { "judgement", 2, "judgment", 1, false }, new object[] { "Smith", 2, "Smyth", 1, true } },
+                test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount, r.CaseSensitive }));
+            Assert.Equal("judgement|judgment|Smith|Smyth", test.RegexPattern);
         }
 
         [Theory]
@@ -68,17 +67,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(distance, LevenshteinCalculator.ComputeDistance(first, second));
         }
 
-        [Fact]
-        public void TestRunsTheCheck()
-        {
-            var test = new Test(new MemoryLoggerService(), TestTypes.ConfusedWords, TestRunTypes.SingleFile, "The judgement, a judgment and the judgement.") { oStyle = new StyleResults() };
-
-            test.StartTest();
-
-            Assert.False(test.HitError, test.ErrorLog);
-            var result = test.TransformToTextResultCollection().Cast<TextResult>().ToList().Single();
-            Assert.Equal(new object[] { "judgement", 2, "judgment", 1 }, new object[] { result.MainTextFound, result.MainLocationsCount, result.ReverseTextFound, result.ReverseLocationsCount });
-            Assert.Equal("judgement|judgment", test.RegexPattern);
-        }
     }
 }

@@ -21,24 +21,25 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         [Fact]
         public void FindsTheStylePointsWrittenAgainstTheMainWay()
         {
-            string pattern = Run("In the 1990s and the 1980s, not the 1970's. It cost 12,000 and 13,500 but 14000 too. " +
-                "5% and 6 % and 7%. The 1st and the first, the second. See e.g. this, i.e. that, eg this. Pages 10–12, 13–15 and 16-18.",
-                new StyleResults(), out string[,] found, out int[,] counts);
+            var test = new Test(new MemoryLoggerService(), TestTypes.StylePoints, TestRunTypes.SingleFile, "In the 1990s and the 1980s, not the 1970's. It cost 12,000 and 13,500 but 14000 too. " +
+                "5% and 6 % and 7%. The 1st and the first, the second. See e.g. this, i.e. that, eg this. Pages 10–12, 13–15 and 16-18.") { oStyle = new StyleResults() };
 
-            // one row per way against the main one: first place, places that way, places the main way, type, fix code
-            Assert.Equal(6, found.GetLength(0));
-            Assert.Equal("1970's", found[0, 0]);
-            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.Decades }, new[] { counts[0, 0], counts[0, 1], counts[0, 2] });
-            Assert.Equal("14000", found[1, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.ThousandSeparator, 2 }, new[] { counts[1, 2], counts[1, 3] });
-            Assert.Equal(" %", found[2, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.Percentages, 1 }, new[] { counts[2, 2], counts[2, 3] });
-            Assert.Equal("1st", found[3, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.Ordinals, 1 }, new[] { counts[3, 2], counts[3, 3] });
-            Assert.Equal("eg", found[4, 0]);
-            Assert.Equal("-", found[5, 0]);
-            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 1 }, new[] { counts[5, 0], counts[5, 1], counts[5, 2], counts[5, 3] });
-            Assert.Contains("1970's", pattern);
+            test.StartTest();
+
+            Assert.False(test.HitError, test.ErrorLog);
+            // one result per way against the main one: first place, places that way, places the main way, type, fix code
+            var results = test.TransformToTextResultCollection().Cast<TextResult>().ToList();
+            Assert.Equal(new[]
+            {
+                new object[] { "1970's", 1, 2, (int)StyleObject.StyleType.Decades, 0 },
+                new object[] { "14000", 1, 2, (int)StyleObject.StyleType.ThousandSeparator, 2 },
+                new object[] { " %", 1, 2, (int)StyleObject.StyleType.Percentages, 1 },
+                new object[] { "1st", 1, 2, (int)StyleObject.StyleType.Ordinals, 1 },
+                new object[] { "eg", 1, 2, (int)StyleObject.StyleType.AbbreviationFormat, 0 },
+                new object[] { "-", 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 1 }
+            }, results.Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseLocationsCount, r.ClassificationOfType, r.FixCode }));
+            Assert.Equal("Decades point in 1 places with a term 1970’s.", results[0].ResultSummary);
+            Assert.Contains("1970's", test.RegexPattern);
         }
 
         [Fact]
@@ -57,17 +58,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
         }
 
-        [Fact]
-        public void TestRunsTheCheck()
-        {
-            var test = new Test(new MemoryLoggerService(), TestTypes.StylePoints, TestRunTypes.SingleFile, "In the 1990s, the 1980s and the 1970's.") { oStyle = new StyleResults() };
-
-            test.StartTest();
-
-            Assert.False(test.HitError, test.ErrorLog);
-            var result = test.TransformToTextResultCollection().Cast<TextResult>().ToList().Single();
-            Assert.Equal((int)StyleObject.StyleType.Decades, result.ClassificationOfType);
-            Assert.Equal("Decades point in 1 places with a term 1970’s.", result.ResultSummary);
-        }
     }
 }
