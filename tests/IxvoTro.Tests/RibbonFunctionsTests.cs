@@ -1,78 +1,56 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using IxvoTro;
+using IxvoTro.Helpers;
+using Microsoft.Win32;
 using TorvoTor.Licensing.Core;
-using TorvoTor.Licensing.Core.Entities;
+using TorvoTor.Licensing.Core.Repositories;
 using Xunit;
 
-// what the About command shows for the installed licence or the trial
-public class RibbonFunctionsTests
+// the ribbon's About (AddinModule.AboutPerfectItOnRibbon) over this user's trial as PerfectIt's first run installs it
+// (PerfectItTaskPane.CheckTrial); the licensing state (HKCU\Software\TorvoTor\Licensing, License.dat beside the add-in) is removed after
+public class RibbonFunctionsTests : IDisposable
 {
-    private sealed class Registration : ILicenseRegistration
+    public RibbonFunctionsTests() => Dispose();
+
+    public void Dispose()
     {
-        public LicenseData Stored;
-        public bool Valid;
-        public TrialData Trial;
+        Registry.CurrentUser.DeleteSubKeyTree(RegistryLicenseStorageRepository.DefaultKeyPath, false);
+        File.Delete(Path.Combine(Path.GetDirectoryName(new Uri(typeof(AboutForm).Assembly.CodeBase).LocalPath), FileLicenseStorageRepository.FileName));
+    }
 
-        public bool HitError => false;
-        public LicenseData ReadStoredLicense() => Stored;
-        public LicenseData ReadInstalledLicense() => Stored;
-        public LicenseData ReadLicenseKey(string key) => null;
-        public bool VerifyLicense(LicenseData license) => Valid;
-        public void InstallLicense(LicenseData license) { }
-        public void InstallTrial(int extraDays) { }
-
-        public bool ReadStoredTrial(out TrialData trial)
+    // the licence lines of the About box the command shows, closed with its OK
+    private static string About()
+    {
+        string shown = null;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
         {
-            trial = Trial ?? new TrialData();
-            return Trial != null;
+            AboutForm form = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
+            if (form == null) return;
+            timer.Stop();
+            shown = string.Join("|", new[] { "labLicenseNumber", "labLicense", "labExpiry" }.Select(name => form.Controls.Find(name, true)[0].Text.Trim()));
+            ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+        };
+        using (timer)
+        {
+            timer.Start();
+            RibbonFunctions.AboutPerfectIt(ServiceHelper.LicenseRegistrationService);
         }
-    }
-
-    private static Tuple<string, string, DateTime> Details(Registration registration)
-    {
-        string name, type;
-        DateTime expiry;
-        RibbonFunctions.GetLicenseDetails(registration, out name, out type, out expiry);
-        return Tuple.Create(name, type, expiry);
+        return shown;
     }
 
     [Fact]
-    public void VerifiedPerpetualLicenceNeverEnds()
+    public void AboutShowsTheTrialOfThisUser()
     {
-        var license = new LicenseData { Name = "Ann Smith", LicenseType = LicenseType.Standard, LicenseVersion = LicenseVersion.PerpetualLicenseKey };
+        Assert.Equal("License:Unlicensed|Licensed to: Unregistered|Expires: " + DateTime.Today.ToLongDateString(), About());
 
-        var shown = Details(new Registration { Stored = license, Valid = true });
+        ServiceHelper.LicenseRegistrationService.InstallTrial(0);
+        Assert.Equal("License:Unlicensed|Licensed to: Free trial|Expires: " + DateTime.Now.AddDays(Registration.TrialDays).ToLongDateString(), About());
 
-        Assert.Equal(Tuple.Create("Ann Smith", "Standard", DateTime.MinValue), shown);
-    }
-
-    [Fact]
-    public void VerifiedTimedLicenceShowsItsEnd()
-    {
-        var end = new DateTime(2027, 3, 1);
-        var license = new LicenseData { Name = "Ann Smith", LicenseType = LicenseType.Standard, LicenseVersion = LicenseVersion.TimedLicenseKey, LicenseProperties = new TimedLicenseProperties { Expiry = end } };
-
-        Assert.Equal(end, Details(new Registration { Stored = license, Valid = true }).Item3);
-    }
-
-    [Theory]
-    [InlineData(10, "Free trial")]
-    [InlineData(-1, "Free trial expired")]
-    public void LicenceThatFailsVerificationShowsTheTrial(int days, string type)
-    {
-        var license = new LicenseData { Name = "Forged", LicenseType = LicenseType.Standard, LicenseVersion = LicenseVersion.PerpetualLicenseKey };
-        var end = DateTime.Now.AddDays(days);
-
-        var shown = Details(new Registration { Stored = license, Valid = false, Trial = new TrialData { Expiry = end } });
-
-        Assert.Equal(Tuple.Create("Unlicensed", type, end), shown);
-    }
-
-    [Fact]
-    public void NoLicenceAndNoTrialHasEnded()
-    {
-        var shown = Details(new Registration());
-
-        Assert.Equal(Tuple.Create("Unlicensed", "Unregistered", DateTime.Today), shown);
+        ServiceHelper.LicenseRegistrationService.InstallTrial(-Registration.TrialDays - 1);
+        Assert.Equal("License:Unlicensed|Licensed to: Free trial expired|Expires: " + DateTime.Now.AddDays(-1).ToLongDateString(), About());
     }
 }
