@@ -5,16 +5,25 @@ using System.Windows.Forms;
 using IxvoTro;
 using TorvoTor.Logging;
 using TorvoTor.PerfectIt.Core.Preferences;
+using TorvoTor.PerfectIt.Styles;
 using Xunit;
 
-// Choose tests (RibbonFunctions.ChooseTests -> OptionsForm): what the user sets is written to the preferences and read back
+// Choose tests (RibbonFunctions.ChooseTests -> OptionsForm): what the user sets is written to the user's preferences
+// and read back (the preferences file is put back afterwards)
 public class OptionsTests : IDisposable
 {
-    private readonly string file = Path.Combine(Path.GetTempPath(), "ixvotro-options-" + Guid.NewGuid().ToString("N") + ".txt");
+    private readonly string file = Path.Combine(Definitions.DatabaseFolder, UserPreferences.strPREFERENCES_FILE);
+    private readonly byte[] old;
+
+    public OptionsTests()
+    {
+        old = File.Exists(file) ? File.ReadAllBytes(file) : null;
+    }
 
     public void Dispose()
     {
-        if (File.Exists(file)) File.Delete(file);
+        if (old != null) File.WriteAllBytes(file, old);
+        else File.Delete(file);
     }
 
     private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
@@ -22,7 +31,7 @@ public class OptionsTests : IDisposable
     [Fact]
     public void OptionsChosenAreSavedAndReadBack()
     {
-        var preferences = new UserPreferences(new FilePreferencesRepository(file)) { BalloonHelp = true, RevMode = UserPreferences.RevisionsMode.Current, TestsSelected = new bool[58] };
+        var preferences = new UserPreferences { BalloonHelp = true, RevMode = UserPreferences.RevisionsMode.Current, TestsSelected = new bool[58] };
         preferences.Write();
         bool balloonsShown = false;
 
@@ -47,7 +56,7 @@ public class OptionsTests : IDisposable
 
         Assert.True(confirmed);
         Assert.True(balloonsShown);
-        var readBack = new UserPreferences(new FilePreferencesRepository(file));
+        var readBack = new UserPreferences();
         readBack.Read(false);
         Assert.False(readBack.BalloonHelp);
         Assert.Equal(UserPreferences.RevisionsMode.Off, readBack.RevMode);

@@ -15,11 +15,6 @@ namespace TorvoTor.PerfectIt.Core.Preferences
             this.filePath = filePath;
         }
 
-        public string FilePath
-        {
-            get { return filePath; }
-        }
-
         public bool Exists
         {
             get { return File.Exists(filePath); }

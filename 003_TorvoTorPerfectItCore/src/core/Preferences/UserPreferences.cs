@@ -43,19 +43,11 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         private const string strLEGAL_32 = "American Legal 3.2";
 
         private IPreferencesRepository repository;
-        private readonly bool blnFixedRepository;
         private TrackedItems trackedItems;
 
         public UserPreferences()
         {
             repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, strPREFERENCES_FILE));
-            SetDefaults();
-        }
-
-        public UserPreferences(IPreferencesRepository repository)
-        {
-            this.repository = repository;
-            blnFixedRepository = true;
             SetDefaults();
         }
 
@@ -116,8 +108,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         /// </summary>
         public void Read(bool blnCustomBuild)
         {
-            if (!blnFixedRepository)
-                repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, blnCustomBuild ? strCUSTOM_PREFERENCES_FILE : strPREFERENCES_FILE));
+            repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, blnCustomBuild ? strCUSTOM_PREFERENCES_FILE : strPREFERENCES_FILE));
             SetDefaults();
             if (!repository.Exists) return;
             Dictionary<string, string> values = new Dictionary<string, string>();
