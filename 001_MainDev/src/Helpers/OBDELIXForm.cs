@@ -388,11 +388,6 @@ namespace ObroVik.Extensions
             if (fContainerPane != null) fContainerPane.NeedResize();
             if (appWindow != null) appWindow.ObdelixRefresh();
         }
-
-        internal bool IsMinimized
-        {
-            get { return formRegion.fState == ObdelixInternalRegionState.ssMinimized; }
-        }
         #endregion
 
         #region DPI and keys

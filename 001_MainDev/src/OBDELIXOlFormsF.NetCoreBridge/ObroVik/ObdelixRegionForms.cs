@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ObroVik.Extensions
@@ -45,41 +43,13 @@ namespace ObroVik.Extensions
 	}
 
 	/// <summary>
-	/// Shows the places a dragged pane can be dropped at as drag panels above it.
+	/// The window the drag panels of a dragged pane are placed by (ObdelixRegionDragPanel.SetPosition).
 	/// </summary>
 	internal class ObdelixRegionDragContainer : ObdelixRegionShadowForm
 	{
-		private readonly List<ObdelixRegionDragPanel> panels = new List<ObdelixRegionDragPanel>();
-
 		internal ObdelixRegionDragContainer()
 		{
 			Opacity = 0;
-		}
-
-		// marks each place (screen rectangles)
-		internal void ShowDropPlaces(IEnumerable<Rectangle> places)
-		{
-			HideDropPlaces();
-			foreach (Rectangle place in places)
-			{
-				ObdelixRegionDragPanel panel = new ObdelixRegionDragPanel(this);
-				panel.Show();
-				panel.SetPosition(place.Left, place.Top, place.Width, place.Height);
-				panels.Add(panel);
-			}
-		}
-
-		internal void HideDropPlaces()
-		{
-			foreach (ObdelixRegionDragPanel panel in panels)
-				panel.Dispose();
-			panels.Clear();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing) HideDropPlaces();
-			base.Dispose(disposing);
 		}
 	}
 }

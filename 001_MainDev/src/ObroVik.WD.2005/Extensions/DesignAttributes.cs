@@ -26,9 +26,5 @@ namespace ObroVik.Extensions
             this.iconResource = iconResource;
             this.smallIconResource = smallIconResource;
         }
-
-        internal Type ComponentType { get { return componentType; } }
-        internal string IconResource { get { return iconResource; } }
-        internal string SmallIconResource { get { return smallIconResource; } }
     }
 }

@@ -20,8 +20,6 @@ namespace ObroVik.Extensions
         private readonly List<CustomTaskPane> panes = new List<CustomTaskPane>();
         private bool mainLoopHandlerRegistered = false;
 
-        internal bool MainLoopHandlerRegistered { get { return mainLoopHandlerRegistered; } }
-
         internal int DoAddCTP(object CTPFactory, object CTPParentWindow, IntPtr pCTPParam)
         {
             if (CTPParentWindow == null || pCTPParam == IntPtr.Zero) return 1;
