@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -8,23 +7,19 @@ using System.Windows.Forms;
 
 namespace IxvoTro
 {
-    // the report window: shows a report (HTML, or plain text such as the compiled comments) under a title,
-    // and lets the user copy it or save it as a web page
+    // the report window: shows a report (HTML, or plain text such as the compiled comments) under a title
     public class ReportDisplay : Form
     {
-        private static readonly Regex HtmlTag = new Regex(@"<\s*/?\s*[a-zA-Z][a-zA-Z0-9]*[^>]*>|<![^>]*>");
         // the tags the reports are written with: a report holding one of them is HTML, other text is plain
         private static readonly Regex ReportTag = new Regex(@"<\s*/?\s*(p|br|h[1-6]|b|i|u|em|strong|div|span|table|tr|td|th|ul|ol|li|a|hr|font)(\s[^>]*)?/?>", RegexOptions.IgnoreCase);
 
-        private readonly string header;
         private readonly Control view;
 
         public ReportDisplay(string report, string header)
         {
-            this.header = header ?? string.Empty;
-            Html = BuildHtml(report, this.header);
+            Html = BuildHtml(report, header);
 
-            Text = this.header;
+            Text = header ?? string.Empty;
             Size = new Size(Utils.ScaleInt(640), Utils.ScaleInt(520));
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
@@ -32,22 +27,16 @@ namespace IxvoTro
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Padding = new Padding(4) };
             Button closeButton = new Button { Text = "Close", AutoSize = true };
             closeButton.Click += (s, e) => Close();
-            Button saveButton = new Button { Text = "Save...", AutoSize = true };
-            saveButton.Click += (s, e) => SaveReport();
-            Button copyButton = new Button { Text = "Copy", AutoSize = true };
-            copyButton.Click += (s, e) => Clipboard.SetText(ToPlainText(Html));
             buttons.Controls.Add(closeButton);
-            buttons.Controls.Add(saveButton);
-            buttons.Controls.Add(copyButton);
             CancelButton = closeButton;
 
-            view = CreateView(Html);
+            view = CreateView(Html, report);
             view.Dock = DockStyle.Fill;
             Controls.Add(view);
             Controls.Add(buttons);
         }
 
-        // the whole page that is shown and saved
+        // the whole page that is shown
         public string Html { get; }
 
         /// <summary>
@@ -74,22 +63,8 @@ namespace IxvoTro
             return page.ToString();
         }
 
-        /// <summary>
-        /// The report as text: tags dropped, block ends and line breaks turned into new lines, entities decoded.
-        /// </summary>
-        public static string ToPlainText(string html)
-        {
-            string text = Regex.Replace(html ?? string.Empty, @"<(head|style|script)[^>]*>.*?</\1\s*>", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            text = text.Replace("\r", string.Empty).Replace("\n", string.Empty);
-            text = Regex.Replace(text, @"<br\s*/?>|</(p|h[1-6]|li|tr|div)\s*>", "\n", RegexOptions.IgnoreCase);
-            text = HtmlTag.Replace(text, string.Empty);
-            text = WebUtility.HtmlDecode(text);
-            text = Regex.Replace(text, @"\n{3,}", "\n\n");
-            return text.Trim().Replace("\n", Environment.NewLine);
-        }
-
-        // a web browser where one works; Mono's needs a browser engine that is not there, so it gets the text
-        private static Control CreateView(string html)
+        // a web browser where one works; Mono's needs a browser engine that is not there, so it gets the report as it came
+        private static Control CreateView(string html, string report)
         {
             if (Type.GetType("Mono.Runtime") == null)
             {
@@ -103,22 +78,8 @@ namespace IxvoTro
                 ReadOnly = true,
                 ScrollBars = ScrollBars.Vertical,
                 BackColor = SystemColors.Window,
-                Text = ToPlainText(html)
+                Text = report
             };
-        }
-
-        private void SaveReport()
-        {
-            using (SaveFileDialog dialog = new SaveFileDialog())
-            {
-                dialog.Filter = "Web page (*.htm)|*.htm|Text (*.txt)|*.txt";
-                dialog.FileName = header.Length > 0 ? header : "Report";
-                if (dialog.ShowDialog(this) != DialogResult.OK) return;
-                if (dialog.FilterIndex == 2)
-                    File.WriteAllText(dialog.FileName, ToPlainText(Html), Encoding.UTF8);
-                else
-                    File.WriteAllText(dialog.FileName, Html, Encoding.UTF8);
-            }
         }
     }
 }

@@ -31,14 +31,4 @@ public class ReportDisplayTests
 
         Assert.Equal(page, ReportDisplay.BuildHtml(page, "Summary of Errors"));
     }
-
-    [Fact]
-    public void TextViewDropsTagsAndKeepsLinesOfTheReport()
-    {
-        string html = ReportDisplay.BuildHtml("<h3>SUMMARY</h3><p>A &amp; B</p><p>one<br />two</p>", "Log summary");
-
-        string text = ReportDisplay.ToPlainText(html).Replace("\r\n", "\n");
-
-        Assert.Equal("Log summary\nSUMMARY\nA & B\none\ntwo", text);
-    }
 }
