@@ -159,7 +159,7 @@ namespace IxvoTro
 					RunAllTests();
 				else
 				{
-					GetTaskListPane().FirstListBox.SelectedIndex = 6;
+					GetTaskListPane().FirstListBox.SelectedIndex = 5;
 					RunSelectedTask(sender, e);
 				}
 			}
@@ -190,6 +190,8 @@ namespace IxvoTro
 				{
 					continueTesting = true;   //make sure each test is run
 					frmBusy();
+					ResetRunState();
+					StoryChecker();
 
 					Document docTemp = docTesting;
 					object missing = Type.Missing;
@@ -210,6 +212,8 @@ namespace IxvoTro
 							strResults += currentTest.PresentResults(Configuration.TestRunTypes.SingleFile, currentTest, Properties.Settings.Default.Solriza, Empty);
 					}
 
+					continueTesting = false;
+					arrCountResults = null;
 					FunctionChooser = intCurrentTest;
 					LoadMatchesForCurrentPoint();
 

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using IxvoTro;
+using Xunit;
+
+namespace IxvoTro.TaskPane.Tests
+{
+    // Summary of Errors from the pane's File menu, and the end screen's further tasks, in the trial (continued at its nag screen).
+    public class PaneSummaryTests : IDisposable
+    {
+        private const string Text = "Health report\r\nThe World Health Organization (WHO) met in Geneva.\r\n" +
+            "The organization agreed on the plan of the WHO staff. The e-mail and the email had colour and color.\r\n";
+
+        public PaneSummaryTests() => Dispose();
+
+        public void Dispose() => InWord.ForgetLicensing();
+
+        private static void Continue(Form nag) => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick();
+
+        private static T Find<T>(Control pane, string name) where T : Control =>
+            pane.Controls.Find(name, true).OfType<T>().First(c => c.Visible);
+
+        private static void Choose(PerfectItTaskPane pane, params int[] tests)
+        {
+            for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = tests.Contains(i);
+        }
+
+        private static void Click(ToolStripItem item)
+        {
+            item.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static void Click(PerfectItTaskPane pane, string button) => Click(pane, Find<Button>(pane, button));
+
+        private static void Click(PerfectItTaskPane pane, Button button)
+        {
+            button.PerformClick();
+            Application.DoEvents();
+        }
+
+        private static ReportDisplay Summary(PerfectItTaskPane pane)
+        {
+            Click(((ToolStripMenuItem)pane.MainMenuStrip.Items[0]).DropDownItems["exportMenuItem"]);
+            return Application.OpenForms.OfType<ReportDisplay>().Last(f => f.Visible);
+        }
+
+        [Fact]
+        public void SummaryFirstInANewPane_ShowsItsReport()
+        {
+            InWord.Run(Text, Continue, (document, pane) =>
+            {
+                Choose(pane, 6);
+                Assert.Contains("Confused words", Summary(pane).Html);
+                Assert.True(pane.Enabled);
+            });
+        }
+
+        [Fact]
+        public void SummaryDuringARun_ThenNext_GoesOn()
+        {
+            InWord.Run(Text, Continue, (document, pane) =>
+            {
+                Choose(pane, 2, 6);
+                Click(pane, "btnStart");
+                ReportDisplay report = Summary(pane);
+                Assert.Contains("Hyphenated and closed words", report.Html);
+                report.Close();
+                Assert.Equal(6, pane.FunctionChooser);
+                Click(pane, "NextButton");
+            });
+        }
+
+        [Fact]
+        public void EndScreenTasks_RunWhatTheirCaptionsSay()
+        {
+            InWord.Run(Text, Continue, (document, pane) =>
+            {
+                Choose(pane, 2);
+                Click(pane, "btnStart");
+                Click(pane, "NextButton");
+                ListBox tasks = Find<ListBox>(pane, "FirstListBox");
+                tasks.SelectedIndex = 5;
+                Assert.Equal("Summary of errors", tasks.Items[5].ToString().Trim());
+                Click(pane, "FirstHiddenButton");
+                ReportDisplay report = Application.OpenForms.OfType<ReportDisplay>().Last(f => f.Visible);
+                Assert.Equal(ReportHeaders.rhLog, report.Text);
+                Assert.Contains("e-mail", report.Html);
+                // the menu's Summary of Errors after the end runs the same task
+                Assert.Equal(ReportHeaders.rhLog, Summary(pane).Text);
+            });
+        }
+    }
+}
