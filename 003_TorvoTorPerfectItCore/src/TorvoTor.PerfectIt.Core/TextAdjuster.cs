@@ -289,7 +289,7 @@ namespace TorvoTor.PerfectIt.Core
         public string MakeSafeForRegex(bool blnAnySpace = true)
         {
             string strSafe = Regex.Escape(strStartText);
-            strSafe = strSafe.Replace("]", @"\]").Replace("}", @"\}");
+            strSafe = strSafe.Replace("]", @"\]").Replace("}", @"\}").Replace(@"\|", "|");
             if (blnAnySpace) strSafe = strSafe.Replace(@"\ ", @"\s");
             else strSafe = strSafe.Replace(@"\ ", " ");
             return strSafe;

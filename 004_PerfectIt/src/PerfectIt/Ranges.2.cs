@@ -29,11 +29,14 @@ namespace IxvoTro
             // the counts from the document text are kept; the places found in Word are counted again
             arrCountResultsClassic = (int[,])arrCountResults.Clone();
 
+            // the tests of paragraphs (headings, lists) keep their counts: their places are the paragraphs they flagged
+            bool blnParagraphs = FunctionChooser == 36 || (FunctionChooser >= 44 && FunctionChooser <= 47);
             int iWidth = 1;
             for (int i = 0; i < iGroups; i++)
             {
                 iWidth = Math.Max(iWidth, arrCountResults[i, 0] + 1);
                 if (iColumns > 1) iWidth = Math.Max(iWidth, arrCountResults[i, 1] + 1);
+                if (blnParagraphs) continue;
                 arrCountResults[i, 0] = 0;
                 if (iColumns > 1) arrCountResults[i, 1] = 0;
             }
@@ -54,6 +57,7 @@ namespace IxvoTro
             };
             bool blnReverseExists = oSearch.ReverseExists();
             oSearch.Delimited();
+            bool blnSearch = oSearch.GetRegexString();
             oSearch.SetUpGroupArrays();
 
             bool blnMatchingCase = oSearch.CaseSensitive();
@@ -67,7 +71,24 @@ namespace IxvoTro
                 this.SearchHighlight(docTesting.Content, ref arrCountResults, ref arrStringResults, ref arrExtraCountResults,
                     ref arrMainMatches, oSections, ref iGroup, arrExpected);
             }
-            else if (!string.IsNullOrEmpty(strRegexPattern))
+            else if (blnParagraphs)
+            {
+                // each row's paragraph, found in order by its text among the paragraphs the test was given
+                int iPara = 1;
+                for (int i = 0; i < iGroups; i++)
+                {
+                    for (int p = iPara; p < oTest.arrParagraphStrings.Length && p <= oSections.arrParagraphRanges.GetUpperBound(0); p++)
+                    {
+                        if (!string.IsNullOrEmpty(arrStringResults[i, 0]) && oTest.arrParagraphStrings[p] == arrStringResults[i, 0])
+                        {
+                            arrMainMatches[i, 0] = docTesting.Range(oSections.arrParagraphRanges[p, 0], oSections.arrParagraphRanges[p, 1] - 1);
+                            iPara = p + 1;
+                            break;
+                        }
+                    }
+                }
+            }
+            else if (blnSearch)
             {
                 Regex basesearch = blnMatchingCase ? new Regex(oSearch.strBigPattern) : new Regex(oSearch.strBigPattern, RegexOptions.IgnoreCase);
 

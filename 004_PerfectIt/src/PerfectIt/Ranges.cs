@@ -1693,7 +1693,7 @@ namespace IxvoTro
                                         string lngSpaceFirst = "(( )|\x0005|\x0007|^14^13^38)";
                                         string lngPatternCheck = "(^14|^15)";
                                         string strSingle41 = "(^14|^15|^13|;|,)";
-                                        string splitcheck = lngPatternCheck + lngSpaceFirst + Convert.ToString(Convert.ToChar(63)) + "+" + lngSpaceFirst + lngPatternCheck + "|" + strSingle41;
+                                        string splitcheck = lngPatternCheck + lngSpaceFirst + Convert.ToString(Convert.ToChar(63)) + lngSpaceFirst + lngPatternCheck + "|" + strSingle41;
 
                                         Regex splitchecker = new Regex(splitcheck);
                                         MatchCollection lngCounts = splitchecker.Matches(rng.Text);

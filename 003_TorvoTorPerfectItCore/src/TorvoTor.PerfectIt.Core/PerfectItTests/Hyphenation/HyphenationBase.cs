@@ -218,7 +218,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 					lstForms.Add(lstGroups[i][1]);
 				}
 
-				strPattern = FormsPattern(lstForms) + "|";
+				strPattern = "(" + FormsPattern(lstForms) + "|";
 			}
 			catch (Exception ex)
 			{
