@@ -13,7 +13,7 @@ namespace TorvoTor.PerfectIt.Core
         public const string azf = @"\b";
         public const string aza = "(";
         public const string ayU = @"\b(";
-        public const string ayZ = @")\b";
+        public const string ayZ = ")";
         public const string ayE = ")";
         public const string ayX = @"(?<=[A-Za-z0-9])";
         public const string ayt = @"\b)";

@@ -16,6 +16,20 @@ namespace IxvoTro
           ref int[,] arrCountResults, ref int[,] arrExtraCountResults, ref int[,] arrCountResultsClassic,
           Core.SectionsOfDocument oSections, string strTitle, Core.Test oTest, string strRegexPattern, string documentPath)
         {
+            WildcardFR findWild = null;
+            if (FunctionChooser == 7)
+            {
+                // the style sheet's wildcard rows: WildcardFR finds each in Word and keeps its places
+                findWild = new WildcardFR(logger) { WordApp = WordApp, docTesting = docTesting, oStyle = oStyle, arrExpected = arrExpected,
+                    oPrefs = oPrefs, oSections = oSections, gbLngWordVer = gbLngWordVer, FunctionChooser = FunctionChooser, blnSelectionSearch = blnSelectionSearch };
+                findWild.FindMatches(false, false, strTitle);
+                if (findWild.arrCountResults != null)
+                {
+                    arrCountResults = findWild.arrCountResults;
+                    arrStringResults = findWild.arrStringResults;
+                }
+            }
+
             if (arrCountResults == null)
             {
                 // tests 7 and 54 look for their places in Word without text results
@@ -29,14 +43,14 @@ namespace IxvoTro
             // the counts from the document text are kept; the places found in Word are counted again
             arrCountResultsClassic = (int[,])arrCountResults.Clone();
 
-            // the tests of paragraphs (headings, lists) keep their counts: their places are the paragraphs they flagged
+            // the tests of paragraphs (headings, lists) and the wildcard rows keep their counts: their places are already known
             bool blnParagraphs = FunctionChooser == 36 || (FunctionChooser >= 44 && FunctionChooser <= 47);
             int iWidth = 1;
             for (int i = 0; i < iGroups; i++)
             {
                 iWidth = Math.Max(iWidth, arrCountResults[i, 0] + 1);
                 if (iColumns > 1) iWidth = Math.Max(iWidth, arrCountResults[i, 1] + 1);
-                if (blnParagraphs) continue;
+                if (blnParagraphs || findWild != null) continue;
                 arrCountResults[i, 0] = 0;
                 if (iColumns > 1) arrCountResults[i, 1] = 0;
             }
@@ -67,9 +81,7 @@ namespace IxvoTro
 
             if (FunctionChooser == 7)
             {
-                int iGroup = 0;
-                this.SearchHighlight(docTesting.Content, ref arrCountResults, ref arrStringResults, ref arrExtraCountResults,
-                    ref arrMainMatches, oSections, ref iGroup, arrExpected);
+                if (findWild.arrCountResults != null) arrMainMatches = findWild.arrMainMatches;
             }
             else if (blnParagraphs)
             {
