@@ -39,11 +39,11 @@ namespace IxvoTro
                     GetStartInstructionsPane().txtNoFixes.Text = EmbeddedStrings.GetString(-1637644590) + documentName + EmbeddedStrings.GetString(-1637644560);
                     GetStartInstructionsPane().lbTestsToDo.Text = EmbeddedStrings.GetString(-1637674997);
                     GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
-                    GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
-                    GetFixPane().upperNoteLabel.Text = string.Empty;
+                    GetFixPane().EditableBox.Text = EmbeddedStrings.GetString(-1637661309);
                     GetFixPane().lowerNoteLabel.Text = string.Empty;
-                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
-                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
+                    GetFixPane().BespokeBox.Text = string.Empty;
+                    GetFixPane().lblAfterDescription.Text = EmbeddedStrings.GetString(-1637661231);
+                    GetFixPane().lblAfterDescription.Text = EmbeddedStrings.GetString(-1637661231);
                     GetErrorPane().SetMessage(EmbeddedStrings.GetString(-1637659714));
                     startMenuItem.Text = EmbeddedStrings.GetString(-1637664852);
                     fixMenuItem2.Text = EmbeddedStrings.GetString(-1637642926);
@@ -520,7 +520,7 @@ namespace IxvoTro
                                             objManageWordPositions.ReplaceFunction(ref rgWorking, strNewReplacement);
                                             if (FunctionChooser == 35)
                                             {
-                                                TextAdjuster objValidator = new TextAdjuster(GetFixPane().upperNoteLabel.Text);
+                                                TextAdjuster objValidator = new TextAdjuster(GetFixPane().EditableBox.Text);
                                                 objValidator.NotACappedPhrase(ref strPhrasesInCaps);
                                             }
                                             break;

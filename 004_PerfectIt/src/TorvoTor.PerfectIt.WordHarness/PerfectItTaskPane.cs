@@ -525,30 +525,30 @@ namespace IxvoTro
 
                     if (GetTaskListPane().FourthListBox.Items.Count > 0)
                     {
-                        GetFixPane().upperNoteLabel.Text = currentTest.TestType.ReverseInstruction;
+                        GetFixPane().lbMainMatchInstructions.Text = currentTest.TestType.ReverseInstruction;
 
                         GetErrorPane().SetMessage(descriptionTexts[PointInFunctionOnScreen]);
                         GetFixPane().upperRadioButton.Visible = displayFlags[1];
                         GetFixPane().lowerRadioButton.Visible = displayFlags[2];
 
                         if (FunctionChooser == (int)Functions.CustomInstructions)
-                            GetFixPane().upperNoteLabel.Text = arrStringResults[PointInFunctionOnScreen, 4];
+                            GetFixPane().lbMainMatchInstructions.Text = arrStringResults[PointInFunctionOnScreen, 4];
 
-                        GetFixPane().optionsGroup.Visible = displayFlags[3];
+                        GetFixPane().ddlMainMatchesOptions.Visible = displayFlags[3];
 
-                        if (GetFixPane().optionsGroup.Visible)
+                        if (GetFixPane().ddlMainMatchesOptions.Visible)
                         {
                             if (displayFlags[4])
                             {
-                                GetFixPane().optionsGroup.Top = GetFixPane().lowerRadioButton.Top;
-                                GetFixPane().optionsGroup.Height = GetFixPane().upperRadioButton.Height + 10;
+                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().lowerRadioButton.Top;
+                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().upperRadioButton.Height + 10;
                             }
                             else
                             {
-                                GetFixPane().optionsGroup.Top = GetFixPane().upperRadioButton.Top;
-                                GetFixPane().optionsGroup.Height = GetFixPane().Height - 30;
+                                GetFixPane().ddlMainMatchesOptions.Top = GetFixPane().upperRadioButton.Top;
+                                GetFixPane().ddlMainMatchesOptions.Height = GetFixPane().Height - 30;
                             }
-                            GetFixPane().optionsGroup.Text = optionButtonTexts[PointInFunctionOnScreen, 0];
+                            GetFixPane().ddlMainMatchesOptions.Text = optionButtonTexts[PointInFunctionOnScreen, 0];
                         }
 
                         ShowFunctionProgress();
@@ -786,7 +786,7 @@ namespace IxvoTro
                     GetTaskListPane().FifthListBox.SelectedIndex = -1;
 
                     if (!GetFixPane().lowerRadioButton.Visible & GetFixPane().upperRadioButton.Visible)
-                        GetFixPane().optionsGroup.Text = editedTexts[PointInFunctionOnScreen, 0];
+                        GetFixPane().ddlMainMatchesOptions.Text = editedTexts[PointInFunctionOnScreen, 0];
                 }
                 else
                     blnInitialPage = true;

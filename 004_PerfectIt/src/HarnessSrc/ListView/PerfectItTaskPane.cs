@@ -94,10 +94,10 @@ namespace IxvoTro
 					{
 						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637647454));
 						GetFixPane().optionsGroup.Text = EmbeddedStrings.GetString(-1637661346);
-						GetFixPane().upperNoteLabel.Text = EmbeddedStrings.GetString(-1637661309);
+						GetFixPane().EditableBox.Text = EmbeddedStrings.GetString(-1637661309);
 						GetFixPane().lowerNoteLabel.Text = string.Empty;
-						GetFixPane().upperNoteLabel.Text = string.Empty;
-						GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637661231);
+						GetFixPane().BespokeBox.Text = string.Empty;
+						GetFixPane().lblAfterDescription.Text = EmbeddedStrings.GetString(-1637661231);
 						GetErrorPane().SetGroupTitle(EmbeddedStrings.GetString(-1637659714));
 						GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637647547);
 						GetTaskListPane().FourthListBox.Items.Clear();

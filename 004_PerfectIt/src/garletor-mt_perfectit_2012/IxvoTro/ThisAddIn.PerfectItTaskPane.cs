@@ -550,15 +550,15 @@ namespace IxvoTro
                 if (blnBespoke == true)
                 {
                     GetFixPane().lowerNoteLabel.Visible = false;
-                    GetFixPane().lowerNoteLabel.Text = ReplaceMatch;
-                    GetFixPane().lowerNoteLabel.Text = EmbeddedStrings.GetString(-1637642869);
-                    GetFixPane().lowerNoteLabel.Visible = true;
-                    GetFixPane().lowerNoteLabel.Visible = false;
+                    GetFixPane().BespokeBox.Text = ReplaceMatch;
+                    GetFixPane().lblAfterDescription.Text = EmbeddedStrings.GetString(-1637642869);
+                    GetFixPane().BespokeBox.Visible = true;
+                    GetFixPane().EditableBox.Visible = false;
                 }
                 else
                 {
                     GetFixPane().lowerNoteLabel.Visible = displayFlags[2];
-                    GetFixPane().lowerNoteLabel.Visible = false;
+                    GetFixPane().BespokeBox.Visible = false;
                 }
 
                 if (blnBespoke == false & this.styleDefinitions.readOnly == false)
@@ -647,7 +647,7 @@ namespace IxvoTro
                     Count1 = 1;
                 }
 
-                GetFixPane().lowerNoteLabel.Text = optionButtonTexts[PointInFunctionOnScreen, Count1];
+                GetFixPane().EditableBox.Text = optionButtonTexts[PointInFunctionOnScreen, Count1];
                 this.firstMenuItem.Text = EmbeddedStrings.GetString(-1637642982);
                 this.ignoreAllMenuItem.Text = EmbeddedStrings.GetString(-1637642982);
                 this.firstMenuItem.Enabled = false;
