@@ -660,7 +660,25 @@ namespace ObroVik
             }
             if (managed != null)
                 return managed(hwnd, msg, wParam, lParam);
+            TreeView tree = ControlOf(hwnd) as TreeView;
+            if (tree != null && (msg == TVM_GETITEM || msg == TVM_SETITEM))
+                return TreeViewItem(tree, msg, lParam);
             return DeliverToWindow(hwnd, msg, wParam, lParam, "WndProc");
+        }
+
+        private const int TVM_GETITEM = 0x113E;
+        private const int TVM_SETITEM = 0x113F;
+
+        // a tree view item's check state image (0x1000 unchecked, 0x2000 checked), read from and set to its node;
+        // the item (TVITEM) holds mask, hItem, state: Mono has no third state, an indeterminate one is unchecked
+        private static IntPtr TreeViewItem(TreeView tree, int msg, IntPtr item)
+        {
+            TreeNode node = TreeNode.FromHandle(tree, Marshal.ReadIntPtr(item, IntPtr.Size));
+            if (msg == TVM_GETITEM)
+                Marshal.WriteInt32(item, 2 * IntPtr.Size, node.Checked ? 0x2000 : 0x1000);
+            else
+                node.Checked = (Marshal.ReadInt32(item, 2 * IntPtr.Size) & 0xF000) == 0x2000;
+            return new IntPtr(1);
         }
 
         public static IntPtr DefWindowProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam)

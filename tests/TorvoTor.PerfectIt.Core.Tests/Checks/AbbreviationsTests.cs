@@ -37,6 +37,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         [InlineData(TestTypes.AbbrevDefinedTwice, "The Food Standards Agency (FSA) met. The FSA agreed. Later the Food Standards Agency (FSA) met again.\r", "Food Standards Agency (FSA)", "FSA", 2)]
         [InlineData(TestTypes.AbbrevNotUsed, "UNICEF – United Nations Children’s Fund – helps children.\r", "UNICEF – United Nations Children’s Fund", "United Nations Children’s Fund", 1)]
         [InlineData(TestTypes.AbbrevUsedOnlyOnce, "The British Broadcasting Corporation (BBC) is large. The BBC is old.\r", "BBC", "British Broadcasting Corporation", 1)]
+        [InlineData(TestTypes.AbbrevWithoutDefinitions, "The WHO said so and the WHO agreed.\r", "WHO", null, 2)]
         public void EachCheckFindsItsAbbreviationInTheDocument(TestTypes testType, string text, string found, string other, int places)
         {
             var result = Assert.Single(Run(testType, text).TransformToTextResultCollection());

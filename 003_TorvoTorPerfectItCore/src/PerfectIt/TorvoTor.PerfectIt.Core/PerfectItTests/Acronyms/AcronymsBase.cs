@@ -156,7 +156,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                             if (strExclude.IndexOf(" " + strAcro_Capture + PerfectIt_Helper.Slash()) > -1)
                                 intType = 1;
                             else
-                            if (strExclude.Length > strAcroAbout.Length-1)
+                            if (strExclude.Length > strAcroAbout.Length + 2)
                                 intType = 1;
                         }
                         else

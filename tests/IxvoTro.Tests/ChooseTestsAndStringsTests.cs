@@ -1,0 +1,60 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using IxvoTro;
+using ObroVik;
+using TorvoTor.Logging;
+using TorvoTor.PerfectIt.Core.Preferences;
+using Xunit;
+
+// Choose Tests as the ribbon opens it (RibbonFunctions.ChooseTests -> OptionsForm and its ExTreeView)
+public class ChooseTestsAndStringsTests
+{
+    // a click on a ticked test's box unticks it (ExTreeView reads the box through TVM_GETITEM), and OK saves the choice
+    [Fact]
+    public void ClickOnATickedTestUnticksItAndOkSavesIt()
+    {
+        var saved = new UserPreferences();
+        saved.Read(false);
+        var preferences = new UserPreferences { TestsSelected = Enumerable.Repeat(true, 58).ToArray() };
+        preferences.Write();
+        int tests = 0;
+        bool unticked = false;
+
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            OptionsForm form = Application.OpenForms.OfType<OptionsForm>().FirstOrDefault(f => f.Visible);
+            if (form == null) return;
+            timer.Stop();
+            var tree = (TreeView)form.Controls.Find("treeTestsMain", true)[0];
+            tests = tree.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count);
+            tree.Nodes[0].Expand();
+            Application.DoEvents();
+            TreeNode test = tree.Nodes[0].Nodes[0];
+            int y = test.Bounds.Top + test.Bounds.Height / 2;
+            int x = Enumerable.Range(0, test.Bounds.Left).First(i => tree.HitTest(i, y).Location == TreeViewHitTestLocations.StateImage) + 2;
+            Cursor.Position = tree.PointToScreen(new Point(x, y));
+            WindowsAPI.SendMessage(tree.Handle, 0x0201, (IntPtr)1, (IntPtr)((y << 16) | x)); // WM_LBUTTONDOWN on the box
+            unticked = !test.Checked;
+            ((Button)form.Controls.Find("btnCancel", true)[0]).PerformClick(); // the button captioned OK
+        };
+        timer.Start();
+
+        try
+        {
+            using (timer)
+                Assert.True(RibbonFunctions.ChooseTests(new MemoryLoggerService(), ref preferences, "report.docx"));
+            var readBack = new UserPreferences();
+            readBack.Read(false);
+
+            Assert.True(unticked);
+            Assert.Equal(tests - 1, readBack.TestsSelected.Count(t => t));
+        }
+        finally
+        {
+            saved.Write();
+        }
+    }
+}
