@@ -87,7 +87,10 @@ namespace IxvoTro
             if (double.TryParse(wordApp.Version, NumberStyles.Float, CultureInfo.InvariantCulture, out wordVersion))
                 maxCount = (int)wordVersion;
 
-            gatherInfo = new GatherInfo(logger, docTesting);
+            // the quotation marks the style sheet leaves out, for the parts of the text to skip
+            gatherInfo = new GatherInfo(logger, docTesting) { oStyle = new StyleResults() };
+            styleDefinitions.UpdateStyleDefinitionsFromDatabase(ref styleDefinitions, ref gatherInfo.oStyle);
+            gatherInfo.oStyle.GetQuoteMarks();
             gatherInfo.getDocumentStrings();
             if (gatherInfo.HitError) ShowErrorFormAndContinue(logger.ToString(), true);
 

@@ -20,6 +20,7 @@ namespace IxvoTro
 
         public bool HitError;
         public Test objTest;
+        public StyleResults oStyle;
 
         public string DocumentText;
         public string footAndEndnoteText;
@@ -79,13 +80,15 @@ namespace IxvoTro
             {
                 DocumentText = docTesting.Content.Text;
 
+                // a dummy entry before the first paragraph and after the last, as the tests read them
                 int intCount = docTesting.Paragraphs.Count;
-                arrParagraphs = new Word.Range[intCount + 1];
-                arrParagraphStrings = new string[intCount + 1];
-                arrExpectedParaTypes = new int[intCount + 1];
-                arrParagraphRanges = new int[intCount + 1, 2];
-                arrLngRangeEnd = new int[intCount + 1];
+                arrParagraphs = new Word.Range[intCount + 2];
+                arrParagraphStrings = new string[intCount + 2];
+                arrExpectedParaTypes = new int[intCount + 2];
+                arrParagraphRanges = new int[intCount + 2, 2];
+                arrLngRangeEnd = new int[intCount + 2];
                 arrParagraphStrings[0] = string.Empty;
+                arrParagraphStrings[intCount + 1] = string.Empty;
 
                 var quoteRanges = new System.Collections.Generic.List<Word.Range>();
 
@@ -95,10 +98,10 @@ namespace IxvoTro
                     i++;
                     Word.Range rng = oPara.Range;
                     string strText = rng.Text ?? string.Empty;
+                    arrParagraphStrings[i] = strText;
                     strText = strText.TrimEnd('\r', '\a', '\n');
 
                     arrParagraphs[i] = rng;
-                    arrParagraphStrings[i] = strText;
                     arrParagraphRanges[i, 0] = rng.Start;
                     arrParagraphRanges[i, 1] = rng.End;
                     arrLngRangeEnd[i] = rng.End;
@@ -107,26 +110,35 @@ namespace IxvoTro
                     if (StyleName(rng).IndexOf("Quote", StringComparison.OrdinalIgnoreCase) > -1) quoteRanges.Add(rng.Duplicate);
                 }
 
+                // the text between the quotation marks that the style sheet leaves out (StyleResults.GetQuoteMarks)
+                for (int k = 0; oStyle != null && oStyle.OpenQuoteSymbol != null && k < oStyle.OpenQuoteSymbol.Length; k++)
+                {
+                    string strClose = System.Text.RegularExpressions.Regex.Escape(oStyle.CloseQuoteSymbol.Substring(k, 1));
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(DocumentText, System.Text.RegularExpressions.Regex.Escape(oStyle.OpenQuoteSymbol.Substring(k, 1)) + "[^\r" + strClose + "]*" + strClose))
+                        quoteRanges.Add(docTesting.Range(m.Index, m.Index + m.Length));
+                }
+
                 arrQuoteRangesToSkip = quoteRanges.Count > 0 ? quoteRanges.ToArray() : null;
 
                 // first words and word counts as the engine takes them from the text
                 GatherFromString oGather = new GatherFromString(DocumentText);
                 oGather.arrDocumentParas = arrParagraphStrings;
                 oGather.arrExpectedPara = arrExpectedParaTypes;
-                oGather.arrStrFirstWordsSplit = new string[intCount + 1];
-                oGather.arrCountWordsPerPara = new int[intCount + 1];
+                oGather.arrStrFirstWordsSplit = new string[intCount + 2];
+                oGather.arrCountWordsPerPara = new int[intCount + 2];
                 for (int j = 1; j <= intCount; j++) oGather.GetFirstWords(j);
 
                 arrStrFirstWordsSplit = oGather.arrStrFirstWordsSplit;
                 arrWordsInEachParaFromSplit = oGather.arrCountWordsPerPara;
-                arrStrUcaseFirstWordsSplit = new string[intCount + 1];
+                arrStrUcaseFirstWordsSplit = new string[intCount + 2];
                 for (int j = 0; j <= intCount; j++)
                 {
-                    if (!string.IsNullOrEmpty(arrStrFirstWordsSplit[j])) arrStrUcaseFirstWordsSplit[j] = arrStrFirstWordsSplit[j].ToUpper();
+                    // the first word as it stands (the comments check looks for its "["), in capitals
+                    if (!string.IsNullOrEmpty(arrStrFirstWordsSplit[j])) arrStrUcaseFirstWordsSplit[j] = new TextAdjuster(arrParagraphStrings[j]).CleanUpParaText().Split(' ')[0].ToUpper();
                 }
 
                 // the text of the reference list, kept to take it out of the text of the tests
-                oGather.arrSignsOfReference = new int[intCount + 1];
+                oGather.arrSignsOfReference = new int[intCount + 2];
                 oGather.MakeDocArryToRemoveReferencesList();
                 oGather.RemoveRefsFromText();
                 DelimitedTextOfRefs = oGather.DelimitedTextToRemove;
@@ -239,7 +251,7 @@ namespace IxvoTro
                 arrHeaderNumbers = new int[intCount + 1];
                 arrTableNoAndHeading = new int[intCount + 1, 2];
 
-                for (int i = 1; i <= intCount; i++)
+                for (int i = 1; i < intCount; i++)
                 {
                     Word.Range rng = arrParagraphs[i];
                     bool blnInTable = rng.Tables.Count > 0;
@@ -252,7 +264,7 @@ namespace IxvoTro
                                     && arrExpectedParaTypes[i] != ParagraphTypes.intExpectedBlankPara
                                     && arrExpectedParaTypes[i] != ParagraphTypes.intExpectedTableOfContents;
 
-                    if (blnWanted) arrHeaderParagraphStrings[i] = arrParagraphStrings[i];
+                    if (blnWanted) arrHeaderParagraphStrings[i] = arrParagraphStrings[i].TrimEnd('\r', '\a', '\n');
 
                     arrStringFontName[i] = rng.Font.Name;
                     arrHeaderNumbers[i] = HeadingLevel(rng);
@@ -291,7 +303,7 @@ namespace IxvoTro
                 arrParaPunctuationCode = new int[intCount + 1];
                 arrLngTypeOfCharacter = new int[intCount + 1];
 
-                for (int i = 1; i <= intCount; i++)
+                for (int i = 1; i < intCount; i++)
                 {
                     Word.Range rng = arrParagraphs[i];
                     Word.ListFormat oList = rng.ListFormat;
@@ -318,7 +330,7 @@ namespace IxvoTro
                             arrBlnBoldBullet[i] = intBold == -1 || intBold == 1;
                         }
 
-                        arrParaPunctuationCode[i] = new TextAdjuster(arrParagraphStrings[i].TrimEnd()).GetGatherPunctuationCode();
+                        arrParaPunctuationCode[i] = new TextAdjuster(arrParagraphStrings[i].TrimEnd('\r', '\a').TrimEnd()).GetGatherPunctuationCode();
                     }
                 }
             }
@@ -358,10 +370,10 @@ namespace IxvoTro
                 intNumberOfTablesInDoc = docTesting.Tables.Count;
                 if (arrParaPunctuationCode == null) arrParaPunctuationCode = new int[intCount + 1];
 
-                for (int i = 1; i <= intCount; i++)
+                for (int i = 1; i < intCount; i++)
                 {
                     Word.Range rng = arrParagraphs[i];
-                    string strText = arrParagraphStrings[i] ?? string.Empty;
+                    string strText = (arrParagraphStrings[i] ?? string.Empty).TrimEnd('\r', '\a');
                     arrIntRangeCountWords[i] = strText.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length;
 
                     if (rng.Tables.Count > 0)
@@ -402,7 +414,7 @@ namespace IxvoTro
                 arrLngInABorder = new int[intCount + 1];
                 arrTrackGraphics = new int[1];
 
-                for (int i = 1; i <= intCount; i++)
+                for (int i = 1; i < intCount; i++)
                 {
                     Word.Range rng = arrParagraphs[i];
                     if (rng.Tables.Count > 0)

@@ -689,7 +689,7 @@ namespace IxvoTro
 			var pattern = String.Empty;
 			try
 			{
-				var test = new Test(logger, TestTypes.AbbrevWithoutDefinitions, TestRunTypes.SingleFile, documentPath);
+				var test = new Test(logger, TestTypes.AbbreviationsShouldBeDefined, TestRunTypes.SingleFile, documentPath);
 				var sr = new StyleResults();
 				styleDefinitions.UpdateStyleDefinitionsFromDatabase(ref styleDefinitions, ref sr);
 
@@ -709,7 +709,7 @@ namespace IxvoTro
 				a.oStyle = test.oStyle;
 				if (String.IsNullOrEmpty(acronymList))
 				{
-					var b = a.GetInitialList(ref strResults, ref counts, (int)TestTypes.AbbrevWithoutDefinitions);
+					var b = a.GetInitialList(ref strResults, ref counts, (int)TestTypes.AbbreviationsShouldBeDefined);
 					acronymList = a.ListOfAllAcronyms;
 				}
 				if (acronymDefinitions == null)

@@ -5,8 +5,8 @@ namespace TorvoTor.PerfectIt.Core.Configuration
     /// </summary>
     public static class TestTypesNames
     {
-        // Other names the add-in gives to tests: the style sheet editor's tabs, AutoFix's spelling fixes and the
-        // group of abbreviation tests of the choice of tests.
+        // Other names the add-in gives to tests: the style sheet editor's tabs, AutoFix's spelling fixes, the
+        // group of abbreviation tests of the choice of tests and the table of abbreviations.
         extension(TestTypes)
         {
             public static TestTypes StyleAlternate => TestTypes.CompoundWords;
@@ -14,6 +14,7 @@ namespace TorvoTor.PerfectIt.Core.Configuration
             public static TestTypes NoMirrorStyle => TestTypes.Superscript;
             public static TestTypes Spelling => TestTypes.AutoFix;
             public static TestTypes AbbreviationsGroup => TestTypes.AbbrevInTwoForms;
+            public static TestTypes AbbreviationsShouldBeDefined => TestTypes.GenerateAbbrevTable;
         }
 
         extension(TestTypes testType)

@@ -47,7 +47,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		/// <summary>
 		/// Finds compounds written in more than one way (open, hyphenated, closed) and prefixes attached in more than
 		/// one way across the words that use them, or against the style sheet's preference for the word or prefix.
-		/// arrString rows: [0] main form, [1] reverse form, [3] main examples and [4] reverse examples ("|"-separated),
+		/// arrString rows: [0] main form, [1] reverse form, [2] and [3] the same for the search's groups, [6] main examples and [4] reverse examples ("|"-separated),
 		/// [5] the style sheet's comment, [7] the prefix (classification 4). arrInt rows: [0] main count, [1] reverse
 		/// count, [2] classification (1 compass, 2 number, 3 fraction, 4 prefix), [3] the style sheet's preferred form
 		/// (1 open, 2 hyphenated, 3 closed; 0 for none). The main form is the more common one (with a preference, the
@@ -82,7 +82,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				CompoundGroup group = groups[i];
 				arrString[i, 0] = group.MainExamples[0];
 				arrString[i, 1] = group.ReverseExamples.Count > 0 ? group.ReverseExamples[0] : group.PreferredForm;
-				arrString[i, 3] = string.Join("|", group.MainExamples);
+				arrString[i, 2] = arrString[i, 0];
+				arrString[i, 3] = arrString[i, 1];
+				arrString[i, 6] = string.Join("|", group.MainExamples);
 				arrString[i, 4] = string.Join("|", group.ReverseExamples);
 				arrString[i, 5] = group.Comment;
 				arrString[i, 7] = group.Prefix;
@@ -328,7 +330,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		public override TextResult WrapOldResult(TextResult newResult, Test oldResult, int oldArrayIndex) {
 			base.WrapOldResult(newResult, oldResult, oldArrayIndex);
 			newResult.ClassificationOfType = oldResult.arrResultsCount[oldArrayIndex, 2];
-			newResult.Examples = oldResult.arrResultsString[oldArrayIndex, 3];
+			newResult.Examples = oldResult.arrResultsString[oldArrayIndex, 6];
 			newResult.ReverseExamples = oldResult.arrResultsString[oldArrayIndex, 4];
 			if(newResult.ClassificationOfType == 4) newResult.PrefixText = oldResult.arrResultsString[oldArrayIndex, 7];
 			if(oldResult.arrResultsCount[oldArrayIndex, 3] != 0) {

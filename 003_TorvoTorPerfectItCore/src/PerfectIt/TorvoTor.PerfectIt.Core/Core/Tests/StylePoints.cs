@@ -100,7 +100,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         /// <summary>
         /// Finds style points written in more than one way (decades, thousands separators, currency, percentages,
         /// ordinals, abbreviations, hyphens in number ranges), or against the style sheet's preference.
-        /// One row per way of writing that is against the main one (the most common, or the style sheet's):
+        /// Row 0 is left empty (the all-capitals row); then one row per way of writing that is against the main one (the most common, or the style sheet's):
         /// arrString rows: [0] the first place's text, [1] fine-tuning data (none here), [2] comment;
         /// arrInt rows: [0] places written that way, [1] places written the main way, [2] the style type,
         /// [3] the fix code that turns them into the main way. Returns the places' texts as a pattern.
@@ -113,6 +113,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             List<string[]> rowsText = new List<string[]>();
             List<int[]> rowsCount = new List<int[]>();
             List<string> places = new List<string>();
+
+            // row 0 stays the all-capitals row of the search's fixed order, which is not looked for here
+            rowsText.Add(new string[3]);
+            rowsCount.Add(new int[4]);
 
             OnProgressUpdated?.Invoke(0, StyleForms.Count, 50, 0);
 
@@ -152,7 +156,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 }
             }
 
-            if (rowsText.Count == 0)
+            if (rowsText.Count == 1)
             {
                 OnProgressUpdated?.Invoke(0, 0, 0, 50);
                 arrString = null;
