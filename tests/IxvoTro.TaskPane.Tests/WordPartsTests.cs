@@ -36,7 +36,7 @@ namespace IxvoTro.TaskPane.Tests
             gather.getDocumentStrings();
 
             Assert.False(gather.HitError);
-            Assert.Equal(paragraph, gather.arrParagraphStrings[2]);
+            Assert.Equal(paragraph + "\r", gather.arrParagraphStrings[2]);
             Assert.Equal(expected, gather.arrExpectedParaTypes[2]);
         }
 
@@ -50,7 +50,7 @@ namespace IxvoTro.TaskPane.Tests
             Assert.Equal("The", gather.arrStrFirstWordsSplit[1]);
             Assert.Equal("THE", gather.arrStrUcaseFirstWordsSplit[1]);
             Assert.Equal(2, gather.arrWordsInEachParaFromSplit[1]);
-            Assert.Equal("Smith, J. (2001). A book. London: Press.|", gather.DelimitedTextOfRefs);
+            Assert.Equal("Smith, J. (2001). A book. London: Press.\r|", gather.DelimitedTextOfRefs);
             Assert.Equal(13, gather.arrParagraphRanges[2, 0]);
         }
 

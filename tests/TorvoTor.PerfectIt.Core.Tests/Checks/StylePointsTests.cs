@@ -25,19 +25,19 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
                 "5% and 6 % and 7%. The 1st and the first, the second. See e.g. this, i.e. that, eg this. Pages 10–12, 13–15 and 16-18.",
                 new StyleResults(), out string[,] found, out int[,] counts);
 
-            // one row per way against the main one: first place, places that way, places the main way, type, fix code
-            Assert.Equal(6, found.GetLength(0));
-            Assert.Equal("1970's", found[0, 0]);
-            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.Decades }, new[] { counts[0, 0], counts[0, 1], counts[0, 2] });
-            Assert.Equal("14000", found[1, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.ThousandSeparator, 2 }, new[] { counts[1, 2], counts[1, 3] });
-            Assert.Equal(" %", found[2, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.Percentages, 1 }, new[] { counts[2, 2], counts[2, 3] });
-            Assert.Equal("1st", found[3, 0]);
-            Assert.Equal(new[] { (int)StyleObject.StyleType.Ordinals, 1 }, new[] { counts[3, 2], counts[3, 3] });
-            Assert.Equal("eg", found[4, 0]);
-            Assert.Equal("-", found[5, 0]);
-            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 1 }, new[] { counts[5, 0], counts[5, 1], counts[5, 2], counts[5, 3] });
+            // row 0 the all-capitals row, then one row per way against the main one: first place, counts, type, fix code
+            Assert.Equal(7, found.GetLength(0));
+            Assert.Equal("1970's", found[1, 0]);
+            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.Decades }, new[] { counts[1, 0], counts[1, 1], counts[1, 2] });
+            Assert.Equal("14000", found[2, 0]);
+            Assert.Equal(new[] { (int)StyleObject.StyleType.ThousandSeparator, 2 }, new[] { counts[2, 2], counts[2, 3] });
+            Assert.Equal(" %", found[3, 0]);
+            Assert.Equal(new[] { (int)StyleObject.StyleType.Percentages, 1 }, new[] { counts[3, 2], counts[3, 3] });
+            Assert.Equal("1st", found[4, 0]);
+            Assert.Equal(new[] { (int)StyleObject.StyleType.Ordinals, 1 }, new[] { counts[4, 2], counts[4, 3] });
+            Assert.Equal("eg", found[5, 0]);
+            Assert.Equal("-", found[6, 0]);
+            Assert.Equal(new[] { 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 1 }, new[] { counts[6, 0], counts[6, 1], counts[6, 2], counts[6, 3] });
             Assert.Contains("1970's", pattern);
         }
 
@@ -52,9 +52,9 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 
             Run("It cost 12,000 and 13,500 but 14000 too.", style, out string[,] found, out int[,] counts);
 
-            Assert.Equal(1, found.GetLength(0));
-            Assert.Equal("12,000", found[0, 0]);
-            Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
+            Assert.Equal(2, found.GetLength(0));
+            Assert.Equal("12,000", found[1, 0]);
+            Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[1, 0], counts[1, 1], counts[1, 2], counts[1, 3] });
         }
 
         [Fact]
