@@ -53,9 +53,9 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 
             Run("It cost 12,000 and 13,500 but 14000 too.", style, out string[,] found, out int[,] counts);
 
-            Assert.Equal(1, found.GetLength(0));
-            Assert.Equal("12,000", found[0, 0]);
-            Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
+            Assert.Equal(2, found.GetLength(0));
+            Assert.Equal("12,000", found[1, 0]);
+            Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[1, 0], counts[1, 1], counts[1, 2], counts[1, 3] });
         }
 
     }
