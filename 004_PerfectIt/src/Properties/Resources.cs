@@ -63,8 +63,8 @@ namespace IxvoTro.Properties
         internal static string bookmarkKey2 => "CHEC";
 
         // task pane list
-        internal static string confirmedString => "Confirmed";
-        internal static string fixedString => "Fixed";
+        internal static string confirmedString => "Fixed";
+        internal static string fixedString => "Changed in document";
         internal static string confirmedAndChangedString => "Confirmed and changed";
         internal static string listFixedCorrectString => "Correct";
         internal static string spellerEmptyString => "(blank)";

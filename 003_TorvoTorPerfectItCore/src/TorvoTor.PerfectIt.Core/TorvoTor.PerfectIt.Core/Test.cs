@@ -204,14 +204,14 @@ namespace TorvoTor.PerfectIt.Core
             // the editor opened from Cleanup (its tests) and from AutoFix (its style sheet)
             EditTests = 8,
             EditStyle = 9,
-            // the pane's menu choices for a place found, each the list it adds to: "Change all to" and "Keep" add a
-            // find/replace pair, "Ignore" both forms adds to the words excluded; Solriza's bespoke style and the
-            // editor opened from the pane work on find/replace, the plain choice on exclusions
-            Before = styleFindReplace,
-            After = styleFindReplace,
-            Both = styleExcludeWords,
+            // the pane's style-sheet menu for a place found, each the list its handler adds to: Before the words to
+            // leave alone (HandleAddClick), Both and Solriza a find/replace pair (HandleApplyClick, ApplyBespokeStyle),
+            // After and Default a style setting of the tests with style choices
+            Before = styleExcludeWords,
+            After = styleListsNumbersCompounds,
+            Both = styleFindReplace,
             Solriza = styleFindReplace,
-            Default = styleExcludeWords,
+            Default = styleListsNumbersCompounds,
             StyleSheetMode = StandardStyle
         }
 

@@ -50,11 +50,10 @@ namespace IxvoTro
             lblErrorSample.Text = value;
         }
 
-        // the place shown has been dealt with: its sample goes and there is nothing left to clear
+        // the place shown has been dealt with: its sample goes
         internal void ClosePopUp()
         {
             ClearContext();
-            ClearButton.Enabled = false;
         }
 
         internal void ClearContext()

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TorvoTor.Logging;
+using TorvoTor.PerfectIt.Styles;
+using Xunit;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace IxvoTro.TaskPane.Tests
+{
+    // The pane's fix flow as a user clicks it, buttons found by their captions: each does what its caption says,
+    // a fix can be undone, and a word added to the style sheet from the pane's Edit menu is honoured by the next run.
+    public class PaneFixFlowTests : IDisposable
+    {
+        // three words with and without a hyphen (check 2): three places to step through
+        private const string Pairs = "Send an e-mail today.\r\nThe email came.\r\nWe co-operate.\r\nThey cooperate.\r\nPlease re-enter it.\r\nThey reenter it.\r\n";
+
+        public PaneFixFlowTests() => Dispose();
+
+        public void Dispose() => InWord.ForgetLicensing();
+
+        private static void Check(string text, int n, Action<Word.Document, PerfectItTaskPane> test) =>
+            InWord.Run(text, nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+            {
+                for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == n;
+                pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
+                Application.DoEvents();
+                test(document, pane);
+            });
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        private static Button Captioned(Control pane, string caption) => All(pane).OfType<Button>().Single(b => b.Visible && b.Text == caption);
+
+        private static void Click(Control pane, string caption)
+        {
+            Captioned(pane, caption).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void Fix_FixesThePlace_AndBack_StepsBackOnAPlaceLeftAsItIs()
+        {
+            Check(Pairs, 2, (document, pane) =>
+            {
+                Click(pane, "Fix");
+                Assert.Contains("Send an email today.", document.Content.Text);
+            });
+            // two long sentences (check 38), places with nothing to fix
+            string words = string.Join(" ", Enumerable.Repeat("walked on and", 20)) + " stopped.\r\n";
+            Check("We " + words + "They " + words, 38, (document, pane) =>
+            {
+                Click(pane, "Next");
+                Assert.True(Captioned(pane, "Back").Enabled);
+                Click(pane, "Back");
+                Assert.Equal(0, pane.PointInFunctionOnScreen);
+            });
+        }
+
+        [Fact]
+        public void Undo_OnAFixedPlace_PutsTheTextBack()
+        {
+            Check(Pairs, 2, (document, pane) =>
+            {
+                Click(pane, "Fix");
+                Click(pane, "Back");
+                Click(pane, "Undo");
+                Assert.Contains("Send an e-mail today.", document.Content.Text);
+            });
+        }
+
+        [Fact]
+        public void AWordAddedToTheStyleSheetFromThePane_IsLeftAloneByTheNextRun()
+        {
+            const string text = "The commitee met.\r\n";
+            string style = null;
+            try
+            {
+                // the pane confirms the addition in a message box, which InWord notes
+                Assert.Throws<Xunit.Sdk.EmptyException>(() => Check(text, 16, (document, pane) =>
+                {
+                    style = ((Definitions)typeof(PerfectItTaskPane).GetField("styleDefinitions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pane)).CurrentStyle;
+                    ToolStripItem add = pane.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                        .SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Single(i => i.Text == "Ignore 'commitee'");
+                    Assert.True(add.Enabled);
+                    add.PerformClick();
+                }));
+                // nothing left to show: the end screen
+                Check(text, 16, (document, pane) => Assert.Equal(57, pane.FunctionChooser));
+            }
+            finally
+            {
+                // the style sheet as shipped again
+                var definitions = new Definitions(new MemoryLoggerService());
+                definitions.DatabaseDo(Definitions.DataBaseAction.Remove, style, null);
+                definitions.DatabaseDo(Definitions.DataBaseAction.Create, style, null);
+            }
+        }
+    }
+}
