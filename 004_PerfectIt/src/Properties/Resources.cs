@@ -62,7 +62,7 @@ namespace IxvoTro.Properties
         internal static string bookmarkKey => "CHECKT";
         internal static string bookmarkKey2 => "CHEC";
 
-        // task pane list
+        // task pane list: a place's status as the pane writes it after a fix (undo offered) and after an edit in the document
         internal static string confirmedString => "Fixed";
         internal static string fixedString => "Changed in document";
         internal static string confirmedAndChangedString => "Confirmed and changed";
