@@ -62,9 +62,9 @@ namespace IxvoTro.Properties
         internal static string bookmarkKey => "CHECKT";
         internal static string bookmarkKey2 => "CHEC";
 
-        // task pane list
-        internal static string confirmedString => "Confirmed";
-        internal static string fixedString => "Fixed";
+        // task pane list: a place's status as the pane writes it after a fix (undo offered) and after an edit in the document
+        internal static string confirmedString => "Fixed";
+        internal static string fixedString => "Changed in document";
         internal static string confirmedAndChangedString => "Confirmed and changed";
         internal static string listFixedCorrectString => "Correct";
         internal static string spellerEmptyString => "(blank)";
