@@ -14,7 +14,7 @@ internal sealed partial class StringTable
         Error = 1,
         Warning = 3,
         PicturesError = 4,
-        Action = 5,
+        Action = 4, // the choice of forms shown again: the options tip, on the pane shown during a run
         StyleTip = 2,
         DontShowAgain = 6
     }
