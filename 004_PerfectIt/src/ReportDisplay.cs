@@ -30,7 +30,7 @@ namespace IxvoTro
             buttons.Controls.Add(closeButton);
             CancelButton = closeButton;
 
-            view = CreateView(Html, report);
+            view = CreateView(Html);
             view.Dock = DockStyle.Fill;
             Controls.Add(view);
             Controls.Add(buttons);
@@ -63,8 +63,8 @@ namespace IxvoTro
             return page.ToString();
         }
 
-        // a web browser where one works; Mono's needs a browser engine that is not there, so it gets the report as it came
-        private static Control CreateView(string html, string report)
+        // a web browser where one works; Mono's needs a browser engine that is not there, so it gets the page's text
+        private static Control CreateView(string html)
         {
             if (Type.GetType("Mono.Runtime") == null)
             {
@@ -78,7 +78,8 @@ namespace IxvoTro
                 ReadOnly = true,
                 ScrollBars = ScrollBars.Vertical,
                 BackColor = SystemColors.Window,
-                Text = report
+                Text = WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Regex.Replace(html.Replace("\n", string.Empty), @"<(head|style)[^>]*>.*?</\1>", string.Empty),
+                    @"<br\s*/?>|</(p|h\d|li|tr|div)>", Environment.NewLine, RegexOptions.IgnoreCase), "<[^>]*>", string.Empty)).Trim()
             };
         }
     }

@@ -69,7 +69,7 @@ public class CleanupAutoFixTests : IDisposable
         {
             foreach (ReportDisplay report in Application.OpenForms.OfType<ReportDisplay>().Where(f => f.Visible).ToList())
             {
-                shown.Add(report.Text + ": " + System.Net.WebUtility.HtmlDecode(report.Controls.OfType<TextBox>().Single().Text));
+                shown.Add(report.Text + ": " + report.Controls.OfType<TextBox>().Single().Text);
                 report.Close();
             }
         };
@@ -111,7 +111,7 @@ public class CleanupAutoFixTests : IDisposable
         // ticked settings are taken as changed: the report of what was cleaned, one place (the run of blank paragraphs)
         Assert.Single(shown);
         Assert.StartsWith("PerfectIt Cleanup - Cleanup Settings Saved: ", shown[0]);
-        Assert.EndsWith(" (1)</li></ul><br />", shown[0]);
+        Assert.EndsWith(" (1)", shown[0]);
     }
 
     [Fact]
