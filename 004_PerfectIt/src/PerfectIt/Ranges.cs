@@ -1683,7 +1683,7 @@ namespace IxvoTro
                                         Core.PerfectItTests.OpenBracketsAndQuotes oCommieThing = new Core.PerfectItTests.OpenBracketsAndQuotes();
                                         Core.PerfectItTests.OpenBracketsAndQuotes.OpenAndClosedSymbols oSymbol = oCommieThing.GetSymbolType(strCheckFirstChar41);
 
-                                        int[] iCountsNested = new int[8];
+                                        int[] iCountsNested = new int[9];
 
                                         int iStart41 = rng.Start;
                                         int iEnd41 = rng.End;
@@ -1695,6 +1695,7 @@ namespace IxvoTro
                                         string strSingle41 = "(^14|^15|^13|;|,)";
                                         string splitcheck = lngPatternCheck + lngSpaceFirst + Convert.ToString(Convert.ToChar(63)) + lngSpaceFirst + lngPatternCheck + "|" + strSingle41;
 
+                                        splitcheck = oCommieThing.SymbolPattern(splitcheck);
                                         Regex splitchecker = new Regex(splitcheck);
                                         MatchCollection lngCounts = splitchecker.Matches(rng.Text);
                                         foreach (Match mSymbol in lngCounts)

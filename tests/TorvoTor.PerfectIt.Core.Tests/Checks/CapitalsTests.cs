@@ -42,7 +42,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("prime minister", test.arrResultsString[0, 1]);
             Assert.Equal(2, test.arrResultsCount[0, 0]);   // the one starting a sentence is not counted
             Assert.Equal(1, test.arrResultsCount[0, 1]);
-            Assert.Equal(0, test.arrResultsCount[0, 3]);
+            Assert.Equal(1, test.arrResultsCount[0, 3]);   // the main form is listed
             Assert.Contains("   Prime Minister of Spain   ", test.strPhrasesInCaps);
             Assert.Equal(test.strPhrasesInCaps, test.RegexPattern);
         }
