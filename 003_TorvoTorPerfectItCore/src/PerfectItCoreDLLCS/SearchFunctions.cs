@@ -643,6 +643,7 @@ namespace TorvoTor.PerfectIt.Core
                     // Hyphenate compounds list (all caps)
                     strBigPattern = Strings1.ayU;
                     var arrayAdjuster = new ArrayAdjuster(arrMainStrings);
+                    arrayAdjuster.SortItRevOneD();
                     string wildcardString = arrayAdjuster.fnBigPattern(false);
                     if (!string.IsNullOrEmpty(wildcardString))
                     {

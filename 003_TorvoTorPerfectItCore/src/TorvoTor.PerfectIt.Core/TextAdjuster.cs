@@ -285,6 +285,13 @@ namespace TorvoTor.PerfectIt.Core
             }
         }
 
+        // A pattern written with Word's codes for a .NET Regex: ^n the character n, ^14 and ^15 an opening and a closing bracket or quote.
+        public string WordCodesForRegex()
+        {
+            string strPattern = strStartText.Replace("^14", @"[(\[“‘]").Replace("^15", @"[)\]”’]");
+            return Regex.Replace(strPattern, @"\^(\d+)", m => Regex.Escape(((char)int.Parse(m.Groups[1].Value)).ToString()));
+        }
+
         // The text as a literal in a pattern; with blnAnySpace a space stands for any white space.
         public string MakeSafeForRegex(bool blnAnySpace = true)
         {
@@ -307,9 +314,15 @@ namespace TorvoTor.PerfectIt.Core
         {
             if (string.IsNullOrEmpty(strFound) || string.IsNullOrEmpty(strGroupString)) return false;
 
+            // the forms of a group joined by "|" (SearchFunctions.Delimited): the text is one of them
+            if (iCountDelimited > 0 && strGroupString.IndexOf('|') > -1) return Array.IndexOf(strGroupString.Split('|'), strFound) > -1;
+
+            // used before its definition (25): the other form is the definition, the text that holds the abbreviation
+            if (intFunctionChooser == 25 && !blnMain) return strFound.Length > strGroupString.Length && Regex.IsMatch(strFound, @"\b" + Regex.Escape(strGroupString) + @"\b");
+
             if (strFound == strGroupString) return true;
 
-            if (strFound.Length > strGroupString.Length && strFound.StartsWith(strGroupString, StringComparison.Ordinal))
+            if (iCountDelimited == 0 && strFound.Length > strGroupString.Length && strFound.StartsWith(strGroupString, StringComparison.Ordinal))
             {
                 char chrNext = strFound[strGroupString.Length];
                 return !char.IsLetterOrDigit(chrNext);

@@ -1695,7 +1695,7 @@ namespace IxvoTro
                                         string strSingle41 = "(^14|^15|^13|;|,)";
                                         string splitcheck = lngPatternCheck + lngSpaceFirst + Convert.ToString(Convert.ToChar(63)) + lngSpaceFirst + lngPatternCheck + "|" + strSingle41;
 
-                                        splitcheck = oCommieThing.SymbolPattern(splitcheck);
+                                        splitcheck = new Core.TextAdjuster(splitcheck).WordCodesForRegex();
                                         Regex splitchecker = new Regex(splitcheck);
                                         MatchCollection lngCounts = splitchecker.Matches(rng.Text);
                                         foreach (Match mSymbol in lngCounts)
@@ -2529,6 +2529,7 @@ namespace IxvoTro
                                             rng.MoveEnd(Word.WdUnits.wdCharacter, 3);
                                             string strLastBitc = rng.Text.Substring(rng.Text.Length - 3, 3);
                                             string strThreeChars = "^13|^14|^7|^15|^9|^11|^12";
+                                            strThreeChars = new Core.TextAdjuster(strThreeChars).WordCodesForRegex();
                                             Regex myRegexc = new Regex(strThreeChars);
                                             MatchCollection matchesFound = myRegexc.Matches(strLastBitc);
                                             if (matchesFound.Count == 0) blnOldandBusted = false;

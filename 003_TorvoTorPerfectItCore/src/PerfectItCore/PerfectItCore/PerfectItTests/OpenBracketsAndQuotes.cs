@@ -37,12 +37,6 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 			return iAt == -1 ? OpenAndClosedSymbols.NotASymbol : (OpenAndClosedSymbols)iAt;
 		}
 
-		// a pattern in Word's codes as the pane counts with it: ^14 an opening symbol, ^15 a closing one, ^n the character n
-		public string SymbolPattern(string strPattern) {
-			strPattern = strPattern.Replace("^14", @"[(\[“‘]").Replace("^15", @"[)\]”’]");
-			return Regex.Replace(strPattern, @"\^(\d+)", m => Regex.Escape(((char)int.Parse(m.Groups[1].Value)).ToString()));
-		}
-
 		/// <summary>
 		/// Finds the brackets and quotation marks opened in a paragraph and not closed in it. One row per
 		/// place: [i,0] the text from the opening symbol to the end of the paragraph (nothing in [i,1]: no
