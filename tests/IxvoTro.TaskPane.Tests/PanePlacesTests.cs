@@ -38,6 +38,10 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(1, "The well-known author wrote it.\r\nAnother well known author disliked it.\r\n", "well-known")]
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", "B.B.C")]
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", "World Health Organization (WHO)")]
+        [InlineData(25, "The WHO met.\r\nLater the World Health Organization (WHO) agreed.\r\n", "WHO")]   // forms joined by |
+        [InlineData(31, "The World Health Organization (WHO) met.\r\nIt was praised by the World Health Organization.\r\n", "World Health Organization (WHO)")]
+        [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\n", "Prime Minister")]   // no other form: [i,3]
+        [InlineData(42, "The CO2 level rose.\r\n", "CO2")]   // nothing before it (Strings1.ayX)
         public void TheTestsOwnPattern_FindsItsPlaces(int check, string text, string place)
         {
             Assert.Equal(place, Run(check, text).FirstOrDefault());
@@ -52,11 +56,12 @@ namespace IxvoTro.TaskPane.Tests
             Assert.Equal(new[] { "Introduction to the study" }, places);
         }
 
-        // test 41's pattern that counts the brackets and quotes compiles: the check ends without the error dialog
+        // test 41's pattern counts the brackets and quotes of the paragraph (Word's ^ codes): the unclosed one is listed
         [Fact]
-        public void OpenBracketsCheck_RunsWithoutError()
+        public void OpenBracketsCheck_ListsTheUnclosedBracket()
         {
-            Assert.NotNull(Run(41, "The plan (which was long was approved.\r\nThe note (short) was read.\r\n"));
+            Assert.Equal(new[] { "(which was long, in part; was approved." },
+                Run(41, "The plan (which was long, in part; was approved.\r\nThe note (short) was read.\r\n"));
         }
 
         // the style sheet's wildcard rows (test 7) are found in Word, each row's places listed

@@ -15,7 +15,7 @@ namespace TorvoTor.PerfectIt.Core
         public const string ayU = @"\b(";
         public const string ayZ = ")";
         public const string ayE = ")";
-        public const string ayX = @"(?<=[A-Za-z0-9])";
+        public const string ayX = @"(?<![A-Za-z0-9])";
         public const string ayt = @"\b)";
         public const string ayC = @"\s)";
         public const string aHA = ".";
