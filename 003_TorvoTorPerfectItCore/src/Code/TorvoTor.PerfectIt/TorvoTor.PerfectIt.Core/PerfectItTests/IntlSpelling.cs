@@ -119,8 +119,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             #region Patterns
             string sAdverbFixes = "mutedly;linguisticaly;epidemiologicaly;etymologicaly";
             string sAdverbs = "mutually;linguistically;epidemiologically;etymologically";
-            string sNouns = "paedophile;analogue;aerofoil";
-            string sNounFixes = "pedophile;analog;airfoil";
+            string sNouns = "paedophile;analogue;aerofoil;colour;organisation";
+            string sNounFixes = "pedophile;analog;airfoil;color;organization";
 
             // word lists and the reminder message shown for them
             string[,] arrStandard = new string[10, 2];
@@ -318,7 +318,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 {
                     OnProgressUpdated?.Invoke(1, 0, 0, 0);
 
-                    sFound = mb.ToString();
+                    sFound = mb.Groups[2].ToString() + mb.Groups[3].ToString();
                     bool rebreak = false;
                     if (sExcludeCheck.IndexOf(";" + sFound.ToLower() + ";") > -1) rebreak = true; else sExcludeCheck = sExcludeCheck + sFound.ToLower() + ";";
                     if (!rebreak)
@@ -335,7 +335,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                         else if (!string.IsNullOrEmpty(mb.Groups[16].ToString())) cntPass = 9;
                         else if (!string.IsNullOrEmpty(mb.Groups[18].ToString())) cntPass = 10;
                         else if (!string.IsNullOrEmpty(mb.Groups[20].ToString())) cntPass = 11;
-                        else if (!string.IsNullOrEmpty(mb.Groups[23].ToString())) cntPass = 13;
+                        else if (!string.IsNullOrEmpty(mb.Groups[2].ToString())) cntPass = 13;
                         else cntPass = 12;
                         // adjust found text according to pattern found
                         switch (cntPass)
@@ -571,7 +571,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                     if (!string.IsNullOrEmpty(oStyle.FindReplace[l, 0]))
                     {
                         // adds bespoke items to main item array at end of existing arr positioning
-                        sBadArr[cntTot + l] = oStyle.FindReplace[l, 0] + "=X";
+                        sBadArr[cntTot + l] = oStyle.FindReplace[l, 0] + "\\b";
                         PPbadArr[cntTot + l] = oStyle.FindReplace[l, 0].ToLower();
                         BadArr[cntTot + l, 3] = "9999";
                     }
@@ -633,15 +633,15 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             sBadArr = arrStringA.SortItRevOneD();   // reverse sorts arr to ensure longest strings preferred over individual shorter ones
 
             string sAfter = string.Empty;
-            sTest = "(?=(\\b" + sBigPattSpec;
+            sTest = "(\\b" + sBigPattSpec;
             sTest += arrStringA.fnBigPattern(false);
             sTest = sTest.Substring(0, sTest.Length - 1);
-            sTest += "))";
+            sTest += ")";
 
             string sMatch = string.Empty;
             int cntFix = 0;
 
-            if (sTest.Length > 7)
+            if (sTest.Length > 4)
             {
                 Regex re = new Regex(sTest, RegexOptions.IgnoreCase);
                 MatchCollection mc = re.Matches(InputText);
@@ -857,7 +857,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 // remove extraneous array space
                 MultiArrayAdjuster oBadArray = new MultiArrayAdjuster(BadArr);
                 BadArr = oBadArray.ReduceMultiArraySize(4, cntFix);
-                for (int g = 0; g < cntFix; g++) cntRep[g] = Convert.ToInt32(BadArr[g, 3]);
+                for (int g = 0; g < cntFix; g++) cntRep[g] = BadArr[g, 3] == "9999" ? 14 : Convert.ToInt32(BadArr[g, 3]);
 
                 for (int makeroom = 0; makeroom < sBadArr.Length; makeroom++) sBadArr[makeroom] = string.Empty;
 
@@ -997,9 +997,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                             if (!string.IsNullOrEmpty(sText + sAdjOrig))
                             {
                                 if (lentoi0 > lentoi1)
-                                    sBadArr[i] = sBadArr[i] + "(?=(" + sAdjOrig + "|" + sText + "))";
+                                    sBadArr[i] = sBadArr[i] + "((" + sAdjOrig + "|" + sText + "))";
                                 else
-                                    sBadArr[i] = sBadArr[i] + "(?=(" + sText + "|" + sAdjOrig + "))";
+                                    sBadArr[i] = sBadArr[i] + "((" + sText + "|" + sAdjOrig + "))";
                             }
                         }
                         else if (bNaReplacement)
@@ -1037,13 +1037,13 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 sBadArr = arrStringB.SortItRevOneD();
 
                 // build second pattern
-                sTest = "(?=(\\b";
+                sTest = "(\\b(";
 
                 sTest += arrStringB.fnBigPattern(false);
                 if (sTest.Length > 16)
                 {
                     sTest = sTest.Substring(0, sTest.Length - 1);
-                    sTest += ")['>]?\\b))";
+                    sTest += ")['>]?\\b)";
                     Regex re2 = new Regex(sTest, RegexOptions.IgnoreCase);
                     MatchCollection mc2 = re2.Matches(InputText);
 
@@ -1268,17 +1268,17 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                     if (part == 0) sPattern = "(?=e "; else if (part == 2) sPattern = "(?=eses "; else if (part == 1) sPattern = "(?=es \"";
                     break;
                 case 12:
-                    if (part == 0) sPattern = "(?=\\t "; else
+                    if (part == 0) sPattern = "\\b"; else
                     {
                         switch (root)
                         {
                             case "":
-                                sPattern = "(?=e  ";
+                                sPattern = "\\b";
                                 break;
                             default:
-                                if (root == "ve") sPattern = "(?= co ";
-                                else if (root == "lined") sPattern = "(?==X";
-                                else sPattern = "(?=e  ";
+                                if (root == "ve") sPattern = "\\b";
+                                else if (root == "lined") sPattern = "\\b";
+                                else sPattern = "\\b";
                                 break;
                         }
                     }
@@ -1286,19 +1286,19 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 case 13:
                     if (part == 0)
                     {
-                        sPattern = "(?= g  ";
+                        sPattern = "\\b";
                     }
                     else
                     {
                         switch (root)
                         {
-                            case "ASAP": case "Computer": sPattern = "(?==X"; break;
-                            default: sPattern = "(?= g  "; break;
+                            case "ASAP": case "Computer": sPattern = "\\b"; break;
+                            default: sPattern = "\\b"; break;
                         }
                     }
                     break;
                 case 14:
-                    sPattern = "(?==X";
+                    sPattern = "\\b";
                     break;
             }
             return sPattern;

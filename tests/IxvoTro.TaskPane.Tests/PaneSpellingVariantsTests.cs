@@ -1,0 +1,50 @@
+using System;
+using System.Data.SqlServerCe;
+using System.Linq;
+using System.Windows.Forms;
+using TorvoTor.Logging;
+using TorvoTor.PerfectIt.Core.Preferences;
+using TorvoTor.PerfectIt.Styles;
+using Xunit;
+
+namespace IxvoTro.TaskPane.Tests
+{
+    // Spelling variations (9) run alone from the pane: the built-in British/American pairs found in both forms, and a
+    // preferred spelling on the style sheet found in its other form.
+    public class PaneSpellingVariantsTests : IDisposable
+    {
+        public PaneSpellingVariantsTests() => Dispose();
+
+        public void Dispose() => InWord.ForgetLicensing();
+
+        [Fact]
+        public void SpellingVariations_ListsBothFormsAndTheStyleSheetsPreference()
+        {
+            bool copied = false;
+            new UserPreferences().DoWeCopyDB(new MemoryLoggerService(), ref copied);
+            new Definitions(new MemoryLoggerService()).AddItem(9, "(Default)", "theatre", "theater", string.Empty, string.Empty, string.Empty);
+            try
+            {
+                InWord.Run("The colour of the flag and the organisation.\r\nThe color of the sky and the organization.\r\nThe analogue and the analog signal.\r\nThe theatre was full.\r\n",
+                    nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+                    {
+                        for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == 9;
+                        pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
+                        Application.DoEvents();
+                        string[,] found = pane.arrStringResults;
+                        Assert.Equal(new[] { "analog/analogue", "color/colour", "organization/organisation", "theatre/" },
+                            Enumerable.Range(0, found.GetLength(0)).Select(i => found[i, 0] + "/" + found[i, 1]).OrderBy(s => s));
+                        Assert.Equal(new[] { "analog" }, pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).Items.Cast<object>().Select(o => o.ToString().Trim()));
+                    });
+            }
+            finally
+            {
+                using (var connection = new SqlCeConnection("Data Source=" + Definitions.DatabaseFile))
+                {
+                    connection.Open();
+                    new SqlCeCommand("DELETE FROM [(Default)] WHERE CheckNumber = 9", connection).ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
