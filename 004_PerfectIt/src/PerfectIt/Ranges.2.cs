@@ -36,6 +36,13 @@ namespace IxvoTro
                 arrCountResults = new int[1, 5];
                 arrStringResults = new string[1, 4];
             }
+            else if (FunctionChooser == 54 && arrCountResults.GetUpperBound(1) < 4)
+            {
+                // Fix reads the kind of each comment's fix from column 3: the counts go in five columns, as above
+                int[,] arrCounts = new int[arrCountResults.GetUpperBound(0) + 1, 5];
+                for (int i = 0; i <= arrCountResults.GetUpperBound(0); i++) arrCounts[i, 0] = arrCountResults[i, 0];
+                arrCountResults = arrCounts;
+            }
 
             int iGroups = arrCountResults.GetUpperBound(0) + 1;
             int iColumns = arrCountResults.GetUpperBound(1) + 1;
@@ -94,6 +101,8 @@ namespace IxvoTro
                         if (!string.IsNullOrEmpty(arrStringResults[i, 0]) && oTest.arrParagraphStrings[p] == arrStringResults[i, 0])
                         {
                             arrMainMatches[i, 0] = docTesting.Range(oSections.arrParagraphRanges[p, 0], oSections.arrParagraphRanges[p, 1] - 1);
+                            // and its reverse place, whose fix the pane offers as the other form
+                            arrReverseRanges[i, 0] = arrMainMatches[i, 0].Duplicate;
                             iPara = p + 1;
                             break;
                         }

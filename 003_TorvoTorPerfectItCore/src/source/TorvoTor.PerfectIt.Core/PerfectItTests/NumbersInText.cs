@@ -50,7 +50,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         /// <summary>
         /// Finds numbers (0 to 100) written both as figures and as words, or against the style sheet's rule (spell out
         /// the numbers below a limit, figures from it on). arrString rows: [0] main form, [1] reverse form, [2] and [3]
-        /// the same for the search's groups, [5] the style
+        /// the same for the search's groups, [4] the way the main form goes ("<−−" figures to words, "−−>" words to figures), [5] the style
         /// sheet's comment; arrInt rows: [0] main count, [1] reverse count, [2] the number, [5] 1 where the rule says
         /// to spell the number out, 2 where it says to use figures (0: no rule). The main form is the more common one
         /// (the first found if as common; under the rule, the form against it). With MultipleFileWithDetails every number found is listed, in one form
@@ -149,6 +149,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 arrInt[i, 0] = (int)lstRows[i][2];
                 arrInt[i, 1] = (int)lstRows[i][3];
                 arrInt[i, 2] = (int)lstRows[i][4];
+                arrString[i, 4] = arrString[i, 0] == Convert.ToString(arrInt[i, 2]) ? "<−−" : "−−>";
                 arrInt[i, 5] = (int)lstRows[i][5];
                 if (arrInt[i, 5] > 0) arrString[i, 5] = strComment;
 
