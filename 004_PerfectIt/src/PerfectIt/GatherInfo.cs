@@ -274,8 +274,9 @@ namespace IxvoTro
                         arrTableNoAndHeading[i, 0] = TableNumber(rng);
                         Word.Cells oCells = rng.Cells;
                         if (oCells.Count > 0) arrTableNoAndHeading[i, 1] = oCells.Item(1).RowIndex;
-                        arrOutsideBorder[i] = rng.Borders.OutsideLineStyle == Word.WdLineStyle.wdLineStyleNone;
                     }
+                    // a cell is inside its table, with or without borders drawn; outside the tables, a paragraph without a border round it
+                    else arrOutsideBorder[i] = rng.Borders.OutsideLineStyle == Word.WdLineStyle.wdLineStyleNone;
                 }
             }
             catch (Exception e)
@@ -386,7 +387,7 @@ namespace IxvoTro
                             arrRowNumber[i] = oCells.Item(1).RowIndex;
                             arrColumnNumber[i] = oCells.Item(1).ColumnIndex;
                         }
-                        arrPlaceInTable[i] = TableNumber(rng);
+                        arrPlaceInTable[i] = 1;
                     }
 
                     if (!string.IsNullOrEmpty(strText.Trim()))

@@ -44,14 +44,17 @@ namespace IxvoTro
                 arrCountResults = arrCounts;
             }
 
+            // the table titles (50-52) come one row a paragraph: the rows they flagged are kept, as the pane does for the other tests of paragraphs
+            if (FunctionChooser >= 50 && FunctionChooser <= 52) new GatherInfo(logger, docTesting).FilterResults(FunctionChooser, ref arrStringResults, ref arrCountResults, gbLngWordVer);
+
             int iGroups = arrCountResults.GetUpperBound(0) + 1;
             int iColumns = arrCountResults.GetUpperBound(1) + 1;
 
             // the counts from the document text are kept; the places found in Word are counted again
             arrCountResultsClassic = (int[,])arrCountResults.Clone();
 
-            // the tests of paragraphs (headings, lists) and the wildcard rows keep their counts: their places are already known
-            bool blnParagraphs = FunctionChooser == 36 || (FunctionChooser >= 44 && FunctionChooser <= 47);
+            // the tests of paragraphs (headings, lists, tables) and the wildcard rows keep their counts: their places are already known
+            bool blnParagraphs = FunctionChooser == 36 || (FunctionChooser >= 44 && FunctionChooser <= 52);
             int iWidth = 1;
             for (int i = 0; i < iGroups; i++)
             {
@@ -98,7 +101,8 @@ namespace IxvoTro
                 {
                     for (int p = iPara; p < oTest.arrParagraphStrings.Length && p <= oSections.arrParagraphRanges.GetUpperBound(0); p++)
                     {
-                        if (!string.IsNullOrEmpty(arrStringResults[i, 0]) && oTest.arrParagraphStrings[p] == arrStringResults[i, 0])
+                        // the table titles (50-52) come without their paragraph marks
+                        if (!string.IsNullOrEmpty(arrStringResults[i, 0]) && oTest.arrParagraphStrings[p]?.TrimEnd('\r', '\a') == arrStringResults[i, 0].TrimEnd('\r', '\a'))
                         {
                             arrMainMatches[i, 0] = docTesting.Range(oSections.arrParagraphRanges[p, 0], oSections.arrParagraphRanges[p, 1] - 1);
                             // and its reverse place, whose fix the pane offers as the other form
