@@ -48,13 +48,16 @@ namespace IxvoTro.TaskPane.Tests
             Check("In the 1990s prices rose and in the 1980's they fell.\r\nThe sum of 1,000 was paid, then 10000 more and 2,500 later.\r\n", 14,
                 pane => Assert.Equal(new[] { "1980's" }, Places(pane)));
 
-        // 54: the comments check is handed the first words as they stand, "[" and all
+        // 54: the comments check is handed the first words as they stand, "[" and all; its counts have the columns Fix reads
         [Fact]
         public void Comments_FindsTheNoteInBrackets() =>
-            Check("Intro text of the report.\r\n[Author: please confirm] the value.\r\n", 54,
-                pane => Assert.Equal("[Author: please confirm] the value", Field<Test>(pane, "currentTest").arrResultsString[0, 0]));
+            Check("Intro text of the report.\r\n[Author: please confirm] the value.\r\n", 54, pane =>
+            {
+                Assert.Equal("[Author: please confirm] the value", Field<Test>(pane, "currentTest").arrResultsString[0, 0]);
+                Assert.Equal(new[] { "[Author: please confirm] the value" }, Places(pane));
+            });
 
-        // 48: the table checks take the paragraphs with a dummy at both ends and with their marks
+        // 48: the table checks take the paragraphs with a dummy at both ends and with their marks; each flagged cell is placed
         [Fact]
         public void TablePunctuation_FindsTheCellWithoutItsFullStop()
         {
@@ -71,6 +74,7 @@ namespace IxvoTro.TaskPane.Tests
                 {
                     string[,] found = Field<Test>(pane, "currentTest").arrResultsString;
                     Assert.Contains(Enumerable.Range(0, found.GetLength(0)), i => found[i, 0] == "They were soft and juicy\r\a" && found[i, 1] == ".");
+                    Assert.Equal(new[] { "They were ripe and sweet." }, Places(pane));
                 }, docx);
             }
             finally { File.Delete(docx); }

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
+using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+
+namespace IxvoTro.TaskPane.Tests
+{
+    // Checks of numbers, lists and tables run alone from the pane on a .docx: the places they flagged are listed, without the error dialog.
+    public class PaneTablePlacesTests : IDisposable
+    {
+        public PaneTablePlacesTests() => Dispose();
+
+        public void Dispose() => InWord.ForgetLicensing();
+
+        // one paragraph a line: "* " a bullet, "| a | b |" a row of a table drawn without borders
+        private static string Docx(string lines)
+        {
+            string docx = Path.Combine(Path.GetTempPath(), "PaneTablePlaces" + Guid.NewGuid().ToString("N") + ".docx");
+            Func<string, W.Paragraph> para = s => new W.Paragraph(new W.Run(new W.Text(s.StartsWith("* ") ? s.Substring(2) : s)));
+            var body = new W.Body();
+            foreach (string line in lines.Split('\n'))
+            {
+                if (line.StartsWith("|"))
+                {
+                    var table = body.LastChild as W.Table ?? body.AppendChild(new W.Table(new W.TableProperties(new W.TableBorders(
+                        new W.TopBorder { Val = W.BorderValues.None }, new W.BottomBorder { Val = W.BorderValues.None }))));
+                    table.AppendChild(new W.TableRow(line.Trim('|').Split('|').Select(c => new W.TableCell(para(c.Trim())))));
+                    continue;
+                }
+                W.Paragraph p = body.AppendChild(para(line));
+                if (line.StartsWith("* ")) p.PrependChild(new W.ParagraphProperties(new W.NumberingProperties(new W.NumberingLevelReference { Val = 0 }, new W.NumberingId { Val = 1 })));
+            }
+            using (var package = WordprocessingDocument.Create(docx, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                package.AddMainDocumentPart().Document = new W.Document(body);
+            return docx;
+        }
+
+        // 13: the row says which way its form goes (Fix's option texts); 44: a flagged paragraph is its row's reverse place too,
+        // so the fix has its other side; 49: a cell of a table without borders is looked at; 50: the titles of tables past
+        // the first are seen, and each flagged title is placed on its paragraph
+        [Theory]
+        [InlineData(13, "There were 5 cats and five dogs in the yard.\nLater 12 birds and twelve bees arrived.", "5")]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\nClosing paragraph here.", "Apples are red.")]
+        [InlineData(49, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
+            + "| Apples | They were ripe and sweet |\n| Pears | They Were Hard And Green |\n| Plums | They were soft and juicy |\nThe end of the document is here.", "They were ripe and sweet")]
+        [InlineData(50, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
+            + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\nExhibit 2: Costs\n| Item | Cost |\n| Seeds | 5 |\n"
+            + "| Water | 7 |\nThe end of the document is here and it has enough words to count.", "Table 1: Results")]
+        public void CheckRunAlone_ListsThePlacesItFlagged(int check, string lines, string place)
+        {
+            string docx = Docx(lines);
+            try
+            {
+                InWord.Run("A document.\r\n", nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+                {
+                    pane.docTesting = document.Application.Documents.Open(docx);
+                    for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == check;
+                    pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(check, pane.FunctionChooser);
+                    Assert.Equal(place, pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).Items.Cast<object>().First().ToString().Trim());
+                });
+            }
+            finally { File.Delete(docx); }
+        }
+    }
+}
