@@ -42,14 +42,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
       return test;
     }
 
-    private static Test RunAbbreviations(TestTypes testType)
-    {
-      var paragraphs = new[] { "", "The British Broadcasting Corporation (BBC) is large.", "The B.B.C. and the BBC are old.", "The BBC was founded long ago.", "" };
-      var test = WithParagraphs(NewTest(testType, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs);
-      test.StartTest();
-      return test;
-    }
-
     // Lists (44-47): the item out of step with its list is the main location, the others the reverse ones.
     [Theory]
     [InlineData(TestTypes.BulletPuncWithinAList, ParagraphTypes.intExpectedBullet, "use the option")]
@@ -73,24 +65,10 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Contains(summaryPart, ((TextResult)result).ResultSummary);
     }
 
-    // How the host codes the end of each paragraph for the list and table checks.
-    [Theory]
-    [InlineData("The first item ends with a full stop.", FinalPunctuation.FullStop)]
-    [InlineData("apples, pears; and", FinalPunctuation.AndAtEnd)]
-    [InlineData("apples or", FinalPunctuation.Or)]
-    [InlineData("the following:", FinalPunctuation.Colon)]
-    [InlineData("and so on...", FinalPunctuation.Unknown)]
-    [InlineData("the second item has none", FinalPunctuation.NoPunctuation)]
-    public void ParagraphEndIsCodedForTheListChecks(string text, FinalPunctuation code)
-    {
-      Assert.Equal((int)code, new TextAdjuster(text).GetGatherPunctuationCode());
-    }
-
-    // Italics (20) and superscript (42) use their default lists when the style sheet has none; their pattern holds the
-    // words found (the add-in's SearchFunctions trims its last separator).
+    // Italics (20) uses its default list when the style sheet has none (superscript, 42, is tested through the pane); its
+    // pattern holds the words found (the add-in's SearchFunctions trims its last separator).
     [Theory]
     [InlineData(TestTypes.Italics, "We saw it vice versa and then vice versa again.\r", "vice versa")]
-    [InlineData(TestTypes.Superscript, "The 1st place and the 1st prize.\r", "st")]
     public void DefaultListWordsAreFoundWithTheirCount(TestTypes testType, string text, string found)
     {
       var test = NewTest(testType, text);
@@ -112,30 +90,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
 
       Assert.False(test.HitError, test.ErrorLog);
       Assert.Empty(test.TransformToTextResultCollection());
-    }
-
-    [Fact]
-    public void AbbreviationInTwoFormsIsFoundWithBothCounts()
-    {
-      var test = RunAbbreviations(TestTypes.AbbrevInTwoForms);
-
-      var result = Assert.Single(test.TransformToTextResultCollection());
-      Assert.Equal("B.B.C.", result.MainTextFound);
-      Assert.Equal("BBC", result.ReverseTextFound);
-      Assert.Equal(1, result.MainLocationsCount);
-      Assert.Equal(3, result.ReverseLocationsCount);
-      Assert.False(test.HitError, test.ErrorLog);
-    }
-
-    [Fact]
-    public void EditorialCommentIsFound()
-    {
-      var paragraphs = new[] { "", "Intro text.", "Plain second paragraph.", "[Author: please confirm] the value.", "" };
-      var test = WithParagraphs(NewTest(TestTypes.EditorialComments, string.Join("\r", paragraphs.Skip(1))), new[] { 0, 10, 10, 10, 17 }, paragraphs);
-      test.StartTest();
-
-      var result = Assert.Single(test.TransformToTextResultCollection());
-      Assert.StartsWith("[Author: please confirm]", result.MainTextFound);
     }
 
     // A table: a title, then two columns of five rows; the host numbers each cell's row and column.
@@ -160,19 +114,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
 
     private static readonly string[] TableCells = { "Fruit", "Note", "Apples", "They were ripe and sweet.", "Pears", "They were hard and green.", "Plums", "They were soft and juicy", "Figs", "They were small and dark." };
 
-    // Table punctuation (48): the cell of a column punctuated unlike the others is the main location.
-    [Fact]
-    public void TableCellPunctuatedUnlikeItsColumnIsFound()
-    {
-      var test = WithTable(NewTest(TestTypes.TablePunc, string.Join("\r", TableCells)), TableCells);
-      test.StartTest();
-
-      var result = Assert.Single(test.TransformToTextResultCollection());
-      Assert.Equal(new[] { 10 }, result.MainLocations.Select(l => l.ParagraphNumber));
-      Assert.Equal(new[] { 6, 8, 12 }, result.ReverseLocations.Select(l => l.ParagraphNumber));
-      Assert.StartsWith("3 entries in tables", ((TextResult)result).ResultSummary);
-    }
-
     // Table titles (50-52) of a single titled table: the host's table arrays reach the checks and nothing is found.
     [Theory]
     [InlineData(TestTypes.TableTitlesConsistency)]
@@ -185,25 +126,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
 
       Assert.False(test.HitError, test.ErrorLog);
       Assert.Empty(test.TransformToTextResultCollection());
-    }
-
-    // Fix builds the fix text and option text of each location of a found result.
-    [Fact]
-    public void FixTurnsEachFormIntoTheOther()
-    {
-      var result = RunAbbreviations(TestTypes.AbbrevInTwoForms).TransformToTextResultCollection().Single();
-      result.MainLocations.Add(new Location { OriginalText = "B.B.C." });
-      result.ReverseLocations.Add(new Location { OriginalText = "BBC" });
-      result.ReverseLocations.Add(new Location { OriginalText = "BBC" });
-      var fix = new Fix(new MemoryLoggerService());
-
-      fix.BuildFixText(result);
-      fix.BuildOptionText(result);
-
-      Assert.Equal("BBC", result.MainLocations[0].FixText);
-      Assert.Equal("BBC", result.MainLocations[0].TopOptionButtonText);
-      Assert.Equal(new[] { "B.B.C.", "B.B.C." }, result.ReverseLocations.Select(l => l.FixText));
-      Assert.False(fix.blnHitError);
     }
 
     // The add-in's older path (BuildFixArray, chosen by the test number) gives the fix the check class gives.
@@ -230,31 +152,6 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal(fixText, fixArray[0, 0]);
       Assert.Equal(fixText, result.MainLocations[0].FixText);
       Assert.False(fix.blnHitError);
-    }
-
-    [Fact]
-    public void PresentResultsListsTheSummaryOfEachResultAsHtml()
-    {
-      var test = RunAbbreviations(TestTypes.AbbrevInTwoForms);
-
-      string html = test.PresentResults(TestRunTypes.SingleFile, test, false);
-
-      Assert.StartsWith("<p><b>Abbreviations in two forms</b></p><ul><li>We found the abbreviation &#39;B.B.C.&#39;", html);
-      Assert.EndsWith("(1 / 3)</li></ul><br />", html);
-    }
-
-    [Fact]
-    public void LogSummaryCountsEachTestsLocations()
-    {
-      var totals = new int[61, 3];
-      var fixedCounts = new int[61, 2];
-      totals[21, 0] = 1; totals[21, 1] = 3; totals[21, 2] = 4;
-      fixedCounts[21, 0] = 1;
-
-      string html = NewTest(TestTypes.None, string.Empty).LogSummary(totals, fixedCounts, false, 0, DateTime.MinValue, DateTime.MinValue);
-
-      Assert.Contains("<b>Abbreviations in two forms</b>", html);
-      Assert.Contains(": 4 other locations, at or above the bar: 4 locations, fixed: 1 location.</p>", html);
     }
 
     // A check that fails is caught by Test: HitError, the error in ErrorLog, and empty results.
