@@ -9,7 +9,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 {
     // The abbreviation checks as the add-in runs them: the document text (paragraphs ending in \r) and the host's
     // paragraph arrays go into Test.StartTest, which lists the abbreviations, finds their definitions
-    // (AcronymsSentenceMethod) and runs the check.
+    // (AcronymsSentenceMethod) and runs the check. 21, 25, 27, 31 and the table (58) are found through the pane.
     public class AbbreviationsTests
     {
         private static Test Run(TestTypes testType, string text, StyleResults style = null)
@@ -31,11 +31,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         }
 
         [Theory]
-        [InlineData(TestTypes.AbbrevInTwoForms, "The Food Standards Agency (FSA) met. The F.S.A. and the FSA agreed.\r", "F.S.A.", "FSA", 1)]
         [InlineData(TestTypes.AbbrevWithTwoDefinitions, "The World Health Organization (WHO) met. The WHO spoke.\rThe Wider Hockey Office (WHO) met. The WHO spoke again.\r", "Wider Hockey Office", "World Health Organization", 1)]
-        [InlineData(TestTypes.AbbrevUsedBeforeDefinition, "The WHO spoke.\rWHO (World Health Organization) met. The WHO left.\r", "WHO|WHO (World Health Organization)", "WHO", 2)]
-        [InlineData(TestTypes.AbbrevDefinedTwice, "The Food Standards Agency (FSA) met. The FSA agreed. Later the Food Standards Agency (FSA) met again.\r", "Food Standards Agency (FSA)", "FSA", 2)]
-        [InlineData(TestTypes.AbbrevNotUsed, "UNICEF – United Nations Children’s Fund – helps children.\r", "UNICEF – United Nations Children’s Fund", "United Nations Children’s Fund", 1)]
         [InlineData(TestTypes.AbbrevUsedOnlyOnce, "The British Broadcasting Corporation (BBC) is large. The BBC is old.\r", "BBC", "British Broadcasting Corporation", 1)]
         [InlineData(TestTypes.AbbrevWithoutDefinitions, "The WHO said so and the WHO agreed.\r", "WHO", null, 2)]
         public void EachCheckFindsItsAbbreviationInTheDocument(TestTypes testType, string text, string found, string other, int places)
@@ -47,10 +43,8 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(places, result.MainLocationsCount);
         }
 
-        // The table of abbreviations (58) pairs each abbreviation of the document once with the definition found in
-        // the text; with a style sheet that lists abbreviations, those not in the document are left out.
+        // The table of abbreviations (58) with a style sheet that lists abbreviations: those not in the document are left out.
         [Theory]
-        [InlineData(false)]
         [InlineData(true)]
         public void TableOfAbbreviationsPairsEachWithItsDefinition(bool withStyleSheet)
         {
@@ -100,42 +94,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         public void NoDefinitionMeansNoResult(TestTypes testType)
         {
             Assert.Empty(Run(testType, "The WHO met.\r(WHO) spoke and the WHO left.\r").TransformToTextResultCollection());
-        }
-
-        // Spelled-out uses after the definition are places of the check "defined and not used" (31).
-        [Fact]
-        public void DefinedAndNotUsedAfterwardsIsFoundWithItsSpelledOutUses()
-        {
-            var matches = new string[3, 18];
-            matches[0, 1] = "WHO";
-            matches[0, 2] = "World Health Organization";
-            matches[0, 4] = "World Health Organisation";
-            matches[1, 1] = "FSA";
-            matches[1, 2] = "Food Standards Agency";
-            matches[2, 1] = "BoE";
-            matches[2, 2] = "Bank of England";
-            var abbreviations = new AbbreviationsBase(TestTypes.AbbrevNotUsed)
-            {
-                InputText = "The WHO said so. The World Health Organization (WHO) met. Later the World Health Organisation (WHO) met again.\r" +
-                            "The Food Standards Agency (FSA) spoke. The FSA agreed.\r" +
-                            "The Bank of England (BoE) and the Bank of England said.",
-                arrAcronymMatches = matches
-            };
-            string[,] strings = null;
-            int[,] counts = null;
-
-            string pattern = abbreviations.AcronymSentenceReturnMatches(null, ref strings, ref counts, 31, false);
-
-            Assert.Equal(2, strings.GetLength(0));                          // WHO is only used before its definition
-            Assert.Equal("Bank of England (BoE)|Bank of England", strings[1, 0]);
-            Assert.Equal("BoE", strings[1, 2]);
-            Assert.Equal("Bank of England", strings[1, 3]);
-            Assert.Equal(2, counts[1, 0]);
-            Assert.Equal(0, counts[1, 1]);
-            Assert.Contains(@"Bank\ of\ England\ \(BoE\)", pattern);
-            Assert.Equal(6, abbreviations.sentences.Length);               // 3 definitions and 3 uses, in text order
-            Assert.True(abbreviations.sentences[0].Abbreviation);
-            Assert.True(abbreviations.sentences[1].Definition);
         }
     }
 }
