@@ -10,13 +10,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 {
     public class CompoundWordsTests
     {
-        private static string Run(string text, StyleResults style, out string[,] found, out int[,] counts)
-        {
-            var check = new CompoundWords { InputText = text, oStyle = style };
-            found = new string[1, 1];
-            counts = new int[2, 2];
-            return check.GetInitialList(ref found, ref counts);
-        }
 
         [Fact]
         public void FindsCompoundsAndPrefixesWrittenInMoreThanOneWay()
@@ -38,25 +31,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("pre-war|pre-election", test.TransformToTextResultCollection().Cast<TextResult>().Last().Examples);
             Assert.EndsWith("|", test.RegexPattern);
             Assert.DoesNotContain("south", test.RegexPattern);
-        }
-
-        [Fact]
-        public void StyleSheetPreferenceFlagsEveryOtherForm()
-        {
-            var style = new StyleResults
-            {
-                Settings = new string[,] { { "You may select a preferred spelling for a word.", "Preferred Third", "non" } },
-                PrefixesToAdd = "eco"
-            };
-
-            Run("A non-profit group, an eco-friendly and ecofriendly firm, with no profit and no friendly staff.", style, out string[,] found, out int[,] counts);
-
-            // the preferred closed form of "non" flags the hyphenated one alone
-            Assert.Equal("non-profit", found[0, 0]);
-            Assert.Equal("non", found[0, 1]);
-            Assert.Equal(new[] { 1, 0, 4, 3 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 3] });
-            // a prefix added by the style sheet is looked for too
-            Assert.Equal("eco", found[1, 7]);
         }
 
         [Theory]

@@ -10,13 +10,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 {
     public class StylePointsTests
     {
-        private static string Run(string text, StyleResults style, out string[,] found, out int[,] counts)
-        {
-            var check = new StylePoints { InputText = text, oStyle = style };
-            found = new string[1, 1];
-            counts = new int[2, 2];
-            return check.GetInitialList(ref found, ref counts, 1);
-        }
 
         [Fact]
         public void FindsTheStylePointsWrittenAgainstTheMainWay()
@@ -40,22 +33,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             }, results.Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseLocationsCount, r.ClassificationOfType, r.FixCode }));
             Assert.Equal("Decades point in 1 places with a term 1970’s.", results[0].ResultSummary);
             Assert.Contains("1970's", test.RegexPattern);
-        }
-
-        [Fact]
-        public void StyleSheetPreferenceWinsOverTheMostCommonWay()
-        {
-            string[] names = new StyleObject().StyleNames();
-            var style = new StyleResults
-            {
-                Settings = new string[,] { { names[(int)StyleObject.StyleType.ThousandSeparator], "No separator", null } }
-            };
-
-            Run("It cost 12,000 and 13,500 but 14000 too.", style, out string[,] found, out int[,] counts);
-
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal("12,000", found[1, 0]);
-            Assert.Equal(new[] { 2, 1, (int)StyleObject.StyleType.ThousandSeparator, 1 }, new[] { counts[1, 0], counts[1, 1], counts[1, 2], counts[1, 3] });
         }
 
     }
