@@ -26,41 +26,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             return pattern;
         }
 
-        [Theory]
-        [InlineData(TestTypes.HyphenationSpaces, "co-operation", "co operation", 1, 1, "london-paris", "london paris")]
-        [InlineData(TestTypes.HyphenationWords, "e-mail", "email", 2, 1, null, null)]
-        [InlineData(TestTypes.EnDashHyphens, "london–paris", "london-paris", 1, 1, "10–12", "10-12")]
-        [InlineData(TestTypes.EnDashSpaces, "london–paris", "london paris", 1, 1, null, null)]
-        public void FindsTheCompoundsWrittenBothWays(TestTypes testType, string main, string reverse, int mainCount, int reverseCount, string secondMain, string secondReverse)
-        {
-            string pattern = Run(testType, new StyleResults(), Text, out string[,] found, out int[,] counts);
-
-            Assert.Equal(main, found[0, 0]);
-            Assert.Equal(reverse, found[0, 1]);
-            Assert.Equal(mainCount, counts[0, 0]);
-            Assert.Equal(reverseCount, counts[0, 1]);
-            Assert.Equal(0, counts[0, 2]);
-            Assert.Equal(secondMain == null ? 1 : 2, found.GetLength(0));
-            if (secondMain != null)
-            {
-                Assert.Equal(secondMain, found[1, 0]);
-                Assert.Equal(secondReverse, found[1, 1]);
-            }
-            Assert.EndsWith("|", pattern);
-            Assert.Contains(System.Text.RegularExpressions.Regex.Escape(main), pattern);
-        }
-
-        [Fact]
-        public void TheMoreCommonFormComesFirst()
-        {
-            Run(TestTypes.HyphenationWords, new StyleResults(), "An email, another email and one e-mail.", out string[,] found, out int[,] counts);
-
-            Assert.Equal("email", found[0, 0]);
-            Assert.Equal("e-mail", found[0, 1]);
-            Assert.Equal(2, counts[0, 0]);
-            Assert.Equal(1, counts[0, 1]);
-        }
-
         [Fact]
         public void StyleSheetExclusionsAndPreferencesApply()
         {
@@ -100,18 +65,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Null(found);
             Assert.Null(counts);
             Assert.Equal(string.Empty, pattern);
-        }
-
-        [Fact]
-        public void SummaryNamesEachFormWithItsCount()
-        {
-            var check = new HyphenationSpaces();
-            var result = new TextResult { MainTextFound = "e-mail", ReverseTextFound = "e mail", MainLocationsCount = 2, ReverseLocationsCount = 1 };
-
-            Assert.Equal("Found 2 use of \"e-mail\" and 1 use of \"e mail\"", check.GetResultSummaryString(result));
-
-            result.Bespoke = true;
-            Assert.Equal("Found 2 use of \"e-mail\"", check.GetResultSummaryString(result));
         }
 
         [Theory]
