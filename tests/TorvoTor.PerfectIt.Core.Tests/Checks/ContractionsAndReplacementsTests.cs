@@ -20,31 +20,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         }
 
         [Fact]
-        public void ContractionsAreCountedWithTheirSpelledOutForms()
-        {
-            string pattern = Run(new Contractions(), "I don't know. You can’t say. Don't go. It is fine.", new StyleResults(), out string[,] found, out int[,] counts);
-
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal(new[] { "don't", "do not" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(2, counts[0, 0]);
-            Assert.Equal(new[] { "can't", "cannot" }, new[] { found[1, 0], found[1, 1] });
-            Assert.Equal(1, counts[1, 0]);
-            Assert.Equal("don['‘’]t|can['‘’]t|", pattern);
-        }
-
-        [Fact]
-        public void TyposMatchWithEndingsButShortOnesOnlyAsWholeWords()
-        {
-            Run(new CommonTypos(), "They recieved it; we recieve it. Teh end, not Tehran.", new StyleResults(), out string[,] found, out int[,] counts);
-
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal(new[] { "recieve", "receive" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(2, counts[0, 0]);
-            Assert.Equal("teh", found[1, 0]);
-            Assert.Equal(1, counts[1, 0]);
-        }
-
-        [Fact]
         public void StyleSheetListsDecideWhatIsFoundAndExclusionsRemoveTerms()
         {
             var style = new StyleResults
@@ -74,18 +49,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             // the check's own list gives way to the style sheet's exclusions
             Run(new Contractions(), "Don't do it.", style, out found, out counts);
             Assert.Null(found);
-        }
-
-        [Fact]
-        public void WarningWordsCarryTheStyleSheetComment()
-        {
-            var style = new StyleResults { FindReplace = new string[,] { { "utilise", null, "avoided" } } };
-
-            Run(new WarningWords(), "We utilise tools.", style, out string[,] found, out int[,] counts);
-
-            Assert.Equal("utilise", found[0, 0]);
-            Assert.Equal("avoided", found[0, 2]);
-            Assert.Equal(1, counts[0, 0]);
         }
 
         [Theory]

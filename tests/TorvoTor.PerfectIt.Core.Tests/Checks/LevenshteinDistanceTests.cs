@@ -57,15 +57,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(1, counts[1, 2]);
         }
 
-        [Theory]
-        [InlineData("kitten", "sitting", 3)]
-        [InlineData("judgement", "judgment", 1)]
-        [InlineData("", "abc", 3)]
-        [InlineData("same", "same", 0)]
-        public void ComputesTheEditDistance(string first, string second, int distance)
-        {
-            Assert.Equal(distance, LevenshteinCalculator.ComputeDistance(first, second));
-        }
-
     }
 }

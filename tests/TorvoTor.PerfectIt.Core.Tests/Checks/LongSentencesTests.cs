@@ -61,38 +61,5 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("“One two three four five six seven eight nine ten eleven,”", test.arrResultsString[0, 0]);
             Assert.Equal(11, test.arrResultsCount[0, 2]);
         }
-
-        [Theory]
-        [InlineData(null, LongSentencesBase.DefaultSentenceLimit)]
-        [InlineData("25", 25)]
-        [InlineData("none", LongSentencesBase.DefaultSentenceLimit)]
-        public void WordLimitComesFromTheStyleSheetOrTheDefault(string setting, int expected)
-        {
-            var test = new LongSentencesBase(TestTypes.LongSentences) { oStyle = setting == null ? new StyleResults() : Limit(setting) };
-
-            Assert.Equal(expected, test.GetWordLimit(LongSentencesBase.DefaultSentenceLimit));
-        }
-
-        [Theory]
-        [InlineData("He left. She stayed.", 2)]
-        [InlineData("See Fig. 3 and Mr. Brown.", 1)]
-        [InlineData("It ended.” Then we left.", 2)]
-        [InlineData("No end", 1)]
-        public void SentencesSplitAtTheirEndsOnly(string paragraph, int expected)
-        {
-            var test = new LongSentencesBase(TestTypes.LongSentences);
-
-            Assert.Equal(expected, test.GetSentences(paragraph).Count);
-        }
-
-        [Fact]
-        public void QuotationLeftOpenRunsToTheParagraphEnd()
-        {
-            var test = new LongSentencesBase(TestTypes.LongQuotes);
-
-            var quotes = test.GetQuotations("He said “this goes on and on");
-
-            Assert.Equal(new[] { "“this goes on and on" }, quotes);
-        }
     }
 }

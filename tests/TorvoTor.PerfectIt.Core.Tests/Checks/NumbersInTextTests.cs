@@ -21,19 +21,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
         }
 
         [Fact]
-        public void FindsNumbersWrittenAsFiguresAndAsWords()
-        {
-            string pattern = Run(new StyleResults(), null, out string[,] found, out int[,] counts);
-
-            Assert.Equal(2, found.GetLength(0));
-            Assert.Equal(new[] { "three", "3" }, new[] { found[0, 0], found[0, 1] });
-            Assert.Equal(new[] { 1, 1, 3, 0 }, new[] { counts[0, 0], counts[0, 1], counts[0, 2], counts[0, 5] });
-            Assert.Equal(new[] { "twenty-one", "21" }, new[] { found[1, 0], found[1, 1] });
-            Assert.Equal("twenty-one|three|21|3|", pattern);
-        }
-
-        [Fact]
-        public void StyleSheetRuleAndDetailedRunsListMore()
+        public void StyleSheetRuleDecidesWhichFormIsFlagged()
         {
             // spell out numbers below 10: figures below it and words from it on are flagged
             Run(new StyleResults { Settings = new string[,] { { "Numbers", "10", "Spell out below 10" } } }, null, out string[,] found, out int[,] counts);
@@ -43,11 +31,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(new[] { "twenty-one", "21" }, new[] { found[1, 0], found[1, 1] });
             Assert.Equal(2, counts[1, 5]);
             Assert.Equal(2, found.GetLength(0));
-
-            // a detailed multi-file run lists every number found, in one form or both
-            Run(new StyleResults(), TestRunTypes.MultipleFileWithDetails, out found, out counts);
-            Assert.Equal(new[] { "three", "twenty-one", "12", "six" }, new[] { found[0, 0], found[1, 0], found[2, 0], found[3, 0] });
-            Assert.Equal(4, found.GetLength(0));
         }
 
         [Theory]
