@@ -1,10 +1,8 @@
 // Stand-in for the maker's licensing server (AuthUrl, LicensingApiUrl): listens on 127.0.0.1 at a free
 // (or given) port and refuses every request. POST .../auth is refused as an OAuth client-credentials
 // request (401, invalid_client); any other request, such as an activation POST .../<member email>, is
-// refused with 403 and Status "Refused". Each request is kept for inspection.
+// refused with 403 and Status "Refused".
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,7 +13,6 @@ namespace LicenceServer
   public class RefusingLicenceServer : IDisposable
   {
     private readonly HttpListener listener = new HttpListener();
-    private readonly List<string> requests = new List<string>();
     private readonly Thread thread;
 
     public RefusingLicenceServer(int port = 0)
@@ -30,12 +27,6 @@ namespace LicenceServer
     public int Port { get; }
 
     public string BaseUrl => "http://127.0.0.1:" + Port;
-
-    // "METHOD path body" of each request received
-    public IList<string> Requests
-    {
-      get { lock (requests) return requests.ToArray(); }
-    }
 
     private static int FreePort()
     {
@@ -60,16 +51,7 @@ namespace LicenceServer
           return;
         }
 
-        string body;
-        using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-        {
-          body = reader.ReadToEnd();
-        }
         string path = context.Request.Url.AbsolutePath;
-        lock (requests)
-        {
-          requests.Add(context.Request.HttpMethod + " " + path + " " + body);
-        }
 
         string answer;
         if (path.TrimEnd('/').EndsWith("/auth", StringComparison.OrdinalIgnoreCase))

@@ -417,7 +417,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public void Accept() => Settle(mark.Type != WdRevisionType.wdRevisionDelete);
-        public void Reject() => Settle(mark.Type == WdRevisionType.wdRevisionDelete || mark.Type == WdRevisionType.wdRevisionProperty || mark.Type == WdRevisionType.wdRevisionStyle);
 
         /// <summary>Keeps the text (dropping the mark) or removes it.</summary>
         private void Settle(bool keep)

@@ -82,22 +82,10 @@ namespace Microsoft.Office.Interop.Word
         wdListOutlineNumbering = 4, wdListMixedNumbering = 5, wdListPictureBullet = 6
     }
 
-    public enum WdInformation
-    {
-        wdActiveEndAdjustedPageNumber = 1, wdActiveEndSectionNumber = 2, wdActiveEndPageNumber = 3,
-        wdNumberOfPagesInDocument = 4, wdFirstCharacterLineNumber = 10, wdWithInTable = 12,
-        wdStartOfRangeRowNumber = 13, wdEndOfRangeRowNumber = 14, wdStartOfRangeColumnNumber = 16,
-        wdEndOfRangeColumnNumber = 17
-    }
-
     public enum WdBuiltinStyle { wdStyleNormal = -1, wdStyleHeading1 = -2, wdStyleHeading2 = -3, wdStyleHeading3 = -4 }
-
-    public enum WdOpenFormat { wdOpenFormatAuto = 0, wdOpenFormatDocument = 1, wdOpenFormatText = 4, wdOpenFormatXML = 12 }
 
     public enum WdSaveFormat
     {
         wdFormatDocument = 0, wdFormatText = 2, wdFormatXMLDocument = 12, wdFormatDocumentDefault = 16
     }
-
-    public enum WdWindowState { wdWindowStateNormal = 0, wdWindowStateMaximize = 1, wdWindowStateMinimize = 2 }
 }

@@ -353,20 +353,6 @@ namespace Microsoft.Office.Interop.Word
             doc.Selection.SetSpanFrom(this);
         }
 
-        public object Information(WdInformation Type)
-        {
-            var cells = Document.CellsIn(story, start, Math.Max(start + 1, end)).ToList();
-            switch (Type)
-            {
-                case WdInformation.wdWithInTable: return cells.Count > 0;
-                case WdInformation.wdStartOfRangeRowNumber: return cells.Count > 0 ? cells[0].RowIndex : -1;
-                case WdInformation.wdEndOfRangeRowNumber: return cells.Count > 0 ? cells[cells.Count - 1].RowIndex : -1;
-                case WdInformation.wdStartOfRangeColumnNumber: return cells.Count > 0 ? cells[0].ColumnIndex : -1;
-                case WdInformation.wdEndOfRangeColumnNumber: return cells.Count > 0 ? cells[cells.Count - 1].ColumnIndex : -1;
-                default: throw new ArgumentException("The stand-in answers only where the range lies in a table.", nameof(Type));
-            }
-        }
-
         /// <summary>Whether this range lies inside Range (same story).</summary>
         public bool InRange(Range Range) => Range.story == story && start >= Range.start && end <= Range.end;
 

@@ -170,8 +170,6 @@ namespace Microsoft.Office.Interop.Word
 
         // ---- units (characters, words, sentences, paragraphs) over the text, the way Word cuts them ----
 
-        internal static bool IsParagraphEnd(char c) => c == '\r';
-
         internal int ParagraphStart(int position)
         {
             int i = Math.Min(position, Text.Length);

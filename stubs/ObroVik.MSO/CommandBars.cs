@@ -119,7 +119,5 @@ namespace ObroVik.MSO
             if (container != null)
                 container.Add(this);
         }
-
-        public string ShortcutText { get; set; }
     }
 }

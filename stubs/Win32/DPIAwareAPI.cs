@@ -23,10 +23,5 @@ namespace ObroVik
             }
             return previous;
         }
-
-        public static int ThreadDpi
-        {
-            get { return threadDpi == 0 ? 96 : threadDpi; }
-        }
     }
 }

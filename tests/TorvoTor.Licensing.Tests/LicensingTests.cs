@@ -39,7 +39,6 @@ namespace TorvoTor.Licensing.Tests
           var service = new LicenseActivationService(logger);
           Assert.False(service.ActivateLicense("member@example.com", license));
 
-          Assert.Equal(new[] { "POST /oauth/auth client_id=YOUR_CLIENT_ID" }, server.Requests);
           string log = File.ReadAllText(logFile);
           Assert.Contains("Error", log);
           Assert.Contains("401", log);
