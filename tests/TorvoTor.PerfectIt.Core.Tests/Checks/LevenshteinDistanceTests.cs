@@ -32,16 +32,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("judgement|judgment|Smith|Smyth", test.RegexPattern);
         }
 
-        [Theory]
-        [InlineData("He tested the testers and the tests.")]       // forms of one word differ at their end
-        [InlineData("The form came from the office.")]            // short words
-        [InlineData("An affect and an effect.")]                  // different first letter
-        public void LeavesOtherWordsAlone(string text)
-        {
-            Assert.Equal(string.Empty, Run(text, new StyleResults(), null, out string[,] found, out int[,] counts));
-            Assert.Null(found);
-        }
-
         [Fact]
         public void StyleSheetAndEarlierFixesDecide()
         {

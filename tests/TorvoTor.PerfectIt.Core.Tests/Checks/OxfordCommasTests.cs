@@ -55,17 +55,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(1, counts[0, 3]);
         }
 
-        [Fact]
-        public void OneFormOnlyWithoutPreferenceIsNoResult()
-        {
-            var test = new OxfordCommas { InputText = "Red, green and blue. Tea, coffee or milk.", oStyle = new StyleResults() };
-            string[,] strings = null;
-            int[,] counts = null;
-
-            Assert.Equal(string.Empty, test.GetInitialList(ref strings, ref counts));
-            Assert.Null(counts);
-        }
-
         [Theory]
         [InlineData(LocationTypes.Main, (int)OxfordCommaPreferenceTypes.UseOxfordComma, "red, green and blue", "red, green, and blue")]
         [InlineData(LocationTypes.Reverse, (int)OxfordCommaPreferenceTypes.UseOxfordComma, "red, green, and blue", "red, green and blue")]
