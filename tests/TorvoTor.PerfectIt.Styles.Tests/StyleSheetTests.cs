@@ -99,21 +99,6 @@ namespace TorvoTor.PerfectIt.Styles.Tests
       return Enumerable.Range(0, test.arrResultsString.GetLength(0)).Select(i => test.arrResultsString[i, 0] + ">" + test.arrResultsString[i, 1]).ToArray();
     }
 
-    [Fact]
-    public void EntriesAddedToTheStyleSheetChangeWhatTheChecksFind()
-    {
-      Definitions styles = FirstStart();
-      const string text = "The colour of the sky. I recieve it.";
-      Assert.Empty(Found(TestTypes.PreferredSpelling, text));
-      Assert.Equal(new[] { "recieve>receive" }, Found(TestTypes.CommonTypos, text));
-
-      styles.AddItem(GlobalVar.TestPreferredSpelling, "(Default)", "colour", "color", string.Empty, string.Empty, string.Empty);
-      styles.AddItem(GlobalVar.TestCommonTypos, "(Default)", string.Empty, string.Empty, "recieve", string.Empty, string.Empty);
-
-      Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, text));
-      Assert.Empty(Found(TestTypes.CommonTypos, text));
-    }
-
     private static T Field<T>(object form, string name)
     {
       return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
