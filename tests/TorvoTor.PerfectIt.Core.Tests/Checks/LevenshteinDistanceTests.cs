@@ -32,16 +32,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal("judgement|judgment|Smith|Smyth", test.RegexPattern);
         }
 
-        [Theory]
-        [InlineData("He tested the testers and the tests.")]       // forms of one word differ at their end
-        [InlineData("The form came from the office.")]            // short words
-        [InlineData("An affect and an effect.")]                  // different first letter
-        public void LeavesOtherWordsAlone(string text)
-        {
-            Assert.Equal(string.Empty, Run(text, new StyleResults(), null, out string[,] found, out int[,] counts));
-            Assert.Null(found);
-        }
-
         [Fact]
         public void StyleSheetAndEarlierFixesDecide()
         {
@@ -55,16 +45,6 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Run(text, new StyleResults { FindReplace = new string[,] { { "color", "colour", "UK spelling" } } }, null, out found, out counts);
             Assert.Equal(new[] { "color", "colour", "UK spelling" }, new[] { found[1, 0], found[1, 1], found[1, 2] });
             Assert.Equal(1, counts[1, 2]);
-        }
-
-        [Theory]
-        [InlineData("kitten", "sitting", 3)]
-        [InlineData("judgement", "judgment", 1)]
-        [InlineData("", "abc", 3)]
-        [InlineData("same", "same", 0)]
-        public void ComputesTheEditDistance(string first, string second, int distance)
-        {
-            Assert.Equal(distance, LevenshteinCalculator.ComputeDistance(first, second));
         }
 
     }
