@@ -28,6 +28,21 @@ namespace IxvoTro.TaskPane.Tests
             File.Delete(LicenseFile);
         }
 
+        // the trial's nag screen answered as a user who goes on with the trial
+        public static void ContinueTrial(Form nag) => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick();
+
+        // check n alone, from the pane's start button
+        public static void StartCheck(PerfectItTaskPane pane, int check)
+        {
+            for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == check;
+            pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
+            Application.DoEvents();
+        }
+
+        // the places the pane lists
+        public static string[] Places(PerfectItTaskPane pane) =>
+            pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).Items.Cast<object>().Select(o => o.ToString().Trim()).ToArray();
+
         public static void Run(string text, Action<Form> answerNag, Action<Word.Document, PerfectItTaskPane> test)
         {
             Exception failure = null;

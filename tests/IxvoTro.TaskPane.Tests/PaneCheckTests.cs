@@ -21,14 +21,11 @@ namespace IxvoTro.TaskPane.Tests
         public void StartButton_RunsTheCheckOverTheDocument_ListsThePlaces_AndFixChangesTheText()
         {
             InWord.Run("Health report\r\nThe World Health Organization met in Geneva.\r\nThe organization agreed on the plan of the Organisation staff.\r\n",
-                nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(),
+                InWord.ContinueTrial,
                 (document, pane) =>
                 {
                     // only the check of words spelt two ways (confused spellings, test 6)
-                    for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == 6;
-
-                    pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                    Application.DoEvents();
+                    InWord.StartCheck(pane, 6);
 
                     ListBox places = Find<ListBox>(pane, "FourthListBox");
                     Assert.Equal(new[] { "Organization", "organization" }, places.Items.Cast<object>().Select(o => o.ToString().Trim()));

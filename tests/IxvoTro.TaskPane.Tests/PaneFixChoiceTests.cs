@@ -19,12 +19,10 @@ namespace IxvoTro.TaskPane.Tests
         public void Hyphenation_TheBoxShowsBothForms_AndTheFixKeepsTheFormChosen()
         {
             InWord.Run("The well-known author wrote it.\r\nAnother well known author read it.\r\n",
-                nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(),
+                InWord.ContinueTrial,
                 (document, pane) =>
                 {
-                    for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == 1;
-                    pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                    Application.DoEvents();
+                    InWord.StartCheck(pane, 1);
 
                     Assert.StartsWith("well known", Find<Label>(pane, "lblIssue").Text);
                     Assert.StartsWith("well-known", Find<Label>(pane, "lblSuggestion").Text);

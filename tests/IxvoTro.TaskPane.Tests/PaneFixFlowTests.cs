@@ -22,11 +22,9 @@ namespace IxvoTro.TaskPane.Tests
         public void Dispose() => InWord.ForgetLicensing();
 
         private static void Check(string text, int n, Action<Word.Document, PerfectItTaskPane> test) =>
-            InWord.Run(text, nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+            InWord.Run(text, InWord.ContinueTrial, (document, pane) =>
             {
-                for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == n;
-                pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                Application.DoEvents();
+                InWord.StartCheck(pane, n);
                 test(document, pane);
             });
 

@@ -31,7 +31,7 @@ namespace IxvoTro.TaskPane.Tests
         public void InTheTrial_TheBatchButtonsAreHidden()
         {
             InWord.Run("The document open when the batch starts.\r\n",
-                nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(),
+                InWord.ContinueTrial,
                 (document, pane) => Assert.False(pane.Controls.Find("btnShowUnhandled", true).OfType<Button>().Single().Visible));
         }
     }

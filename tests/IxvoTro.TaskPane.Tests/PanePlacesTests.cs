@@ -20,15 +20,12 @@ namespace IxvoTro.TaskPane.Tests
         private static string[] Run(int check, string text, Action<Word.Document> format = null)
         {
             string[] places = null;
-            InWord.Run(text, nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(),
+            InWord.Run(text, InWord.ContinueTrial,
                 (document, pane) =>
                 {
                     format?.Invoke(document);
-                    for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == check;
-                    pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                    Application.DoEvents();
-                    places = pane.FunctionChooser != check ? new string[0] : pane.Controls.Find("FourthListBox", true).OfType<ListBox>()
-                        .First(c => c.Visible).Items.Cast<object>().Select(o => o.ToString().Trim()).ToArray();
+                    InWord.StartCheck(pane, check);
+                    places = pane.FunctionChooser != check ? new string[0] : InWord.Places(pane);
                 });
             return places;
         }

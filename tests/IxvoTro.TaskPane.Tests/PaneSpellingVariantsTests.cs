@@ -26,15 +26,13 @@ namespace IxvoTro.TaskPane.Tests
             try
             {
                 InWord.Run("The colour of the flag and the organisation.\r\nThe color of the sky and the organization.\r\nThe analogue and the analog signal.\r\nThe theatre was full.\r\n",
-                    nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+                    InWord.ContinueTrial, (document, pane) =>
                     {
-                        for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == 9;
-                        pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                        Application.DoEvents();
+                        InWord.StartCheck(pane, 9);
                         string[,] found = pane.arrStringResults;
                         Assert.Equal(new[] { "analog/analogue", "color/colour", "organization/organisation", "theatre/" },
                             Enumerable.Range(0, found.GetLength(0)).Select(i => found[i, 0] + "/" + found[i, 1]).OrderBy(s => s));
-                        Assert.Equal(new[] { "analog" }, pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).Items.Cast<object>().Select(o => o.ToString().Trim()));
+                        Assert.Equal(new[] { "analog" }, InWord.Places(pane));
                     });
             }
             finally

@@ -16,8 +16,6 @@ namespace IxvoTro.TaskPane.Tests
 
         public void Dispose() => InWord.ForgetLicensing();
 
-        private static void Continue(Form nag) => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick();
-
         private static T Find<T>(Control pane, string name) where T : Control =>
             pane.Controls.Find(name, true).OfType<T>().First(c => c.Visible);
 
@@ -49,7 +47,7 @@ namespace IxvoTro.TaskPane.Tests
         [Fact]
         public void SummaryFirstInANewPane_ShowsItsReport()
         {
-            InWord.Run(Text, Continue, (document, pane) =>
+            InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
             {
                 Choose(pane, 6);
                 Assert.Contains("Confused words", Summary(pane).Html);
@@ -60,7 +58,7 @@ namespace IxvoTro.TaskPane.Tests
         [Fact]
         public void SummaryDuringARun_ThenNext_GoesOn()
         {
-            InWord.Run(Text, Continue, (document, pane) =>
+            InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
             {
                 Choose(pane, 2, 6);
                 Click(pane, "btnStart");
@@ -75,7 +73,7 @@ namespace IxvoTro.TaskPane.Tests
         [Fact]
         public void EndScreenTasks_RunWhatTheirCaptionsSay()
         {
-            InWord.Run(Text, Continue, (document, pane) =>
+            InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
             {
                 Choose(pane, 2);
                 Click(pane, "btnStart");

@@ -40,7 +40,8 @@ namespace IxvoTro.TaskPane.Tests
 
         // 13: the row says which way its form goes (Fix's option texts); 44: a flagged paragraph is its row's reverse place too,
         // so the fix has its other side; 49: a cell of a table without borders is looked at; 50: the titles of tables past
-        // the first are seen, and each flagged title is placed on its paragraph
+        // the first are seen, and each flagged title is placed on its paragraph; 48: the table checks take the paragraphs with a
+        // dummy at both ends and with their marks, and each flagged cell is placed
         [Theory]
         [InlineData(13, "There were 5 cats and five dogs in the yard.\nLater 12 birds and twelve bees arrived.", "5")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\nClosing paragraph here.", "Apples are red.")]
@@ -49,19 +50,20 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(50, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
             + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\nExhibit 2: Costs\n| Item | Cost |\n| Seeds | 5 |\n"
             + "| Water | 7 |\nThe end of the document is here and it has enough words to count.", "Table 1: Results")]
+        [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
+            + "| Apples | They were ripe and sweet. |\n| Pears | They were hard and green. |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark. |\n"
+            + "The end of the document is here and it has enough words to count.", "They were ripe and sweet.")]
         public void CheckRunAlone_ListsThePlacesItFlagged(int check, string lines, string place)
         {
             string docx = Docx(lines);
             try
             {
-                InWord.Run("A document.\r\n", nag => nag.Controls.Find("btnContinue", true).OfType<Button>().First().PerformClick(), (document, pane) =>
+                InWord.Run("A document.\r\n", InWord.ContinueTrial, (document, pane) =>
                 {
                     pane.docTesting = document.Application.Documents.Open(docx);
-                    for (int i = 0; i < pane.arrTestsSelected.Length; i++) pane.arrTestsSelected[i] = i == check;
-                    pane.Controls.Find("btnStart", true).OfType<Button>().First().PerformClick();
-                    Application.DoEvents();
+                    InWord.StartCheck(pane, check);
                     Assert.Equal(check, pane.FunctionChooser);
-                    Assert.Equal(place, pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).Items.Cast<object>().First().ToString().Trim());
+                    Assert.Equal(place, InWord.Places(pane).First());
                 });
             }
             finally { File.Delete(docx); }
