@@ -89,5 +89,20 @@ namespace IxvoTro.TaskPane.Tests
                 Assert.Equal(ReportHeaders.rhLog, Summary(pane).Text);
             });
         }
+
+        [Fact]
+        public void EndScreen_NextByKeyboard_StaysOnTheEndScreen()
+        {
+            InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
+            {
+                InWord.StartCheck(pane, 2);
+                Click(pane, "NextButton");
+                // keyboard mode (F6), then N (Next) twice at the end screen
+                foreach (Keys key in new[] { Keys.F6, Keys.N, Keys.N }) AddinModule.CurrentInstance.HostKeyDown((int)key, false, false);
+                Application.DoEvents();
+                Assert.Equal(57, pane.FunctionChooser);
+                Assert.True(Find<Button>(pane, "FirstHiddenButton").Visible);
+            });
+        }
     }
 }

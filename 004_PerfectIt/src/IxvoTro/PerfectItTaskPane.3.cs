@@ -63,6 +63,7 @@ namespace IxvoTro
                     ignoreAllMenuItem.Enabled = false;
                     fixMenuItem2.Enabled = false;
                     GetTaskListPane().SetButtonPanelVisible(false);
+                    GetErrorPane().NextButton.Enabled = false;
                     GetTaskListPane().HeaderLabel.Text = EmbeddedStrings.GetString(-1637644575);
                     GetTaskListPane().ThirdListBox.Items.Clear();
                     AdditionalTasksListboxVisible();
@@ -85,6 +86,7 @@ namespace IxvoTro
                     break;
                 default:
                     GetTaskListPane().SetButtonPanelVisible(true);
+                    GetErrorPane().NextButton.Enabled = true;
                     GetTaskListPane().FourthButton.Visible = !IxvoTro.Properties.Settings.Default.Innodata;
                     GetTaskListPane().FifthButton.Visible = !hideSecondaryLists;
                     GetTaskListPane().HeaderLabel.Visible = true;
