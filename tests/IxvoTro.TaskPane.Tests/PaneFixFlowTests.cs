@@ -57,6 +57,19 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
+        // Fix on the first place gives the other form the check found: a compound closed or hyphenated (19)
+        [Theory]
+        [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", "The northeast wind met the northeast storm and the north-east gale.")]
+        [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", "We saw twenty-one cats and twenty one dogs.")]
+        public void Fix_GivesTheOtherFormFound(int check, string text, string fixedText)
+        {
+            Check(text, check, (document, pane) =>
+            {
+                Click(pane, "Fix");
+                Assert.Contains(fixedText, document.Content.Text);
+            });
+        }
+
         [Fact]
         public void Undo_OnAFixedPlace_PutsTheTextBack()
         {

@@ -50,8 +50,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		/// arrString rows: [0] main form, [1] reverse form, [2] and [3] the same for the search's groups, [6] main examples and [4] reverse examples ("|"-separated),
 		/// [5] the style sheet's comment, [7] the prefix (classification 4). arrInt rows: [0] main count, [1] reverse
 		/// count, [2] classification (1 compass, 2 number, 3 fraction, 4 prefix), [3] the style sheet's preferred form
-		/// (1 open, 2 hyphenated, 3 closed; 0 for none). The main form is the more common one (with a preference, the
-		/// forms against it). Returns the forms found as a "|"-ended list for the search.
+		/// (1 open, 2 hyphenated, 3 closed; without one, the form of the reverse form, which the fix gives the main form). The main
+		/// form is the more common one (a fixed compound's closed form is never main; with a preference, the forms against it). Returns the forms found as a "|"-ended list for the search.
 		/// </summary>
 		public string GetInitialList(ref string[,] arrString, ref int[,] arrInt) {
 			string text = InputText ?? string.Empty;
@@ -170,9 +170,11 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 					}
 				} else {
 					if(forms.Count < 2) continue;
-					List<string> ranked = forms.Keys.OrderByDescending(j => forms[j]).ToList();
+					// a closed form comes last: the fix closes an open or hyphenated compound but cannot split a closed one
+					List<string> ranked = forms.Keys.OrderBy(j => j == Closed).ThenByDescending(j => forms[j]).ToList();
 					group.MainExamples.Add(words[0] + ranked[0] + words[1]);
 					group.MainCount = forms[ranked[0]];
+					group.FixCode = JoinerCode(ranked[1]);
 					for(int r = 1; r < ranked.Count; r++) {
 						group.ReverseExamples.Add(words[0] + ranked[r] + words[1]);
 						group.ReverseCount += forms[ranked[r]];
@@ -231,6 +233,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 					if(ranked.Count < 2) continue;
 					main = ranked.Take(1).ToList();
 					reverse = ranked.Skip(1).ToList();
+					group.FixCode = JoinerCode(ranked[1]);
 				}
 				foreach(string joiner in main) {
 					group.MainExamples.AddRange(found[joiner].Keys);

@@ -317,9 +317,9 @@ namespace TorvoTor.PerfectIt.Core
                                     {
                                         if (arrCountResults[i, 3] == 3)
                                         {
-                                            if (instring.IndexOf(",") > -1)
+                                            if (instring.IndexOf(" ") > -1)
                                             {
-                                                FixString = instring.Replace(",", String.Empty);
+                                                FixString = instring.Replace(" ", String.Empty);
                                             }
                                             else if (instring.IndexOf("-") > -1)
                                             {
@@ -328,13 +328,13 @@ namespace TorvoTor.PerfectIt.Core
                                         }
                                         else
                                         {
-                                            if (instring.IndexOf(",") > -1)
+                                            if (instring.IndexOf(" ") > -1)
                                             {
-                                                FixString = instring.Replace(",", "-");
+                                                FixString = instring.Replace(" ", "-");
                                             }
                                             else if (instring.IndexOf("-") > -1)
                                             {
-                                                FixString = instring.Replace("-", ",");
+                                                FixString = instring.Replace("-", " ");
                                             }
                                         }
                                     }
@@ -343,18 +343,18 @@ namespace TorvoTor.PerfectIt.Core
                                         int intLeftSize = arrStringResults[i, 7].Length;
                                         if (arrCountResults[i, 3] == 1)
                                         {
-                                            if (instring.IndexOf("-") > -1) FixString = instring.Replace("-", ",");
-                                            else FixString = instring.Substring(0, intLeftSize) + "," + instring.Substring(intLeftSize, instring.Length - intLeftSize);
+                                            if (instring.IndexOf("-") > -1) FixString = instring.Replace("-", " ");
+                                            else FixString = instring.Substring(0, intLeftSize) + " " + instring.Substring(intLeftSize, instring.Length - intLeftSize);
                                         }
                                         else if (arrCountResults[i, 3] == 2)
                                         {
-                                            if (instring.IndexOf(",") > -1) FixString = instring.Replace(",", "-");
+                                            if (instring.IndexOf(" ") > -1) FixString = instring.Replace(" ", "-");
                                             else FixString = instring.Substring(0, intLeftSize) + "-" + instring.Substring(intLeftSize, instring.Length - intLeftSize);
                                         }
                                         else if (arrCountResults[i, 3] == 3)
                                         {
-                                            int intPunctuationPosn = instring.IndexOf(",");
-                                            if (intPunctuationPosn > -1) FixString = instring.Replace(",", String.Empty);
+                                            int intPunctuationPosn = instring.IndexOf(" ");
+                                            if (intPunctuationPosn > -1) FixString = instring.Replace(" ", String.Empty);
                                             else
                                             {
                                                 intPunctuationPosn = instring.IndexOf("-");
@@ -1541,7 +1541,7 @@ namespace TorvoTor.PerfectIt.Core
                                             }
                                             else
                                             {
-                                                if (FixArray[i, j].IndexOf(",") == -1) strRemValString = "Replace comma with hyphen";
+                                                if (FixArray[i, j].IndexOf(" ") == -1) strRemValString = "Replace comma with hyphen";
                                                 else if (FixArray[i, j].IndexOf("-") == -1) strRemValString = "Replace hyphen with comma";
                                                 else
                                                 {
@@ -1566,16 +1566,16 @@ namespace TorvoTor.PerfectIt.Core
                                         if (arrCountResults[i, 2] == 3)
                                         {
                                             strRemValString = strRemValString.Substring(1, strRemValString.Length - 1);
-                                            if (FixArray[i, j].IndexOf(",") == -1) strReplacementValString = strReplacementValString + "-";
-                                            else strReplacementValString = strReplacementValString + ",";
-                                            if (FixArray[i, j].IndexOf(",") > -1)
+                                            if (FixArray[i, j].IndexOf(" ") == -1) strReplacementValString = strReplacementValString + "-";
+                                            else strReplacementValString = strReplacementValString + " ";
+                                            if (FixArray[i, j].IndexOf(" ") > -1)
                                             {
                                                 int intHyphenPosition = arrStringResults[i, iMain + 2].IndexOf("-");
                                                 strFoundString = sTexts1[0].Substring(intHyphenPosition + 1, sTexts1[0].Length - intHyphenPosition - 1);
                                             }
                                             else
                                             {
-                                                int intHyphenPosition = arrStringResults[i, iMain + 2].IndexOf(",");
+                                                int intHyphenPosition = arrStringResults[i, iMain + 2].IndexOf(" ");
                                                 strFoundString = sTexts1[0].Substring(intHyphenPosition + 1, sTexts1[0].Length - intHyphenPosition - 1);
                                             }
                                             strButtonText = strReplacementValString + strFoundString + strRemValString;
@@ -1583,8 +1583,8 @@ namespace TorvoTor.PerfectIt.Core
                                         else
                                         {
                                             if (!string.IsNullOrEmpty(arrStringResults[i, 7])) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, 7].Length);
-                                            else if (FixArray[i, j].IndexOf(",") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf("-"));
-                                            else if (FixArray[i, j].IndexOf("-") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf(","));
+                                            else if (FixArray[i, j].IndexOf(" ") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf("-"));
+                                            else if (FixArray[i, j].IndexOf("-") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf(" "));
                                             strButtonText = strReplacementValString + strFoundString + strRemValString;
                                         }
                                         switch (arrCountResults[i, 2])
