@@ -57,10 +57,12 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
-        // Fix on the first place gives the other form the check found: a compound closed or hyphenated (19)
+        // Fix on the first place gives the other form the check found: a compound closed or hyphenated (19), the serial comma taken away or added (39)
         [Theory]
         [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", "The northeast wind met the northeast storm and the north-east gale.")]
         [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", "We saw twenty-one cats and twenty one dogs.")]
+        [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", "We bought apples, pears and plums.")]
+        [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", "They sold bread, milk, and eggs.")]
         public void Fix_GivesTheOtherFormFound(int check, string text, string fixedText)
         {
             Check(text, check, (document, pane) =>

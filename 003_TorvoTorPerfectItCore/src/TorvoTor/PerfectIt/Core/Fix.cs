@@ -523,7 +523,7 @@ namespace TorvoTor.PerfectIt.Core
                                 case FunctionChooser.OxfordComma:
                                     if ((OxfordCommaPreferenceTypes) (arrCountResults[i, 2]) == OxfordCommaPreferenceTypes.UseOxfordComma)
                                     {
-                                        FixString = instring.Replace("/,", ",");
+                                        FixString = Regex.Replace(instring, @"(?<!,)( (and|or) \S+)$", ",$1", RegexOptions.IgnoreCase);
                                         FixString = FixString.Replace(",/", ",");
                                         FixString = FixString.Replace("/þ", "/");
                                         FixString = FixString.Replace("/ý", "/");
@@ -535,8 +535,7 @@ namespace TorvoTor.PerfectIt.Core
                                     }
                                     else
                                     {
-                                        FixString = instring.Replace(",", "/,");
-                                        FixString = FixString.Replace(",", ",/");
+                                        FixString = Regex.Replace(instring, @",( (and|or) \S+)$", "$1", RegexOptions.IgnoreCase);
                                         FixString = FixString.Replace("/", "/þ");
                                         FixString = FixString.Replace("/", "/ý");
                                         FixString = FixString.Replace("/", "/ú");
