@@ -44,13 +44,15 @@ namespace IxvoTro.TaskPane.Tests
             Assert.Equal(place, Run(check, text).FirstOrDefault());
         }
 
-        // a check of paragraphs (headings, lists) places each row on the paragraph it flagged
+        // a check of paragraphs (headings, lists) places each row on the paragraph it flagged: of three headings, the one
+        // not in the case of the other two (GatherInfo.FilterResults keeps the rows whose case differs from their group's)
         [Fact]
         public void HeadingsCheck_ListsTheHeadingItFlagged()
         {
-            string[] places = Run(36, "Introduction to the study\r\nThe study began in May.\r\nThe Results Of The Survey\r\nThe survey was long.\r\n",
-                document => { foreach (int i in new[] { 1, 3 }) document.Paragraphs.Item(i).Style = Word.WdBuiltinStyle.wdStyleHeading1; });
-            Assert.Equal(new[] { "Introduction to the study" }, places);
+            string[] places = Run(36, "Introduction to the study\r\nThe study began in May.\r\nThe Results Of The Survey\r\nThe survey was long.\r\n" +
+                "Methods and results\r\nThe methods were simple.\r\n",
+                document => { foreach (int i in new[] { 1, 3, 5 }) document.Paragraphs.Item(i).Style = Word.WdBuiltinStyle.wdStyleHeading1; });
+            Assert.Equal(new[] { "The Results Of The Survey" }, places);
         }
 
         // test 41's pattern counts the brackets and quotes of the paragraph (Word's ^ codes): the unclosed one is listed

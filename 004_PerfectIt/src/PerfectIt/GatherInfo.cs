@@ -460,6 +460,11 @@ namespace IxvoTro
             {
                 if (arrResultsCount == null || arrResultsString == null) return;
 
+                // a heading already in its group's case (column 1 as column 2, as the text results read it) is not listed (36)
+                if (FunctionChooser == 36)
+                    for (int i = 0; i <= arrResultsCount.GetUpperBound(0); i++)
+                        if (arrResultsCount[i, 1] == arrResultsCount[i, 2]) for (int j = 0; j <= arrResultsCount.GetUpperBound(1); j++) arrResultsCount[i, j] = 0;
+
                 int intKept = 0;
                 for (int i = 0; i <= arrResultsCount.GetUpperBound(0); i++)
                 {
