@@ -57,6 +57,20 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
+        // the abbreviation checks' fix on a place (issue 27): 21 takes the form with its full stop
+        [Theory]
+        [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
+        public void FixOnAnAbbreviation_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
+        {
+            Check(text, check, (document, pane) =>
+            {
+                pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).SelectedIndex = place;
+                Application.DoEvents();
+                Click(pane, "Fix");
+                Assert.Contains(fixedText, document.Content.Text);
+            });
+        }
+
         [Fact]
         public void Undo_OnAFixedPlace_PutsTheTextBack()
         {

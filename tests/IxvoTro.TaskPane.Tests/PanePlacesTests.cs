@@ -33,7 +33,7 @@ namespace IxvoTro.TaskPane.Tests
         // Word is searched with the pattern SearchFunctions.GetRegexString makes of the test's results
         [Theory]
         [InlineData(1, "The well-known author wrote it.\r\nAnother well known author disliked it.\r\n", "well-known")]
-        [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", "B.B.C")]
+        [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", "B.B.C.")]   // with its full stop
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", "World Health Organization (WHO)")]
         [InlineData(25, "The WHO met.\r\nLater the World Health Organization (WHO) agreed.\r\n", "WHO")]   // forms joined by |
         [InlineData(31, "The World Health Organization (WHO) met.\r\nIt was praised by the World Health Organization.\r\n", "World Health Organization (WHO)")]

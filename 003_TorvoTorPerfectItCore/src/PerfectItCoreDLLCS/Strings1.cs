@@ -18,7 +18,8 @@ namespace TorvoTor.PerfectIt.Core
         public const string ayX = @"(?<![A-Za-z0-9])";
         public const string ayt = @"\b)";
         public const string ayC = @"\s)";
-        public const string aHA = ".";
+        // the apostrophe a form may end with (Fix puts it back from the place); a full stop stays in the form, so "B.B.C." is found whole
+        public const string aHA = "\u2019";
 
         // Formatting codes in a pattern: __B__word__B__.
         public const string aNX = "__";
