@@ -57,9 +57,12 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
-        // the abbreviation checks' fix on a place (issue 27): 21 takes the form with its full stop
+        // the abbreviation checks' fix on a place (issue 27): 21 takes the form with its full stop, 25 puts the definition in at the
+        // first use, 27 leaves the abbreviation alone at a second definition
         [Theory]
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
+        [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]
+        [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
         public void FixOnAnAbbreviation_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
         {
             Check(text, check, (document, pane) =>

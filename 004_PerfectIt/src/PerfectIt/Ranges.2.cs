@@ -144,6 +144,15 @@ namespace IxvoTro
                 }
             }
 
+            // used before its definition (25): the uses are listed, then the definition (the row's reverse place), as Fix and the pane read the last place
+            for (int i = 0; FunctionChooser == 25 && i < iGroups; i++)
+            {
+                if (arrCountResults[i, 1] == 0 || arrCountResults[i, 0] == 0 || arrCountResults[i, 0] >= iWidth) continue;
+                Word.Range rgDefinition = arrReverseRanges[i, 0].Duplicate;
+                rgDefinition.MoveEnd(Word.WdUnits.wdCharacter, rgDefinition.Text.TrimEnd().Length - rgDefinition.Text.Length);
+                arrMainMatches[i, arrCountResults[i, 0]++] = rgDefinition;
+            }
+
             // close up the groups that found no place in Word
             int iCountMatches = 0;
             this.SlideArraysAlong(ref arrCountResults, ref arrStringResults, ref arrExtraCountResults, ref iCountMatches,

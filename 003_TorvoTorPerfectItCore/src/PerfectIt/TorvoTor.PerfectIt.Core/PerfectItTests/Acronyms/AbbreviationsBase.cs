@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using TorvoTor.Logging;
 
@@ -30,7 +31,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
         /// text: an abbreviation defined two ways (23), used before its definition (25), defined twice (27),
         /// defined and not used (31), used only once (33). Rows: [i,0] the text found (forms split by |),
         /// [i,1] the fix text, [i,2] the abbreviation, [i,3] the definition (23: [i,2] the definition kept,
-        /// [i,3] the other, [i,4] the abbreviation); counts [i,0] the places found, [i,1] the other places.
+        /// [i,3] the other, [i,4] the abbreviation; 25: [i,2] the definition, [i,3] the abbreviation; 25 and 27: [i,4] the
+        /// definitions as written, joined by |); counts [i,0] the places found, [i,1] the other places.
         /// Sets sentences to the places of the abbreviations and definitions. Returns the places as one pattern.
         /// </summary>
         public string AcronymSentenceReturnMatches(ILoggerService logger, ref string[,] arrString, ref int[,] arrInt, int FunctionChooser, bool inAspose)
@@ -74,6 +76,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     List<AbbrevPlace> lstUsesBefore = lstUses.FindAll(p => p.Start < iFirstDefinition);
                     List<AbbrevPlace> lstUsesAfter = lstUses.FindAll(p => p.Start > iFirstDefinition);
                     string strDefinition = arrAcronymMatches[a, 2];
+                    // the definitions as written before the bracketed abbreviation, joined by | (as AcronymsBase.CanAcroBeFixed reads them)
+                    string strDefinedAs = string.Join("|", lstDefinitions.ConvertAll(p => Regex.Replace(p.Text, @"\(\s*" + Regex.Escape(strAbbrev) + @"\s*\)$", string.Empty)).Distinct());
 
                     switch (FunctionChooser)
                     {
@@ -94,7 +98,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                         case FunctionChooserUsedBeforeDefinition:
                             if (lstUsesBefore.Count == 0) break;
-                            lstStrings.Add(new string[] { strAbbrev + "|" + lstDefinitions[0].Text, strAbbrev, strAbbrev, strDefinition, string.Empty });
+                            lstStrings.Add(new string[] { strAbbrev + "|" + lstDefinitions[0].Text, strAbbrev, strDefinition, strAbbrev, strDefinedAs });
                             lstInts.Add(new int[] { lstUsesBefore.Count + 1, 0, 0 });
                             AddToPattern(lstPattern, strAbbrev);
                             AddToPattern(lstPattern, lstDefinitions[0].Text);
@@ -102,7 +106,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
 
                         case FunctionChooserDefinedTwice:
                             if (lstDefinitions.Count < 2) break;
-                            lstStrings.Add(new string[] { lstDefinitions[0].Text, strAbbrev, strDefinition, strDefinition, string.Empty });
+                            lstStrings.Add(new string[] { lstDefinitions[0].Text, strAbbrev, strDefinition, strDefinition, strDefinedAs });
                             lstInts.Add(new int[] { lstDefinitions.Count, 0, 0 });
                             foreach (AbbrevPlace place in lstDefinitions) AddToPattern(lstPattern, place.Text);
                             break;
