@@ -144,10 +144,16 @@ namespace IxvoTro
                 }
             }
 
-            // used before its definition (25): the uses are listed, then the definition (the row's reverse place), as Fix and the pane read the last place
-            for (int i = 0; FunctionChooser == 25 && i < iGroups; i++)
+            // the abbreviations' definitions, on both sides of their rows as Fix and the pane read them: used before its definition (25), the
+            // uses are listed, then the definition (the row's reverse place); defined but not used (31), a definition alone is its reverse place too
+            for (int i = 0; (FunctionChooser == 25 || FunctionChooser == 31) && i < iGroups; i++)
             {
-                if (arrCountResults[i, 1] == 0 || arrCountResults[i, 0] == 0 || arrCountResults[i, 0] >= iWidth) continue;
+                if (FunctionChooser == 31 && arrCountResults[i, 0] > 0 && arrCountResults[i, 1] == 0)
+                {
+                    arrReverseRanges[i, 0] = arrMainMatches[i, 0].Duplicate;
+                    arrCountResults[i, 1] = 1;
+                }
+                if (FunctionChooser != 25 || arrCountResults[i, 1] == 0 || arrCountResults[i, 0] == 0 || arrCountResults[i, 0] >= iWidth) continue;
                 Word.Range rgDefinition = arrReverseRanges[i, 0].Duplicate;
                 rgDefinition.MoveEnd(Word.WdUnits.wdCharacter, rgDefinition.Text.TrimEnd().Length - rgDefinition.Text.Length);
                 arrMainMatches[i, arrCountResults[i, 0]++] = rgDefinition;
