@@ -57,16 +57,23 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
-        // Fix on the first place gives the other form the check found: a compound closed or hyphenated (19), the serial comma taken away or added (39)
+        // Fix on a place gives the form the check wants (issue 27): a compound closed or hyphenated (19), the serial comma taken away
+        // or added (39), 21 the form with its full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a
+        // second definition
         [Theory]
-        [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", "The northeast wind met the northeast storm and the north-east gale.")]
-        [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", "We saw twenty-one cats and twenty one dogs.")]
-        [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", "We bought apples, pears and plums.")]
-        [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", "They sold bread, milk, and eggs.")]
-        public void Fix_GivesTheOtherFormFound(int check, string text, string fixedText)
+        [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", 0, "The northeast wind met the northeast storm and the north-east gale.")]
+        [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", 0, "We saw twenty-one cats and twenty one dogs.")]
+        [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", 0, "We bought apples, pears and plums.")]
+        [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", 0, "They sold bread, milk, and eggs.")]
+        [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
+        [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]
+        [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
+        public void Fix_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
         {
             Check(text, check, (document, pane) =>
             {
+                pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).SelectedIndex = place;
+                Application.DoEvents();
                 Click(pane, "Fix");
                 Assert.Contains(fixedText, document.Content.Text);
             });
