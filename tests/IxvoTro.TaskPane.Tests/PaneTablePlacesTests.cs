@@ -38,21 +38,15 @@ namespace IxvoTro.TaskPane.Tests
             return docx;
         }
 
-        // 13: the row says which way its form goes (Fix's option texts); 44: a flagged paragraph is its row's reverse place too,
-        // so the fix has its other side; 49: a cell of a table without borders is looked at; 50: the titles of tables past
-        // the first are seen, and each flagged title is placed on its paragraph; 48: the table checks take the paragraphs with a
-        // dummy at both ends and with their marks, and each flagged cell is placed
+        // 13: the row says which way its form goes (Fix's option texts); 49: a cell of a table without borders is looked at; 50: the
+        // titles of tables past the first are seen, and each flagged title is placed on its paragraph
         [Theory]
         [InlineData(13, "There were 5 cats and five dogs in the yard.\nLater 12 birds and twelve bees arrived.", "5")]
-        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\nClosing paragraph here.", "Apples are red.")]
         [InlineData(49, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
             + "| Apples | They were ripe and sweet |\n| Pears | They Were Hard And Green |\n| Plums | They were soft and juicy |\nThe end of the document is here.", "They were ripe and sweet")]
         [InlineData(50, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
             + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\nExhibit 2: Costs\n| Item | Cost |\n| Seeds | 5 |\n"
             + "| Water | 7 |\nThe end of the document is here and it has enough words to count.", "Table 1: Results")]
-        [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
-            + "| Apples | They were ripe and sweet. |\n| Pears | They were hard and green. |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark. |\n"
-            + "The end of the document is here and it has enough words to count.", "They were ripe and sweet.")]
         public void CheckRunAlone_ListsThePlacesItFlagged(int check, string lines, string place)
         {
             string docx = Docx(lines);
@@ -64,6 +58,42 @@ namespace IxvoTro.TaskPane.Tests
                     InWord.StartCheck(pane, check);
                     Assert.Equal(check, pane.FunctionChooser);
                     Assert.Equal(place, InWord.Places(pane).First());
+                });
+            }
+            finally { File.Delete(docx); }
+        }
+
+        private const string Fruits = "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\n* Cherries are dark\n* Figs are sweet.\nClosing paragraph here.";
+
+        // 44, 46, 48 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
+        // closing punctuation or last word, the first letter), and Fix gives the first the others' form; with the items agreeing nothing is listed
+        [Theory]
+        [InlineData(44, Fruits, "green|dark", "Pears are green.\r")]
+        [InlineData(46, "The fruits are listed here:\n* Apples are red\n* pears are green\n* Plums are purple\n* cherries are dark\n* Figs are sweet\nClosing paragraph here.",
+            "pears|cherries", "Pears are green\r")]
+        [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
+            + "| Apples | They were ripe and sweet. |\n| Pears | They were hard and green |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark. |\n"
+            + "| Limes | They were sour and green. |\nThe end of the document is here and it has enough words to count.", "green|juicy", "They were hard and green.\r")]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green.\n* Plums are purple.\nClosing paragraph here.", null, null)]
+        public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText)
+        {
+            string docx = Docx(lines);
+            try
+            {
+                InWord.Run("A document.\r\n", InWord.ContinueTrial, (document, pane) =>
+                {
+                    pane.docTesting = document.Application.Documents.Open(docx);
+                    InWord.StartCheck(pane, check);
+                    if (places == null)
+                    {
+                        Assert.NotEqual(check, pane.FunctionChooser);
+                        return;
+                    }
+                    Assert.Equal(places, string.Join("|", InWord.Places(pane)));
+                    pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).SelectedIndex = 0;
+                    pane.Controls.Find("FirstButton", true).OfType<Button>().First().PerformClick();
+                    Application.DoEvents();
+                    Assert.Contains(fixedText, pane.docTesting.Content.Text);
                 });
             }
             finally { File.Delete(docx); }

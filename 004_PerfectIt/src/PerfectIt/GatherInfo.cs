@@ -460,10 +460,16 @@ namespace IxvoTro
             {
                 if (arrResultsCount == null || arrResultsString == null) return;
 
+                // the lists and tables (44-48) keep only the lists or columns ([i, 0]) with an item flagged: its form ([i, 1]) not the one chosen ([i, 2])
+                bool blnLists = FunctionChooser >= 44 && FunctionChooser <= 48;
+                bool[] arrKeep = new bool[arrResultsCount.GetUpperBound(0) + 1];
                 int intKept = 0;
                 for (int i = 0; i <= arrResultsCount.GetUpperBound(0); i++)
                 {
-                    if (arrResultsCount[i, 0] > 0 || arrResultsCount.GetUpperBound(1) > 0 && arrResultsCount[i, 1] > 0) intKept++;
+                    for (int x = 0; x <= arrResultsCount.GetUpperBound(0) && blnLists; x++)
+                        if (arrResultsCount[i, 0] > 0 && arrResultsCount[x, 0] == arrResultsCount[i, 0] && arrResultsCount[x, 1] != arrResultsCount[x, 2]) arrKeep[i] = true;
+                    if (!blnLists) arrKeep[i] = arrResultsCount[i, 0] > 0 || arrResultsCount.GetUpperBound(1) > 0 && arrResultsCount[i, 1] > 0;
+                    if (arrKeep[i]) intKept++;
                 }
 
                 if (intKept == arrResultsCount.GetUpperBound(0) + 1) return;
@@ -473,7 +479,7 @@ namespace IxvoTro
                 int k = 0;
                 for (int i = 0; i <= arrResultsCount.GetUpperBound(0); i++)
                 {
-                    if (arrResultsCount[i, 0] > 0 || arrResultsCount.GetUpperBound(1) > 0 && arrResultsCount[i, 1] > 0)
+                    if (arrKeep[i])
                     {
                         for (int j = 0; j <= arrResultsCount.GetUpperBound(1); j++) arrCount[k, j] = arrResultsCount[i, j];
                         if (i <= arrResultsString.GetUpperBound(0))

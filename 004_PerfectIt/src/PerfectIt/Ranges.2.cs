@@ -112,6 +112,36 @@ namespace IxvoTro
                         }
                     }
                 }
+
+                // the lists and tables (44-48): Fix reads a row as one list or column (its number in [i, 2]) and its places as the items
+                // flagged (main) and the others (reverse), each place only what the fix replaces
+                if (FunctionChooser >= 44 && FunctionChooser <= 48)
+                {
+                    int iLists = 0;
+                    int[,] arrCount = new int[iGroups, iColumns];
+                    string[,] arrString = new string[iGroups, arrStringResults.GetUpperBound(1) + 1];
+                    Word.Range[,] arrMain = new Word.Range[iGroups, iGroups];
+                    Word.Range[,] arrReverse = new Word.Range[iGroups, iGroups];
+                    for (int i = 0; i < iGroups; i++)
+                    {
+                        int w = 0;
+                        while (w < iLists && arrCount[w, 2] != arrCountResultsClassic[i, 0]) w++;
+                        if (w == iLists) arrCount[iLists++, 2] = arrCountResultsClassic[i, 0];
+                        if (arrCountResultsClassic[i, 1] == arrCountResultsClassic[i, 2]) arrReverse[w, arrCount[w, 1]++] = ListItemPlace(arrMainMatches[i, 0]);
+                        else
+                        {
+                            // the row's text is its first flagged item's
+                            if (arrCount[w, 0] == 0) for (int j = 0; j <= arrStringResults.GetUpperBound(1); j++) arrString[w, j] = arrStringResults[i, j];
+                            arrMain[w, arrCount[w, 0]++] = ListItemPlace(arrMainMatches[i, 0]);
+                        }
+                    }
+                    arrCountResults = arrCount;
+                    arrStringResults = arrString;
+                    arrMainMatches = arrMain;
+                    arrReverseRanges = arrReverse;
+                    arrExtraMainMatches = new Word.Range[iGroups, iGroups];
+                    arrExtraReverseRanges = new Word.Range[iGroups, iGroups];
+                }
             }
             else if (blnSearch)
             {
@@ -148,6 +178,20 @@ namespace IxvoTro
             int iCountMatches = 0;
             this.SlideArraysAlong(ref arrCountResults, ref arrStringResults, ref arrExtraCountResults, ref iCountMatches,
                 ref arrMainMatches, ref arrReverseRanges, ref arrExtraMainMatches, ref arrExtraReverseRanges, blnReverseExists, oSearch);
+        }
+
+        // the place of a list item or table cell that its fix replaces: the first letter (46, 47), else the closing punctuation, or the last word where there is none
+        private Word.Range ListItemPlace(Word.Range rngItem)
+        {
+            if (rngItem == null) return null;
+            string strItem = rngItem.Text.TrimEnd('\r', '\a', ' ');
+            if (strItem.Length == 0) return rngItem;
+            if (FunctionChooser == 46 || FunctionChooser == 47) return docTesting.Range(rngItem.Start, rngItem.Start + 1);
+
+            int iPlace = strItem.Length;
+            if (char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace = strItem.LastIndexOf(' ') + 1;
+            else while (iPlace > 0 && !char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace--;
+            return docTesting.Range(rngItem.Start + iPlace, rngItem.Start + strItem.Length);
         }
         #endregion
     }

@@ -932,6 +932,7 @@ namespace TorvoTor.PerfectIt.Core
                                 case FunctionChooser.BulletPunctuation:
                                     PunctuationSigns punctuationSigns = new PunctuationSigns();
                                     string[] arrSymbols = punctuationSigns.PunctuationSymbols(true);
+                                    arrSymbols[(int)FinalPunctuation.FullStop] = "."; // the lists' code for a full stop, as the table's fix below gives it
                                     if (iMain == 0) FixString = arrSymbols[arrCountResultsClassic[intPassArray, 2]];
                                     else FixString = arrSymbols[arrCountResultsClassic[intPassArray, 3]];
                                     break;
