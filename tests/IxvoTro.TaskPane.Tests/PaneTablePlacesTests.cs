@@ -43,7 +43,7 @@ namespace IxvoTro.TaskPane.Tests
         [Theory]
         [InlineData(13, "There were 5 cats and five dogs in the yard.\nLater 12 birds and twelve bees arrived.", "5")]
         [InlineData(49, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
-            + "| Apples | They were ripe and sweet |\n| Pears | They Were Hard And Green |\n| Plums | They were soft and juicy |\nThe end of the document is here.", "They were ripe and sweet")]
+            + "| Apples | They were ripe and sweet |\n| Pears | They Were Hard And Green |\n| Plums | They were soft and juicy |\nThe end of the document is here.", "They Were Hard And Green")]
         [InlineData(50, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
             + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\nExhibit 2: Costs\n| Item | Cost |\n| Seeds | 5 |\n"
             + "| Water | 7 |\nThe end of the document is here and it has enough words to count.", "Table 1: Results")]
@@ -65,8 +65,9 @@ namespace IxvoTro.TaskPane.Tests
 
         private const string Fruits = "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\n* Cherries are dark\n* Figs are sweet.\nClosing paragraph here.";
 
-        // 44, 46, 48 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
-        // closing punctuation or last word, the first letter), and Fix gives the first the others' form; with the items agreeing nothing is listed
+        // 44, 46, 48, 49 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
+        // closing punctuation or last word, the first letter, the cell), and Fix gives the first the others' form; with the items agreeing
+        // nothing is listed; 49: cells that begin in lower case are flagged
         [Theory]
         [InlineData(44, Fruits, "green|dark", "Pears are green.\r")]
         [InlineData(46, "The fruits are listed here:\n* Apples are red\n* pears are green\n* Plums are purple\n* cherries are dark\n* Figs are sweet\nClosing paragraph here.",
@@ -74,6 +75,9 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
             + "| Apples | They were ripe and sweet. |\n| Pears | They were hard and green |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark. |\n"
             + "| Limes | They were sour and green. |\nThe end of the document is here and it has enough words to count.", "green|juicy", "They were hard and green.\r")]
+        [InlineData(49, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
+            + "| Apples | They were ripe and sweet |\n| pears | they were hard and green |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark |\n"
+            + "The end of the document is here.", "pears|they were hard and green", "Pears\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green.\n* Plums are purple.\nClosing paragraph here.", null, null)]
         public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText)
         {

@@ -460,8 +460,8 @@ namespace IxvoTro
             {
                 if (arrResultsCount == null || arrResultsString == null) return;
 
-                // the lists and tables (44-48) keep only the lists or columns ([i, 0]) with an item flagged: its form ([i, 1]) not the one chosen ([i, 2])
-                bool blnLists = FunctionChooser >= 44 && FunctionChooser <= 48;
+                // the lists and tables (44-49) keep only the lists or columns ([i, 0]) with an item flagged: its form ([i, 1]) not the one chosen ([i, 2])
+                bool blnLists = FunctionChooser >= 44 && FunctionChooser <= 49;
                 bool[] arrKeep = new bool[arrResultsCount.GetUpperBound(0) + 1];
                 int intKept = 0;
                 for (int i = 0; i <= arrResultsCount.GetUpperBound(0); i++)

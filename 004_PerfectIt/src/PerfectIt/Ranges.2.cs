@@ -113,9 +113,9 @@ namespace IxvoTro
                     }
                 }
 
-                // the lists and tables (44-48): Fix reads a row as one list or column (its number in [i, 2]) and its places as the items
+                // the lists and tables (44-49): Fix reads a row as one list or column (its number in [i, 2]) and its places as the items
                 // flagged (main) and the others (reverse), each place only what the fix replaces
-                if (FunctionChooser >= 44 && FunctionChooser <= 48)
+                if (FunctionChooser >= 44 && FunctionChooser <= 49)
                 {
                     int iLists = 0;
                     int[,] arrCount = new int[iGroups, iColumns];
@@ -180,10 +180,11 @@ namespace IxvoTro
                 ref arrMainMatches, ref arrReverseRanges, ref arrExtraMainMatches, ref arrExtraReverseRanges, blnReverseExists, oSearch);
         }
 
-        // the place of a list item or table cell that its fix replaces: the first letter (46, 47), else the closing punctuation, or the last word where there is none
+        // the place of a list item or table cell that its fix replaces: the cell (49), the first letter (46, 47), else the closing punctuation,
+        // or the last word where there is none
         private Word.Range ListItemPlace(Word.Range rngItem)
         {
-            if (rngItem == null) return null;
+            if (rngItem == null || FunctionChooser == 49) return rngItem;
             string strItem = rngItem.Text.TrimEnd('\r', '\a', ' ');
             if (strItem.Length == 0) return rngItem;
             if (FunctionChooser == 46 || FunctionChooser == 47) return docTesting.Range(rngItem.Start, rngItem.Start + 1);

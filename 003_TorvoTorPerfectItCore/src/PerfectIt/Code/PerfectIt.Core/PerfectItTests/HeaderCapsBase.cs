@@ -257,10 +257,11 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
             return 0;
         }
 
-        private static bool IsDefiniteCase(int iCase)
+        // a table cell that begins in lower case (49) differs from each case its column is written in
+        private bool IsDefiniteCase(int iCase)
         {
             return iCase == TitleCase.bytSentenceCase || iCase == TitleCase.bytUpperCase || iCase == TitleCase.bytSmartCase ||
-                iCase == TitleCase.bytAllWordsStartCaps || iCase == TitleCase.bytEitherSmartorAllCaps;
+                iCase == TitleCase.bytAllWordsStartCaps || iCase == TitleCase.bytEitherSmartorAllCaps || TestType == TestTypes.CapInTbls && iCase == TitleCase.bytLowerCase;
         }
 
         private static bool Conforms(int iCase, int iTarget)
