@@ -39,7 +39,8 @@ namespace IxvoTro.TaskPane.Tests
         }
 
         // 13: the row says which way its form goes (Fix's option texts); 49: a cell of a table without borders is looked at; 50: the
-        // titles of tables past the first are seen, and each flagged title is placed on its paragraph
+        // titles of tables past the first are seen, and each flagged title is placed on its paragraph; 52: tables without a title, where
+        // another has one, are flagged (a title's word "Table" is not a word of body text), and only they are listed
         [Theory]
         [InlineData(13, "There were 5 cats and five dogs in the yard.\nLater 12 birds and twelve bees arrived.", "5")]
         [InlineData(49, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
@@ -47,6 +48,10 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(50, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
             + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\nExhibit 2: Costs\n| Item | Cost |\n| Seeds | 5 |\n"
             + "| Water | 7 |\nThe end of the document is here and it has enough words to count.", "Table 1: Results")]
+        [InlineData(52, "The results are shown in the tables below for each of the fruits we grew this year.\nTable 1: Results\n| Fruit | Weight |\n| Apples | 10 |\n"
+            + "| Pears | 20 |\nThe costs follow in the next table, which lists each cost in turn for the year.\n| Item | Cost |\n| Seeds | 5 |\n| Water | 7 |\n"
+            + "The staff are listed in the next table with their roles for the whole year.\n| Name | Role |\n| Ann | Grower |\n| Bob | Picker |\n"
+            + "The end of the document is here and it has enough words to count.", "Item")]
         public void CheckRunAlone_ListsThePlacesItFlagged(int check, string lines, string place)
         {
             string docx = Docx(lines);

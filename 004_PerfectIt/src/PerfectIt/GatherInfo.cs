@@ -468,7 +468,9 @@ namespace IxvoTro
                 {
                     for (int x = 0; x <= arrResultsCount.GetUpperBound(0) && blnLists; x++)
                         if (arrResultsCount[i, 0] > 0 && arrResultsCount[x, 0] == arrResultsCount[i, 0] && arrResultsCount[x, 1] != arrResultsCount[x, 2]) arrKeep[i] = true;
-                    if (!blnLists) arrKeep[i] = arrResultsCount[i, 0] > 0 || arrResultsCount.GetUpperBound(1) > 0 && arrResultsCount[i, 1] > 0;
+                    // 52: the tables flagged, those without a title ([i, 1]: the place a title would have)
+                    if (FunctionChooser == 52) arrKeep[i] = arrResultsCount[i, 0] > 0 && arrResultsCount[i, 1] > 0;
+                    else if (!blnLists) arrKeep[i] = arrResultsCount[i, 0] > 0 || arrResultsCount.GetUpperBound(1) > 0 && arrResultsCount[i, 1] > 0;
                     if (arrKeep[i]) intKept++;
                 }
 

@@ -23,7 +23,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
 
         private const string ExcludedParagraphSeparator = "|";
 
-        private const string BodyTableTitleWords = "±TABLE±BOX±EXHIBIT±NOTE±SOURCE±";
+        private const string BodyTableTitleWords = "±NOTE±SOURCE±";
 
         private const string TableTitleWords = "±TABLE±FIGURE±FIG±CHART±EXHIBIT±BOX±DIAGRAM±GRAPH±ILLUSTRATION±MAP±PLATE±SCHEME±PHOTO±";
 
