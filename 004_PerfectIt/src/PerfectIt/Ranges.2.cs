@@ -124,6 +124,7 @@ namespace IxvoTro
                     Word.Range[,] arrReverse = new Word.Range[iGroups, iGroups];
                     for (int i = 0; i < iGroups; i++)
                     {
+                        if (arrCountResultsClassic[i, 0] == 0) continue; // a paragraph in no list
                         int w = 0;
                         while (w < iLists && arrCount[w, 2] != arrCountResultsClassic[i, 0]) w++;
                         if (w == iLists) arrCount[iLists++, 2] = arrCountResultsClassic[i, 0];
