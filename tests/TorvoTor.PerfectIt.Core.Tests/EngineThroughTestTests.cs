@@ -81,11 +81,14 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Null(test.oStyle.FindReplace);
     }
 
-    // Spelling variations (9) on a text with nothing to vary: no error and no result (its pattern was invalid).
-    [Fact]
-    public void SpellingVariationsWithNothingToVaryIsNoError()
+    // Spelling variations (9) on a text with nothing to vary: no error and no result (its pattern was invalid); superscript (42)
+    // on ordinals: no result, as the pane lists no place after a digit and its fix formats digits (ordinals are the style points')
+    [Theory]
+    [InlineData(TestTypes.IntlSpelling, "Nothing to see here.\r")]
+    [InlineData(TestTypes.Superscript, "The 1st place and the 1st prize.\r")]
+    public void NothingToFindIsNoError(TestTypes testType, string text)
     {
-      var test = NewTest(TestTypes.IntlSpelling, "Nothing to see here.\r");
+      var test = NewTest(testType, text);
       test.StartTest();
 
       Assert.False(test.HitError, test.ErrorLog);

@@ -9,7 +9,7 @@ namespace TorvoTor.PerfectIt.Core
     {
         // Italics and superscript: the default lists and the style-sheet choices (ItalicsPreferences values).
         public const string strItalics = "et al.|ibid.|per se|vice versa|a priori|a posteriori|de facto|de jure|in vitro|in vivo|in situ|ad hoc|inter alia|bona fide|status quo|sic";
-        public const string strSuperscript = "st|nd|rd|th|^TM|^2|^3|CO2|H2O";
+        public const string strSuperscript = "^TM|^2|^3|CO2|H2O";
         public const string cmdMakeItalicized = "2";
         public const string cmdLeaveIgnored = "4";
 
