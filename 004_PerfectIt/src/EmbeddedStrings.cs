@@ -385,7 +385,7 @@ internal static class EmbeddedStrings
         { -1637644490, "Show options" },
         { -1637644510, "Style tip" },
         { -1637644560, " for the tests you chose." },
-        { -1637644575, "Locations" },
+        { -1637644575, "Further tasks" },
         { -1637644590, "PerfectIt found nothing to fix in " },
         { -1637644610, "All the tests you chose have been run." },
         { -1637644671, "Finished" },

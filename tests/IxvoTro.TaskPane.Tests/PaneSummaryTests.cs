@@ -70,6 +70,7 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
+        // the end screen of a second run in the same pane (File > Start again, Start checking) lists the further tasks once, under their caption
         [Fact]
         public void EndScreenTasks_RunWhatTheirCaptionsSay()
         {
@@ -78,7 +79,12 @@ namespace IxvoTro.TaskPane.Tests
                 Choose(pane, 2);
                 Click(pane, "btnStart");
                 Click(pane, "NextButton");
+                Click(((ToolStripMenuItem)pane.MainMenuStrip.Items[0]).DropDownItems["startMenuItem"]);
+                Click(pane, "btnStart");
+                Click(pane, "NextButton");
                 ListBox tasks = Find<ListBox>(pane, "FirstListBox");
+                Assert.Equal("Further tasks", Find<Label>(pane, "HeaderLabel").Text);
+                Assert.Equal(11, tasks.Items.Count);
                 tasks.SelectedIndex = 5;
                 Assert.Equal("Summary of errors", tasks.Items[5].ToString().Trim());
                 Click(pane, "FirstHiddenButton");

@@ -70,6 +70,7 @@ namespace IxvoTro
             arrHyphenMatches = null;
             strPhrasesInCaps = string.Empty;
             documentSections = new SectionsOfDocument();
+            GetTaskListPane().FirstListBox.Items.Clear();
         }
 
         /// <summary>
