@@ -414,12 +414,20 @@ namespace ObroVik
         private const int WM_WINDOWPOSCHANGED = 0x0047;
         private const int WM_SHOWWINDOW = 0x0018;
 
-        // a window placed by SetWindowPos keeps its place: a docked control becomes one anchored to all sides
+        // the docked controls SetWindowPos moved: their dock and the place it gave them then
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Control, Tuple<DockStyle, Rectangle>> undocked =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Control, Tuple<DockStyle, Rectangle>>();
+
+        // a window placed by SetWindowPos keeps its place: a docked control becomes one anchored to all sides; put back
+        // where its dock had it (the placement saved before it was moved), it is laid out by its parent again, as Word's
+        // document window follows Word's window
         private static void ApplyWindowPos(Control c, WINDOWPOS pos)
         {
             if (c.Dock != DockStyle.None && (pos.flags & (SWP_NOMOVE | SWP_NOSIZE)) != (SWP_NOMOVE | SWP_NOSIZE))
             {
                 Rectangle docked = c.Bounds;
+                undocked.Remove(c);
+                undocked.Add(c, Tuple.Create(c.Dock, docked));
                 c.Dock = DockStyle.None;
                 c.Bounds = docked;
                 c.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
@@ -429,7 +437,13 @@ namespace ObroVik
                 b.Location = new Point(pos.x, pos.y);
             if ((pos.flags & SWP_NOSIZE) == 0)
                 b.Size = new Size(Math.Max(0, pos.cx), Math.Max(0, pos.cy));
-            if (b != c.Bounds)
+            Tuple<DockStyle, Rectangle> home;
+            if (c.Dock == DockStyle.None && undocked.TryGetValue(c, out home) && b == home.Item2)
+            {
+                undocked.Remove(c);
+                c.Dock = home.Item1;
+            }
+            else if (b != c.Bounds)
                 c.Bounds = b;
             if ((pos.flags & SWP_NOZORDER) == 0 && c.Parent != null)
             {

@@ -160,12 +160,15 @@ namespace ObroVik.Tests
                 Assert.True(word.DocumentFrame.Width < documentWidth);
                 Assert.Equal(word.DocumentFrame.Right, container.Left);
                 Assert.Equal(word.ClientSize.Width, container.Right);
+                // Word's window made wider while the pane is open: closed, the pane leaves the document filling it
+                word.Width += 100;
+                Application.DoEvents();
 
                 ClickCloseButton(pane);
 
                 Assert.False(pane.Visible);
                 Assert.Equal(new[] { "BeforeTaskPaneShow", "AfterTaskPaneShow", "CloseButtonClick", "AfterTaskPaneHide" }, pane.Events);
-                Assert.Equal(documentWidth, word.DocumentFrame.Width);
+                Assert.Equal(documentWidth + 100, word.DocumentFrame.Width);
             });
         }
 
