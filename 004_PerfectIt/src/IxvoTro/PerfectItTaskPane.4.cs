@@ -56,6 +56,7 @@ namespace IxvoTro
 
             FunctionChooser = 1;
             PointInFunctionOnScreen = -1;
+            MakeScreen();
             RunSelectedTests();
         }
 
