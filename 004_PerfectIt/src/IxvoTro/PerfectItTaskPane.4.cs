@@ -56,6 +56,7 @@ namespace IxvoTro
 
             FunctionChooser = 1;
             PointInFunctionOnScreen = -1;
+            MakeScreen();
             RunSelectedTests();
         }
 
@@ -70,6 +71,7 @@ namespace IxvoTro
             arrHyphenMatches = null;
             strPhrasesInCaps = string.Empty;
             documentSections = new SectionsOfDocument();
+            GetTaskListPane().FirstListBox.Items.Clear();
         }
 
         /// <summary>
