@@ -11,7 +11,13 @@ using Xunit;
 // Choose Tests as the ribbon opens it (RibbonFunctions.ChooseTests -> OptionsForm and its ExTreeView)
 public class ChooseTestsAndStringsTests
 {
+    // the checks OptionsForm's switch gives a category (TestsAvailable marks them through TestsIdentifier; the Solriza
+    // edition adds the revisions task, 57)
+    private static readonly int[] ListedChecks = { 1, 2, 3, 4, 6, 7, 8, 9, 12, 13, 14, 16, 17, 18, 19, 20, 21, 23, 25, 27, 29, 31, 33,
+        35, 36, 37, 38, 39, 41, 42, 44, 45, 46, 47, 48, 49, 50, 51, 52, 54 };
+
     // a click on a ticked test's box unticks it (ExTreeView reads the box through TVM_GETITEM), and OK saves the choice
+    // leaving every other listed check ticked
     [Fact]
     public void ClickOnATickedTestUnticksItAndOkSavesIt()
     {
@@ -50,7 +56,8 @@ public class ChooseTestsAndStringsTests
             readBack.Read(false);
 
             Assert.True(unticked);
-            Assert.Equal(tests - 1, readBack.TestsSelected.Count(t => t));
+            Assert.Equal(ListedChecks.Length, tests);
+            Assert.Equal(ListedChecks.Skip(1), Enumerable.Range(0, 58).Where(i => readBack.TestsSelected[i]));
         }
         finally
         {
