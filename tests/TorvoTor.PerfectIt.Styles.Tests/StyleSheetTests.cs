@@ -132,6 +132,15 @@ namespace TorvoTor.PerfectIt.Styles.Tests
         Assert.Equal(DialogResult.OK, editor.DialogResult);
       }
       Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, "The colour of the sky."));
+
+      // opened again, the entry is back on the tab it was added on, with its Replace text, and on no other tab
+      using (StyleSheetEditor editor = new StyleSheetEditor(calling, styles, logger, false, "PerfectIt"))
+      {
+        Assert.Equal(new[] { "colour>color" }, Field<DataGridView>(editor, "standardGrid").Rows.Cast<DataGridViewRow>()
+          .Where(r => (string)r.Cells["TestName"].Value == ((TestTypes)GlobalVar.TestPreferredSpelling).DisplayName)
+          .Select(r => r.Cells["Find"].Value + ">" + r.Cells["ReplaceWith"].Value));
+        Assert.DoesNotContain(Field<DataGridView>(editor, "replacementGrid").Rows.Cast<DataGridViewRow>(), r => r.Cells["Find"].Value as string == "colour");
+      }
     }
 
     [Fact]
