@@ -362,6 +362,7 @@ namespace IxvoTro
         private void addinModule_OBDELIXEvents_AddinStartupComplete(object sender, EventArgs e)
         {
             tracks(ResourceHelper.CompleteStartup);
+            ServiceHelper.Logger.LogStatus(EmbeddedStrings.GetString(-1637669221));
         }
 
         private void AddinModule_OnTaskPaneBeforeCreate(object sender, OBDELIXTaskPaneCreateEventArgs e)
