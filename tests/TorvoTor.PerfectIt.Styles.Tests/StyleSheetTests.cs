@@ -143,6 +143,35 @@ namespace TorvoTor.PerfectIt.Styles.Tests
       }
     }
 
+    // Manage Style Sheets > Delete asks first: the box's Yes button deletes the style sheet, its other button leaves it
+    [Theory]
+    [InlineData("OkButton", false)]
+    [InlineData("CancelButton", true)]
+    public void ManageStyleSheetsDeletesOnlyOnYes(string button, bool kept)
+    {
+      Definitions styles = FirstStart();
+      styles.DatabaseDo(Definitions.DataBaseAction.Create, "House", string.Empty);
+      string caption = null;
+      var timer = new Timer { Interval = 50 };
+      timer.Tick += (s, e) =>
+      {
+        ConfirmBox box = Application.OpenForms.OfType<ConfirmBox>().FirstOrDefault(f => f.Visible);
+        if (box == null) return;
+        timer.Stop();
+        caption = Field<Button>(box, "OkButton").Text;
+        Field<Button>(box, button).PerformClick();
+      };
+      using (timer)
+      using (AdvancedForm form = new AdvancedForm(styles, logger, "(Default)", new UserPreferences(), "PerfectIt", 0))
+      {
+        timer.Start();
+        Field<ComboBox>(form, "cmbStyleSheets").Text = "House";
+        Click(form, "cmdDelete_Click");
+      }
+      Assert.Equal("Yes", caption);
+      Assert.Equal(kept, styles.GetTables(string.Empty, string.Empty).Contains("House"));
+    }
+
     [Fact]
     public void MissingDatabaseSetsHitError()
     {

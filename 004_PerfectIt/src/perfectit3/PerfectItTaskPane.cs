@@ -230,7 +230,7 @@ namespace IxvoTro
                         {
                             if (docTesting.ProtectionType != WdProtectionType.wdAllowOnlyRevisions)
                             {
-                                using (ConfirmBox myConfirmForm = new ConfirmBox(false, Solriza.PerfectIt.Constants.fiRevisionsConfirm, true, Solriza.PerfectIt.Constants.Yes, false, Solriza.PerfectIt.Constants.No, string.Empty))
+                                using (ConfirmBox myConfirmForm = new ConfirmBox(false, Solriza.PerfectIt.Constants.fiRevisionsConfirm, true, string.Empty, false, Solriza.PerfectIt.Constants.Yes, Solriza.PerfectIt.Constants.No))
                                 {
                                     myConfirmForm.StartPosition = FormStartPosition.CenterParent;
                                     if (myConfirmForm.ShowDialog() == DialogResult.OK)
@@ -244,7 +244,7 @@ namespace IxvoTro
                     case 9:
                         if (docTesting.Comments.Count > 0)
                         {
-                            using (ConfirmBox myConfirmForm = new ConfirmBox(false, Solriza.PerfectIt.Constants.fiCommentsConfirm, true, Solriza.PerfectIt.Constants.Yes, false, Solriza.PerfectIt.Constants.No, string.Empty))
+                            using (ConfirmBox myConfirmForm = new ConfirmBox(false, Solriza.PerfectIt.Constants.fiCommentsConfirm, true, string.Empty, false, Solriza.PerfectIt.Constants.Yes, Solriza.PerfectIt.Constants.No))
                             {
                                 myConfirmForm.StartPosition = FormStartPosition.CenterParent;
                                 if (myConfirmForm.ShowDialog() == DialogResult.OK)

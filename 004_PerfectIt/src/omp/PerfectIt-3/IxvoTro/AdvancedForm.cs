@@ -502,7 +502,7 @@ namespace IxvoTro
             if (oStyles.CurrentStyle != "(Default)")
             {
                 bool blnProceed = false;
-                using (ConfirmBox o = new ConfirmBox(false, "Delete the style sheet '" + oStyles.CurrentStyle + "' from both this template and your global settings?", true, "Yes", false, "No", string.Empty))
+                using (ConfirmBox o = new ConfirmBox(false, "Delete the style sheet '" + oStyles.CurrentStyle + "' from both this template and your global settings?", true, string.Empty, false, "Yes", "No"))
                 {
                     o.StartPosition = FormStartPosition.CenterParent;
                     if (o.ShowDialog(this) == DialogResult.OK)
