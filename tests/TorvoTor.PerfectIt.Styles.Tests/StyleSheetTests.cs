@@ -132,6 +132,44 @@ namespace TorvoTor.PerfectIt.Styles.Tests
         Assert.Equal(DialogResult.OK, editor.DialogResult);
       }
       Assert.Equal(new[] { "colour>color" }, Found(TestTypes.PreferredSpelling, "The colour of the sky."));
+
+      // opened again, the entry is back on the tab it was added on, with its Replace text, and on no other tab
+      using (StyleSheetEditor editor = new StyleSheetEditor(calling, styles, logger, false, "PerfectIt"))
+      {
+        Assert.Equal(new[] { "colour>color" }, Field<DataGridView>(editor, "standardGrid").Rows.Cast<DataGridViewRow>()
+          .Where(r => (string)r.Cells["TestName"].Value == ((TestTypes)GlobalVar.TestPreferredSpelling).DisplayName)
+          .Select(r => r.Cells["Find"].Value + ">" + r.Cells["ReplaceWith"].Value));
+        Assert.DoesNotContain(Field<DataGridView>(editor, "replacementGrid").Rows.Cast<DataGridViewRow>(), r => r.Cells["Find"].Value as string == "colour");
+      }
+    }
+
+    // Manage Style Sheets > Delete asks first: the box's Yes button deletes the style sheet, its other button leaves it
+    [Theory]
+    [InlineData("OkButton", false)]
+    [InlineData("CancelButton", true)]
+    public void ManageStyleSheetsDeletesOnlyOnYes(string button, bool kept)
+    {
+      Definitions styles = FirstStart();
+      styles.DatabaseDo(Definitions.DataBaseAction.Create, "House", string.Empty);
+      string caption = null;
+      var timer = new Timer { Interval = 50 };
+      timer.Tick += (s, e) =>
+      {
+        ConfirmBox box = Application.OpenForms.OfType<ConfirmBox>().FirstOrDefault(f => f.Visible);
+        if (box == null) return;
+        timer.Stop();
+        caption = Field<Button>(box, "OkButton").Text;
+        Field<Button>(box, button).PerformClick();
+      };
+      using (timer)
+      using (AdvancedForm form = new AdvancedForm(styles, logger, "(Default)", new UserPreferences(), "PerfectIt", 0))
+      {
+        timer.Start();
+        Field<ComboBox>(form, "cmbStyleSheets").Text = "House";
+        Click(form, "cmdDelete_Click");
+      }
+      Assert.Equal("Yes", caption);
+      Assert.Equal(kept, styles.GetTables(string.Empty, string.Empty).Contains("House"));
     }
 
     [Fact]
