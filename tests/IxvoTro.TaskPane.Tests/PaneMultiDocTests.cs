@@ -48,7 +48,8 @@ namespace IxvoTro.TaskPane.Tests
 
         // the batch button's handler (the button itself is hidden in the trial) on a folder of two documents, a broken one, a text
         // file and Word's lock file: each document is checked on a check's screen (the balloon tips point at its panes) and has
-        // its JSON file, and the summary names both
+        // its JSON file, and the summary names both; in fix mode a check's second pass (the other forms) stays on that check, as a
+        // fix does not jump on to the next one (an abbreviation used once, 33, has no other form)
         [Theory]
         [InlineData(MultiDocTestType.Error)]
         [InlineData(MultiDocTestType.Fix)]
@@ -60,7 +61,7 @@ namespace IxvoTro.TaskPane.Tests
             Docx(Path.Combine(folder, "Letter" + id + ".docx"), "Send an e-mail to the organisation today.",
                 "The email from the organization came back.", "Write the e-mail again for the organisation.");
             Docx(Path.Combine(folder, "Report" + id + ".docx"), "The World Health Organization (WHO) met in May and the WHO agreed.",
-                "The European Union (EU) sent a letter and the EU replied.");
+                "The European Union (EU) sent a letter and the EU replied.", "The decision-making was slow and decision making was hard.");
             File.WriteAllText(Path.Combine(folder, "Broken" + id + ".docx"), "not a document");
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "Notes on the e-mail and the email.");
             File.WriteAllText(Path.Combine(folder, "~$Letter" + id + ".docx"), "lock");

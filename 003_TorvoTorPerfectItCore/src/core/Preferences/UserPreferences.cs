@@ -94,7 +94,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
             RevMode = RevisionsMode.Prompt;
             RevisionsModeWarning = true;
             FastMode = false;
-            JumpError = true;
+            JumpError = false;
             JumpLocation = false;
             DefaultStyle = string.Empty;
             CurrentStyle = string.Empty;
