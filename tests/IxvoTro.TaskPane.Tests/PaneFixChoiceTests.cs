@@ -36,5 +36,30 @@ namespace IxvoTro.TaskPane.Tests
                     Assert.Equal("The well-known author wrote it.\rAnother well-known author read it.\r", document.Content.Text);
                 });
         }
+
+        // the next place opens with the first form's option checked, as its list shows the first form's places (issue 32)
+        [Fact]
+        public void AfterAFixWithTheLowerOption_TheNextPlaceChecksTheUpperOption()
+        {
+            InWord.Run("The well-known author wrote it.\r\nAnother well known author read it.\r\nA long-term plan.\r\nA long term aim.\r\n",
+                InWord.ContinueTrial,
+                (document, pane) =>
+                {
+                    InWord.StartCheck(pane, 1);
+                    Find<RadioButton>(pane, "rbChangeHyphens").PerformClick();
+                    Application.DoEvents();
+                    Find<Button>(pane, "FirstButton").PerformClick();
+                    Application.DoEvents();
+                    pane.Controls.Find("NextButton", true).OfType<Button>().First(b => b.Visible).PerformClick();
+                    Application.DoEvents();
+
+                    Assert.StartsWith("long", Find<Label>(pane, "lblIssue").Text);
+                    Assert.True(Find<RadioButton>(pane, "rbIgnoreHyphens").Checked);
+                    Assert.False(Find<RadioButton>(pane, "rbChangeHyphens").Checked);
+                    Find<Button>(pane, "FirstButton").PerformClick();
+                    Application.DoEvents();
+                    Assert.EndsWith("A long term plan.\rA long term aim.\r", document.Content.Text);
+                });
+        }
     }
 }

@@ -562,6 +562,7 @@ namespace IxvoTro
                         {
                             GetFixPane().isLocked = true;
                             GetFixPane().upperRadioButton.Select();
+                            GetFixPane().upperRadioButton.Checked = true;
                             GetFixPane().isLocked = false;
                         }
 
