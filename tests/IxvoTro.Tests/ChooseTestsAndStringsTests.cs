@@ -1,11 +1,13 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IxvoTro;
 using ObroVik;
 using TorvoTor.Logging;
 using TorvoTor.PerfectIt.Core.Preferences;
+using TorvoTor.PerfectIt.Styles;
 using Xunit;
 
 // Choose Tests as the ribbon opens it (RibbonFunctions.ChooseTests -> OptionsForm and its ExTreeView)
@@ -17,14 +19,16 @@ public class ChooseTestsAndStringsTests
         35, 36, 37, 38, 39, 41, 42, 44, 45, 46, 47, 48, 49, 50, 51, 52, 54 };
 
     // a click on a ticked test's box unticks it (ExTreeView reads the box through TVM_GETITEM), and OK saves the choice
-    // leaving every other listed check ticked
+    // leaving every other listed check ticked: a new user's tests change in that one place only (issue 34)
     [Fact]
     public void ClickOnATickedTestUnticksItAndOkSavesIt()
     {
         var saved = new UserPreferences();
         saved.Read(false);
-        var preferences = new UserPreferences { TestsSelected = Enumerable.Repeat(true, 58).ToArray() };
-        preferences.Write();
+        File.Delete(Path.Combine(Definitions.DatabaseFolder, UserPreferences.strPREFERENCES_FILE));
+        var preferences = new UserPreferences();
+        preferences.Read(false);
+        int[] newUsersTests = Enumerable.Range(0, 58).Where(i => preferences.TestsSelected[i]).ToArray();
         int tests = 0;
         bool unticked = false;
 
@@ -58,6 +62,7 @@ public class ChooseTestsAndStringsTests
             Assert.True(unticked);
             Assert.Equal(ListedChecks.Length, tests);
             Assert.Equal(ListedChecks.Skip(1), Enumerable.Range(0, 58).Where(i => readBack.TestsSelected[i]));
+            Assert.Equal(newUsersTests.Where(i => i != ListedChecks[0]), Enumerable.Range(0, 58).Where(i => readBack.TestsSelected[i]));
         }
         finally
         {

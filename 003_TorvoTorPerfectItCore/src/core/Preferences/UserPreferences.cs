@@ -48,7 +48,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         public UserPreferences()
         {
             repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, strPREFERENCES_FILE));
-            SetDefaults();
+            SetDefaults(false);
         }
 
         public bool BalloonHelp { get; set; }
@@ -88,7 +88,8 @@ namespace TorvoTor.PerfectIt.Core.Preferences
             }
         }
 
-        private void SetDefaults()
+        // a new user's tests are the ones the edition offers (Choose Tests lists the same)
+        private void SetDefaults(bool blnCustomBuild)
         {
             BalloonHelp = true;
             RevMode = RevisionsMode.Prompt;
@@ -99,8 +100,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
             DefaultStyle = string.Empty;
             CurrentStyle = string.Empty;
             ListOfStyles = string.Empty;
-            TestsSelected = new bool[intTESTS];
-            for (int i = 1; i < intTESTS; i++) TestsSelected[i] = true;
+            TestsSelected = new TestsAvailable().arrTestsAvailable(blnCustomBuild);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         public void Read(bool blnCustomBuild)
         {
             repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, blnCustomBuild ? strCUSTOM_PREFERENCES_FILE : strPREFERENCES_FILE));
-            SetDefaults();
+            SetDefaults(blnCustomBuild);
             if (!repository.Exists) return;
             Dictionary<string, string> values = new Dictionary<string, string>();
             using (TextReader reader = repository.GetNewReader())
