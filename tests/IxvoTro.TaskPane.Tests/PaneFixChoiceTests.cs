@@ -36,5 +36,26 @@ namespace IxvoTro.TaskPane.Tests
                     Assert.Equal("The well-known author wrote it.\rAnother well-known author read it.\r", document.Content.Text);
                 });
         }
+
+        // capitalisation of phrases (35): the other form of a row has its places too, under the lower option (issue 32), and the
+        // fix gives them the row's first form
+        [Fact]
+        public void CapitalsOfPhrases_TheLowerOptionListsThePlacesOfTheOtherForm()
+        {
+            InWord.Run("The board's Chief Executive thanked the chief executive of the Trust.\r\nLater the Chief Executive spoke.\r\n",
+                InWord.ContinueTrial,
+                (document, pane) =>
+                {
+                    InWord.StartCheck(pane, 35);
+
+                    Find<RadioButton>(pane, "rbChangeHyphens").PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(2, Find<ListBox>(pane, "FifthListBox").Items.Count);
+                    Find<Button>(pane, "FirstButton").PerformClick();
+                    Application.DoEvents();
+
+                    Assert.Equal("The board's chief executive thanked the chief executive of the Trust.\rLater the Chief Executive spoke.\r", document.Content.Text);
+                });
+        }
     }
 }

@@ -59,7 +59,7 @@ namespace IxvoTro.TaskPane.Tests
 
         // Fix on a place gives the form the check wants (issue 27): a compound closed or hyphenated (19), the serial comma taken away
         // or added (39), 21 the form with its full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a
-        // second definition
+        // second definition, 35 the less common case of a phrase given the more common one
         [Theory]
         [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", 0, "The northeast wind met the northeast storm and the north-east gale.")]
         [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", 0, "We saw twenty-one cats and twenty one dogs.")]
@@ -68,6 +68,7 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
         [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
+        [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\nThe prime minister left.\r\n", 0, "The prime minister met us.")]
         public void Fix_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
         {
             Check(text, check, (document, pane) =>

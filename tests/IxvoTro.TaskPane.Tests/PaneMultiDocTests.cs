@@ -46,10 +46,11 @@ namespace IxvoTro.TaskPane.Tests
                 package.AddMainDocumentPart().Document = new W.Document(new W.Body(paragraphs.Select(p => new W.Paragraph(new W.Run(new W.Text(p))))));
         }
 
-        // the batch button's handler (the button itself is hidden in the trial) on a folder of two documents, a broken one, a text
+        // the batch button's handler (the button itself is hidden in the trial) on a folder of three documents, a broken one, a text
         // file and Word's lock file: each document is checked on a check's screen (the balloon tips point at its panes) and has
-        // its JSON file, and the summary names both; in fix mode a check's second pass (the other forms) stays on that check, as a
-        // fix does not jump on to the next one (an abbreviation used once, 33, has no other form)
+        // its JSON file, and the summary names them; in fix mode a check's second pass (the other forms) stays on that check, as a
+        // fix does not jump on to the next one (an abbreviation used once, 33, has no other form), and lists the places of the other
+        // form (a phrase in two cases, 35)
         [Theory]
         [InlineData(MultiDocTestType.Error)]
         [InlineData(MultiDocTestType.Fix)]
@@ -62,6 +63,8 @@ namespace IxvoTro.TaskPane.Tests
                 "The email from the organization came back.", "Write the e-mail again for the organisation.");
             Docx(Path.Combine(folder, "Report" + id + ".docx"), "The World Health Organization (WHO) met in May and the WHO agreed.",
                 "The European Union (EU) sent a letter and the EU replied.", "The decision-making was slow and decision making was hard.");
+            Docx(Path.Combine(folder, "Board" + id + ".docx"), "The board's Chief Executive thanked the chief executive of the Trust.",
+                "Later the Chief Executive spoke.");
             File.WriteAllText(Path.Combine(folder, "Broken" + id + ".docx"), "not a document");
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "Notes on the e-mail and the email.");
             File.WriteAllText(Path.Combine(folder, "~$Letter" + id + ".docx"), "lock");
@@ -75,8 +78,9 @@ namespace IxvoTro.TaskPane.Tests
                     typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(batch, new object[] { EventArgs.Empty });
                 });
                 Assert.Empty(Directory.GetFiles(results, "*" + id + "*error.txt"));
-                Assert.Equal(2, Directory.GetFiles(results, "*" + id + "_*.json").Length);
+                Assert.Equal(3, Directory.GetFiles(results, "*" + id + "_*.json").Length);
                 string summary = File.ReadAllText(Path.Combine(results, "MultiDocSummary.txt"));
+                Assert.Contains("Board" + id, summary);
                 Assert.Contains("Letter" + id, summary);
                 Assert.Contains("Report" + id, summary);
             }

@@ -38,7 +38,7 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(25, "The WHO met.\r\nLater the World Health Organization (WHO) agreed.\r\n", "WHO")]   // forms joined by |
         [InlineData(31, "The World Health Organization (WHO) met.\r\nIt was praised by the World Health Organization.\r\n", "World Health Organization (WHO)")]
         [InlineData(31, "The World Health Organization (WHO) met.\r\nThe report was long.\r\n", "World Health Organization (WHO)")]   // never used again
-        [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\n", "Prime Minister")]   // no other form: [i,3]
+        [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\n", "Prime Minister")]   // as common as its other form: the one found first
         [InlineData(42, "The CO2 level rose.\r\n", "CO2")]   // nothing before it (Strings1.ayX)
         public void TheTestsOwnPattern_FindsItsPlaces(int check, string text, string place)
         {

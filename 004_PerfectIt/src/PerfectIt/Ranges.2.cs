@@ -82,6 +82,8 @@ namespace IxvoTro
             bool blnReverseExists = oSearch.ReverseExists();
             oSearch.Delimited();
             bool blnSearch = oSearch.GetRegexString();
+            // 35's pattern (its main forms, case ignored) finds every case of its phrases: a row's other form is its reverse place
+            if (FunctionChooser == 35) oSearch.blnReverseExists = blnReverseExists = true;
             oSearch.SetUpGroupArrays();
 
             bool blnMatchingCase = oSearch.CaseSensitive();

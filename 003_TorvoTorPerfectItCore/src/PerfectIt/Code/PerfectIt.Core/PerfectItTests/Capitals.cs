@@ -95,9 +95,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
         /// <summary>
         /// Finds the phrases written with capitals inside sentences and the same phrases written
         /// in another case. Each phrase found in more than one case is one row of the results:
-        /// [i,0] most common form, [i,1] other form, [i,2] capitalised phrases inside it,
-        /// [i,3] comment; counts [i,0] main, [i,1] other, [i,2] inside phrases, [i,3] 1: the main form is
-        /// the one to list (the pane has no places of the other form). Returns the capitalised phrases of the text
+        /// [i,0] less common form (a style sheet's row: a form to change), [i,1] other form, [i,2] capitalised phrases inside it,
+        /// [i,3] comment; counts [i,0] main, [i,1] other, [i,2] inside phrases, [i,3] 1 when the
+        /// preference comes from the style sheet. Returns the capitalised phrases of the text
         /// (each between three spaces), also kept in strThingsInCaps.
         /// </summary>
         public string GetInitialList(ref string[,] arrString, ref int[,] arrInt, int[] arrExpected, string ListOfAllAcronyms, string strDefinedPhrases, string[] arrParagraphStrings, bool blnSingleWords)
@@ -289,7 +289,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 }
 
                 lstStrings.Add(new string[] { strMain, strReverse, strInternal, string.Empty });
-                lstInts.Add(new int[] { iMain, iReverse, iInternal, 1 });
+                lstInts.Add(new int[] { iMain, iReverse, iInternal, blnBespoke ? 1 : 0 });
                 lstPattern.Add(Regex.Escape(strMain));
                 lstPattern.Add(Regex.Escape(strReverse));
             }
@@ -300,10 +300,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                 arrInt = new int[lstStrings.Count, 4];
                 for (int i = 0; i < lstStrings.Count; i++)
                 {
+                    // the less common form first, as the first commit's rows (IntlSpelling): its places are listed and Fix gives the other
+                    int iSwap = lstInts[i][3] == 0 && lstInts[i][0] > lstInts[i][1] ? 1 : 0;
                     for (int j = 0; j < 4; j++)
                     {
-                        arrString[i, j] = lstStrings[i][j];
-                        arrInt[i, j] = lstInts[i][j];
+                        arrString[i, j] = lstStrings[i][j < 2 ? j ^ iSwap : j];
+                        arrInt[i, j] = lstInts[i][j < 2 ? j ^ iSwap : j];
                     }
                 }
             }
