@@ -24,17 +24,17 @@ namespace IxvoTro.TaskPane.Tests
                 InWord.ContinueTrial,
                 (document, pane) =>
                 {
-                    // only the check of words spelt two ways (confused spellings, test 6)
+                    // only the check of words spelt two ways (confused spellings, test 6): the less common form is listed
                     InWord.StartCheck(pane, 6);
 
                     ListBox places = Find<ListBox>(pane, "FourthListBox");
-                    Assert.Equal(new[] { "Organization", "organization" }, places.Items.Cast<object>().Select(o => o.ToString().Trim()));
+                    Assert.Equal(new[] { "Organisation" }, places.Items.Cast<object>().Select(o => o.ToString().Trim()));
 
                     places.SelectedIndex = 0;
                     Find<Button>(pane, "FirstButton").PerformClick();
                     Application.DoEvents();
 
-                    Assert.Contains("The World Health Organisation met in Geneva.", document.Content.Text);
+                    Assert.Contains("the plan of the Organization staff.", document.Content.Text);
                 });
         }
     }

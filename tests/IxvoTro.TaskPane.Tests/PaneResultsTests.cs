@@ -67,7 +67,7 @@ namespace IxvoTro.TaskPane.Tests
             Definitions sheet = null;
             try
             {
-                InWord.Run("The judgement of the court was clear.\r\nShe said \"the judgment was final\" and left.\r\nHer judgment was kind.\r\n",
+                InWord.Run("The judgement of the court was clear, the judgement stood and the judgement held.\r\nShe said \"the judgment was final\" and left.\r\nHer judgment was kind.\r\n",
                     InWord.ContinueTrial, (document, pane) =>
                     {
                         sheet = Field<Definitions>(pane, "styleDefinitions");

@@ -187,8 +187,8 @@ namespace TorvoTor.PerfectIt.Core.Tests
 
       Assert.Equal(reused, ReferenceEquals(first.arrHyphenMatches, second.arrHyphenMatches));
       var result = Assert.Single(second.TransformToTextResultCollection());
-      Assert.Equal("email", result.MainTextFound);
-      Assert.Equal("e-mail", result.ReverseTextFound);
+      Assert.Equal("e-mail", result.MainTextFound);
+      Assert.Equal("email", result.ReverseTextFound);
     }
   }
 }

@@ -28,8 +28,8 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             test.StartTest();
 
             Assert.False(test.HitError, test.ErrorLog);
-            // more than two forms: the others together
-            Assert.Equal(new[] { new object[] { "café", 2, "cafe", 1 }, new object[] { "résumé", 1, "resumé|resume", 2 } },
+            // the less common form first; more than two forms: the others together
+            Assert.Equal(new[] { new object[] { "cafe", 1, "café", 2 }, new object[] { "résumé", 1, "resumé|resume", 2 } },
                 test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount }));
             Assert.Matches(test.RegexPattern, "resumé");
             Assert.DoesNotMatch(test.RegexPattern, "Zurich");

@@ -20,15 +20,15 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             test.StartTest();
 
             Assert.False(test.HitError, test.ErrorLog);
-            // compass, number, fraction, prefix: main form, other form, counts, classification, the prefix kept for the fix, examples
+            // compass, number, fraction, prefix: main form (the less common), other form, counts, classification, the prefix kept for the fix, examples
             Assert.Equal(new[]
             {
-                new object[] { "north-east", 2, "north east", 1, 1, null },
+                new object[] { "north east", 1, "north-east", 2, 1, null },
                 new object[] { "twenty-one", 1, "twenty one", 1, 2, null },
                 new object[] { "two-thirds", 1, "two thirds", 1, 3, null },
-                new object[] { "pre-war", 2, "prewar", 1, 4, "pre" }
+                new object[] { "prewar", 1, "pre-war", 2, 4, "pre" }
             }, test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount, r.ClassificationOfType, r.PrefixText }));
-            Assert.Equal("pre-war|pre-election", test.TransformToTextResultCollection().Cast<TextResult>().Last().Examples);
+            Assert.Equal("pre-war|pre-election", test.TransformToTextResultCollection().Cast<TextResult>().Last().ReverseExamples);
             Assert.EndsWith("|", test.RegexPattern);
             Assert.DoesNotContain("south", test.RegexPattern);
         }

@@ -69,7 +69,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
 
         [Theory]
         [InlineData(TestTypes.HyphenationSpaces, "co-operation", 1, "co operation", 1)]
-        [InlineData(TestTypes.HyphenationWords, "e-mail", 2, "email", 1)]
+        [InlineData(TestTypes.HyphenationWords, "email", 1, "e-mail", 2)]
         [InlineData(TestTypes.EnDashHyphens, "london–paris", 1, "london-paris", 1)]
         [InlineData(TestTypes.EnDashSpaces, "london–paris", 1, "london paris", 1)]
         public void TestRunsEachHyphenationCheck(TestTypes testType, string main, int mainCount, string reverse, int reverseCount)

@@ -26,10 +26,10 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             test.StartTest();
 
             Assert.False(test.HitError, test.ErrorLog);
-            // names (only ever capitalised) are kept as written and marked case sensitive
-            Assert.Equal(new[] { new object[] { "judgement", 2, "judgment", 1, false }, new object[] { "Smith", 2, "Smyth", 1, true } },
+            // the less common form first; names (only ever capitalised) are kept as written and marked case sensitive
+            Assert.Equal(new[] { new object[] { "judgment", 1, "judgement", 2, false }, new object[] { "Smyth", 1, "Smith", 2, true } },
                 test.TransformToTextResultCollection().Cast<TextResult>().Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseTextFound, r.ReverseLocationsCount, r.CaseSensitive }));
-            Assert.Equal("judgement|judgment|Smith|Smyth", test.RegexPattern);
+            Assert.Equal("judgement|judgment|Smyth|Smith", test.RegexPattern);
         }
 
         [Fact]

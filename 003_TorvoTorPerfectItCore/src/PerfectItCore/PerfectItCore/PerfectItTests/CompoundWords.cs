@@ -51,7 +51,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		/// [5] the style sheet's comment, [7] the prefix (classification 4). arrInt rows: [0] main count, [1] reverse
 		/// count, [2] classification (1 compass, 2 number, 3 fraction, 4 prefix), [3] the style sheet's preferred form
 		/// (1 open, 2 hyphenated, 3 closed; without one, the form of the reverse form, which the fix gives the main form). The main
-		/// form is the more common one (a fixed compound's closed form is never main; with a preference, the forms against it). Returns the forms found as a "|"-ended list for the search.
+		/// form is the less common one, the reverse forms most common first (a fixed compound's closed form is never main; with a preference, the forms against it). Returns the forms found as a "|"-ended list for the search.
 		/// </summary>
 		public string GetInitialList(ref string[,] arrString, ref int[,] arrInt) {
 			string text = InputText ?? string.Empty;
@@ -171,13 +171,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				} else {
 					if(forms.Count < 2) continue;
 					// a closed form comes last: the fix closes an open or hyphenated compound but cannot split a closed one
-					List<string> ranked = forms.Keys.OrderBy(j => j == Closed).ThenByDescending(j => forms[j]).ToList();
+					List<string> ranked = forms.Keys.OrderBy(j => j == Closed).ThenBy(j => forms[j]).ToList();
+					List<string> others = ranked.Skip(1).OrderByDescending(j => forms[j]).ToList();
 					group.MainExamples.Add(words[0] + ranked[0] + words[1]);
 					group.MainCount = forms[ranked[0]];
-					group.FixCode = JoinerCode(ranked[1]);
-					for(int r = 1; r < ranked.Count; r++) {
-						group.ReverseExamples.Add(words[0] + ranked[r] + words[1]);
-						group.ReverseCount += forms[ranked[r]];
+					group.FixCode = JoinerCode(others[0]);
+					foreach(string joiner in others) {
+						group.ReverseExamples.Add(words[0] + joiner + words[1]);
+						group.ReverseCount += forms[joiner];
 					}
 				}
 				groups.Add(group);
@@ -231,9 +232,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 					group.PreferredForm = prefix + preferred;
 				} else {
 					if(ranked.Count < 2) continue;
-					main = ranked.Take(1).ToList();
-					reverse = ranked.Skip(1).ToList();
-					group.FixCode = JoinerCode(ranked[1]);
+					// the least common form: the fix gives the most common of the others (it can split a closed prefix)
+					main = found.Keys.OrderBy(j => found[j].Values.Sum()).Take(1).ToList();
+					reverse = ranked.Where(j => j != main[0]).ToList();
+					group.FixCode = JoinerCode(reverse[0]);
 				}
 				foreach(string joiner in main) {
 					group.MainExamples.AddRange(found[joiner].Keys);

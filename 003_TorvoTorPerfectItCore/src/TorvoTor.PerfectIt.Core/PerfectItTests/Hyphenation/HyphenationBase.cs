@@ -78,8 +78,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 		/// Finds the compounds written in two ways for this test: hyphen and space (1), hyphen and closed up (2),
 		/// en dash and hyphen (3), en dash and space (4); and the style sheet's own find/replace pairs.
 		/// arrString rows: [0] main form, [1] reverse form, [2] comment; arrInt rows: [0] main count,
-		/// [1] reverse count, [2] 1 where the row comes from the style sheet. The main form is the more common one
-		/// (for a style sheet row, the form to be replaced). Returns the forms found as a "|"-ended list for the search.
+		/// [1] reverse count, [2] 1 where the row comes from the style sheet. The main form is the less common one, as
+		/// IntlSpelling orders its rows (for a style sheet row, the form to be replaced). Returns the forms found as a "|"-ended list for the search.
 		/// </summary>
 		public string GetInitialList(ref string[,] arrString, ref int[,] arrInt, ref string strErrorLog)
 		{
@@ -183,7 +183,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 					}
 					else if (intFirst > 0 && intSecond > 0)
 					{
-						if (intSecond > intFirst)
+						if (intFirst > intSecond)
 						{
 							lstGroups.Add(new string[] { arrPair[1], arrPair[0], null });
 							lstCounts.Add(new int[] { intSecond, intFirst, 0 });

@@ -33,7 +33,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         /// Finds words written both with and without accents (café / cafe, Zürich / Zurich), and the style sheet's
         /// find/replace pairs. arrString rows: [0] main form, [1] the other forms ("|"-separated), [2] the style sheet's
         /// comment; arrInt rows: [0] main count, [1] count of the other forms, [2] 1 where the row comes from the
-        /// style sheet. The main form is the most common one (for a style sheet row, the form to be replaced).
+        /// style sheet. The main form is the least common one, the others most common first (for a style sheet row, the form
+        /// to be replaced).
         /// Returns a pattern that finds every form.
         /// </summary>
         public string GetInitialList(ref string[,] arrString, ref int[,] arrInt, int intTestType = 1)
@@ -108,8 +109,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 if (dicWord.Count < 2) continue;
                 if (dicWord.Keys.Any(w => lstExclude.Contains(w))) continue;
 
-                List<string> lstRanked = dicWord.Keys.OrderByDescending(w => dicWord[w]).ToList();
-                List<string> lstOthers = lstRanked.Skip(1).ToList();
+                List<string> lstRanked = dicWord.Keys.OrderBy(w => dicWord[w]).ToList();
+                List<string> lstOthers = lstRanked.Skip(1).OrderByDescending(w => dicWord[w]).ToList();
                 lstRows.Add(new object[] { lstRanked[0], string.Join("|", lstOthers), null, dicWord[lstRanked[0]], lstOthers.Sum(w => dicWord[w]), 0, dicFirst[strPlain] });
             }
 

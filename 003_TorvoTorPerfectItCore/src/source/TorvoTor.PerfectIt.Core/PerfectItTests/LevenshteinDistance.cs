@@ -35,7 +35,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         /// (judgement / judgment, complement / compliment), and the style sheet's find/replace pairs.
         /// arrString rows: [0] main form, [1] reverse form, [2] the style sheet's comment; arrInt rows: [0] main count,
         /// [1] reverse count, [2] 1 where the row comes from the style sheet, [3] 1 where both words are only ever
-        /// capitalised (names: fixed exactly as written). The main form is the more common one (for a style sheet row,
+        /// capitalised (names: fixed exactly as written). The main form is the less common one (for a style sheet row,
         /// the form to be replaced). Returns the words found separated by "|".
         /// </summary>
         public string GetInitialList(ref string[,] arrString, ref int[,] arrInt)
@@ -141,7 +141,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                         int intCaseSensitive = dicOnlyCapitals[strWord] && dicOnlyCapitals[strOther] ? 1 : 0;
                         string strMain = strWord;
                         string strReverse = strOther;
-                        if (dicCount[strOther] > dicCount[strWord] || (dicCount[strOther] == dicCount[strWord] && dicFirst[strOther] < dicFirst[strWord]))
+                        if (dicCount[strOther] < dicCount[strWord] || (dicCount[strOther] == dicCount[strWord] && dicFirst[strOther] < dicFirst[strWord]))
                         {
                             strMain = strOther;
                             strReverse = strWord;
