@@ -58,14 +58,15 @@ namespace IxvoTro.TaskPane.Tests
         }
 
         // Fix on a place gives the form the check wants (issue 27): a compound closed or hyphenated (19), the serial comma taken away
-        // or added (39), 21 the form with its full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a
-        // second definition
+        // or added (39), 21 the form with its full stop, and at a sentence's end the other form before the sentence's full stop,
+        // 25 the definition put in at the first use, 27 the abbreviation alone at a second definition
         [Theory]
         [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", 0, "The northeast wind met the northeast storm and the north-east gale.")]
         [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", 0, "We saw twenty-one cats and twenty one dogs.")]
         [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", 0, "We bought apples, pears and plums.")]
         [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", 0, "They sold bread, milk, and eggs.")]
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
+        [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nWe listened to the B.B.C. Later the BBC was old and the BBC was big.\r\n", 0, "We listened to the BBC. Later")]
         [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
         public void Fix_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
@@ -78,6 +79,19 @@ namespace IxvoTro.TaskPane.Tests
                 Assert.Contains(fixedText, document.Content.Text);
             });
         }
+
+        // 14: each number written against the main way is a row of its own, so the second is listed too, and Fix gives it commas;
+        // the pane holds places for its two rows only (none left behind where the rows slid from)
+        [Fact]
+        public void StylePoints_FixOnTheSecondNumber_GivesItCommas() =>
+            Check("The sum of 1,000 was paid, then 10000 more and 2,500 later and 30000 at last.\r\n", 14, (document, pane) =>
+            {
+                Assert.Equal(2, Enumerable.Range(0, pane.arrMainMatches.GetLength(0)).Count(g => pane.arrMainMatches[g, 0] != null));
+                Click(pane, "Next");
+                Assert.Equal(new[] { "30000" }, InWord.Places(pane));
+                Click(pane, "Fix");
+                Assert.Contains("then 10000 more and 2,500 later and 30,000 at last.", document.Content.Text);
+            });
 
         [Fact]
         public void Undo_OnAFixedPlace_PutsTheTextBack()

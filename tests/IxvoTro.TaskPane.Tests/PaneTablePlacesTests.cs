@@ -71,10 +71,12 @@ namespace IxvoTro.TaskPane.Tests
         private const string Fruits = "The fruits are listed here:\n* Apples are red.\n* Pears are green\n* Plums are purple.\n* Cherries are dark\n* Figs are sweet.\nClosing paragraph here.";
 
         // 44, 46, 48, 49 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
-        // closing punctuation or last word, the first letter, the cell), and Fix gives the first the others' form; with the items agreeing
-        // nothing is listed; 49: cells that begin in lower case are flagged
+        // closing punctuation or last word, the first letter, the cell), and Fix gives the first the others' form (44: a full stop, or a
+        // semicolon in place of a full stop); with the items agreeing nothing is listed; 49: cells that begin in lower case are flagged
         [Theory]
         [InlineData(44, Fruits, "green|dark", "Pears are green.\r")]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red;\n* Pears are green.\n* Plums are purple;\n* Cherries are dark.\n* Figs are sweet;\n"
+            + "* Limes are sour;\nClosing paragraph here.", ".|.", "Pears are green;\r")]
         [InlineData(46, "The fruits are listed here:\n* Apples are red\n* pears are green\n* Plums are purple\n* cherries are dark\n* Figs are sweet\nClosing paragraph here.",
             "pears|cherries", "Pears are green\r")]
         [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"

@@ -190,10 +190,23 @@ namespace IxvoTro
                 arrMainMatches[i, arrCountResults[i, 0]++] = rgDefinition;
             }
 
+            // an abbreviation's full stop that also ends its sentence (21) stays the sentence's: the place stops before it, and Fix gives
+            // the other form without the place's full stops
+            for (int i = 0; FunctionChooser == 21 && i < iGroups; i++)
+                for (int j = 0; j < iWidth; j++)
+                    foreach (Word.Range rgPlace in new[] { arrMainMatches[i, j], arrReverseRanges[i, j] })
+                        if (rgPlace != null && rgPlace.Text.EndsWith(".")
+                            && Regex.IsMatch(docTesting.Range(rgPlace.End, Math.Min(rgPlace.End + 3, docTesting.Content.End)).Text + "\r", @"^([\r\a]|\s+\p{Lu})"))
+                            rgPlace.MoveEnd(Word.WdUnits.wdCharacter, -1);
+
             // close up the groups that found no place in Word
             int iCountMatches = 0;
             this.SlideArraysAlong(ref arrCountResults, ref arrStringResults, ref arrExtraCountResults, ref iCountMatches,
                 ref arrMainMatches, ref arrReverseRanges, ref arrExtraMainMatches, ref arrExtraReverseRanges, blnReverseExists, oSearch);
+            // and the rows the groups slid from hold no places of their own (the last would repeat the group slid into its place)
+            foreach (Word.Range[,] arrPlaces in new[] { arrMainMatches, arrReverseRanges, arrExtraMainMatches, arrExtraReverseRanges })
+                for (int i = arrCountResults.GetLength(0); arrPlaces != null && i < arrPlaces.GetLength(0); i++)
+                    for (int j = 0; j < arrPlaces.GetLength(1); j++) arrPlaces[i, j] = null;
         }
 
         // the place of a list item or table cell that its fix replaces: the cell (49), the first letter (46, 47), else the closing punctuation,

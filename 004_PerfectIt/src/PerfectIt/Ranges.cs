@@ -3600,6 +3600,9 @@ namespace IxvoTro
                         int iCodeit = oTextre.GetGatherPunctuationCode();
                         Core.PunctuationSigns oSign = new Core.PunctuationSigns();
                         string[] strSignts = oSign.PunctuationSymbols(false);
+                        strSignts[(int)Core.FinalPunctuation.FullStop] = "."; // the place's own closing punctuation, as Fix's lists give it (the table's slots hold quotes and dashes)
+                        strSignts[(int)Core.FinalPunctuation.SemiColon] = ";";
+                        strSignts[(int)Core.FinalPunctuation.Comma] = ",";
 
                         strPunct = strSignts[iCodeit];
                     }

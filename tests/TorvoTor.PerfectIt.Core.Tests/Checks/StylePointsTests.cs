@@ -25,7 +25,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
             Assert.Equal(new[]
             {
                 new object[] { "1970's", 1, 2, (int)StyleObject.StyleType.Decades, 0 },
-                new object[] { "14000", 1, 2, (int)StyleObject.StyleType.ThousandSeparator, 2 },
+                new object[] { "14000", 1, 2, (int)StyleObject.StyleType.ThousandSeparator, 4 },
                 new object[] { " %", 1, 2, (int)StyleObject.StyleType.Percentages, 1 },
                 new object[] { "1st", 1, 2, (int)StyleObject.StyleType.Ordinals, 1 },
                 new object[] { "eg", 1, 2, (int)StyleObject.StyleType.AbbreviationFormat, 0 },

@@ -932,6 +932,10 @@ namespace TorvoTor.PerfectIt.Core
                                     PunctuationSigns punctuationSigns = new PunctuationSigns();
                                     string[] arrSymbols = punctuationSigns.PunctuationSymbols(true);
                                     arrSymbols[(int)FinalPunctuation.FullStop] = "."; // the lists' code for a full stop, as the table's fix below gives it
+                                    arrSymbols[(int)FinalPunctuation.SemiColon] = ";"; // and each other end a list can take (NoPunctuation's slot is empty already)
+                                    arrSymbols[(int)FinalPunctuation.AndAtEnd] = " and";
+                                    arrSymbols[(int)FinalPunctuation.Comma] = ",";
+                                    arrSymbols[(int)FinalPunctuation.Or] = " or";
                                     if (iMain == 0) FixString = arrSymbols[arrCountResultsClassic[intPassArray, 2]];
                                     else FixString = arrSymbols[arrCountResultsClassic[intPassArray, 3]];
                                     break;

@@ -55,7 +55,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             {
                 StyleObject.StyleType.ThousandSeparator, new[]
                 {
-                    new StyleForm(0, @"(?<![\d.,])\d{1,3}(?:,\d{3})+(?![\d,]|\.\d)", 2),
+                    new StyleForm(0, @"(?<![\d.,])\d{1,3}(?:,\d{3})+(?![\d,]|\.\d)", 4),   // Fix's code for commas, as the pane's fix reads it
                     new StyleForm(2, @"(?<![\d.,\u00A0])\d{1,3}(?:\u00A0\d{3})+(?![\d\u00A0])", 3),
                     new StyleForm(1, @"(?<![\d.,\u00A0])\d{5,}(?![\d,\u00A0]|\.\d)", 1)
                 }
@@ -100,9 +100,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
         /// <summary>
         /// Finds style points written in more than one way (decades, thousands separators, currency, percentages,
         /// ordinals, abbreviations, hyphens in number ranges), or against the style sheet's preference.
-        /// Row 0 is left empty (the all-capitals row); then one row per way of writing that is against the main one (the most common, or the style sheet's):
-        /// arrString rows: [0] the first place's text, [1] fine-tuning data (none here), [2] comment;
-        /// arrInt rows: [0] places written that way, [1] places written the main way, [2] the style type,
+        /// Row 0 is left empty (the all-capitals row); then one row per text written in a way that is against the main one (the most common, or the style sheet's):
+        /// arrString rows: [0] the places' text, [1] fine-tuning data (none here), [2] comment;
+        /// arrInt rows: [0] places with that text, [1] places written the main way, [2] the style type,
         /// [3] the fix code that turns them into the main way. Returns the places' texts as a pattern.
         /// </summary>
         public string GetInitialList(ref string[,] arrString, ref int[,] arrInt, int intTestType = 1)
@@ -150,8 +150,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                 {
                     if (i == main || found[i].Count == 0) continue;
 
-                    rowsText.Add(new[] { found[i][0].Value, null, null });
-                    rowsCount.Add(new[] { found[i].Count, found[main].Count, (int)point.Key, point.Value[main].FixCodeTo });
+                    // a row for each text written that way, as the pane places a match on the row of its own text
+                    foreach (IGrouping<string, Match> same in found[i].GroupBy(m => m.Value))
+                    {
+                        rowsText.Add(new[] { same.Key, null, null });
+                        rowsCount.Add(new[] { same.Count(), found[main].Count, (int)point.Key, point.Value[main].FixCodeTo });
+                    }
                     places.AddRange(found[i].Select(m => m.Value));
                 }
             }
