@@ -15,10 +15,12 @@ namespace IxvoTro.TaskPane.Tests
         private static T Find<T>(Control pane, string name) where T : Control =>
             pane.Controls.Find(name, true).OfType<T>().First(c => c.Visible);
 
+        // the fix keeps the form chosen, and the next place opens with the first form's option checked, as its list shows the first
+        // form's places (issue 32)
         [Fact]
         public void Hyphenation_TheBoxShowsBothForms_AndTheFixKeepsTheFormChosen()
         {
-            InWord.Run("The well-known author wrote it.\r\nAnother well known author read it.\r\n",
+            InWord.Run("The well-known author wrote it.\r\nAnother well known author read it.\r\nA long-term plan.\r\nA long term aim.\r\n",
                 InWord.ContinueTrial,
                 (document, pane) =>
                 {
@@ -32,30 +34,12 @@ namespace IxvoTro.TaskPane.Tests
                     Application.DoEvents();
                     Find<Button>(pane, "FirstButton").PerformClick();
                     Application.DoEvents();
+                    Assert.StartsWith("The well-known author wrote it.\rAnother well-known author read it.\r", document.Content.Text);
 
-                    Assert.Equal("The well-known author wrote it.\rAnother well-known author read it.\r", document.Content.Text);
-                });
-        }
-
-        // the next place opens with the first form's option checked, as its list shows the first form's places (issue 32)
-        [Fact]
-        public void AfterAFixWithTheLowerOption_TheNextPlaceChecksTheUpperOption()
-        {
-            InWord.Run("The well-known author wrote it.\r\nAnother well known author read it.\r\nA long-term plan.\r\nA long term aim.\r\n",
-                InWord.ContinueTrial,
-                (document, pane) =>
-                {
-                    InWord.StartCheck(pane, 1);
-                    Find<RadioButton>(pane, "rbChangeHyphens").PerformClick();
+                    Find<Button>(pane, "NextButton").PerformClick();
                     Application.DoEvents();
-                    Find<Button>(pane, "FirstButton").PerformClick();
-                    Application.DoEvents();
-                    pane.Controls.Find("NextButton", true).OfType<Button>().First(b => b.Visible).PerformClick();
-                    Application.DoEvents();
-
                     Assert.StartsWith("long", Find<Label>(pane, "lblIssue").Text);
                     Assert.True(Find<RadioButton>(pane, "rbIgnoreHyphens").Checked);
-                    Assert.False(Find<RadioButton>(pane, "rbChangeHyphens").Checked);
                     Find<Button>(pane, "FirstButton").PerformClick();
                     Application.DoEvents();
                     Assert.EndsWith("A long term plan.\rA long term aim.\r", document.Content.Text);
