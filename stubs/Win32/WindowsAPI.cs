@@ -420,7 +420,8 @@ namespace ObroVik
 
         // a window placed by SetWindowPos keeps its place: a docked control becomes one anchored to all sides; put back
         // where its dock had it (the placement saved before it was moved), it is laid out by its parent again, as Word's
-        // document window follows Word's window
+        // document window follows Word's window; its bounds are set before it is undocked, as Mono's Dock = None takes back
+        // the bounds set last without moving the window
         private static void ApplyWindowPos(Control c, WINDOWPOS pos)
         {
             if (c.Dock != DockStyle.None && (pos.flags & (SWP_NOMOVE | SWP_NOSIZE)) != (SWP_NOMOVE | SWP_NOSIZE))
@@ -428,8 +429,8 @@ namespace ObroVik
                 Rectangle docked = c.Bounds;
                 undocked.Remove(c);
                 undocked.Add(c, Tuple.Create(c.Dock, docked));
-                c.Dock = DockStyle.None;
                 c.Bounds = docked;
+                c.Dock = DockStyle.None;
                 c.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
             }
             Rectangle b = c.Bounds;

@@ -173,6 +173,26 @@ namespace ObroVik.Tests
         }
 
         [Fact]
+        public void ThePaneReopenedAfterTheCloseButton_DocksAtTheRightBesideTheDocument()
+        {
+            InWord((word, module, application) =>
+            {
+                NotingTaskPane pane = Show(module);
+                for (int i = 0; i < 2; i++)
+                {
+                    ClickCloseButton(pane);
+                    Assert.Equal(word.ClientSize.Width, word.DocumentFrame.Width);
+
+                    pane = Show(module);
+
+                    Assert.True(pane.Parent.Visible);
+                    Assert.Equal(word.DocumentFrame.Right, pane.Parent.Left);
+                    Assert.Equal(word.ClientSize.Width, pane.Parent.Right);
+                }
+            });
+        }
+
+        [Fact]
         public void HidingThePaneInBeforeTaskPaneShow_KeepsItOutOfTheWordWindow()
         {
             NotingTaskPane.HideBeforeShow = true;
