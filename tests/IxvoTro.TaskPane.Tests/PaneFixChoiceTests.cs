@@ -46,16 +46,19 @@ namespace IxvoTro.TaskPane.Tests
                 });
         }
 
-        // capitalisation of phrases (35): the other form of a row has its places too, under the lower option (issue 32), and the
-        // fix gives them the row's first form
-        [Fact]
-        public void CapitalsOfPhrases_TheLowerOptionListsThePlacesOfTheOtherForm()
+        // capitalisation of phrases (35) and compound words (19): the other form of a row has its places too, under the lower option
+        // (issue 32), and the fix gives them the row's first form (issue 37: a prefix's hyphen taken away)
+        [Theory]
+        [InlineData(35, "The board's Chief Executive thanked the chief executive of the Trust.\r\nLater the Chief Executive spoke.\r\n",
+            "The board's chief executive thanked the chief executive of the Trust.\rLater the Chief Executive spoke.\r")]
+        [InlineData(19, "We reexamine the plan.\r\nThey re-examine it and re-examine the costs.\r\n", "We reexamine the plan.\rThey reexamine it and re-examine the costs.\r")]
+        public void TheLowerOptionListsThePlacesOfTheOtherForm(int check, string text, string fixedText)
         {
-            InWord.Run("The board's Chief Executive thanked the chief executive of the Trust.\r\nLater the Chief Executive spoke.\r\n",
+            InWord.Run(text,
                 InWord.ContinueTrial,
                 (document, pane) =>
                 {
-                    InWord.StartCheck(pane, 35);
+                    InWord.StartCheck(pane, check);
 
                     Find<RadioButton>(pane, "rbChangeHyphens").PerformClick();
                     Application.DoEvents();
@@ -63,7 +66,7 @@ namespace IxvoTro.TaskPane.Tests
                     Find<Button>(pane, "FirstButton").PerformClick();
                     Application.DoEvents();
 
-                    Assert.Equal("The board's chief executive thanked the chief executive of the Trust.\rLater the Chief Executive spoke.\r", document.Content.Text);
+                    Assert.Equal(fixedText, document.Content.Text);
                 });
         }
     }

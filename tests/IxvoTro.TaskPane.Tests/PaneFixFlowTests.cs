@@ -57,14 +57,14 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
-        // Fix on a place gives the form the check wants (issue 27): a compound closed or, from its less common form, opened (19), the
+        // Fix on a place gives the form the check wants (issue 27): a compound split or, from its less common form, opened (19), the
         // serial comma taken away or added (39), 21 the form with its full stop, and at a sentence's end the other form before the
         // sentence's full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a second definition; the pane
         // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests)
         [Theory]
         [InlineData(2, "We sent an e-mail.\r\nThe email came and another email followed.\r\n", 0, "We sent an email.")]
         [InlineData(12, "We met at the café and the café was full.\r\nLater the cafe closed.\r\n", 0, "Later the café closed.")]
-        [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", 0, "The northeast wind met the northeast storm and the north-east gale.")]
+        [InlineData(19, "The northeast wind met the north-east storm and the north-east gale.\r\n", 0, "The north-east wind met the north-east storm")]
         [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", 0, "The twenty one birds flew.")]
         [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", 0, "We bought apples, pears and plums.")]
         [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", 0, "They sold bread, milk, and eggs.")]

@@ -29,11 +29,11 @@ namespace IxvoTro.TaskPane.Tests
             });
 
         // 19: the forms stand where the search's groups read them (SearchFunctions.SetUpGroupArrays), so the places are listed
-        // (the main form: of a closed and a hyphenated form as common, the hyphenated one, which the fix can close)
+        // (the main form: of two forms as common, the first found)
         [Fact]
         public void CompoundWords_ListsThePlacesOfTheMainForm() =>
             Check("The northeast wind met the north-east storm.\r\nAbout twenty-one people and twenty one guests came.\r\n", 19,
-                pane => Assert.Equal(new[] { "north-east" }, InWord.Places(pane)));
+                pane => Assert.Equal(new[] { "northeast" }, InWord.Places(pane)));
 
         // 14: row 0 is the all-capitals row, so the decades row is not taken for it and rejected
         [Fact]

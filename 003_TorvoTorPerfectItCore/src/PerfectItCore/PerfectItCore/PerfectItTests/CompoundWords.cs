@@ -51,7 +51,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 		/// [5] the style sheet's comment, [7] the prefix (classification 4). arrInt rows: [0] main count, [1] reverse
 		/// count, [2] classification (1 compass, 2 number, 3 fraction, 4 prefix), [3] the style sheet's preferred form
 		/// (1 open, 2 hyphenated, 3 closed; without one, the form of the reverse form, which the fix gives the main form). The main
-		/// form is the less common one, the reverse forms most common first (a fixed compound's closed form is never main; with a preference, the forms against it). Returns the forms found as a "|"-ended list for the search.
+		/// form is the less common one, the reverse forms most common first (with a preference, the forms against it). Returns the forms found as a "|"-ended list for the search.
 		/// </summary>
 		public string GetInitialList(ref string[,] arrString, ref int[,] arrInt) {
 			string text = InputText ?? string.Empty;
@@ -170,8 +170,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 					}
 				} else {
 					if(forms.Count < 2) continue;
-					// a closed form comes last: the fix closes an open or hyphenated compound but cannot split a closed one
-					List<string> ranked = forms.Keys.OrderBy(j => j == Closed).ThenBy(j => forms[j]).ToList();
+					List<string> ranked = forms.Keys.OrderBy(j => forms[j]).ToList();
 					List<string> others = ranked.Skip(1).OrderByDescending(j => forms[j]).ToList();
 					group.MainExamples.Add(words[0] + ranked[0] + words[1]);
 					group.MainCount = forms[ranked[0]];

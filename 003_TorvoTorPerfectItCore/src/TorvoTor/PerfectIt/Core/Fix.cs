@@ -313,6 +313,15 @@ namespace TorvoTor.PerfectIt.Core
                                     MatchCapitalization(instring, ref FixString);
                                     break;
                                 case FunctionChooser.CompoundWords:
+                                    // the lower option's places take the main form, a closed place the reverse form: the joiner of the other list's form
+                                    char[] arrJoiners = { ' ', '\u00A0', '-' };
+                                    int intJoiner = instring.IndexOfAny(arrJoiners), intOtherJoiner = arrStringResults[i, 1 - iMain].IndexOfAny(arrJoiners);
+                                    if (iMain == 1 || intJoiner == -1)
+                                    {
+                                        string strJoiner = intOtherJoiner == -1 ? String.Empty : arrStringResults[i, 1 - iMain].Substring(intOtherJoiner, 1);
+                                        FixString = intJoiner == -1 ? instring.Insert(intOtherJoiner, strJoiner) : instring.Remove(intJoiner, 1).Insert(intJoiner, strJoiner);
+                                        break;
+                                    }
                                     if ((arrCountResults[i, 2] != 4) || (arrCountResults[i, 3] == 0))
                                     {
                                         if (arrCountResults[i, 3] == 3)
@@ -1587,8 +1596,8 @@ namespace TorvoTor.PerfectIt.Core
                                         else
                                         {
                                             if (!string.IsNullOrEmpty(arrStringResults[i, 7])) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, 7].Length);
-                                            else if (FixArray[i, j].IndexOf(" ") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf("-"));
-                                            else if (FixArray[i, j].IndexOf("-") > -1) strFoundString = sTexts1[0].Substring(0, arrStringResults[i, iMain + 2].IndexOf(" "));
+                                            else if (FixArray[i, j].IndexOf(" ") > -1) strFoundString = sTexts1[0].Substring(0, FixArray[i, j].IndexOf(" "));
+                                            else if (FixArray[i, j].IndexOf("-") > -1) strFoundString = sTexts1[0].Substring(0, FixArray[i, j].IndexOf("-"));
                                             strButtonText = strReplacementValString + strFoundString + strRemValString;
                                         }
                                         switch (arrCountResults[i, 2])
