@@ -3935,6 +3935,7 @@ namespace IxvoTro
                         }
                     }
                 }
+                else if (strTm == ";" || strTm == ",") { } // a list item's own semicolon or comma (44, 45) is no closing quote: it is replaced as it is, below
                 // for quotes - always add the closing ones before the end
                 else if (strAf == "." || strAf == "…")
                 {

@@ -1735,6 +1735,8 @@ namespace TorvoTor.PerfectIt.Core
                                     case FunctionChooser.BulletPunctuation:
                                         PunctuationSigns punctuationSigns = new PunctuationSigns();
                                         string[] arrPunctuationNames = punctuationSigns.PresentPunctuationNames();
+                                        arrPunctuationNames[(int)FinalPunctuation.FullStop] = "Full Stop"; // the lists' codes name the end their fix gives (BuildFixArray), not the table's quotes and dashes
+                                        new[] { "Semicolon", "And", "Comma", "Or", "No Punctuation" }.CopyTo(arrPunctuationNames, (int)FinalPunctuation.SemiColon);
                                         if (iMain == 0) strButtonText = arrPunctuationNames[arrCountResultsClassic[headerPassed, 2]];
                                         else strButtonText = arrPunctuationNames[arrCountResultsClassic[headerPassed, 3]];
                                         break;
