@@ -60,7 +60,8 @@ namespace IxvoTro.TaskPane.Tests
         // Fix on a place gives the form the check wants (issue 27): a compound closed or, from its less common form, opened (19), the
         // serial comma taken away or added (39), 21 the form with its full stop, and at a sentence's end the other form before the
         // sentence's full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a second definition; the pane
-        // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests)
+        // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests); 14 a number range's
+        // hyphen the en dash of the others
         [Theory]
         [InlineData(2, "We sent an e-mail.\r\nThe email came and another email followed.\r\n", 0, "We sent an email.")]
         [InlineData(12, "We met at the café and the café was full.\r\nLater the cafe closed.\r\n", 0, "Later the café closed.")]
@@ -73,6 +74,7 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
         [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\nThe prime minister left.\r\n", 0, "The prime minister met us.")]
+        [InlineData(14, "The range 10-20 was read, then 30–40 and 50–60.\r\n", 0, "The range 10–20 was read")]
         public void Fix_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
         {
             Check(text, check, (document, pane) =>

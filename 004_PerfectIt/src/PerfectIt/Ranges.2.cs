@@ -201,6 +201,16 @@ namespace IxvoTro
                             && Regex.IsMatch(docTesting.Range(rgPlace.End, Math.Min(rgPlace.End + 3, docTesting.Content.End)).Text + "\r", @"^([\r\a]|\s+\p{Lu})"))
                             rgPlace.MoveEnd(Word.WdUnits.wdCharacter, -1);
 
+            // a number range of the style points (14) is found whole, as the search drops a hyphen that begins a place and turns down a place
+            // after a digit; its place is then its dash, which Fix replaces
+            for (int i = 0; FunctionChooser == 14 && i < iGroups; i++)
+                for (int j = 0; j < iWidth && arrCountResults[i, 2] == (int)Core.PerfectItTests.StyleObject.StyleType.ConvertHyphenToEnDash; j++)
+                    if (arrMainMatches[i, j] != null)
+                    {
+                        arrMainMatches[i, j].MoveStart(Word.WdUnits.wdCharacter, arrMainMatches[i, j].Text.IndexOfAny(new[] { '-', '–' }));
+                        arrMainMatches[i, j].End = arrMainMatches[i, j].Start + 1;
+                    }
+
             // close up the groups that found no place in Word
             int iCountMatches = 0;
             this.SlideArraysAlong(ref arrCountResults, ref arrStringResults, ref arrExtraCountResults, ref iCountMatches,

@@ -29,7 +29,7 @@ namespace TorvoTor.PerfectIt.Core.Tests.Checks
                 new object[] { " %", 1, 2, (int)StyleObject.StyleType.Percentages, 1 },
                 new object[] { "1st", 1, 2, (int)StyleObject.StyleType.Ordinals, 1 },
                 new object[] { "eg", 1, 2, (int)StyleObject.StyleType.AbbreviationFormat, 0 },
-                new object[] { "-", 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 1 }
+                new object[] { "16-18", 1, 2, (int)StyleObject.StyleType.ConvertHyphenToEnDash, 2 }
             }, results.Select(r => new object[] { r.MainTextFound, r.MainLocationsCount, r.ReverseLocationsCount, r.ClassificationOfType, r.FixCode }));
             Assert.Equal("Decades point in 1 places with a term 1970’s.", results[0].ResultSummary);
             Assert.Contains("1970's", test.RegexPattern);

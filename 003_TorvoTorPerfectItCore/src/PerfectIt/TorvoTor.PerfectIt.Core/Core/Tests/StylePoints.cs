@@ -91,8 +91,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             {
                 StyleObject.StyleType.ConvertHyphenToEnDash, new[]
                 {
-                    new StyleForm(0, @"(?<=(?<![\d.,\-–])\d{1,4})–(?=\d{1,4}(?!\d|[.,\-–]\d))", 1),
-                    new StyleForm(1, @"(?<=(?<![\d.,\-–])\d{1,4})-(?=\d{1,4}(?!\d|[.,\-–]\d))", 2)
+                    new StyleForm(0, @"(?<![\d.,\-–])\d{1,4}–\d{1,4}(?!\d|[.,\-–]\d)", 2),   // the whole range, which the pane's search finds (its place is then the dash); Fix's code for an en dash
+                    new StyleForm(1, @"(?<![\d.,\-–])\d{1,4}-\d{1,4}(?!\d|[.,\-–]\d)", 1)
                 }
             }
         };
