@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IxvoTro;
+using TorvoTor.PerfectIt.Core.Preferences;
+using TorvoTor.PerfectIt.Styles;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -36,6 +39,33 @@ namespace IxvoTro.TaskPane.Tests
 
                     Assert.Contains("the plan of the Organization staff.", document.Content.Text);
                 });
+        }
+
+        // a new user's first start makes the style-sheet database (and the trial): the tests Choose Tests turned off before it
+        // stay off, in the preferences and in the run (issue 38)
+        [Fact]
+        public void FirstStart_KeepsTheTestsChosenBeforeIt()
+        {
+            var chosen = new UserPreferences();
+            chosen.TestsSelected[1] = chosen.TestsSelected[2] = false;
+            chosen.Write();
+            File.Delete(Definitions.DatabaseFile);
+            try
+            {
+                InWord.Run("The e-mail and the email.\r\n", InWord.ContinueTrial, (document, pane) =>
+                {
+                    Find<Button>(pane, "btnStart").PerformClick();
+                    Application.DoEvents();
+                    chosen.Read(false);
+                    Assert.False(chosen.TestsSelected[1] || chosen.TestsSelected[2] || pane.arrTestsSelected[2]);
+                    Assert.NotEqual(2, pane.FunctionChooser);
+                });
+            }
+            finally
+            {
+                chosen.TestsSelected[1] = chosen.TestsSelected[2] = true;
+                chosen.Write();
+            }
         }
     }
 }

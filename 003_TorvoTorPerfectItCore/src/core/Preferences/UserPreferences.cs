@@ -48,7 +48,7 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         public UserPreferences()
         {
             repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, strPREFERENCES_FILE));
-            SetDefaults(false);
+            Read(false);
         }
 
         public bool BalloonHelp { get; set; }
