@@ -10,7 +10,7 @@ namespace IxvoTro.TaskPane.Tests
     public class PaneSummaryTests : IDisposable
     {
         private const string Text = "Health report\r\nThe World Health Organization (WHO) met in Geneva.\r\n" +
-            "The organization agreed on the plan of the WHO staff. The e-mail and the email had colour and color.\r\n";
+            "The organization agreed on the plan of the WHO staff. The e-mail and the email had colour and color. The commitee met.\r\n";
 
         public PaneSummaryTests() => Dispose();
 
@@ -70,6 +70,19 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
+        // a check's summary line is its summary as the check wrote it: HTML, the words in bold (Mono's text view shows
+        // them without tags), and the common typo's bracket left open for the count
+        [Fact]
+        public void Summary_ShowsEachChecksSummaryAsWritten() => InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
+        {
+            Choose(pane, 9, 16);
+            Click(pane, "btnStart");
+            ReportDisplay report = Summary(pane);
+            Assert.Contains("'color' and 'colour' have both been found.", report.Controls.OfType<TextBox>().Single().Text);
+            Assert.Contains("'<b>color</b>' and '<b>colour</b>' have both been found.", report.Html);
+            Assert.Contains("commitee → committee (1)</li>", report.Html);
+        });
+
         // the end screen of a second run in the same pane (File > Start again, Start checking) lists the further tasks once, under their caption
         [Fact]
         public void EndScreenTasks_RunWhatTheirCaptionsSay()
@@ -91,6 +104,8 @@ namespace IxvoTro.TaskPane.Tests
                 ReportDisplay report = Application.OpenForms.OfType<ReportDisplay>().Last(f => f.Visible);
                 Assert.Equal(ReportHeaders.rhLog, report.Text);
                 Assert.Contains("e-mail", report.Html);
+                // the log is the second run's: its check is listed once
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(report.Html, "<b>Hyphenated and closed words</b></p>"));
                 // the menu's Summary of Errors after the end runs the same task
                 Assert.Equal(ReportHeaders.rhLog, Summary(pane).Text);
             });

@@ -10,7 +10,8 @@ namespace TorvoTor.PerfectIt.Core
     {
         /// <summary>
         /// The results of a test as HTML for the summary of errors: the test's name, then one line per group
-        /// found (its summary and where the forms were found). A run over several files names the document;
+        /// found (its summary, HTML as the test writes it, then how often the forms were found, in brackets; a summary
+        /// ending in an open bracket gets only the count and the closing bracket). A run over several files names the document;
         /// MultipleFileWithDetails also lists the paragraphs of each group.
         /// </summary>
         public static string DisplayResults(ILoggerService logger, Test oTest, Configuration.TestRunTypes testRunType, bool Solriza, string docPath)
@@ -39,8 +40,8 @@ namespace TorvoTor.PerfectIt.Core
             {
                 string strSummary = result is TextResult textResult && !string.IsNullOrEmpty(textResult.ResultSummary)
                     ? textResult.ResultSummary
-                    : result.MainTextFound;
-                strHtml += "<li>" + WebUtility.HtmlEncode(strSummary ?? string.Empty) + " (" + result.MainLocationsCount;
+                    : WebUtility.HtmlEncode(result.MainTextFound ?? string.Empty);
+                strHtml += "<li>" + strSummary + (strSummary.EndsWith("(") ? string.Empty : " (") + result.MainLocationsCount;
                 if (result.ReverseLocationsCount > 0) strHtml += " / " + result.ReverseLocationsCount;
                 strHtml += ")";
                 if (testRunType == Configuration.TestRunTypes.MultipleFileWithDetails && result.ParagraphNumbers.Count > 0)

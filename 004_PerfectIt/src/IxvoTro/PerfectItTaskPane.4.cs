@@ -27,6 +27,9 @@ namespace IxvoTro
             if (!ValidateDocumentAndLicense()) return;
 
             startTime = DateTime.Now;
+            // the log (Summary of errors) is this run's: no checks of an earlier run, and no test of it to save at this run's first
+            strLog = string.Empty;
+            currentTest = null;
             ResetRunState();
             PrepareRevisionsMode();
             StoryChecker();
