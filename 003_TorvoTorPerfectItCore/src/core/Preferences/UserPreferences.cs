@@ -45,9 +45,9 @@ namespace TorvoTor.PerfectIt.Core.Preferences
         private IPreferencesRepository repository;
         private TrackedItems trackedItems;
 
+        // a new object holds what is stored (Read names the file): one that changes a preference and is written keeps the rest
         public UserPreferences()
         {
-            repository = new FilePreferencesRepository(Path.Combine(Definitions.DatabaseFolder, strPREFERENCES_FILE));
             Read(false);
         }
 
