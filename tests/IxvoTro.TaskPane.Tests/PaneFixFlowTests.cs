@@ -61,7 +61,7 @@ namespace IxvoTro.TaskPane.Tests
         // serial comma taken away or added (39), 21 the form with its full stop, and at a sentence's end the other form before the
         // sentence's full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a second definition; the pane
         // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests); 14 a number range's
-        // hyphen the en dash of the others
+        // hyphen the en dash of the others; a place with a capital at a sentence's start keeps it (issue 41: 2 at the document's start, 4)
         [Theory]
         [InlineData(2, "We sent an e-mail.\r\nThe email came and another email followed.\r\n", 0, "We sent an email.")]
         [InlineData(12, "We met at the café and the café was full.\r\nLater the cafe closed.\r\n", 0, "Later the café closed.")]
@@ -75,6 +75,8 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(27, "The World Health Organization (WHO) met.\r\nLater the World Health Organization (WHO) agreed.\r\n", 1, "Later the WHO agreed.")]
         [InlineData(35, "The Prime Minister met us.\r\nLater the prime minister spoke.\r\nThe prime minister left.\r\n", 0, "The prime minister met us.")]
         [InlineData(14, "The range 10-20 was read, then 30–40 and 50–60.\r\n", 0, "The range 10–20 was read")]
+        [InlineData(2, "Co-operate with us now.\r\nWe cooperate with them and they cooperate with us.\r\n", 0, "Cooperate with us now.")]
+        [InlineData(4, "North–south roads.\r\nThe north south line and the north south axis.\r\n", 0, "North south roads.")]
         public void Fix_GivesTheFormTheCheckWants(int check, string text, int place, string fixedText)
         {
             Check(text, check, (document, pane) =>

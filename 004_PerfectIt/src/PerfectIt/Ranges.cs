@@ -627,7 +627,8 @@ namespace IxvoTro
                                 {
                                     case 1:
                                     case 2:
-                                        rng.MoveStart(Word.WdUnits.wdCharacter, -1);
+                                        // a place at the document's start has no character before it to look at
+                                        if (rng.MoveStart(Word.WdUnits.wdCharacter, -1) == 0) break;
                                         if (rng.Text.Substring(0, 1) == "^") blnOldandBusted = false;
                                         rng.MoveStart(Word.WdUnits.wdCharacter, 1);
                                         break;

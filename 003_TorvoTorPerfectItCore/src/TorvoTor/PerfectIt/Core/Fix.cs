@@ -281,6 +281,9 @@ namespace TorvoTor.PerfectIt.Core
                                 case FunctionChooser.EnDashHyphens:
                                     if (instring.IndexOf(arrStringResults[i, 0]) > -1) FixString = instring.Replace(arrStringResults[i, 0], arrStringResults[i, 1]);
                                     else if (instring.IndexOf(arrStringResults[i, 1]) > -1) FixString = instring.Replace(arrStringResults[i, 1], arrStringResults[i, 0]);
+                                    // a place written with a capital (a sentence's start) is its row's form: the other form, with the place's first letter
+                                    else if (instringup == arrStringResults[i, 0].ToUpper()) FixString = instring.Substring(0, 1) + arrStringResults[i, 1].Substring(1);
+                                    else if (instringup == arrStringResults[i, 1].ToUpper()) FixString = instring.Substring(0, 1) + arrStringResults[i, 0].Substring(1);
                                     else if ((FunctionChooser == FunctionChooser.HyphenationSpaces) && (instringup.IndexOf(arrStringResults[i, 0].ToUpper()) > -1))
                                     {
                                         FixString = SetFixReplaceEvery(arrStringResults[i, 1], instring, true);
