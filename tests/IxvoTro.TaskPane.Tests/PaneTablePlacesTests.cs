@@ -72,8 +72,9 @@ namespace IxvoTro.TaskPane.Tests
 
         // 44, 46, 48, 49 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
         // closing punctuation or last word, the first letter, the cell), and Fix gives the first the others' form (44: a full stop, or a
-        // semicolon in place of a full stop, or a full stop in place of a semicolon, which its option names); with the items agreeing
-        // nothing is listed; 49: cells that begin in lower case are flagged
+        // semicolon in place of a full stop, or a full stop in place of a semicolon, which its option names; an item's closing "and" goes
+        // with its space, and under the lower option an item takes " and"); with the items agreeing nothing is listed; 49: cells that
+        // begin in lower case are flagged
         [Theory]
         [InlineData(44, Fruits, "green|dark", "Pears are green.\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red;\n* Pears are green.\n* Plums are purple;\n* Cherries are dark.\n* Figs are sweet;\n"
@@ -89,7 +90,14 @@ namespace IxvoTro.TaskPane.Tests
             + "| Apples | They were ripe and sweet |\n| pears | they were hard and green |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark |\n"
             + "The end of the document is here.", "pears|they were hard and green", "Pears\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green.\n* Plums are purple.\nClosing paragraph here.", null, null)]
-        public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText, string option = null)
+        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green and\n* Plums are purple.\n* Figs are sweet.\nClosing paragraph here.", "green and",
+            "Pears are green.\r")]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red;\n* Pears are green; and\n* Plums are purple;\n* Limes are sour; and\n* Figs are sweet.\n"
+            + "Closing paragraph here.", "; and", "Pears are green;\r")]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green and\n* Plums are purple.\n* Figs are sweet.\nClosing paragraph here.", "green and",
+            "Apples are red and\r", null, true)]
+        public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText, string option = null,
+            bool lower = false)
         {
             string docx = Docx(lines);
             try
@@ -105,7 +113,8 @@ namespace IxvoTro.TaskPane.Tests
                     }
                     Assert.Equal(places, string.Join("|", InWord.Places(pane)));
                     if (option != null) Assert.Equal(option, pane.Controls.Find("lblIssue", true).OfType<Label>().First(c => c.Visible).Text);
-                    pane.Controls.Find("FourthListBox", true).OfType<ListBox>().First(c => c.Visible).SelectedIndex = 0;
+                    if (lower) pane.Controls.Find("rbChangeHyphens", true).OfType<RadioButton>().First().PerformClick();
+                    pane.Controls.Find(lower ? "FifthListBox" : "FourthListBox", true).OfType<ListBox>().First(c => c.Visible).SelectedIndex = 0;
                     pane.Controls.Find("FirstButton", true).OfType<Button>().First().PerformClick();
                     Application.DoEvents();
                     Assert.Contains(fixedText, pane.docTesting.Content.Text);

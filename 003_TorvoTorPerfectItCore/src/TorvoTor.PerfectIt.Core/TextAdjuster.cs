@@ -234,10 +234,10 @@ namespace TorvoTor.PerfectIt.Core
             return strStartText.Length > 0 && char.IsPunctuation(strStartText[strStartText.Length - 1]);
         }
 
-        // The text ends in a letter.
+        // The text ends in a letter, and not in a list item's closing 'and' or 'or' (which a fix replaces whole, as it does a full stop).
         public bool EndLetterForFix()
         {
-            return strStartText.Length > 0 && char.IsLetter(strStartText[strStartText.Length - 1]);
+            return strStartText.Length > 0 && char.IsLetter(strStartText[strStartText.Length - 1]) && GetGatherPunctuationCode() == (int)FinalPunctuation.NoPunctuation;
         }
 
         #endregion

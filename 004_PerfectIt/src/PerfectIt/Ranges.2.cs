@@ -230,9 +230,10 @@ namespace IxvoTro
             if (strItem.Length == 0) return rngItem;
             if (FunctionChooser == 46 || FunctionChooser == 47) return docTesting.Range(rngItem.Start, rngItem.Start + 1);
 
-            int iPlace = strItem.Length;
+            int iPlace = strItem.Length, iCode = new Core.TextAdjuster(strItem).GetGatherPunctuationCode();
             if (char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace = strItem.LastIndexOf(' ') + 1;
-            else while (iPlace > 0 && !char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace--;
+            // a closing "and" or "or" is the item's punctuation too, taken with the space and any mark before it (Fix gives " and", " or")
+            if (iCode != (int)Core.FinalPunctuation.NoPunctuation) while (iPlace > 0 && !char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace--;
             return docTesting.Range(rngItem.Start + iPlace, rngItem.Start + strItem.Length);
         }
         #endregion

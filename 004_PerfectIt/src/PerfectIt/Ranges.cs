@@ -3603,6 +3603,8 @@ namespace IxvoTro
                         strSignts[(int)Core.FinalPunctuation.FullStop] = "."; // the place's own closing punctuation, as Fix's lists give it (the table's slots hold quotes and dashes)
                         strSignts[(int)Core.FinalPunctuation.SemiColon] = ";";
                         strSignts[(int)Core.FinalPunctuation.Comma] = ",";
+                        strSignts[(int)Core.FinalPunctuation.AndAtEnd] = " and";
+                        strSignts[(int)Core.FinalPunctuation.Or] = " or";
 
                         strPunct = strSignts[iCodeit];
                     }
@@ -3935,7 +3937,7 @@ namespace IxvoTro
                         }
                     }
                 }
-                else if (strTm == ";" || strTm == ",") { } // a list item's own semicolon or comma (44, 45) is no closing quote: it is replaced as it is, below
+                else if (strTm == ";" || strTm == "," || strTm == "and" || strTm == "or") { } // a list item's own semicolon, comma, "and" or "or" (44, 45) is no closing quote: it is replaced as it is, below
                 // for quotes - always add the closing ones before the end
                 else if (strAf == "." || strAf == "…")
                 {
