@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using IxvoTro;
 using Xunit;
@@ -55,18 +56,30 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
+        // after a summary during a run the pane shows the check and place it showed, and the run goes on as without it:
+        // the summary's checks leave the run's state (its 9 pairs colour / color, which 6 would then skip) and its log
         [Fact]
         public void SummaryDuringARun_ThenNext_GoesOn()
         {
             InWord.Run(Text, InWord.ContinueTrial, (document, pane) =>
             {
-                Choose(pane, 2, 6);
+                Choose(pane, 2, 6, 9);
                 Click(pane, "btnStart");
-                ReportDisplay report = Summary(pane);
-                Assert.Contains("Hyphenated and closed words", report.Html);
-                report.Close();
+                string[] places = InWord.Places(pane);
+                int start = document.Application.Selection.Start;
+                Summary(pane).Close();
+                Assert.Equal(2, pane.FunctionChooser);
+                Assert.Equal(places, InWord.Places(pane));
+                Assert.Equal(start, document.Application.Selection.Start);
+                Click(pane, "NextButton");
                 Assert.Equal(6, pane.FunctionChooser);
                 Click(pane, "NextButton");
+                Click(pane, "NextButton");
+                // at the end the log lists each check once, with its results
+                ReportDisplay log = Summary(pane);
+                Assert.Equal(ReportHeaders.rhLog, log.Text);
+                Assert.Equal(new[] { "Hyphenated and closed words", "Confused words", "Spelling variations" },
+                    Regex.Matches(log.Html, "<p><b>([^<]+)</b></p><ul><li>(?!No locations)").Cast<Match>().Select(m => m.Groups[1].Value));
             });
         }
 

@@ -79,7 +79,7 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(44, "The fruits are listed here:\n* Apples are red;\n* Pears are green.\n* Plums are purple;\n* Cherries are dark.\n* Figs are sweet;\n"
             + "* Limes are sour;\nClosing paragraph here.", ".|.", "Pears are green;\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green;\n* Plums are purple.\n* Figs are sweet.\nClosing paragraph here.", ";",
-            "Pears are green.\r", "Full Stop")]
+            "Pears are green.\r", "Full Stop", "<p><b>Punctuation of bulleted lists</b></p><ul><li>Pears are green; (1 / 2)</li></ul>")]
         [InlineData(46, "The fruits are listed here:\n* Apples are red\n* pears are green\n* Plums are purple\n* cherries are dark\n* Figs are sweet\nClosing paragraph here.",
             "pears|cherries", "Pears are green\r")]
         [InlineData(48, "The results of the long study are shown in the table below for each of the fruits we grew.\nTable 1: Results\n| Fruit | Note |\n"
@@ -89,7 +89,8 @@ namespace IxvoTro.TaskPane.Tests
             + "| Apples | They were ripe and sweet |\n| pears | they were hard and green |\n| Plums | They were soft and juicy |\n| Figs | They were small and dark |\n"
             + "The end of the document is here.", "pears|they were hard and green", "Pears\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green.\n* Plums are purple.\nClosing paragraph here.", null, null)]
-        public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText, string option = null)
+        public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText, string option = null,
+            string logLine = null)
         {
             string docx = Docx(lines);
             try
@@ -109,6 +110,12 @@ namespace IxvoTro.TaskPane.Tests
                     pane.Controls.Find("FirstButton", true).OfType<Button>().First().PerformClick();
                     Application.DoEvents();
                     Assert.Contains(fixedText, pane.docTesting.Content.Text);
+                    if (logLine == null) return;
+                    // the log (File > Summary of Errors at the end) has the check's line, as the other checks have one
+                    pane.Controls.Find("NextButton", true).OfType<Button>().First().PerformClick();
+                    ((ToolStripMenuItem)pane.MainMenuStrip.Items[0]).DropDownItems["exportMenuItem"].PerformClick();
+                    Application.DoEvents();
+                    Assert.Contains(logLine, Application.OpenForms.OfType<ReportDisplay>().Last(f => f.Visible).Html);
                 });
             }
             finally { File.Delete(docx); }

@@ -19,7 +19,17 @@ namespace TorvoTor.PerfectIt.Core
             List<ITextResult> results;
             try
             {
-                results = oTest.TransformToTextResultCollection();
+                if (oTest.TestNumber < 44 || oTest.TestNumber > 49)
+                    results = oTest.TransformToTextResultCollection();
+                else
+                {
+                    // the pane hands the lists and tables one row a list or column (Ranges.GetRangeArrays), not the engine's rows, one a
+                    // paragraph, that the reader above takes: a row's text is its first item flagged, [i, 0] the items flagged, [i, 1] the others
+                    results = new List<ITextResult>();
+                    for (int i = 0; i < (oTest.arrResultsCount?.GetLength(0) ?? 0); i++)
+                        if (oTest.arrResultsCount[i, 0] > 0)
+                            results.Add(new TextResult { MainTextFound = oTest.arrResultsString[i, 0]?.TrimEnd('\r', '\a'), MainLocationsCount = oTest.arrResultsCount[i, 0], ReverseLocationsCount = oTest.arrResultsCount[i, 1] });
+                }
             }
             catch (Exception ex)
             {

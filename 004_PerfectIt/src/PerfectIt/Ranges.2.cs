@@ -139,7 +139,8 @@ namespace IxvoTro
                         }
                     }
                     arrCountResults = arrCount;
-                    arrStringResults = arrString;
+                    // the test's texts stay the pane's, as its counts are handed back to it: the summary and the log read both
+                    arrStringResults = oTest.arrResultsString = arrString;
                     arrMainMatches = arrMain;
                     arrReverseRanges = arrReverse;
                     arrExtraMainMatches = new Word.Range[iGroups, iGroups];

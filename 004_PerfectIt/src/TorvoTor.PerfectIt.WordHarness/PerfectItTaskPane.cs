@@ -190,6 +190,12 @@ namespace IxvoTro
 				{
 					continueTesting = true;   //make sure each test is run
 					frmBusy();
+					// the summary runs each check through the run's own fields: the run's check, place and state are kept for after it
+					var run = (currentTest, styleResults, arrCountResults, arrExtraCountResults, arrCountResultsClassic, arrStringResults, arrMainMatches, arrReverseRanges,
+						arrExtraMainMatches, arrExtraReverseRanges, PointInFunctionOnScreen, descriptionTexts, displayFlags, functionLabels, replacementStrings,
+						extraMainMatchTexts, extraReverseMatchTexts, fixArray, reverseFixArray, extraFixArray, extraReverseFixArray, optionButtonTexts, editedTexts,
+						firstListBoxProperties, extraListBox, reverseListBox, errorsListProps, functionCompleted, finishedAllTests, duplicatePrevention, acronymList,
+						acronymDefinitions, sentences, arrHyphenMatches, strPhrasesInCaps, documentSections, gatherInfo);
 					ResetRunState();
 					StoryChecker();
 
@@ -213,9 +219,15 @@ namespace IxvoTro
 					}
 
 					continueTesting = false;
-					arrCountResults = null;
+					(currentTest, styleResults, arrCountResults, arrExtraCountResults, arrCountResultsClassic, arrStringResults, arrMainMatches, arrReverseRanges,
+						arrExtraMainMatches, arrExtraReverseRanges, PointInFunctionOnScreen, descriptionTexts, displayFlags, functionLabels, replacementStrings,
+						extraMainMatchTexts, extraReverseMatchTexts, fixArray, reverseFixArray, extraFixArray, extraReverseFixArray, optionButtonTexts, editedTexts,
+						firstListBoxProperties, extraListBox, reverseListBox, errorsListProps, functionCompleted, finishedAllTests, duplicatePrevention, acronymList,
+						acronymDefinitions, sentences, arrHyphenMatches, strPhrasesInCaps, documentSections, gatherInfo) = run;
 					FunctionChooser = intCurrentTest;
-					LoadMatchesForCurrentPoint();
+					// the place shown again (LoadMatchesForCurrentPoint steps on one place); a new pane has no check to show
+					PointInFunctionOnScreen -= 1;
+					if (FunctionChooser > 0) LoadMatchesForCurrentPoint();
 
 					string strFileName = docTesting.Name.ToUpper();
 					strFileName = strFileName.Replace(EmbeddedStrings.GetString(-1637648174), Empty);
