@@ -69,6 +69,7 @@ namespace IxvoTro.TaskPane.Tests
                 int start = document.Application.Selection.Start;
                 Summary(pane).Close();
                 Assert.Equal(2, pane.FunctionChooser);
+                Assert.Equal("Hyphenated and closed words", Find<Label>(pane, "TitleLabel").Text);
                 Assert.Equal(places, InWord.Places(pane));
                 Assert.Equal(start, document.Application.Selection.Start);
                 Click(pane, "NextButton");

@@ -225,9 +225,13 @@ namespace IxvoTro
 						firstListBoxProperties, extraListBox, reverseListBox, errorsListProps, functionCompleted, finishedAllTests, duplicatePrevention, acronymList,
 						acronymDefinitions, sentences, arrHyphenMatches, strPhrasesInCaps, documentSections, gatherInfo) = run;
 					FunctionChooser = intCurrentTest;
-					// the place shown again (LoadMatchesForCurrentPoint steps on one place); a new pane has no check to show
+					// the check's title and the place shown again (LoadMatchesForCurrentPoint steps on one place); a new pane has no check to show
 					PointInFunctionOnScreen -= 1;
-					if (FunctionChooser > 0) LoadMatchesForCurrentPoint();
+					if (FunctionChooser > 0)
+					{
+						UpdateInfoText(currentTest.TestType.DisplayName);
+						LoadMatchesForCurrentPoint();
+					}
 
 					string strFileName = docTesting.Name.ToUpper();
 					strFileName = strFileName.Replace(EmbeddedStrings.GetString(-1637648174), Empty);
