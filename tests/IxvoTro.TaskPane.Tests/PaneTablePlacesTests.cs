@@ -72,9 +72,9 @@ namespace IxvoTro.TaskPane.Tests
 
         // 44, 46, 48, 49 (lists and tables): a row is one list or column, its places only the items flagged, each what its fix replaces (the
         // closing punctuation or last word, the first letter, the cell), and Fix gives the first the others' form (44: a full stop, or a
-        // semicolon in place of a full stop, or a full stop in place of a semicolon, which its option names; an item's closing "and" goes
-        // with its space, and under the lower option an item takes " and"); with the items agreeing nothing is listed; 49: cells that
-        // begin in lower case are flagged
+        // semicolon in place of a full stop, or a full stop in place of a semicolon, which its option names; an item's closing "and" or "or",
+        // in any case, goes with its space and any mark before it, and under the lower option an item takes " and"); with the items agreeing
+        // nothing is listed; 49: cells that begin in lower case are flagged
         [Theory]
         [InlineData(44, Fruits, "green|dark", "Pears are green.\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red;\n* Pears are green.\n* Plums are purple;\n* Cherries are dark.\n* Figs are sweet;\n"
@@ -96,6 +96,8 @@ namespace IxvoTro.TaskPane.Tests
             + "Closing paragraph here.", "; and", "Pears are green;\r")]
         [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green and\n* Plums are purple.\n* Figs are sweet.\nClosing paragraph here.", "green and",
             "Apples are red and\r", null, null, true)]
+        [InlineData(44, "The fruits are listed here:\n* Apples are red.\n* Pears are green; AND\n* Plums are purple.\n* Limes are sour,or\n* Figs are sweet.\n"
+            + "Closing paragraph here.", "; AND|,or", "Pears are green.\r")]
         public void ListOrTableCheck_ListsTheItemsItFlagged_AndFixGivesThemTheOthersForm(int check, string lines, string places, string fixedText, string option = null,
             string logLine = null, bool lower = false)
         {

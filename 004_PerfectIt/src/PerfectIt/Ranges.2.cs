@@ -232,8 +232,8 @@ namespace IxvoTro
             if (FunctionChooser == 46 || FunctionChooser == 47) return docTesting.Range(rngItem.Start, rngItem.Start + 1);
 
             int iPlace = strItem.Length, iCode = new Core.TextAdjuster(strItem).GetGatherPunctuationCode();
-            if (char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace = strItem.LastIndexOf(' ') + 1;
-            // a closing "and" or "or" is the item's punctuation too, taken with the space and any mark before it (Fix gives " and", " or")
+            // a closing "and" or "or" is the item's punctuation too: its word, taken with the space and any mark before it ("; and", ",and")
+            if (char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace = iCode == (int)Core.FinalPunctuation.NoPunctuation ? strItem.LastIndexOf(' ') + 1 : Regex.Match(strItem, @"\w+$").Index;
             if (iCode != (int)Core.FinalPunctuation.NoPunctuation) while (iPlace > 0 && !char.IsLetterOrDigit(strItem[iPlace - 1])) iPlace--;
             return docTesting.Range(rngItem.Start + iPlace, rngItem.Start + strItem.Length);
         }

@@ -3604,8 +3604,8 @@ namespace IxvoTro
                         strSignts[(int)Core.FinalPunctuation.FullStop] = "."; // the place's own closing punctuation, as Fix's lists give it (the table's slots hold quotes and dashes)
                         strSignts[(int)Core.FinalPunctuation.SemiColon] = ";";
                         strSignts[(int)Core.FinalPunctuation.Comma] = ",";
-                        strSignts[(int)Core.FinalPunctuation.AndAtEnd] = " and";
-                        strSignts[(int)Core.FinalPunctuation.Or] = " or";
+                        // a closing "and" or "or" as the place writes it, with the marks before it ("; and", ",and", " AND")
+                        strSignts[(int)Core.FinalPunctuation.AndAtEnd] = strSignts[(int)Core.FinalPunctuation.Or] = Regex.Match(ReplaceRng.Text, @"[\s,;]*\w+$").Value;
 
                         strPunct = strSignts[iCodeit];
                     }
@@ -3938,7 +3938,7 @@ namespace IxvoTro
                         }
                     }
                 }
-                else if (strTm == ";" || strTm == "," || strTm == "and" || strTm == "or") { } // a list item's own semicolon, comma, "and" or "or" (44, 45) is no closing quote: it is replaced as it is, below
+                else if (strTm == ";" || strTm == "," || Regex.IsMatch(strTm, @"^[\s,;]*(and|or)$", RegexOptions.IgnoreCase)) { } // a list item's own semicolon, comma, "and" or "or" (44, 45), in any case and with the marks before it, is no closing quote: it is replaced as it is, below
                 // for quotes - always add the closing ones before the end
                 else if (strAf == "." || strAf == "…")
                 {
