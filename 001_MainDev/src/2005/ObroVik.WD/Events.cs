@@ -275,7 +275,7 @@ namespace ObroVik.WD
         #region IDisposable Members
         public override void Dispose()
         {
-            this.eventsHandler = null;
+            base.Dispose();
         }
         #endregion
 
