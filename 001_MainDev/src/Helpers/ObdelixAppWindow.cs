@@ -497,7 +497,7 @@ namespace ObroVik.Extensions
             }
             catch (Exception ex)
             {
-                Log.AddException(ex.Message, String.Format("AppWindow.WndProc({0:x}; {1:x}; {2:x})", uMsg, (int)wParam, (int)lParam));
+                Log.AddException(ex.Message, String.Format("AppWindow.WndProc({0:x}; {1:x}; {2:x})", uMsg, wParam.ToInt64(), lParam.ToInt64()));
             }
             return WindowsAPI.DefWindowProc(hwnd, uMsg, wParam, lParam);
         }

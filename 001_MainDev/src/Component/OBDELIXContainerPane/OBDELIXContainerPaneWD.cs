@@ -119,7 +119,7 @@ namespace ObroVik.Extensions
 			}
 			catch (Exception ex)
 			{
-				string scope = string.Format("OBDELIXContainerPaneWD.WndProc({0:x}; {1:x}; {2:x})", m.Msg, (int)m.WParam, (int)m.LParam);
+				string scope = string.Format("OBDELIXContainerPaneWD.WndProc({0:x}; {1:x}; {2:x})", m.Msg, m.WParam.ToInt64(), m.LParam.ToInt64());
 				Log.AddException(ex.Message, scope);
 				m.Result = System.IntPtr.Zero;
 				ExceptionManager.ProcessError(ex, this, "WndProc");

@@ -122,7 +122,7 @@ namespace ObroVik.Extensions {
                 this.DefWndProc(ref m);
             }
             catch (Exception ex) {
-                Log.AddException(ex.Message, string.Format("ObdelixWMIEmulateWindow.WndProc({0:x}; {1:x}; {2:x})", m.Msg, (int)m.WParam, (int)m.LParam));
+                Log.AddException(ex.Message, string.Format("ObdelixWMIEmulateWindow.WndProc({0:x}; {1:x}; {2:x})", m.Msg, m.WParam.ToInt64(), m.LParam.ToInt64()));
                 this.DefWndProc(ref m);
             }
         }
