@@ -794,7 +794,7 @@ namespace ObroVik.Extensions
 			{
 				WindowsAPI.WINDOWPOS wp = ObdelixMarshal.PtrToWINDOWPOS(m.LParam);
 				bool repos = ((wp.flags & (int)(WindowsAPI.SWP_SHOWWINDOW)) > 0);
-				if (repos && (this.Owner.HostVersion == (int)OBDELIXHostVersion.v2010) && !this.Owner.Visible)
+				if (repos && (this.Owner != null) && (this.Owner.HostVersion == (int)OBDELIXHostVersion.v2010) && !this.Owner.Visible)
 				{
 					wp.flags = wp.flags & ~((int)WindowsAPI.SWP_SHOWWINDOW);
 					Marshal.StructureToPtr(wp, m.LParam, false);
