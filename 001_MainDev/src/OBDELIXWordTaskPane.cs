@@ -399,9 +399,8 @@ namespace ObroVik.WD {
       int loword = WindowsAPI.LOWORD((int)wParam);
       if (loword == 2) // WM_DESTROY
       {
-        int hiword = WindowsAPI.HIWORD((int)wParam);
         AppWindowProperty appWindowProperty = this.fAppWindowProperty;
-        if (appWindowProperty.WindowHandle == (IntPtr)hiword)
+        if (appWindowProperty.WindowHandle == lParam)
         {
           if (this.manager != null)
           {
