@@ -1074,7 +1074,7 @@ namespace ObroVik.WD
 			OBDELIXWordTaskPanesCollection c = new OBDELIXWordTaskPanesCollection(owner);
 			foreach (OBDELIXWordTaskPanesCollectionItem item in this.List) 
 			{
-				c.Add(item);
+				c.InnerList.Add(item);
 			}
 			return c;
 		}
@@ -1085,7 +1085,10 @@ namespace ObroVik.WD
 			{
 				while (List.Count > 0)
 				{
-                    this[0].Dispose();
+                    OBDELIXWordTaskPanesCollectionItem item = this[0];
+                    item.Dispose();
+                    if (List.Contains(item))
+                        List.Remove(item);
 				}
 			}
 			base.Clear();
