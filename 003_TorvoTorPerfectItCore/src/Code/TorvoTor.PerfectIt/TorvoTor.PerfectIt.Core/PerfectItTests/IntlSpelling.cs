@@ -76,7 +76,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                     // store settings in stylesetting array
                     for (var i = 0; i <= oStyle.Settings.GetUpperBound(0); i++)
                     {
-                        if (!string.IsNullOrEmpty(oStyle.Settings[i, 0]))
+                        if (!string.IsNullOrEmpty(oStyle.Settings[i, 0]) && oStyle.Settings[i, 1] != "none")
                         {
                             if (sStyleSet[0] == oStyle.Settings[i, 0])
                             {
@@ -373,7 +373,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                         sFound = sFound.ToLower();
                         if (sFound.Length == 0)
                         {
-                            break;
+                            continue;
                         }
 
                         switch (cntPass)
@@ -1331,7 +1331,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
             {
                 if (ret.Length > 3)
                 {
-                    if (ret.Substring(ret.Length - 3, 3) == "ISE") ret = ret.Substring(0, ret.Length - 1) + "IZE";
+                    if (ret.Substring(ret.Length - 3, 3) == "ISE") ret = ret.Substring(0, ret.Length - 3) + "IZE";
                     else if (ret.Substring(ret.Length - 4, 4).ToUpper() == "ENCE")
                         ret = ret.Substring(0, ret.Length - 4) + "ENSE";
                     if (ret.IndexOf("EME") > -1) ret = ret.Replace("EME", "AEM");
