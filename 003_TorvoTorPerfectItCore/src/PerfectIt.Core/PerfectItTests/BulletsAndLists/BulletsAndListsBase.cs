@@ -82,7 +82,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.BulletsAndLists
             if (oSpell == null)
             {
                 NetSpell.SpellChecker.Dictionary.WordDictionary oWordDictionary = new NetSpell.SpellChecker.Dictionary.WordDictionary();
-                string dictFile = Path.GetDirectoryName(Uri.UnescapeDataString(new UriBuilder(Assembly.GetExecutingAssembly().CodeBase).Path)) + @"/SpellCheckDic/en-AU_AU.dic";
+                string dictFile = Path.GetDirectoryName(Uri.UnescapeDataString(new UriBuilder(Assembly.GetExecutingAssembly().CodeBase).Path)) + @"/SpellCheckDic";
                 dictFile += @"/en-GB.dic";
 
                 oWordDictionary.DictionaryFile = dictFile;
