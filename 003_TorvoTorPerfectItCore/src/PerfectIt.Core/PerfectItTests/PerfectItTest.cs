@@ -360,7 +360,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
 
                                                     if (sameText[cu])
                                                     {
-                                                        if (Captions[i, 4] == "x_")
+                                                        if (Captions[i, 1].EndsWith("x_"))
                                                         {
                                                             isSmaller = false;
                                                             break;
@@ -432,7 +432,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Tables
                                                                     {
                                                                         if (sameText[cu])
                                                                         {
-                                                                            if (Captions[z, 4] == "x_")
+                                                                            if (Captions[z, 1].EndsWith("x_"))
                                                                             {
                                                                                 isSmaller = true;
                                                                                 sameTextFound = true;
