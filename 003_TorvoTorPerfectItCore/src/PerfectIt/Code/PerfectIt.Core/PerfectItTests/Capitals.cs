@@ -403,7 +403,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Capitals
                         case 63:
                             return false; //when ?
                         case 41:
-                            if (iPointWhereStart > 3)
+                            if (iPointWhereStart > 3 && iPointWhereStart - counter - 1 >= 0)
                             {
 
                                 //test that is not a page number eg. text[14]
