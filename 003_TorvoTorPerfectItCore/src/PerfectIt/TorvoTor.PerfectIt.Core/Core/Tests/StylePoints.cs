@@ -222,6 +222,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
                         newWord = oldWord.Replace("’", string.Empty);
                     else if (oldWord.IndexOf("‘") > -1)
                         newWord = oldWord.Replace("‘", string.Empty);
+                    else if (oldWord.IndexOf("'") > -1)
+                        newWord = oldWord.Replace("'", string.Empty);
                     else
                         newWord = oldWord.Replace("’", "‘");
 
