@@ -791,7 +791,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                 FarEnough = false;
                             else
                             {
-                                strRestOfDocument = strRestOfDocument.Substring(iLastCharSent, strRestOfDocument.Length-iLastCharSent);
+                                strRestOfDocument = strRestOfDocument.Substring(Math.Min(iLastCharSent, strRestOfDocument.Length));
                             }
 
                             string strExample = string.Empty;
@@ -1884,7 +1884,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                     arrDocSearch[arrAcronymMatches.GetUpperBound(0) + i + 1] = arrDocSearch[arrAcronymMatches.GetUpperBound(0) + i + 1] + @"\¬" + t.MakeSafeForRegex();
                                 }
 
-                                arrDocDefinitions[i] = arrDocDefinitions[i] + @"\¬" + arrAcronymMatches[i, y].ToUpper() + @"\¬";
+                                arrDocDefinitions[i] = arrDocDefinitions[i] + "¬" + arrAcronymMatches[i, y].ToUpper() + "¬";
                             }
                         }
                     }
@@ -1967,7 +1967,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             if (oStyle != null)
                 BespokeExists = oStyle.BespokeExists;
             string strExcludeDefinitions = "¬";
-            if (!string.IsNullOrEmpty(oStyle.Exclude))
+            if (oStyle != null && !string.IsNullOrEmpty(oStyle.Exclude))
                 strExcludeDefinitions = oStyle.Exclude.Replace(@"\¬", "¬");
             SearchFunctions osF = new SearchFunctions();
             string strSearch = string.Empty;
@@ -2296,7 +2296,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     {
                         if (IWQ > y)
                         {
-                            if (y < y + 300)
+                            if (IWQ < y + 300)
                                 blnAllowed = true;
                         }
                     }
@@ -2644,7 +2644,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     }
                 }
 
-                if (countMyDef > 3)
+                if (countMyDef > 0)
                 {
                     blnHasDef = true;
                     strHold = strHold + fnString(84);
@@ -2982,7 +2982,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             if (intASCII == 85 | intASCII == 115)
             {
                 blnReturn = true;
-                strNoOfCharacter = strToSearch.Substring(iFinalCharacter + 1, 1);
+                strNoOfCharacter = iFinalCharacter + 1 < strToSearch.Length ? strToSearch.Substring(iFinalCharacter + 1, 1) : " ";
                 TextAdjuster t = new TextAdjuster(strNoOfCharacter);
                 if (t.IsCharacterUppercase())
                     blnReturn = false;
@@ -3015,7 +3015,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             else
             if (intASCII == 8217 | intASCII == 39)
             {
-                strNoOfCharacter = strToSearch.Substring(iFinalCharacter + 1, 1);
+                strNoOfCharacter = iFinalCharacter + 1 < strToSearch.Length ? strToSearch.Substring(iFinalCharacter + 1, 1) : " ";
                 intASCII = Convert.ToInt32(Convert.ToChar(strNoOfCharacter));
                 if (intASCII == 85 | intASCII == 115)
                 {
