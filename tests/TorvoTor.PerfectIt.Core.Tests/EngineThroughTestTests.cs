@@ -95,6 +95,20 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Empty(test.TransformToTextResultCollection());
     }
 
+    // Editorial comments (54) finds each term of the style sheet's list: the terms are one pattern's alternatives
+    [Fact]
+    public void EditorialCommentsFindsEachTermOfTheStyleSheet()
+    {
+      var paragraphs = new[] { "", "Add the figure TK here.", "Check XXX later.", "" };
+      var test = WithParagraphs(NewTest(TestTypes.EditorialComments, string.Join("\r", paragraphs.Skip(1))),
+        new[] { 0, ParagraphTypes.intExpectedParagraph, ParagraphTypes.intExpectedParagraph, ParagraphTypes.intExpectedBlankPara }, paragraphs);
+      test.oStyle = new StyleResults { BespokeExists = true, FindReplace = new[,] { { "TK", null, null }, { "XXX", null, null } } };
+      test.StartTest();
+
+      Assert.False(test.HitError, test.ErrorLog);
+      Assert.Equal(new[] { "TK", "XXX" }, test.TransformToTextResultCollection().Select(r => r.MainTextFound.Trim()));
+    }
+
     // A table: a title, then two columns of five rows; the host numbers each cell's row and column.
     private static Test WithTable(Test test, string[] cells)
     {

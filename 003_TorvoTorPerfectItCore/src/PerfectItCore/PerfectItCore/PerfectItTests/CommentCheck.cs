@@ -59,7 +59,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				if(oStyle.FindReplace != null) {
 					for(lngStyleCounter = 0; lngStyleCounter <= oStyle.FindReplace.GetUpperBound(0); lngStyleCounter++) {
 						if(!string.IsNullOrEmpty(oStyle.FindReplace[lngStyleCounter, 0])) {
-							strWhatToLookFor += oStyle.FindReplace[lngStyleCounter, 0] + AppModel.NullChar;
+							strWhatToLookFor += (strWhatToLookFor.Length > 0 ? "|" : string.Empty) + Regex.Escape(oStyle.FindReplace[lngStyleCounter, 0]);
 							strWhatToSuggest += oStyle.FindReplace[lngStyleCounter, 0] + AppModel.NullChar;
 							if(!string.IsNullOrEmpty(oStyle.FindReplace[lngStyleCounter, 2]))
 								strWhatToSuggest += oStyle.FindReplace[lngStyleCounter, 2] + AppModel.NullChar;
@@ -70,7 +70,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				}
 			}
 			
-			strSearch = @"\b" + strWhatToLookFor + @"\b";
+			strSearch = @"\b(?:" + strWhatToLookFor + @")\b";
 			
 			Regex regex = new Regex(strSearch, RegexOptions.IgnoreCase);
 			
@@ -138,7 +138,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 										if(InputText.Substring(intStartofThisBookmarkOld, 1) == AppModel.HyphenChar) {
 											intStartofThisBookmarkOld += 1;
 										}
-										if(Convert.ToInt32(Convert.ToChar(InputText.Substring(intStartofThisBookmark, 1))) <= 32) {
+										if(intStartofThisBookmark < InputText.Length && Convert.ToInt32(Convert.ToChar(InputText.Substring(intStartofThisBookmark, 1))) <= 32) {
 											intStartofThisBookmark += 1;
 										}
 										if(Convert.ToInt32(Convert.ToChar(InputText.Substring(intStartofThisBookmarkOld, 1))) <= 31) {
@@ -204,7 +204,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 										} else {
 											string strUpper = strExpandedWord.ToUpper();
 											if(strUpper == "CFR") {
-												string strAsIs = InputText.Substring(lngEnd2, 1);
+												string strAsIs = lngEnd2 < InputText.Length ? InputText.Substring(lngEnd2, 1) : " ";
 												TextAdjuster oTextAdjuster = new TextAdjuster(strAsIs);
 												if(oTextAdjuster.IsCharacterLowercase(0)) {
 													blnSense = true;
@@ -214,7 +214,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 												if(strUpper.IndexOf("CFR") > 0) {
 													strMurco = strExpandedWord.Substring(strUpper.IndexOf("CFR") - 1, 1);
 												} else {
-													strMurco = InputText.Substring(lngStart2 - 1, 1);
+													strMurco = lngStart2 > 0 ? InputText.Substring(lngStart2 - 1, 1) : " ";
 												}
 												TextAdjuster oTextAdjuster = new TextAdjuster(strMurco);
 												if(oTextAdjuster.IsCharacterForeignLetter(0)) {
@@ -222,7 +222,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 												}
 											}
 											else if (strUpper == "OR") {
-												lngEnd2 += 2;
+												lngEnd2 = Math.Min(lngEnd2 + 2, InputText.Length);
 												int ref_int5 = lngStart2;
 												int ref_int6 = lngEnd2;
 												strExpandedWord = oAbbreviations.ExpandWord(ref ref_int5, ref ref_int6);
