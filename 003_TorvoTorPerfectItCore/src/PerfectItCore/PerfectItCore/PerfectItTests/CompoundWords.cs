@@ -129,6 +129,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 
 		private static int JoinerCode(string joiner) => joiner == Open ? 1 : joiner == Hyphenated ? 2 : 3;
 
+		// the length of the first part of a compass, number or fraction compound, or -1
+		private static int SplitIndex(string word, int classification) {
+			string[][] parts = classification == 1 ? CompassParts : classification == 2 ? NumberParts : classification == 3 ? FractionParts : null;
+			if(parts == null) return -1;
+			foreach(string first in parts[0].OrderByDescending(p => p.Length)) if(word.StartsWith(first, StringComparison.OrdinalIgnoreCase)) return first.Length;
+			return -1;
+		}
+
 		private static string FormPattern(string form) => Regex.Escape(form).Replace(@"\ ", "[ \u00A0]");
 
 		private static void FindFixedCompounds(string text, string[][] parts, int classification, Dictionary<string, string[]> preferences, List<CompoundGroup> groups) {
@@ -263,6 +271,8 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				} else if(oldWord.IndexOf(AppModel.HyphenChar) > -1) {
 					strFix = oldWord.Replace(AppModel.HyphenChar, AppModel.DeluxeSpace);
 				} else {
+					int lngSplit = SplitIndex(oldWord, textResult.ClassificationOfType);
+					if(lngSplit > 0 && lngSplit < oldWord.Length) strFix = oldWord.Substring(0, lngSplit) + (textResult.FixCode == 1 ? AppModel.DeluxeSpace : AppModel.HyphenChar) + oldWord.Substring(lngSplit);
 				}
 			} else {
 				int lngPre = textResult.PrefixText.Length;
@@ -314,15 +324,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 			if(textResult.ClassificationOfType == 3) {
 				strRet = strRet.Substring(1, strRet.Length - 1);
 				if(fixWord.IndexOf(AppModel.DeluxeSpace) == -1) strOption += AppModel.HyphenChar; else strOption += AppModel.DeluxeSpace;
-				if(fixWord.IndexOf(AppModel.DeluxeSpace) > -1) {
-					int lngFF = strSourceText.IndexOf(AppModel.HyphenChar);
-					strXX = arrays[0].Substring(lngFF + 1, arrays[0].Length - lngFF - 1);
-				} else {
-					int lngFF = strSourceText.IndexOf(AppModel.DeluxeSpace);
-					strXX = arrays[0].Substring(lngFF + 1, arrays[0].Length - lngFF - 1);
-				}
+				int lngFF = SplitIndex(arrays[0], 3); if(lngFF > -1 && char.IsLetter(arrays[0], lngFF)) lngFF--;
+				strXX = arrays[0].Substring(lngFF + 1, arrays[0].Length - lngFF - 1);
 			} else {
-				if(!string.IsNullOrEmpty(textResult.PrefixText)) strXX = arrays[0].Substring(0, textResult.PrefixText.Length); else if(fixWord.IndexOf(AppModel.DeluxeSpace) > -1) strXX = arrays[0].Substring(0, strSourceText.IndexOf(AppModel.HyphenChar)); else if(fixWord.IndexOf(AppModel.HyphenChar) > -1) strXX = arrays[0].Substring(0, strSourceText.IndexOf(AppModel.DeluxeSpace));
+				if(!string.IsNullOrEmpty(textResult.PrefixText)) strXX = arrays[0].Substring(0, textResult.PrefixText.Length); else if(fixWord.IndexOf(AppModel.DeluxeSpace) > -1) strXX = arrays[0].Substring(0, SplitIndex(arrays[0], textResult.ClassificationOfType)); else if(fixWord.IndexOf(AppModel.HyphenChar) > -1) strXX = arrays[0].Substring(0, SplitIndex(arrays[0], textResult.ClassificationOfType));
 			}
 			return strOption + strXX + strRet;
 		}
