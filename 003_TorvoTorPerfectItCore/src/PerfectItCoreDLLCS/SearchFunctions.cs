@@ -1016,7 +1016,7 @@ namespace TorvoTor.PerfectIt.Core
                     // remove any scripts in string as are looking for normal style:
                     var strLastChr = strToTest.Substring(strToTest.Length - 1, 1);
                     if (strLastChr == Strings1.ayh || strLastChr == Strings1.ayi)
-                        strToTest = strToTest.Substring(0, strToTest.Length);
+                        strToTest = strToTest.Substring(0, strToTest.Length - 1);
                     var strFirstChr = strToTest.Substring(0, 1);
                     if (strFirstChr == Strings1.ayh)
                         strToTest = strToTest.Substring(1, strToTest.Length - 1);
