@@ -488,7 +488,7 @@ namespace TorvoTor.PerfectIt.Core.Gather
 				for (int lngRemoveRefs = 0; lngRemoveRefs <=
 					arrParasToRemoveForRefs.GetUpperBound(0); lngRemoveRefs++)
 				{
-					if (arrParasToRemoveForRefs[lngRemoveRefs])
+					if (arrParasToRemoveForRefs[lngRemoveRefs] && !string.IsNullOrEmpty(arrDocumentParas[lngRemoveRefs]))
 					{
 						strDocWithRefsRemovedFromTextUsedForFuture =
 							strDocWithRefsRemovedFromTextUsedForFuture.Replace(arrDocumentParas[lngRemoveRefs], string.Empty);
