@@ -25,7 +25,7 @@ namespace TorvoTor.PerfectIt.Core.Gather
             if (string.IsNullOrEmpty(strKeyWord) || string.IsNullOrEmpty(strFirstWord)) return 0;
 
             string strKeyFirstWord = strKeyWord.Split(' ')[0];
-            if (!strKeyFirstWord.StartsWith(strFirstWord) && !strFirstWord.StartsWith(strKeyFirstWord)) return 0;
+            if (!strFirstWord.StartsWith(strKeyFirstWord)) return 0;
             if (intParaLength > strKeyWord.Length + MaxExtraHeadingLength) return 0;
             if (aParaNumber >= intParaCount) return 0;
 
