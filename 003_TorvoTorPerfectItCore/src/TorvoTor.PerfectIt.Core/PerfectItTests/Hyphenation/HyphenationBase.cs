@@ -258,11 +258,11 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 			}
             else if (TestType == TestTypes.HyphenationWords && sUCaseOldWord.IndexOf(textResult.MainTextFound.ToUpper()) > -1)
 			{
-				sFixString = ReplaceCapsStringReverse(oldWord, textResult.ReverseTextFound, true);
+				sFixString = Regex.Replace(oldWord, Regex.Escape(textResult.MainTextFound), m => textResult.ReverseTextFound, RegexOptions.IgnoreCase);
 			}
             else if (TestType == TestTypes.HyphenationWords && sUCaseOldWord.IndexOf(textResult.ReverseTextFound.ToUpper()) > -1)
 			{
-				sFixString = ReplaceCapsStringReverse(oldWord, textResult.MainTextFound, true);
+				sFixString = Regex.Replace(oldWord, Regex.Escape(textResult.ReverseTextFound), m => textResult.MainTextFound, RegexOptions.IgnoreCase);
 			}
 			else if (TestType == TestTypes.HyphenationSpaces | TestType == TestTypes.EnDashSpaces && sUCaseOldWord.IndexOf(textResult.MainTextFound.ToUpper()) > -1)
 			{
@@ -286,7 +286,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 				else if (TestType == TestTypes.HyphenationSpaces)
 					sFixString = oldWord.Replace("–", " ");
 				else
-					sFixString = oldWord.Replace("–", string.Empty);
+					sFixString = oldWord.Replace("–", "-");
 			}
 			else
 			{
@@ -309,7 +309,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Hyphenation
 				string sMainChar = sString.Substring(i, 1);
 				string sWordChar = sWord.Substring(i, 1);
 
-				if (sWordChar == "-")
+				if (sWordChar == "-" || (!bHyphens && sWordChar == "–"))
 				{
 					if (sMainChar == sReplaceChar)
 					{
