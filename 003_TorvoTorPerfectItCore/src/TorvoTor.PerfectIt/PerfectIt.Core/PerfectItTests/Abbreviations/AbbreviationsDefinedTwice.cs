@@ -15,11 +15,12 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
         {
             string returnString = string.Empty;
             string tempString = oldWord.ToUpper();
-            if (tempString.IndexOf(textResult.ReverseTextFound.ToUpper() + @"’S") > -1)
+            int suffixIndex = tempString.IndexOf(textResult.ReverseTextFound.ToUpper() + @"’S");
+            if (suffixIndex > -1 && oldWord[suffixIndex + textResult.ReverseTextFound.Length + 1] == 'S')
             {
                 returnString = textResult.ReverseTextFound + @"’S";
             }
-            else if (tempString.IndexOf(textResult.ReverseTextFound.ToUpper() + @"’s") > -1)
+            else if (suffixIndex > -1)
             {
                 returnString = textResult.ReverseTextFound + @"’s";
             }
