@@ -32,7 +32,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             if (oldWord == returnString.Trim())
                 returnString = oldWord.Replace(@".", string.Empty);
 
-            if (returnString.IndexOf(@" ") > -1)
+            if (returnString.EndsWith(@" "))
                 returnString = returnString.Substring(0, returnString.Length - 1);
             
             if (returnString.IndexOf(@"." ) > -1)
