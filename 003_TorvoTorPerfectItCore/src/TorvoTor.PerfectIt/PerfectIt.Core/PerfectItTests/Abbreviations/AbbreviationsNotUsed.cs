@@ -21,14 +21,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                 tempTrimmedString = tempTrimmedString.ToUpper();
                 string possessiveReplacementString = string.Empty;
 
-                if (tempTrimmedString.IndexOf(textResult.AbbreviationText.ToUpper() + @"’S") > -1)
+                if (tempTrimmedString.IndexOf(textResult.AbbreviationText.ToUpper() + @"’S") > -1 && oldWord.IndexOf(@"’S") > -1)
                     possessiveReplacementString = textResult.AbbreviationText + @"’S";
-                else if (tempTrimmedString.IndexOf(textResult.AbbreviationText.ToUpper() + @"’s") > -1)
+                else if (tempTrimmedString.IndexOf(textResult.AbbreviationText.ToUpper() + @"’S") > -1)
                     possessiveReplacementString = textResult.AbbreviationText + @"’s";
 
-                if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’S") > -1)
+                if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’S") > -1 && oldWord.IndexOf(@"’S") > -1)
                     returnString = textResult.AbbreviationText + @"’S";
-                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’s") > -1)
+                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’S") > -1)
                     returnString = textResult.AbbreviationText + @"’s";
                 else
                 {
