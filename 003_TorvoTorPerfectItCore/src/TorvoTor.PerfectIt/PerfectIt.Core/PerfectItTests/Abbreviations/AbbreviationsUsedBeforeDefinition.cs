@@ -82,10 +82,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             else
             {
                 if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"S.") > -1)
-                    returnString = foundString + @"'S";
-                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"'s") > -1)
+                    returnString = foundString + @"s";
+                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"'S") > -1)
                     returnString = foundString + @"'s";
-                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’s") > -1)
+                else if (tempString.IndexOf(textResult.DefinitionText.ToUpper() + @"’S") > -1)
                     returnString = foundString + @"’s";
                 else
                 {
