@@ -31,9 +31,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             string tempComparisonString = compareString.ToUpper();
             if (tempString.IndexOf(tempComparisonString) > -1)
             {
-                if (tempString.IndexOf(tempComparisonString + @"’S") > -1)
+                int possessiveIndex = tempString.IndexOf(tempComparisonString + @"’S");
+                if (possessiveIndex > -1 && oldWord.Substring(possessiveIndex + tempComparisonString.Length, 2) == @"’S")
                     returnString += @"’S";
-                if (tempString.IndexOf(tempComparisonString + @"’s") > -1)
+                if (possessiveIndex > -1 && oldWord.Substring(possessiveIndex + tempComparisonString.Length, 2) == @"’s")
                     returnString += @"’s";
             }
             else
@@ -43,9 +44,10 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                     string tempString2 = string.Copy(textResult.AbbreviationText);
                     string tempString3 = tempString2.ToUpper();
 
-                    if (tempString.IndexOf(tempString3 + @"’S") > -1)
+                    int abbrevPossessiveIndex = tempString.IndexOf(tempString3 + @"’S");
+                    if (abbrevPossessiveIndex > -1 && oldWord.Substring(abbrevPossessiveIndex + tempString3.Length, 2) == @"’S")
                         returnString += @"’S";
-                    if (tempString.IndexOf(tempString3 + @"’s") > -1)
+                    if (abbrevPossessiveIndex > -1 && oldWord.Substring(abbrevPossessiveIndex + tempString3.Length, 2) == @"’s")
                         returnString += @"’s";
 
                 }
