@@ -879,7 +879,7 @@ namespace TorvoTor.PerfectIt.Core
                                     {
                                         try
                                         {
-                                            string strFind = arrStringResults[j, 0].ToUpper();
+                                            string strFind = arrStringResults[i, 0].ToUpper();
                                             for (int k2 = 0; k2 <= oStyle.FindReplace.GetUpperBound(0); k2++)
                                             {
                                                 if (!String.IsNullOrEmpty(oStyle.FindReplace[k2, 0]))
@@ -1109,7 +1109,7 @@ namespace TorvoTor.PerfectIt.Core
                 strNewWord = re.Replace(strNewWord, me);
 
                 strNewWord = Regex.Replace(strNewWord, @"\[SHY\]", Convert.ToString(Convert.ToChar(173)));
-                strNewWord = Regex.Replace(strNewWord, @"\[NBHY\]", @"\u2011");
+                strNewWord = Regex.Replace(strNewWord, @"\[NBHY\]", "\u2011");
                 strNewWord = Regex.Replace(strNewWord, @"\[FF\]", @"[U+FB00]");
                 strNewWord = Regex.Replace(strNewWord, @"\[SLB\]", Convert.ToString(Convert.ToChar(11)));
                 strNewWord = Regex.Replace(strNewWord, @"\[PEND\]", Convert.ToString(Convert.ToChar(12)));
@@ -1117,8 +1117,8 @@ namespace TorvoTor.PerfectIt.Core
                 strNewWord = Regex.Replace(strNewWord, @"\[TAB\]", Convert.ToString(Convert.ToChar(9)));
                 strNewWord = Regex.Replace(strNewWord, @"\[PARA\]", Convert.ToString(Convert.ToChar(13)));
                 strNewWord = Regex.Replace(strNewWord, @"\[NBSP\]", Convert.ToString(Convert.ToChar(160)));
-                strNewWord = Regex.Replace(strNewWord, @"\[HYMINUSNOSPACE\]", @"\u2212");
-                strNewWord = Regex.Replace(strNewWord, @"\[ENHYNOSPACE\]", @"\u2013");
+                strNewWord = Regex.Replace(strNewWord, @"\[HYMINUSNOSPACE\]", "\u2212");
+                strNewWord = Regex.Replace(strNewWord, @"\[ENHYNOSPACE\]", "\u2013");
             }
             else strNewWord = String.Empty;
             return strNewWord;
@@ -1309,7 +1309,7 @@ namespace TorvoTor.PerfectIt.Core
 
         public static string ConvertWordToAscii(Match m)
         {
-            string tempVal1 = m.Value.Replace("[0", String.Empty);
+            string tempVal1 = Regex.Match(m.Value, @"\{(\d+)\}").Groups[1].Value;
             int intTemp = Convert.ToInt32(tempVal1);
             String strTemp = Convert.ToString(Convert.ToChar(intTemp));
             return strTemp;
@@ -1317,8 +1317,8 @@ namespace TorvoTor.PerfectIt.Core
 
         public static string ConvertWordToUnicode(Match m)
         {
-            string tempVal = m.Value.Replace("[0", String.Empty);
-            String strTemp = @"\u" + tempVal;
+            string tempVal = Regex.Match(m.Value, @"\{(\d+)\}").Groups[1].Value;
+            String strTemp = Char.ConvertFromUtf32(Convert.ToInt32(tempVal));
             return strTemp;
         }
 
