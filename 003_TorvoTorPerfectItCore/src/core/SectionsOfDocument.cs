@@ -75,7 +75,7 @@ namespace TorvoTor.PerfectIt.Core
                     }
                 }
 
-                if (arrBookmarkRanges != null)
+                if (blnReturn && arrBookmarkRanges != null)
                 {
                     if (arrBookmarkRanges.GetUpperBound(0) > 0)
                     {
