@@ -36,7 +36,7 @@ namespace TorvoTor.PerfectIt.Core
             {  //Now I recover the line in the good order
                 DataRow dr = foundRows[r];
                 
-                for(int c= 0; c<col;c++) array[r,c] = (T)dr[c]; //Loading the sorted line in the 2D
+                for(int c= 0; c<col;c++) array[r,c] = dr[c] is DBNull ? default(T) : (T)dr[c]; //Loading the sorted line in the 2D
             }
 
             tab.Dispose();
