@@ -364,6 +364,7 @@ namespace TorvoTor.PerfectIt.Styles
                             if (!string.IsNullOrEmpty(strSource) && TableExists(connection, strSource))
                             {
                                 CreateStyleTable(connection, strStyle, strSchema, null);
+                                Execute(connection, "DELETE FROM " + Table(strStyle) + " WHERE CheckNumber = @p0 AND Description = @p1", intSTYLE_PROPERTIES, strSUPPLIED);
                                 Execute(connection, "INSERT INTO " + Table(strStyle) + " SELECT * FROM " + Table(strSource) + " WHERE NOT (CheckNumber = @p0 AND Description = @p1)", intSTYLE_PROPERTIES, strSUPPLIED);
                                 MarkSupplied(connection, strStyle);
                             }
