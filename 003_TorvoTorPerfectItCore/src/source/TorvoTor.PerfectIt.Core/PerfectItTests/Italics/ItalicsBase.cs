@@ -380,7 +380,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Italics
                                                     string strLower = strV.ToLower();
                                                     for (int j = 0; j <= oStyle.Settings.GetUpperBound(0); j++)
                                                     {
-                                                        if (oStyle.Settings[j, 0].ToLower() == strLower)
+                                                        if (oStyle.Settings[j, 0] != null && oStyle.Settings[j, 0].ToLower() == strLower)
                                                         {
                                                             arrString2[i, 0] = string.Copy(oStyle.Settings[j, 0]);
                                                             blnMatched = true;
@@ -407,7 +407,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Italics
                                                 string strLower = strV.ToLower();
                                                 for (int j = 0; j <= oStyle.Settings.GetUpperBound(0); j++)
                                                 {
-                                                    if (oStyle.Settings[j, 0].ToLower() == strLower)
+                                                    if (oStyle.Settings[j, 0] != null && oStyle.Settings[j, 0].ToLower() == strLower)
                                                     {
                                                         arrString2[i, 0] = string.Copy(oStyle.Settings[j, 0]);
                                                         blnMatched = true;
@@ -472,7 +472,14 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Italics
                     {
                         if (arrResults[i, 3] == 0)
                         {
-                            strOut = strOut.Replace(arrString2[i, 0] + Resources.strRareCharacterS, string.Empty);
+                            TextAdjuster oCAr = new TextAdjuster(arrString2[i, 0]);
+                            string strR = oCAr.MakeSafeForRegex(false);
+                            oCAr.strStartText = arrString2[i, 0].Substring(arrString2[i, 0].Length - 1, 1);
+                            if (oCAr.IsCharacterALetterInEnglish() || (TestType == TestTypes.Superscript && oCAr.IsCharacterNumeric()))
+                                strR = strR + Resources.strRareCharacterS;
+                            else
+                                strR = strR + Resources.strRareCharacterL;
+                            strOut = strOut.Replace(strR, string.Empty);
                             arrResults[i, 0] = 0;
                             arrResults[i, 1] = 0;
                             arrString2[i, 0] = string.Empty;
