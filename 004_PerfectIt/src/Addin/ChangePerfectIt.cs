@@ -304,7 +304,7 @@ namespace IxvoTro
                 if (!string.IsNullOrEmpty(strLogText))
                 {
                     int endofPrevious = strLogText.LastIndexOf("---\r\n");
-                    if (endofPrevious > 0) strLogText = strLogText.Substring(endofPrevious + 17, strLogText.Length - endofPrevious - 17);
+                    if (endofPrevious > 0) strLogText = strLogText.Substring(endofPrevious + 5, strLogText.Length - endofPrevious - 5);
 
                     int indexContinuous = strLogText.IndexOf("Addin version = ");
                     if (indexContinuous > 0)
