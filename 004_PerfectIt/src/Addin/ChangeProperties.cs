@@ -32,6 +32,10 @@ namespace IxvoTro
         public void AddComment()
         {
             string[] progInitial = new string[] { "iCE","AFL","CU" };
+            if ((int)programUsed < 0 || (int)programUsed >= progInitial.Length)
+            {
+                return;
+            }
             string docComment = GetDocComment();
             string newDocComment = string.Empty;
             if (string.IsNullOrEmpty(docComment))
