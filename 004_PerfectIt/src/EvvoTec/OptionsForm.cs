@@ -99,7 +99,7 @@ namespace IxvoTro
             }
             else
             {
-                tbcOptions.TabPages[3].Hide();
+                tbcOptions.TabPages.RemoveAt(3);
             }
 
             string strThing = strProgName;
