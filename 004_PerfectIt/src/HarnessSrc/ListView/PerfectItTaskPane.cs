@@ -692,7 +692,7 @@ namespace IxvoTro
 								string strMsg = ErrorInfo("_oRange.blnHitError in PerfectIt TaskPaneForm");
 								// ReSharper disable once SpecifyACultureInStringConversionExplicitly
 								logger.LogDebug(strMsg);
-								blnErrorHappened = false;
+								blnErrorHappened = true;
 							}
 
 							if (blnErrorHappened)
