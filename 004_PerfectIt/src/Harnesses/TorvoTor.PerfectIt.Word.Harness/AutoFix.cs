@@ -167,7 +167,7 @@ namespace IxvoTro
                 string selectStatement = string.Empty;
                 string strSingleQuote = "'";
 
-                selectStatement = "SELECT CheckNumber, CheckType, CheckGroup, Description, [Value], CheckCouldApply, CheckToConsider, CheckWarning, CheckReview,  CheckWhatReplacing, CheckInsteadOf, CheckWhyConsistent, CheckAsWellAs, CheckExamples FROM " + strSingleQuote + (this.oStyles.CurrentStyle ?? string.Empty).Replace("'", "''") + strSingleQuote + " WHERE (CheckNumber < 1 OR CheckNumber > 59)  ";
+                selectStatement = "SELECT CheckNumber, CheckType, CheckGroup, Description, [Value], CheckCouldApply, CheckToConsider, CheckWarning, CheckReview,  CheckWhatReplacing, CheckInsteadOf, CheckWhyConsistent, CheckAsWellAs, CheckExamples FROM [" + (this.oStyles.CurrentStyle ?? string.Empty).Replace("]", "]]") + "] WHERE (CheckNumber < 1 OR CheckNumber > 59)  ";
 
                 StyleTable = GetDataTable(selectStatement);
 
