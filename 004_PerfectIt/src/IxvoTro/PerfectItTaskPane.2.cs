@@ -799,7 +799,7 @@ namespace IxvoTro
                                     intLogCountTotal = intLogCountTotal + arrCountResults[Ilop, 0];
                                 }
 
-                                if (intLogCountTotal > 0) intLogCountDocsError++;
+                                if (arrCountResults[Ilop, 0] > 0) intLogCountDocsError++;
                             }
 
                             countResultsByTest[currentTest.TestNumber, 0] = intLogCountTotal;
