@@ -1530,6 +1530,7 @@ namespace IxvoTro
 							}
 						}
 						punctuationOptions = punctuationSigns.BespokeOptions(tableTestType, num2);
+						selectionInProgress = false;
 					}
 					for (int k = 0; k <= punctuationOptions.GetUpperBound(0); k++)
 					{
@@ -2488,8 +2489,10 @@ namespace IxvoTro
 					currentReplaceCombo.Text = currentGrid.Rows[num].Cells[EmbeddedStrings.GetString(-1637632166)].Value.ToString();
 					selectionInProgress = false;
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					selectionInProgress = false;
+					loggerService.LogDebug(ex);
 				}
 			}
 			else
@@ -2515,7 +2518,7 @@ namespace IxvoTro
 					}
 					try
 					{
-						string text2 = currentTestCombo.Text = currentGrid.Rows[num2].Cells[EmbeddedStrings.GetString(-1637667843)].Value.ToString();
+						string text2 = currentGrid.Rows[num2].Cells[EmbeddedStrings.GetString(-1637667843)].Value.ToString();
 						int num3 = Convert.ToInt32(text2);
 						if (num3 == 8 || num3 == 6)
 						{
@@ -2618,6 +2621,7 @@ namespace IxvoTro
 							}
 						}
 						punctuationOptions = punctuationSigns.BespokeOptions(testType, styleIndex);
+						selectionInProgress = false;
 					}
 					for (int k = 0; k <= punctuationOptions.GetUpperBound(0); k++)
 					{
@@ -3386,18 +3390,18 @@ namespace IxvoTro
 			additionalCeBox.Text = originalAdditionalCe;
 			uppercaseListBox.Text = originalUppercaseList;
 			additionalUsBox.Text = originalAdditionalUs;
-			bool isChecked = Convert.ToBoolean(originalExcludeParenthetical);
+			bool isChecked = !string.IsNullOrEmpty(originalExcludeParenthetical) && Convert.ToBoolean(originalExcludeParenthetical);
 			excludeParentheticalCheckBox.Checked = isChecked;
 			commentExclusionBox.Text = originalCommentExclusion;
-			isChecked = Convert.ToBoolean(originalUnclosedQuotations);
+			isChecked = !string.IsNullOrEmpty(originalUnclosedQuotations) && Convert.ToBoolean(originalUnclosedQuotations);
 			unclosedQuotationsCheckBox.Checked = isChecked;
 			customDictionariesBox.Text = originalCustomDictionaries;
 			excludedDictionariesBox.Text = originalExcludedDictionaries;
-			maxReplacementsUpDown.Value = (decimal)Convert.ToInt32(originalMaxReplacements);
-			maxProposedWordsUpDown.Value = (decimal)Convert.ToInt32(originalMaxProposedWords);
-			maxNotesUpDown.Value = (decimal)Convert.ToInt32(originalMaxNotes);
-			maxDeviationsUpDown.Value = (decimal)Convert.ToInt32(originalMaxDeviations);
-			isChecked = Convert.ToBoolean(originalAllowEditedEntries);
+			maxReplacementsUpDown.Value = string.IsNullOrEmpty(originalMaxReplacements) ? decimal.Zero : (decimal)Convert.ToInt32(originalMaxReplacements);
+			maxProposedWordsUpDown.Value = string.IsNullOrEmpty(originalMaxProposedWords) ? decimal.Zero : (decimal)Convert.ToInt32(originalMaxProposedWords);
+			maxNotesUpDown.Value = string.IsNullOrEmpty(originalMaxNotes) ? decimal.One : (decimal)Convert.ToInt32(originalMaxNotes);
+			maxDeviationsUpDown.Value = string.IsNullOrEmpty(originalMaxDeviations) ? new decimal(4) : (decimal)Convert.ToInt32(originalMaxDeviations);
+			isChecked = !string.IsNullOrEmpty(originalAllowEditedEntries) && Convert.ToBoolean(originalAllowEditedEntries);
 			allowEditedEntriesCheckBox.Checked = isChecked;
 		}
 
