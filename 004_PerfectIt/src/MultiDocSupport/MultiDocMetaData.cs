@@ -51,6 +51,7 @@ namespace IxvoTro
                     catch
                     {
                         // Not sure what causes the exception. This at least allows us to move on.
+                        break;
                     }
                 }
                 while (((Word._Document)docTesting).Versions.Count > 0);
