@@ -228,12 +228,16 @@ namespace Microsoft.Office.Interop.Word
 
     // ---------------------------------------------------------------- tables
 
-    internal sealed class TableModel
+    internal class ShadingModel
+    {
+        internal WdTextureIndex Texture = WdTextureIndex.wdTextureNone;
+        internal WdColor Foreground = WdColor.wdColorAutomatic, Background = WdColor.wdColorAutomatic;
+    }
+
+    internal sealed class TableModel : ShadingModel
     {
         internal readonly Anchor anchor = new Anchor();
         internal readonly List<List<CellModel>> Rows = new List<List<CellModel>>();
-        internal WdTextureIndex Texture = WdTextureIndex.wdTextureNone;
-        internal WdColor Foreground = WdColor.wdColorAutomatic, Background = WdColor.wdColorAutomatic;
         internal WdLineStyle BorderStyle = WdLineStyle.wdLineStyleSingle;
         internal WdColorIndex BorderColor = WdColorIndex.wdAuto;
     }
@@ -242,6 +246,7 @@ namespace Microsoft.Office.Interop.Word
     {
         internal TableModel Table;
         internal int RowIndex, ColumnIndex;
+        internal readonly ShadingModel Shading = new ShadingModel();
     }
 
     public class Tables : System.Collections.IEnumerable
@@ -258,17 +263,18 @@ namespace Microsoft.Office.Interop.Word
         internal readonly TableModel model;
         internal Table(TableModel model) { this.model = model; }
         public Range Range => new Range(model.anchor.story, model.anchor.start, model.anchor.end);
-        public Shading Shading => new Shading(model);
+        public Shading Shading => new Shading(model, model.anchor.story);
     }
 
 
     public class Shading
     {
-        private readonly TableModel t;
-        internal Shading(TableModel t) { this.t = t; }
-        public WdTextureIndex Texture { get => t.Texture; set { t.Texture = value; t.anchor.story.Document.OnChanged(); } }
-        public WdColor ForegroundPatternColor { get => t.Foreground; set { t.Foreground = value; t.anchor.story.Document.OnChanged(); } }
-        public WdColor BackgroundPatternColor { get => t.Background; set { t.Background = value; t.anchor.story.Document.OnChanged(); } }
+        private readonly ShadingModel t;
+        private readonly Story story;
+        internal Shading(ShadingModel t, Story story) { this.t = t; this.story = story; }
+        public WdTextureIndex Texture { get => t.Texture; set { t.Texture = value; story.Document.OnChanged(); } }
+        public WdColor ForegroundPatternColor { get => t.Foreground; set { t.Foreground = value; story.Document.OnChanged(); } }
+        public WdColor BackgroundPatternColor { get => t.Background; set { t.Background = value; story.Document.OnChanged(); } }
     }
 
     public class Cells : System.Collections.IEnumerable
@@ -287,6 +293,7 @@ namespace Microsoft.Office.Interop.Word
         public Range Range => new Range(c.story, c.start, c.end);
         public int RowIndex => c.RowIndex;
         public int ColumnIndex => c.ColumnIndex;
+        public Shading Shading => new Shading(c.Shading, c.story);
     }
 
     // ---------------------------------------------------------------- paragraphs and styles

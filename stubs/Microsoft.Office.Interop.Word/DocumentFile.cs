@@ -208,14 +208,19 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
+        // a table's or cell's background colour (w:shd's fill, RRGGBB; Word's WdColor is BGR)
+        private static void Fill(W.Shading shading, ShadingModel model)
+        {
+            if (shading?.Fill?.Value != null && shading.Fill.Value != "auto")
+                model.Background = (WdColor)Convert.ToInt32(shading.Fill.Value.Length == 6 ? shading.Fill.Value.Substring(4, 2) + shading.Fill.Value.Substring(2, 2) + shading.Fill.Value.Substring(0, 2) : "0", 16);
+        }
+
         private void Table(W.Table table, Story story)
         {
             var model = new TableModel();
             story.Register(model.anchor);
             model.anchor.start = story.Length;
-            var shading = table.GetFirstChild<W.TableProperties>()?.GetFirstChild<W.Shading>();
-            if (shading?.Fill?.Value != null && shading.Fill.Value != "auto")
-                model.Background = (WdColor)Convert.ToInt32(shading.Fill.Value.Length == 6 ? shading.Fill.Value.Substring(4, 2) + shading.Fill.Value.Substring(2, 2) + shading.Fill.Value.Substring(0, 2) : "0", 16);
+            Fill(table.GetFirstChild<W.TableProperties>()?.GetFirstChild<W.Shading>(), model);
             var borders = table.GetFirstChild<W.TableProperties>()?.GetFirstChild<W.TableBorders>();
             if (borders?.TopBorder?.Val?.Value == W.BorderValues.None || borders?.TopBorder?.Val?.Value == W.BorderValues.Nil) model.BorderStyle = WdLineStyle.wdLineStyleNone;
             var baseFormat = CharFormat.Plain;
@@ -231,6 +236,7 @@ namespace Microsoft.Office.Interop.Word
                     var c = new CellModel { Table = model, RowIndex = rowIndex, ColumnIndex = columnIndex };
                     story.Register(c);
                     c.start = story.Length;
+                    Fill(cell.GetFirstChild<W.TableCellProperties>()?.GetFirstChild<W.Shading>(), c.Shading);
                     var blocks = cell.ChildElements.Where(e => e is W.Paragraph || e is W.Table || e is W.SdtBlock).ToList();
                     if (blocks.Count == 0) story.Append("\r\a", baseFormat);
                     for (int i = 0; i < blocks.Count; i++) Block(blocks[i], story, i == blocks.Count - 1);

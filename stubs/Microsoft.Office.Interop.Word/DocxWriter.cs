@@ -74,6 +74,13 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
+        // w:shd with the colour as its fill (RRGGBB from Word's BGR)
+        private static W.Shading Shading(WdColor background)
+        {
+            int c = (int)background;
+            return new W.Shading { Val = W.ShadingPatternValues.Clear, Color = "auto", Fill = $"{c & 0xFF:X2}{(c >> 8) & 0xFF:X2}{(c >> 16) & 0xFF:X2}" };
+        }
+
         private W.Table Table(Story story, TableModel t)
         {
             var border = t.BorderStyle == WdLineStyle.wdLineStyleNone ? W.BorderValues.None : W.BorderValues.Single;
@@ -83,11 +90,7 @@ namespace Microsoft.Office.Interop.Word
                     new W.TopBorder { Val = border, Size = 4 }, new W.LeftBorder { Val = border, Size = 4 },
                     new W.BottomBorder { Val = border, Size = 4 }, new W.RightBorder { Val = border, Size = 4 },
                     new W.InsideHorizontalBorder { Val = border, Size = 4 }, new W.InsideVerticalBorder { Val = border, Size = 4 }));
-            if (t.Background != WdColor.wdColorAutomatic)
-            {
-                int c = (int)t.Background;
-                props.Append(new W.Shading { Val = W.ShadingPatternValues.Clear, Color = "auto", Fill = $"{c & 0xFF:X2}{(c >> 8) & 0xFF:X2}{(c >> 16) & 0xFF:X2}" });
-            }
+            if (t.Background != WdColor.wdColorAutomatic) props.Append(Shading(t.Background));
             int columns = Math.Max(1, t.Rows.Count == 0 ? 1 : t.Rows.Max(r => r.Count));
             var grid = new W.TableGrid();
             for (int i = 0; i < columns; i++) grid.Append(new W.GridColumn { Width = (9000 / columns).ToString() });
@@ -98,6 +101,7 @@ namespace Microsoft.Office.Interop.Word
                 foreach (var cell in row)
                 {
                     var tc = new W.TableCell();
+                    if (cell.Shading.Background != WdColor.wdColorAutomatic) tc.Append(new W.TableCellProperties(Shading(cell.Shading.Background)));
                     var blocks = cell.end > cell.start ? Blocks(story, cell.start, cell.end).ToList() : new List<OpenXmlElement>();
                     if (blocks.Count == 0 || !(blocks[blocks.Count - 1] is W.Paragraph)) blocks.Add(new W.Paragraph());
                     foreach (var b in blocks) tc.Append(b);

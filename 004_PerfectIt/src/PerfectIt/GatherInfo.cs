@@ -421,9 +421,10 @@ namespace IxvoTro
                     if (rng.Tables.Count > 0)
                     {
                         Word.Table oTable = rng.Tables.Item(1);
-                        arrBlnColouredCell[i] = oTable.Shading.Texture != Word.WdTextureIndex.wdTextureNone
-                                                || oTable.Shading.BackgroundPatternColor != Word.WdColor.wdColorAutomatic
-                                                   && oTable.Shading.BackgroundPatternColor != Word.WdColor.wdColorWhite;
+                        Word.Shading oShading = rng.Cells.Count > 0 ? rng.Cells.Item(1).Shading : oTable.Shading;
+                        arrBlnColouredCell[i] = oShading.Texture != Word.WdTextureIndex.wdTextureNone
+                                                || oShading.BackgroundPatternColor != Word.WdColor.wdColorAutomatic
+                                                   && oShading.BackgroundPatternColor != Word.WdColor.wdColorWhite;
                         arrLngInABorder[i] = rng.Borders.OutsideLineStyle != Word.WdLineStyle.wdLineStyleNone ? 1 : 0;
                         arrBorderColour[i] = rng.Borders.OutsideColorIndex != Word.WdColorIndex.wdAuto
                                              && rng.Borders.OutsideColorIndex != Word.WdColorIndex.wdBlack;
