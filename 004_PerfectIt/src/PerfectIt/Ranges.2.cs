@@ -40,7 +40,7 @@ namespace IxvoTro
             {
                 // Fix reads the kind of each comment's fix from column 3: the counts go in five columns, as above
                 int[,] arrCounts = new int[arrCountResults.GetUpperBound(0) + 1, 5];
-                for (int i = 0; i <= arrCountResults.GetUpperBound(0); i++) arrCounts[i, 0] = arrCountResults[i, 0];
+                for (int i = 0; i <= arrCountResults.GetUpperBound(0); i++) for (int j = 0; j <= arrCountResults.GetUpperBound(1); j++) arrCounts[i, j] = arrCountResults[i, j];
                 arrCountResults = arrCounts;
             }
 
