@@ -123,7 +123,7 @@ namespace IxvoTro
                                                         bool blnCheckIfItsAlreadyIn = true;
                                                         if (iGroup == 1)
                                                         {
-                                                            for (int i = 0; i < arrCountResults[0, i]; i++)
+                                                            for (int i = 0; i < arrCountResults[0, 0]; i++)
                                                             {
                                                                 if (rng.Start > arrMainMatches[0, i].Start)
                                                                 {
@@ -1564,8 +1564,9 @@ namespace IxvoTro
                                                             }
                                                             else if ((Core.Configuration.OxfordCommaPreferenceTypes)arrCountResults[iGroup, 2] == Core.Configuration.OxfordCommaPreferenceTypes.DoNotUseOxfordComma)
                                                             {
-                                                                if (lngIsFirstCharacter39.Substring(0, 1) == "^")
+                                                                if (lngIsFirstCharacter39.Substring(0, 1) == "<")
                                                                 {
+                                                                    lngIsFirstCharacter39 = rng.Text.Substring(0, 5);
                                                                     if (lngIsFirstCharacter39 == "<and^" || lngIsFirstCharacter39 == "<AND^") // and first
                                                                     {
                                                                         rng.SetRange(rng.Start, rng.Start + 5);
@@ -1828,7 +1829,7 @@ namespace IxvoTro
                                         int iStart13 = rng.Start;
                                         int iEnd13 = rng.End;
 
-                                        if (("to/on/in/from/between").IndexOf("/" + strInclusives[strInclusives.GetUpperBound(0)].ToUpper() + "/") > -1)
+                                        if (("/to/on/in/from/between/").IndexOf("/" + strInclusives[strInclusives.GetUpperBound(0)].ToLower() + "/") > -1)
                                         {
                                             if (!string.IsNullOrEmpty(strInclusives[strInclusives.GetUpperBound(0)]))
                                             {
@@ -1861,7 +1862,7 @@ namespace IxvoTro
                                                 rng.SetRange(iStart13, iEnd13);
                                             }
                                         }
-                                        else if (("from/between").IndexOf("/" + strInclusives[0].ToUpper() + "/") > -1)
+                                        else if (("/from/between/").IndexOf("/" + strInclusives[0].ToLower() + "/") > -1)
                                         {
                                             if (!string.IsNullOrEmpty(strInclusives[0]))
                                             {
