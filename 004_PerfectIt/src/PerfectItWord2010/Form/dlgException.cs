@@ -55,7 +55,7 @@ namespace IxvoTro
         private void btnReport_Click(string strSubject)
         {
             // Has to be max 2000 characters
-            strSubject = "&subject=" + m_strRaw;
+            strSubject = m_strRaw;
 
             if (strSubject.Length > 2000)
             {
@@ -80,7 +80,7 @@ namespace IxvoTro
                 if (nStartEx > 1995)
                 {
                     int nStartEx2 = nStartEx - 400;
-                    strSubject = "&body=" + strSubject.Substring(nStartEx2, 430) + "..." + strSubject;
+                    strSubject = strSubject.Substring(nStartEx2, 430) + "..." + strSubject;
                 }
 
                 // Trim to size allowed by mailto - still doesn't always come up in Outlook 2003...
@@ -92,7 +92,7 @@ namespace IxvoTro
             // Launch default mail client
             try
             {
-                string strUrl = "mailto:support@vendor.example?subject=" + strSubject;
+                string strUrl = "mailto:support@vendor.example?subject=" + Uri.EscapeDataString(strSubject);
 
                 System.Diagnostics.Process p = new System.Diagnostics.Process();
                 p.StartInfo.FileName = strUrl;
