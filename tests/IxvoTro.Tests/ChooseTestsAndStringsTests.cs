@@ -19,7 +19,8 @@ public class ChooseTestsAndStringsTests
         35, 36, 37, 38, 39, 41, 42, 44, 45, 46, 47, 48, 49, 50, 51, 52, 54 };
 
     // a click on a ticked test's box unticks it (ExTreeView reads the box through TVM_GETITEM), and OK saves the choice
-    // leaving every other listed check ticked: a new user's tests change in that one place only (issue 34)
+    // leaving every other listed check ticked: a new user's tests change in that one place only (issue 34); Space on a
+    // ticked category unticks it and its tests, and Space again ticks them all
     [Fact]
     public void ClickOnATickedTestUnticksItAndOkSavesIt()
     {
@@ -31,6 +32,7 @@ public class ChooseTestsAndStringsTests
         int[] newUsersTests = Enumerable.Range(0, 58).Where(i => preferences.TestsSelected[i]).ToArray();
         int tests = 0;
         bool unticked = false;
+        bool spaceUnticks = false, spaceTicks = false;
 
         var timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
@@ -48,6 +50,12 @@ public class ChooseTestsAndStringsTests
             Cursor.Position = tree.PointToScreen(new Point(x, y));
             WindowsAPI.SendMessage(tree.Handle, 0x0201, (IntPtr)1, (IntPtr)((y << 16) | x)); // WM_LBUTTONDOWN on the box
             unticked = !test.Checked;
+            TreeNode category = tree.Nodes[1];
+            tree.SelectedNode = category;
+            WindowsAPI.SendMessage(tree.Handle, 0x0100, (IntPtr)Keys.Space, IntPtr.Zero); // WM_KEYDOWN
+            spaceUnticks = !category.Checked && category.Nodes.Cast<TreeNode>().All(n => !n.Checked);
+            WindowsAPI.SendMessage(tree.Handle, 0x0100, (IntPtr)Keys.Space, IntPtr.Zero);
+            spaceTicks = category.Checked && category.Nodes.Cast<TreeNode>().All(n => n.Checked);
             ((Button)form.Controls.Find("btnCancel", true)[0]).PerformClick(); // the button captioned OK
         };
         timer.Start();
@@ -60,6 +68,8 @@ public class ChooseTestsAndStringsTests
             readBack.Read(false);
 
             Assert.True(unticked);
+            Assert.True(spaceUnticks);
+            Assert.True(spaceTicks);
             Assert.Equal(ListedChecks.Length, tests);
             Assert.Equal(ListedChecks.Skip(1), Enumerable.Range(0, 58).Where(i => readBack.TestsSelected[i]));
             Assert.Equal(newUsersTests.Where(i => i != ListedChecks[0]), Enumerable.Range(0, 58).Where(i => readBack.TestsSelected[i]));

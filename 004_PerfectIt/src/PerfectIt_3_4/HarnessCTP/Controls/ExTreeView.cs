@@ -155,8 +155,13 @@ namespace IxvoTro
 		{
 			base.OnKeyDown(e);
 
-			if (e.KeyCode == Keys.Space && SelectedNode != null)
-				SelectedNode.Checked = !SelectedNode.Checked;
+			if (e.KeyCode == Keys.Space && SelectedNode != null && !bHandlingClickChecklboxes)
+			{
+				// the tree view has ticked or unticked the node itself (its parents follow in OnAfterCheck): its children follow it
+				bHandlingClickChecklboxes = true;
+				UpdateChildState(SelectedNode.Nodes, SelectedNode.Checked);
+				bHandlingClickChecklboxes = false;
+			}
 		}
 
 		protected override void WndProc(ref Message m)
