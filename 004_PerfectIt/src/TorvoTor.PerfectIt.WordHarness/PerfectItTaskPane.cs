@@ -421,7 +421,7 @@ namespace IxvoTro
                             }
                             else
                             {
-                                if (FunctionChooser == (int)Functions.SolrizaCharts && intLoop == 0 && ((i - 1) < intChecker))
+                                if (FunctionChooser == (int)Functions.SolrizaCharts && intLoop == 0 && ((i + 1) <= arrMainMatches.GetUpperBound(1)))
                                 {
                                     if (arrMainMatches[PointInFunctionOnScreen, i + 1] != null)
                                     {
@@ -497,7 +497,7 @@ namespace IxvoTro
                                     }
                                     else if (i + 1 < arrCountResults[PointInFunctionOnScreen, 0])
                                     {
-                                        if (!IsNullOrEmpty(arrMainMatches[PointInFunctionOnScreen, i + 1].Text))
+                                        if (arrMainMatches[PointInFunctionOnScreen, i + 1] != null && !IsNullOrEmpty(arrMainMatches[PointInFunctionOnScreen, i + 1].Text))
                                         {
                                             if ((arrMainMatches[PointInFunctionOnScreen, i] != null))
                                             {
@@ -701,7 +701,7 @@ namespace IxvoTro
                             }
                             else
                             {
-                                if (FunctionChooser == (int)Functions.SolrizaCharts && intLoop == 0 && ((i - 1) < intChecker))
+                                if (FunctionChooser == (int)Functions.SolrizaCharts && intLoop == 0 && ((i + 1) <= arrReverseRanges.GetUpperBound(1)))
                                 {
                                     if (arrReverseRanges[PointInFunctionOnScreen, i + 1] != null)
                                     {
