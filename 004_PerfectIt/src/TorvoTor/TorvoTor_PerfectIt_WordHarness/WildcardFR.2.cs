@@ -61,7 +61,9 @@ namespace IxvoTro
                         {
                             string strReplacement = oStyle.FindReplace.GetUpperBound(1) >= 1 ? oStyle.FindReplace[k, 1] : string.Empty;
                             string strFormat = PatternFormatCode(strReplacement);
+                            int lngOldEnd = rng.End;
                             rng.Text = ReplacementText(strReplacement);
+                            lngStoryEnd += rng.End - lngOldEnd;
                             if (!string.IsNullOrEmpty(strFormat)) ChangeRange(rng, strFormat);
 
                             if (arrCountResults != null && k <= arrCountResults.GetUpperBound(0) && arrCountResults.GetUpperBound(1) >= 3)
