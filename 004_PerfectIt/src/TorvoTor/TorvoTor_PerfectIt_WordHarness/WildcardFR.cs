@@ -184,7 +184,7 @@ namespace IxvoTro
                                             else oStyle.FindReplace[iFil, k] = string.Empty;
 
                                             if (!string.IsNullOrEmpty(arrTemp[k])) oStyle.FindReplace[jFil, k] = string.Copy(arrTemp[k]);
-                                            else arrTemp[k] = string.Empty;
+                                            else oStyle.FindReplace[jFil, k] = string.Empty;
                                         }
 
                                         iFil = j;
@@ -337,6 +337,7 @@ namespace IxvoTro
                                                         || arrMainMatches[bckupCounter, x].End == arrMainMatches[innerCounter, y].End)
                                                     {
                                                         int intInner = y;
+                                                        intWhichBlank = innerCounter;
 
                                                         if (arrMainMatches[innerCounter, y].Text.Length > arrMainMatches[bckupCounter, x].Text.Length)
                                                         {
@@ -1122,9 +1123,12 @@ namespace IxvoTro
 
             ChangeAllCapsToUppercaseTextSearchFunction(rng);
 
-            while (rng.NextStoryRange != null)
+            Word.Range rngNext = rng.NextStoryRange;
+            while (rngNext != null)
             {
-                ChangeAllCapsToUppercaseTextSearchFunction(rng);
+                rngNext.Find.Font.AllCaps = 1;
+                ChangeAllCapsToUppercaseTextSearchFunction(rngNext);
+                rngNext = rngNext.NextStoryRange;
             }
         }
 
@@ -1311,7 +1315,7 @@ namespace IxvoTro
                             {
                                 if ((int)rng.Characters.Item(i).HighlightColorIndex == intColour)
                                 {
-                                    rng.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight;
+                                    rng.Characters.Item(i).HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight;
                                     blnChanged = true;
                                 }
                             }
@@ -1348,7 +1352,7 @@ namespace IxvoTro
                                 {
                                     if ((int)rng.Characters.Item(i).HighlightColorIndex == intColour)
                                     {
-                                        rng.HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight;
+                                        rng.Characters.Item(i).HighlightColorIndex = Microsoft.Office.Interop.Word.WdColorIndex.wdNoHighlight;
                                         blnChanged = true;
                                     }
                                 }
@@ -1443,7 +1447,7 @@ namespace IxvoTro
                             {
                                 if (wildcardsOkay) WordApp.Selection.Find.MatchWildcards = true;
                                 rng.Find.MatchWildcards = true;
-                                strSent = @"(" + strTyped + @"){2,}";
+                                strSent = @"( ){2" + strTyped + @"}";
 
                                 intBlankCheck = FindExecPosition(rng, strSent);
                             }
