@@ -400,7 +400,7 @@ namespace IxvoTro
                         int prefixLength = prefix.Length;
                         double fittingLength = (double)prefixLength / overflowRatio;
                         int fittingChars = (int)fittingLength;
-                        prefix = prefix.Substring(0, fittingChars - 3);
+                        prefix = prefix.Substring(0, Math.Max(fittingChars - 3, 0));
                         if (prefix.LastIndexOf(EmbeddedStrings.GetString(-1637660278)) > 10)
                             prefix = prefix.Substring(0, prefix.LastIndexOf(EmbeddedStrings.GetString(-1637660278))) + EmbeddedStrings.GetString(-1637642880);
                     }
