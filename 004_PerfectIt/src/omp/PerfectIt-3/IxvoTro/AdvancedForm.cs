@@ -434,9 +434,21 @@ namespace IxvoTro
                 string strXMLString = string.Empty;
                 if (System.IO.File.Exists(strFile) == true)
                 {
-                    System.IO.StreamReader oRead = new System.IO.StreamReader(strFile, System.Text.Encoding.GetEncoding(1252));
-                    strXMLString = oRead.ReadToEnd();
-                    oRead.Close();
+                    try
+                    {
+                        using (System.IO.StreamReader oRead = new System.IO.StreamReader(strFile, System.Text.Encoding.GetEncoding(1252)))
+                        {
+                            strXMLString = oRead.ReadToEnd();
+                            oRead.Close();
+                        }
+                    }
+                    catch (Exception q)
+                    {
+                        HitError = true;
+                        Logger.LogDebug(q);
+                        Close();
+                        return;
+                    }
                 }
                 if (strXMLString.IndexOf(AppSettings.strROOTSTART) > -1)
                 {
@@ -521,7 +533,8 @@ namespace IxvoTro
                             GetStyleDetails();
                             cmbStyleSheets.Text = oStyles.CurrentStyle;
                             // if it's the global one, set it to default
-                            oUserPrefs.CurrentStyle = oStyles.CurrentStyle;
+                            if (oUserPrefs.CurrentStyle == strOldCurrent)
+                                oUserPrefs.CurrentStyle = oStyles.CurrentStyle;
                         }
                         else
                         {
