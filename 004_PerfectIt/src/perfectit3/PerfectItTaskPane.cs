@@ -118,9 +118,9 @@ namespace IxvoTro
             this.wordApp.ScreenUpdating = false;
             try
             {
-                foreach (Word.Comment myComment in this.docTesting.Comments)
+                for (int i = this.docTesting.Comments.Count; i >= 1; i--)
                 {
-                    myComment.Delete();
+                    this.docTesting.Comments.Item(i).Delete();
                 }
             }
             catch (System.Exception)
