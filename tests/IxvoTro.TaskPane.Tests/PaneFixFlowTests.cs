@@ -58,7 +58,7 @@ namespace IxvoTro.TaskPane.Tests
         }
 
         // Fix on a place gives the form the check wants (issue 27): a compound split or, from its less common form, opened (19), the
-        // serial comma taken away or added (39), 21 the form with its full stop, and at a sentence's end the other form before the
+        // serial comma taken away or added (39, on each list of the other form), 21 the form with its full stop, and at a sentence's end the other form before the
         // sentence's full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a second definition; the pane
         // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests); 14 a number range's
         // hyphen the en dash of the others; a place with a capital at a sentence's start keeps it (issue 41: 2 at the document's start, 4)
@@ -69,6 +69,7 @@ namespace IxvoTro.TaskPane.Tests
         [InlineData(19, "We saw twenty one cats and twenty one dogs.\r\nThe twenty-one birds flew.\r\n", 0, "The twenty one birds flew.")]
         [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk and eggs.\r\nWe saw red, green and blue.\r\n", 0, "We bought apples, pears and plums.")]
         [InlineData(39, "They sold bread, milk and eggs.\r\nWe bought apples, pears, and plums.\r\nWe saw red, green, and blue.\r\n", 0, "They sold bread, milk, and eggs.")]
+        [InlineData(39, "We bought apples, pears, and plums.\r\nThey sold bread, milk, and eggs.\r\nWe saw red, green, and blue.\r\nThey had cats, dogs and mice.\r\nWe met Ann, Bob and Cy.\r\n", 1, "We met Ann, Bob, and Cy.")]
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nThe B.B.C. and the BBC are old.\r\n", 0, "The BBC and the BBC are old.")]
         [InlineData(21, "The British Broadcasting Corporation (BBC) is large.\r\nWe listened to the B.B.C. Later the BBC was old and the BBC was big.\r\n", 0, "We listened to the BBC. Later")]
         [InlineData(25, "WHO met in May.\r\nLater the World Health Organization (WHO) met again.\r\n", 0, "World Health Organization (WHO) met in May.")]

@@ -317,6 +317,9 @@ namespace TorvoTor.PerfectIt.Core
             // the forms of a group joined by "|" (SearchFunctions.Delimited): the text is one of them
             if (iCountDelimited > 0 && strGroupString.IndexOf('|') > -1) return Array.IndexOf(strGroupString.Split('|'), strFound) > -1;
 
+            // lists (39): a group's string is one list of a form, and every list of that form (with or without the serial comma) is of the group
+            if (intFunctionChooser == 39) return Regex.IsMatch(strFound, @", (?:AND|OR) \S+$", RegexOptions.IgnoreCase) == Regex.IsMatch(strGroupString, @", (?:AND|OR) \S+$", RegexOptions.IgnoreCase);
+
             // used before its definition (25): the other form is the definition, the text that holds the abbreviation
             if (intFunctionChooser == 25 && !blnMain) return strFound.Length > strGroupString.Length && Regex.IsMatch(strFound, @"\b" + Regex.Escape(strGroupString) + @"\b");
 
