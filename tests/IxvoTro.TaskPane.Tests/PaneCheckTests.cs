@@ -42,7 +42,7 @@ namespace IxvoTro.TaskPane.Tests
         }
 
         // a new user's first start makes the style-sheet database (and the trial): the tests Choose Tests turned off before it
-        // stay off, in the preferences and in the run (issue 38)
+        // stay off, in the preferences and in the run
         [Fact]
         public void FirstStart_KeepsTheTestsChosenBeforeIt()
         {

@@ -16,7 +16,7 @@ namespace IxvoTro.TaskPane.Tests
             pane.Controls.Find(name, true).OfType<T>().First(c => c.Visible);
 
         // the fix keeps the form chosen, and the next place opens with the first form's option checked, as its list shows the first
-        // form's places (issue 32)
+        // form's places
         [Fact]
         public void Hyphenation_TheBoxShowsBothForms_AndTheFixKeepsTheFormChosen()
         {
@@ -46,8 +46,8 @@ namespace IxvoTro.TaskPane.Tests
                 });
         }
 
-        // capitalisation of phrases (35) and compound words (19): the other form of a row has its places too, under the lower option
-        // (issue 32), and the fix gives them the row's first form (issue 37: a prefix's hyphen taken away)
+        // capitalisation of phrases (35) and compound words (19): the other form of a row has its places too, under the lower option,
+        // and the fix gives them the row's first form (a prefix's hyphen taken away)
         [Theory]
         [InlineData(35, "The board's Chief Executive thanked the chief executive of the Trust.\r\nLater the Chief Executive spoke.\r\n",
             "The board's chief executive thanked the chief executive of the Trust.\rLater the Chief Executive spoke.\r")]

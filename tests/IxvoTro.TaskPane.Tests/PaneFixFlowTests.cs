@@ -57,11 +57,11 @@ namespace IxvoTro.TaskPane.Tests
             });
         }
 
-        // Fix on a place gives the form the check wants (issue 27): a compound split or, from its less common form, opened (19), the
+        // Fix on a place gives the form the check wants: a compound split or, from its less common form, opened (19), the
         // serial comma taken away or added (39, on each list of the other form), 21 the form with its full stop, and at a sentence's end the other form before the
         // sentence's full stop, 25 the definition put in at the first use, 27 the abbreviation alone at a second definition; the pane
-        // lists the less common form and Fix gives the more common one (issue 32: 2, 12, 19, 35; 6 in PaneCheckTests); 14 a number range's
-        // hyphen the en dash of the others; a place with a capital at a sentence's start keeps it (issue 41: 2 at the document's start, 4)
+        // lists the less common form and Fix gives the more common one (2, 12, 19, 35; 6 in PaneCheckTests); 14 a number range's
+        // hyphen the en dash of the others; a place with a capital at a sentence's start keeps it (2 at the document's start, 4)
         [Theory]
         [InlineData(2, "We sent an e-mail.\r\nThe email came and another email followed.\r\n", 0, "We sent an email.")]
         [InlineData(12, "We met at the café and the café was full.\r\nLater the cafe closed.\r\n", 0, "Later the café closed.")]

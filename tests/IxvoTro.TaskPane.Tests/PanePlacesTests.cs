@@ -10,7 +10,7 @@ using Word = Microsoft.Office.Interop.Word;
 
 namespace IxvoTro.TaskPane.Tests
 {
-    // The places a check lists in the pane (issue 20): one check ticked, the pane's start button, the list of places.
+    // The places a check lists in the pane: one check ticked, the pane's start button, the list of places.
     public class PanePlacesTests : IDisposable
     {
         public PanePlacesTests() => Dispose();

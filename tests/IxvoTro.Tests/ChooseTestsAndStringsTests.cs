@@ -19,7 +19,7 @@ public class ChooseTestsAndStringsTests
         35, 36, 37, 38, 39, 41, 42, 44, 45, 46, 47, 48, 49, 50, 51, 52, 54 };
 
     // a click on a ticked test's box unticks it (ExTreeView reads the box through TVM_GETITEM), and OK saves the choice
-    // leaving every other listed check ticked: a new user's tests change in that one place only (issue 34); Space on a
+    // leaving every other listed check ticked: a new user's tests change in that one place only; Space on a
     // ticked category unticks it and its tests, and Space again ticks them all
     [Fact]
     public void ClickOnATickedTestUnticksItAndOkSavesIt()
