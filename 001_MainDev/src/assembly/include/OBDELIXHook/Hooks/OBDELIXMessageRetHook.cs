@@ -1,29 +1,29 @@
 using System;
-using System.Security.Permissions;
+using System.Runtime.InteropServices;
 
 namespace ObroVik.Extensions
 {
-    internal class OBDELIXMouseHook
+    internal class OBDELIXMessageRetHook
     {
         #region Variables
         protected WindowsAPI.HookProc CallbackDelegate = null;
         protected nint HookHandle = IntPtr.Zero;
-        protected WindowsAPI.MOUSEHOOKSTRUCT msg = new WindowsAPI.MOUSEHOOKSTRUCT();
+        protected WindowsAPI.WINDOWPOS wpos = new WindowsAPI.WINDOWPOS();
+        private WindowsAPI.CWPRETSTRUCT msg = new WindowsAPI.CWPRETSTRUCT();
         #endregion
-
-        public OBDELIXMouseHook()
+        public OBDELIXMessageRetHook()
         {
             this.CallbackDelegate = new WindowsAPI.HookProc(CallbackFunction);
-            this.HookHandle = WindowsAPI.SetWindowsHookEx(WindowsAPI.HookType.WH_MOUSE, CallbackDelegate, IntPtr.Zero,
-                (int)WindowsAPI.GetCurrentThreadId());
+            this.HookHandle = WindowsAPI.SetWindowsHookEx(WindowsAPI.HookType.WH_CALLWNDPROCRET, CallbackDelegate,
+                IntPtr.Zero, (int)WindowsAPI.GetCurrentThreadId());
         }
 
-        public OBDELIXMouseHook(nint HandleWindowOfThread)
+        public OBDELIXMessageRetHook(nint HandleWindowOfThread)
         {
             uint threadID;
             int hook = (int)WindowsAPI.GetWindowThreadProcessId(HandleWindowOfThread, out threadID);
-            CallbackDelegate = new WindowsAPI.HookProc(CallbackFunction);
-            HookHandle = WindowsAPI.SetWindowsHookEx(WindowsAPI.HookType.WH_MOUSE,
+            CallbackDelegate = new WindowsAPI.HookProc(CallbackFunction);            
+            HookHandle = WindowsAPI.SetWindowsHookEx(WindowsAPI.HookType.WH_CALLWNDPROCRET,
                 CallbackDelegate, IntPtr.Zero, hook);
         }
 
@@ -33,9 +33,19 @@ namespace ObroVik.Extensions
                 WindowsAPI.UnhookWindowsHookEx(HookHandle);
         }
 
+        protected virtual void DefaultHandler(nint wParam, ref WindowsAPI.CWPRETSTRUCT msg)
+        {
+        }
+
         protected virtual int CallbackFunction(int code, nint wParam, nint lParam)
         {
+            if (code == 0)
+            {
+                //get the message from the lParam pointer
+                Marshal.PtrToStructure(lParam, msg);
+                DefaultHandler(wParam, ref msg);
+            }
             return WindowsAPI.CallNextHookEx(HookHandle, code, wParam, lParam);
-        }        
+        }
     }
 }
