@@ -165,7 +165,6 @@ namespace IxvoTro
                 sqlConnection.Open();
 
                 string selectStatement = string.Empty;
-                string strSingleQuote = "'";
 
                 selectStatement = "SELECT CheckNumber, CheckType, CheckGroup, Description, [Value], CheckCouldApply, CheckToConsider, CheckWarning, CheckReview,  CheckWhatReplacing, CheckInsteadOf, CheckWhyConsistent, CheckAsWellAs, CheckExamples FROM [" + (this.oStyles.CurrentStyle ?? string.Empty).Replace("]", "]]") + "] WHERE (CheckNumber < 1 OR CheckNumber > 59)  ";
 

@@ -1463,13 +1463,13 @@ namespace IxvoTro
                                                         string strToTest39 = rng.Text.ToLower();
                                                         if (strToTest39.Length > 8)
                                                         {
-                                                            string lngIsFirstCharacter39 = rng.Text.Substring(0, 6);
+                                                            string strFirstCharacters39 = rng.Text.Substring(0, 6);
                                                             if ((Core.Configuration.OxfordCommaPreferenceTypes)arrCountResults[iGroup, 2] == Core.Configuration.OxfordCommaPreferenceTypes.UseOxfordComma)
                                                             {
-                                                                if (lngIsFirstCharacter39.Substring(0, 1) == "<")
+                                                                if (strFirstCharacters39.Substring(0, 1) == "<")
                                                                 {
-                                                                    lngIsFirstCharacter39 = rng.Text.Substring(0, 5);
-                                                                    if (lngIsFirstCharacter39 == "<.and" || lngIsFirstCharacter39 == "<.AND") // and first
+                                                                    strFirstCharacters39 = rng.Text.Substring(0, 5);
+                                                                    if (strFirstCharacters39 == "<.and" || strFirstCharacters39 == "<.AND") // and first
                                                                     {
                                                                         if (rng.Start != iGrab39 + 1)
                                                                         {
@@ -1500,8 +1500,8 @@ namespace IxvoTro
                                                                     }
                                                                     else
                                                                     {
-                                                                        lngIsFirstCharacter39 = rng.Text.Substring(0, 4);
-                                                                        if (lngIsFirstCharacter39 == "<on") // or first
+                                                                        strFirstCharacters39 = rng.Text.Substring(0, 4);
+                                                                        if (strFirstCharacters39 == "<on") // or first
                                                                         {
                                                                             if (rng.Start != iGrab39 + 1)
                                                                             {
@@ -1526,8 +1526,8 @@ namespace IxvoTro
                                                                         }
                                                                         else
                                                                         {
-                                                                            lngIsFirstCharacter39 = rng.Text.Substring(0, 8);
-                                                                            if (lngIsFirstCharacter39 == "<and<on") // both first
+                                                                            strFirstCharacters39 = rng.Text.Substring(0, 8);
+                                                                            if (strFirstCharacters39 == "<and<on") // both first
                                                                             {
                                                                                 if (rng.Start != iGrab39 + 1)
                                                                                 {
@@ -1559,15 +1559,15 @@ namespace IxvoTro
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (lngIsFirstCharacter39.Substring(0, 1) == "^") iGrab39 = rng.Start;
+                                                                else if (strFirstCharacters39.Substring(0, 1) == "^") iGrab39 = rng.Start;
 
                                                             }
                                                             else if ((Core.Configuration.OxfordCommaPreferenceTypes)arrCountResults[iGroup, 2] == Core.Configuration.OxfordCommaPreferenceTypes.DoNotUseOxfordComma)
                                                             {
-                                                                if (lngIsFirstCharacter39.Substring(0, 1) == "<")
+                                                                if (strFirstCharacters39.Substring(0, 1) == "<")
                                                                 {
-                                                                    lngIsFirstCharacter39 = rng.Text.Substring(0, 5);
-                                                                    if (lngIsFirstCharacter39 == "<and^" || lngIsFirstCharacter39 == "<AND^") // and first
+                                                                    strFirstCharacters39 = rng.Text.Substring(0, 5);
+                                                                    if (strFirstCharacters39 == "<and^" || strFirstCharacters39 == "<AND^") // and first
                                                                     {
                                                                         rng.SetRange(rng.Start, rng.Start + 5);
                                                                         if (rng.Text == null)
@@ -1582,8 +1582,8 @@ namespace IxvoTro
                                                                     }
                                                                     else
                                                                     {
-                                                                        lngIsFirstCharacter39 = rng.Text.Substring(0, 5);
-                                                                        if (lngIsFirstCharacter39 == "<onn^") // or first
+                                                                        strFirstCharacters39 = rng.Text.Substring(0, 5);
+                                                                        if (strFirstCharacters39 == "<onn^") // or first
                                                                         {
                                                                             if (rng.Start != iGrab39 + 1)
                                                                             {
@@ -1601,8 +1601,8 @@ namespace IxvoTro
                                                                         }
                                                                         else if (rng.Text.Length > 8)
                                                                         {
-                                                                            lngIsFirstCharacter39 = rng.Text.Substring(0, 8);
-                                                                            if (lngIsFirstCharacter39 == "<and^on^") // both first
+                                                                            strFirstCharacters39 = rng.Text.Substring(0, 8);
+                                                                            if (strFirstCharacters39 == "<and^on^") // both first
                                                                             {
                                                                                 if (rng.Start != iGrab39 + 1)
                                                                                 {

@@ -83,18 +83,18 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 			arrTempInt = new int[i + lngLong + 1, 2];
 			arrBMarks = new int[i + lngLong + 1, 3]; 
 			if(lngLong > 0) {
-				int fioriStartExclamation = 0;
-				int fioriStartSearchAndDestrouSearchArray = 0;
+				int intTermsStartingF = 0;
+				int intTermsStartingI = 0;
 				string strAlreadyDone = string.Empty;
 
 				foreach(Match match in matches)
 				{
 					OnProgressUpdated?.Invoke(1);
-					string searchAndDestroySearchArray = match.Value.ToString();
-					if( searchAndDestroySearchArray .IndexOf("F") == 0 )
-						fioriStartExclamation++;
-					else if( searchAndDestroySearchArray .IndexOf("I") == 0 )
-						fioriStartSearchAndDestrouSearchArray ++;
+					string strFoundTerm = match.Value;
+					if( strFoundTerm .IndexOf("F") == 0 )
+						intTermsStartingF++;
+					else if( strFoundTerm .IndexOf("I") == 0 )
+						intTermsStartingI ++;
 				}
 
 
@@ -102,28 +102,28 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 				foreach(Match match in matches)
 				{
 					OnProgressUpdated?.Invoke(1);
-					string searchAndDestroySearchArray = match.Value.ToString();
-					if(!string.IsNullOrEmpty(searchAndDestroySearchArray)) {
-						bool blnTotallySilly = false;
-						if(searchAndDestroySearchArray.Length > 256)
-							blnTotallySilly = true;
-						if(searchAndDestroySearchArray.IndexOf("F") == 0) {
-							if(fioriStartExclamation < 12) {
-								if(searchAndDestroySearchArray.Length > 60) { 
-									blnTotallySilly = true;
+					string strFoundTerm = match.Value;
+					if(!string.IsNullOrEmpty(strFoundTerm)) {
+						bool blnSkipTerm = false;
+						if(strFoundTerm.Length > 256)
+							blnSkipTerm = true;
+						if(strFoundTerm.IndexOf("F") == 0) {
+							if(intTermsStartingF < 12) {
+								if(strFoundTerm.Length > 60) { 
+									blnSkipTerm = true;
 								}
 							} else {
-								blnTotallySilly = true;
+								blnSkipTerm = true;
 							}
-						} else if(searchAndDestroySearchArray.IndexOf("I") == 0) {
-							if(fioriStartSearchAndDestrouSearchArray > 11) {
-								blnTotallySilly = true;
+						} else if(strFoundTerm.IndexOf("I") == 0) {
+							if(intTermsStartingI > 11) {
+								blnSkipTerm = true;
 							}
 						}
-						while(blnTotallySilly == false) {
-							int intStartofThisBookmarkOld = InputText.IndexOf(searchAndDestroySearchArray,intStartofThisBookmark);
+						while(blnSkipTerm == false) {
+							int intStartofThisBookmarkOld = InputText.IndexOf(strFoundTerm,intStartofThisBookmark);
 							if(intStartofThisBookmarkOld > -1) {
-								intStartofThisBookmark = intStartofThisBookmarkOld + searchAndDestroySearchArray.Length;
+								intStartofThisBookmark = intStartofThisBookmarkOld + strFoundTerm.Length;
 								AbbreviationsBase oAbbreviations = new AbbreviationsBase (TestType) {InputText=InputText };
 								SearchFunctions searchFunctions= new SearchFunctions();
 								int ref_int1 = intStartofThisBookmarkOld;
@@ -132,7 +132,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 								var regex1 = new Regex(strSearch, RegexOptions.IgnoreCase);
 								MatchCollection matches1 = regex1.Matches(strTemp);
 								if(matches1.Count > 0) {
-									string strSentence = searchFunctions.ReturnSentence(InputText, intStartofThisBookmarkOld, intStartofThisBookmarkOld + searchAndDestroySearchArray.Length);
+									string strSentence = searchFunctions.ReturnSentence(InputText, intStartofThisBookmarkOld, intStartofThisBookmarkOld + strFoundTerm.Length);
 									if(strAlreadyDone.IndexOf(strSentence) == -1) {
 										strAlreadyDone += strSentence;
 										if(InputText.Substring(intStartofThisBookmarkOld, 1) == AppModel.HyphenChar) {
@@ -210,13 +210,13 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 													blnSense = true;
 												}
 											} else if(strUpper.IndexOf("CFR") > -1) {
-												string strMurco = string.Empty;
+												string strCharacterBefore = string.Empty;
 												if(strUpper.IndexOf("CFR") > 0) {
-													strMurco = strExpandedWord.Substring(strUpper.IndexOf("CFR") - 1, 1);
+													strCharacterBefore = strExpandedWord.Substring(strUpper.IndexOf("CFR") - 1, 1);
 												} else {
-													strMurco = lngStart2 > 0 ? InputText.Substring(lngStart2 - 1, 1) : " ";
+													strCharacterBefore = lngStart2 > 0 ? InputText.Substring(lngStart2 - 1, 1) : " ";
 												}
-												TextAdjuster oTextAdjuster = new TextAdjuster(strMurco);
+												TextAdjuster oTextAdjuster = new TextAdjuster(strCharacterBefore);
 												if(oTextAdjuster.IsCharacterForeignLetter(0)) {
 													blnSense = true;
 												}
@@ -247,11 +247,11 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests {
 											lngResult++;
 										}
 									}
-									blnTotallySilly = true;
+									blnSkipTerm = true;
 								} else {
 								}
 							} else {
-								blnTotallySilly = true;
+								blnSkipTerm = true;
 							}
 						}
 					}

@@ -2283,37 +2283,37 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
             strSearch = strSearch.ToUpper();
             if (loopme > 0)
             {
-                for (int IWQ = 0; IWQ <= arrStringsFirstWord.GetUpperBound(0); IWQ++)
+                for (int iParagraph = 0; iParagraph <= arrStringsFirstWord.GetUpperBound(0); iParagraph++)
                 {
                     bool blnAllowed = false;
-                    if (IWQ > loopme)
+                    if (iParagraph > loopme)
                     {
-                        if (IWQ < loopme + 300)
+                        if (iParagraph < loopme + 300)
                             blnAllowed = true;
                     }
 
                     if (!blnAllowed & y > 0)
                     {
-                        if (IWQ > y)
+                        if (iParagraph > y)
                         {
-                            if (IWQ < y + 300)
+                            if (iParagraph < y + 300)
                                 blnAllowed = true;
                         }
                     }
 
                     if (blnAllowed)
                     {
-                        if (IWQ <= arrExpectationPara.GetUpperBound(0))
+                        if (iParagraph <= arrExpectationPara.GetUpperBound(0))
                         {
-                            if (arrExpectationPara[IWQ] != ParagraphFirstWordDefinitions)
+                            if (arrExpectationPara[iParagraph] != ParagraphFirstWordDefinitions)
                             {
-                                if (arrExpectationPara[IWQ] != ParagraphAnything)
+                                if (arrExpectationPara[iParagraph] != ParagraphAnything)
                                 {
-                                    if (!string.IsNullOrEmpty(arrStringsFirstWord[IWQ]))
+                                    if (!string.IsNullOrEmpty(arrStringsFirstWord[iParagraph]))
                                     {
-                                        if (arrStringsFirstWord[IWQ].Length > 1)
+                                        if (arrStringsFirstWord[iParagraph].Length > 1)
                                         {
-                                            string strFirstWord = string.Copy(arrStringsFirstWord[IWQ]);
+                                            string strFirstWord = string.Copy(arrStringsFirstWord[iParagraph]);
                                             if (strFirstWord.Substring(strFirstWord.Length-1, 1) == PerfectIt_Helper.ApostropheS())
                                                 strFirstWord = strFirstWord.Substring(0, strFirstWord.Length-1);
                                             if (strFirstWord.Length > 1)
@@ -2337,7 +2337,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                 {
                                                     if (!string.IsNullOrEmpty(arrAcronymMatches[z, 1]))
                                                     {
-                                                        if (arrAcronymMatches[z, 1] == arrStringsFirstWord[IWQ])
+                                                        if (arrAcronymMatches[z, 1] == arrStringsFirstWord[iParagraph])
                                                         {
                                                             blnAllowed = true;
                                                             aAnswer = z;
@@ -2352,9 +2352,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                     {
                                                         if (!string.IsNullOrEmpty(arrAcronymMatches[z, 1]))
                                                         {
-                                                            if (arrAcronymMatches[z, 1].IndexOf(arrStringsFirstWord[IWQ]) == 0)
+                                                            if (arrAcronymMatches[z, 1].IndexOf(arrStringsFirstWord[iParagraph]) == 0)
                                                             {
-                                                                if (arrAcronymMatches[z, 1].Length < arrStringsFirstWord[IWQ].Length + 2)
+                                                                if (arrAcronymMatches[z, 1].Length < arrStringsFirstWord[iParagraph].Length + 2)
                                                                 {
                                                                     blnAllowed = true;
                                                                     aAnswer = z;
@@ -2362,9 +2362,9 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests.Abbreviations
                                                                 }
                                                             }
                                                             else
-                                                            if (arrStringsFirstWord[IWQ].IndexOf(arrAcronymMatches[z, 1]) == 0)
+                                                            if (arrStringsFirstWord[iParagraph].IndexOf(arrAcronymMatches[z, 1]) == 0)
                                                             {
-                                                                if (arrStringsFirstWord[IWQ].Length < arrAcronymMatches[z, 1].Length + 2)
+                                                                if (arrStringsFirstWord[iParagraph].Length < arrAcronymMatches[z, 1].Length + 2)
                                                                 {
                                                                     blnAllowed = true;
                                                                     aAnswer = z;
