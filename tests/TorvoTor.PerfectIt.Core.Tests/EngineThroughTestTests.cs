@@ -95,6 +95,17 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Empty(test.TransformToTextResultCollection());
     }
 
+    // Spelling variations (9) with no style sheet's results assigned: the variants are still found
+    [Fact]
+    public void SpellingVariationsRunWithoutStyleResults()
+    {
+      var test = new Test(new MemoryLoggerService(), TestTypes.IntlSpelling, TestRunTypes.SingleFile, "The colour was red and the color was blue.\r");
+      test.StartTest();
+
+      Assert.False(test.HitError, test.ErrorLog);
+      Assert.NotEmpty(test.TransformToTextResultCollection());
+    }
+
     // Editorial comments (54) finds each term of the style sheet's list: the terms are one pattern's alternatives
     [Fact]
     public void EditorialCommentsFindsEachTermOfTheStyleSheet()

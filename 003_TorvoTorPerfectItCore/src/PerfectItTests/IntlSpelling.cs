@@ -110,7 +110,7 @@ namespace TorvoTor.PerfectIt.Core.PerfectItTests
 
             string sExclude = "|";
 
-            if (!string.IsNullOrEmpty(oStyle.Exclude))
+            if (oStyle != null && !string.IsNullOrEmpty(oStyle.Exclude))
             {
                 sExclude += oStyle.Exclude.ToUpper();
                 sExclude = sExclude.Replace("||", "|"); //remove redundant pipe
