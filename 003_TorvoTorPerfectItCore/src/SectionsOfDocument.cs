@@ -77,7 +77,7 @@ namespace TorvoTor.PerfectIt.Core
 
                 if (blnReturn && arrBookmarkRanges != null)
                 {
-                    if (arrBookmarkRanges.GetUpperBound(0) > 0)
+                    if (arrBookmarkRanges.GetUpperBound(0) >= 0)
                     {
                         blnReturn = false;
                         for (int i = 0; i <= arrBookmarkRanges.GetUpperBound(0); i++)

@@ -71,6 +71,16 @@ namespace TorvoTor.PerfectIt.Core.Tests
       Assert.Equal(matches, System.Text.RegularExpressions.Regex.IsMatch(text, pattern));
     }
 
+    // The part of the document chosen by PerfectIt's bookmarks: a place outside the one bookmarked range is not checked
+    [Fact]
+    public void OneBookmarkedRangeBoundsThePlacesChecked()
+    {
+      var sections = new SectionsOfDocument { arrBookmarkRanges = new[,] { { 10, 20 } } };
+
+      Assert.True(sections.IsRangeAllowed(12, 15));
+      Assert.False(sections.IsRangeAllowed(30, 35));
+    }
+
     [Fact]
     public void FormattingCodesAreTakenOutOfAPatternAndListed()
     {
