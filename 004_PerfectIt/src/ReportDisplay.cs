@@ -10,7 +10,8 @@ namespace IxvoTro
     // the report window: shows a report (HTML, or plain text such as the compiled comments) under a title
     public class ReportDisplay : Form
     {
-        // the tags the reports are written with: a report holding one of them is HTML, other text is plain
+        // the tags the reports are written with: a report holding one of them is HTML, other text is plain (the comments
+        // report is plain text always: it holds the document's own comments)
         private static readonly Regex ReportTag = new Regex(@"<\s*/?\s*(p|br|h[1-6]|b|i|u|em|strong|div|span|table|tr|td|th|ul|ol|li|a|hr|font)(\s[^>]*)?/?>", RegexOptions.IgnoreCase);
 
         private readonly Control view;
@@ -41,7 +42,7 @@ namespace IxvoTro
 
         /// <summary>
         /// Builds the report page: an HTML report is placed in the body as it is (a whole page is kept whole),
-        /// plain text is encoded and its line breaks kept; the header is the page's title and first heading.
+        /// plain text (and the comments report) is encoded and its line breaks kept; the header is the page's title and first heading.
         /// </summary>
         public static string BuildHtml(string report, string header)
         {
@@ -49,7 +50,7 @@ namespace IxvoTro
             if (Regex.IsMatch(report, @"^\s*(<!DOCTYPE|<html)", RegexOptions.IgnoreCase))
                 return report;
 
-            string body = ReportTag.IsMatch(report)
+            string body = header != ReportHeaders.rhCommentsExtractor && ReportTag.IsMatch(report)
                 ? report
                 : WebUtility.HtmlEncode(report).Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "<br />\n");
             string title = WebUtility.HtmlEncode(header ?? string.Empty);
