@@ -893,36 +893,36 @@ namespace IxvoTro
                         //start PerfectIt first when the task pane is closed, then open the style sheet manager
                         if (IsBlockedFromStartingUp == false)
                         {
+                            IsBlockedFromStartingUp = true;
                             StartPerfectIt();
                             LoadTaskPane(sender, RibbonFunctions.TypeOfRibbonFunction.openStyleSheetManager, string.Empty);
-                            IsBlockedFromStartingUp = true;
                         }
                         break;
                     case RibbonFunctions.TypeOfRibbonFunction.TableOfAbbrevs:
                         //start PerfectIt first when the task pane is closed, then open the table of abbreviations
                         if (IsBlockedFromStartingUp == false)
                         {
+                            IsBlockedFromStartingUp = true;
                             StartPerfectIt();
                             LoadTaskPane(sender, RibbonFunctions.TypeOfRibbonFunction.TableOfAbbrevs, string.Empty);
-                            IsBlockedFromStartingUp = true;
                         }
                         break;
                     case RibbonFunctions.TypeOfRibbonFunction.compileComments:
                         //start PerfectIt first when the task pane is closed, then open the report
                         if (IsBlockedFromStartingUp == false)
                         {
+                            IsBlockedFromStartingUp = true;
                             StartPerfectIt();
                             LoadTaskPane(sender, RibbonFunctions.TypeOfRibbonFunction.compileComments, string.Empty);
-                            IsBlockedFromStartingUp = true;
                         }
                         break;
                     case RibbonFunctions.TypeOfRibbonFunction.summaryOfErrors:
                         //start PerfectIt first when the task pane is closed, then open the summary of errors
                         if (IsBlockedFromStartingUp == false)
                         {
+                            IsBlockedFromStartingUp = true;
                             StartPerfectIt();
                             LoadTaskPane(sender, RibbonFunctions.TypeOfRibbonFunction.summaryOfErrors, string.Empty);
-                            IsBlockedFromStartingUp = true;
                         }
                         break;
 

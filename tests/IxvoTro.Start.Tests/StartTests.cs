@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ObroVik.WD;
@@ -196,6 +197,40 @@ namespace IxvoTro.Start.Tests
             });
         }
     
+
+        // Manage Style Sheets while the pane is closed and PerfectIt cannot start (its folder in the user's local data
+        // cannot be made): the start's message shows once, and the command is not tried again and again
+        [Fact]
+        public void ManageStyleSheets_WhenPerfectItCannotStart_SaysSoOnce()
+        {
+            string blocker = Path.GetTempFileName();
+            string data = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            InWordHost((word, window) =>
+            {
+                object module = window.GetType().GetField("module", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                int messages = 0;
+                var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null) return;
+                    box.Close();
+                    // a start tried again and again is stopped here, so that the test can end
+                    if (++messages == 3)
+                        typeof(AddinModule).GetField("IsBlockedFromStartingUp", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(module, true);
+                };
+                answer.Start();
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(blocker, "share"));
+                try { ClickRibbon(window, "Manage Style Sheets"); }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+                    answer.Dispose();
+                }
+                Assert.Equal(1, messages);
+            });
+            File.Delete(blocker);
+        }
 
         [Theory]
         [InlineData("Ribbon", "Choose Tests", "OptionsForm")]
